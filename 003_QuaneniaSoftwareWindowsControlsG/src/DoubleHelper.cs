@@ -1,0 +1,60 @@
+using System;
+using System.Windows.Media;
+
+namespace QuaneniaSoftware.Windows.Controls.Gauge
+{
+	internal static class DoubleHelper
+	{
+		// Methods
+		public static bool AreClose(double value1, double value2)
+		{
+			if (value1 == value2) {
+				return true;
+			}
+
+			// The fixed absolute tolerance of 1E-11 does not scale with magnitude, so two large
+			// values that differ only in their last bits can still compare as not close.
+			return (Math.Abs((double) (value1 - value2)) < 1E-11);
+		}
+
+		public static bool Contains(System.Windows.Media.DoubleCollection doubles, double value)
+		{
+			if (doubles == null)
+			{
+				return false;
+			}
+
+			foreach (double num in doubles)
+			{
+				if (AreClose(num, value))
+				{
+					return true;
+				}
+			}
+
+			return false;
+		}
+
+		public static bool ContainsAll(System.Windows.Media.DoubleCollection doubles, System.Windows.Media.DoubleCollection values)
+		{
+			bool flag = false;
+			if ((doubles == null) || (values == null) || (values.Count == 0))
+			{
+				return flag;
+			}
+
+			// Walking backwards keeps the indices still to be visited valid after RemoveAt. Every
+			// close match is removed, duplicates included. Returns true if anything was removed.
+			for (int num = doubles.Count - 1; num >= 0; num--)
+			{
+				if (Contains(values, doubles[num]))
+				{
+					doubles.RemoveAt(num);
+					flag = true;
+				}
+			}
+
+			return flag;
+		}
+	}
+}

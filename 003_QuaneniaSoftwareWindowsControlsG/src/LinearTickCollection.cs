@@ -1,0 +1,11 @@
+using QuaneniaSoftware.Windows.Controls.Gauge.Primitives;
+
+namespace QuaneniaSoftware.Windows.Controls.Gauge {
+	/// <summary>Represents a collection of <see cref="LinearTickBase"/> objects.</summary>
+	public class LinearTickCollection : QuaneniaSoftware.Windows.LogicalChildrenCollection<LinearTickBase> {
+		/// <summary>Initializes a new instance of the <see cref="LinearTickCollection" /> class.</summary>
+		/// <param name="parent">The parent.</param>
+		public LinearTickCollection(ILogicalParent parent)
+		: base(parent, true) {}
+	}
+}

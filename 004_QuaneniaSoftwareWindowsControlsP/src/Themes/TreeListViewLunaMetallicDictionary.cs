@@ -1,0 +1,31 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Diagnostics.Contracts;
+using System.Globalization;
+using System.Reflection;
+using System.Windows;
+using QuaneniaSoftware.Windows.Themes;
+
+namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Themes {
+	public sealed class TreeListViewLunaMetallicDictionary : TreeListViewCommonDictionary {
+		private static TreeListViewLunaMetallicDictionary _Instance;
+
+		public static TreeListViewLunaMetallicDictionary Instance {
+			get {
+				if (_Instance == null)
+					_Instance = new TreeListViewLunaMetallicDictionary();
+				return _Instance;
+			}
+		}
+
+		public override Uri LocationUri {
+			get {
+				return new Uri(string.Format(CultureInfo.InvariantCulture, "", Assembly.GetExecutingAssembly()), UriKind.Relative);
+			}
+		}
+
+		public override string Theme {
+			get { return CommonThemeName.LunaMetallic.ToString(); }
+		}
+	}
+}

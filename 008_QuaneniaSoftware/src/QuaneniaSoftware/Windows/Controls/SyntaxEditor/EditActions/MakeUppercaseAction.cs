@@ -1,0 +1,21 @@
+using QuaneniaSoftware.Text;
+
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
+{
+	/// <summary>
+	/// Makes all of the characters in the currently selected text into uppercase, or the character after the caret if there is nothing selected.
+	/// </summary>
+	public class MakeUppercaseAction : ChangeCharacterCasingAction
+	{
+		/// <summary>
+		/// Gets the casing to change to.
+		/// </summary>
+		protected override CharacterCasing Casing
+		{
+			get
+			{
+				return CharacterCasing.Upper;
+			}
+		}
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
+using QuaneniaSoftware.Text;
+
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
+
+	/// <summary>An edit action that redoes an action.</summary>
+	public class RedoAction : EditActionBase {
+
+		/// <summary>
+		///  Returns a value indicating if the action can execute in the specified <see cref="IEditorView" />.
+		/// </summary>
+		/// <param name="view">The <see cref="IEditorView" /> in which to execute.</param>
+		/// <returns><c>true</c> if the action can execute; otherwise, <c>false</c>.</returns>
+		/// <exception cref="ArgumentNullException"><paramref name="view" /> is a null reference (<c>Nothing</c> in Visual Basic).</exception>
+		public override bool CanExecute(IEditorView view) {
+			if (view == null) throw new ArgumentNullException("view");
+			return (((ITextDocument)view.SyntaxEditor.Document).UndoHistory.CanRedo && !((ITextDocument)view.SyntaxEditor.Document).IsReadOnly);
+		}
+
+		/// <summary>
+		///  Executes the action in the specified <see cref="IEditorView" />.
+		/// </summary>
+		/// <param name="view">The <see cref="IEditorView" /> in which to execute.</param>
+		/// <exception cref="ArgumentNullException"><paramref name="view" /> is a null reference (<c>Nothing</c> in Visual Basic).</exception>
+		public override void Execute(IEditorView view) {
+			if (view == null) throw new ArgumentNullException("view");
+			if (((ITextDocument)view.SyntaxEditor.Document).IsReadOnly) return;
+			((ITextDocument)view.SyntaxEditor.Document).UndoHistory.Redo();
+		}
+	}
+}

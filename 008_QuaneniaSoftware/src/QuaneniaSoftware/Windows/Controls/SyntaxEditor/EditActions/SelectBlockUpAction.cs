@@ -1,0 +1,32 @@
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
+{
+    using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
+    using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
+    using QuaneniaSoftware.Text; 
+
+    using System;
+    using System.Windows;
+
+    /// <summary>
+    /// Performs an action when invoked.
+    /// </summary>
+    public class SelectBlockUpAction : EditActionBase 
+    {
+        /// <summary>
+        /// Executes the action for the specified <see cref="IEditorView"/>.
+        /// </summary>
+        /// <param name="view">The <see cref="IEditorView"/> to perform the action on.</param>
+        public override void Execute(IEditorView view)
+        {
+            // Throw an exception if view is null
+            if (view == null)
+                throw new ArgumentNullException("view");
+            
+            // Ensure block selection is supported
+            if (!view.SyntaxEditor.IsSelectionModeAllowed(SelectionModes.Block))
+                return;
+
+            view.Selection.SelectRange(new TextPositionRange(view.Selection.StartPosition, view.PositionFinder.GetPositionForLineDelta(view.Selection.EndPosition, -1, true, true)), SelectionModes.Block, false);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
+{
+    using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
+    using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
+    using QuaneniaSoftware.Text;
+    
+    using System.Windows;
+    
+    /// <summary>
+    /// Performs an action when invoked.
+    /// </summary>
+    public class SelectToMatchingBracketAction : EditActionBase 
+    {
+
+        /// <summary>
+        /// Executes the action for the specified <see cref="IEditorView"/>.
+        /// </summary>
+        /// <param name="view">The <see cref="IEditorView"/> to perform the action on.</param>
+        public override void Execute(IEditorView view)
+        {
+        }
+    }
+}

@@ -1,0 +1,38 @@
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
+{
+    using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
+    using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
+    using QuaneniaSoftware.Text;
+    
+    using System;
+    using System.Windows;
+    
+    /// <summary>
+    /// Performs an action when invoked.
+    /// </summary>
+    public class SelectToVisibleBottomAction : EditActionBase 
+    {
+        /// <summary>
+        /// Executes the action for the specified <see cref="IEditorView"/>.
+        /// </summary>
+        /// <param name="view">The <see cref="IEditorView"/> to perform the action on.</param>
+        public override void Execute(IEditorView view)
+        {
+            // Throw an exception if view is null
+            if (view == null)
+                throw new ArgumentNullException("view");
+            
+            // Ensure the current selection mode is supported
+            if (!view.SyntaxEditor.IsSelectionModeAllowed(view.Selection.Mode))
+                return;
+
+            if (view.VisibleViewLines.FullyVisibleCount > 0)
+            {
+                double location = view.Selection.PreferredHorizontalLocation;
+                IEditorViewLine bottomLine = view.VisibleViewLines[view.VisibleViewLines.FullyVisibleCount - 1];
+                TextPosition newPosition = bottomLine.LocationToPosition(location, LocationToPositionAlgorithm.BestFit);
+                view.Selection.SelectRange(new TextPositionRange(view.Selection.StartPosition, newPosition), view.Selection.Mode, false);
+            }
+        }
+    }
+}

@@ -1,0 +1,44 @@
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
+{
+  using System;
+  using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
+  using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining;
+
+  /// <summary>
+	/// Provides an action for the ToggleAllOutliningExpansion command of the syntax editor.
+	/// </summary>
+	public class ToggleAllOutliningExpansionAction : EditActionBase
+	{
+		/// <summary>
+		/// Returns a value indicating whether the action can execute.
+		/// </summary>
+		/// <param name="view">An <see cref="IEditorView"/> object.</param>
+		/// <returns>
+		/// <b>true</b> if the action can execute; otherwise <b>false</b>.
+		/// </returns>
+		public override bool CanExecute(IEditorView view)
+		{
+			if (view == null) throw new ArgumentNullException(@"view");
+
+			var document = view.SyntaxEditor.Document;
+			if (document == null) return false;
+			if (document.OutliningManager == null) return false;
+
+			return (document.OutliningManager.ActiveMode != OutliningMode.None);
+		}
+
+		/// <summary>
+		/// Executes the action.
+		/// </summary>
+		/// <param name="view">An <see cref="IEditorView"/> object.</param>
+		public override void Execute(IEditorView view)
+		{
+			if (view == null) throw new ArgumentNullException(@"view");
+
+			var outliningManager = view.SyntaxEditor.Document.OutliningManager;
+			if (outliningManager == null) return;
+
+			outliningManager.ToggleAllOutliningExpansion();
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using System;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
+
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
+
+	/// <summary>An edit action that toggles macro recording.</summary>
+	public class ToggleMacroRecordingAction : EditActionBase {
+
+		/// <summary>
+		/// Gets a value indicating if the edit action should be removed when "Repeat Action" is called if not supported by an element.
+		/// </summary>
+		/// <returns><c>true</c> if the edit action should be removed when "Repeat Action" is called; otherwise, <c>false</c>.</returns>
+		public override bool CanRecordInMacro {
+			get {
+				return false;
+			}
+		}
+		
+		/// <summary>
+		///  Executes the action in the specified <see cref="IEditorView" />.
+		/// </summary>
+		/// <param name="view">The <see cref="IEditorView" /> in which to execute.</param>
+		/// <exception cref="ArgumentNullException"><paramref name="view" /> is a null reference (<c>Nothing</c> in Visual Basic).</exception>
+		public override void Execute(IEditorView view) {
+			if (view == null) throw new ArgumentNullException("view");
+			if (view.SyntaxEditor.MacroRecording.State == MacroRecordingState.Stopped)
+				view.SyntaxEditor.MacroRecording.Record();
+			else view.SyntaxEditor.MacroRecording.Stop();
+		}
+	}
+}

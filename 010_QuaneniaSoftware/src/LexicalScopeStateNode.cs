@@ -1,0 +1,57 @@
+using System;
+using QuaneniaSoftware.Products.Text.Addons.Dataflow;
+using QuaneniaSoftware.Text.Lexing;
+
+internal class LexicalScopeStateNode : ILexicalScopeStateNode {
+  private int scopeNumber;
+  private bool registerAsCompletion;
+  private int stateNumber;
+  public LexicalScopeStateNode(int stateNumber, int scopeNumber, bool registerAsCompletion) {
+    this.stateNumber = stateNumber;
+    this.scopeNumber = scopeNumber;
+    this.registerAsCompletion = registerAsCompletion;
+  }
+  ILexicalScope ILexicalScopeStateNode.LexicalScope {
+    get {
+      throw new NotSupportedException(SR.GetString(
+        SRName.ExNotSupportedByImplementation));
+    }
+    set {
+      throw new NotSupportedException(SR.GetString(
+        SRName.ExNotSupportedByImplementation));
+    }
+  }
+  ILexicalState ILexicalScopeStateNode.LexicalState {
+    get {
+      throw new NotSupportedException(SR.GetString(
+        SRName.ExNotSupportedByImplementation));
+    }
+    set {
+      throw new NotSupportedException(SR.GetString(
+        SRName.ExNotSupportedByImplementation));
+    }
+  }
+  ILexicalScopeStateNode ILexicalScopeStateNode.Parent {
+    get {
+      throw new NotSupportedException(SR.GetString(
+        SRName.ExNotSupportedByImplementation));
+    }
+    set {
+      throw new NotSupportedException(SR.GetString(
+        SRName.ExNotSupportedByImplementation));
+    }
+  }
+  public sealed override bool Equals(object obj) {
+    LexicalScopeStateNode j = (LexicalScopeStateNode)obj;
+    return scopeNumber == j.scopeNumber && stateNumber == j.stateNumber && registerAsCompletion == j.registerAsCompletion;
+  }
+  public sealed override int GetHashCode() {
+    return stateNumber ^ base.GetHashCode();
+  }
+  public int ScopeNumber() {
+    return scopeNumber;
+  }
+  public int StateNumber() {
+    return stateNumber;
+  }
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Dataflow;
+
+namespace QuaneniaSoftware.Text.Parsing.Implementation {
+  /// <summary>Represents a parser that wraps a <see cref="System.Dataflow.Parser" />.
+  /// </summary>
+  public class DataflowParser : ParserBase {
+
+    private System.Dataflow.Parser parser;
+
+    /// <summary>Returns a parse result for the specified request.</summary>
+    /// <param name="request">The <see cref="IParseRequest" /> containing the parameters of the current parse request.</param>
+    /// <returns>An <see cref="IParseData" /> that represents the structured parse data.</returns>
+    [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
+    public override IParseData Parse(IParseRequest request) {
+      IParseData result = null;
+      if (request == null) throw new ArgumentNullException("");
+      if (request.TextBufferReader == null) {
+        return null;
+      }
+      DataflowParseData dataflowParseData = new DataflowParseData();
+      dataflowParseData.SetSnapshot(request.Snapshot);
+      result = dataflowParseData;
+
+      System.Dataflow.ITextStream stream = new TextBufferStream(
+        request.TextBufferReader, 0, request.TextBufferReader.Length);
+
+      using (stream as IDisposable) {
+        ErrorCollector errorReporter = new ErrorCollector();
+        if(parser.GraphBuilder == null)
+          parser.GraphBuilder = new GraphBuilder();
+        dataflowParseData.SetGraphBuilder(parser.GraphBuilder);
+        dataflowParseData.SetErrors(errorReporter.Errors());
+        try {
+          dataflowParseData.SetAst(parser.Parse(
+                stream, errorReporter));
+        }
+        catch {
+        }
+      }
+      return result;
+    }
+
+    /// <summary>Gets the underlying parser object.</summary>
+    /// <value>An <see cref="System.Dataflow.Parser" /> object.</value>
+    public System.Dataflow.Parser Parser {
+      get {
+        return parser;
+      }
+    }
+    
+  }
+}

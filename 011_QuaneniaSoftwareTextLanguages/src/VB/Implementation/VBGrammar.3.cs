@@ -1,0 +1,345 @@
+namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
+    using System;
+    using QuaneniaSoftware.Text.Lexing;
+    using QuaneniaSoftware.Text.Languages.DotNet.Implementation;
+    using QuaneniaSoftware.Text.Parsing.LLParser;
+    using QuaneniaSoftware.Text.Parsing.LLParser.Implementation;
+
+    /// <summary>Represents the Visual Basic grammar.</summary>
+    public partial class VBGrammar : DotNetGrammarBase {
+
+	    private bool cz(IParserState state) {
+	        ITokenReader reader = state.TokenReader;
+	        if (reader.LookAheadToken.Id != 11003)
+	            return false;
+
+	        reader.Push();
+	        try {
+	            reader.Advance();
+	            int depth = 1;
+	            while (!reader.IsAtEnd) {
+	                int id = reader.LookAheadToken.Id;
+	                switch (id) {
+	                    case 11001:
+	                        return false;
+	                    case 11002:
+	                        break;
+	                    case 11003:
+	                        depth++;
+	                        break;
+	                    case 11004:
+	                        if (--depth > 0)
+	                            break;
+	                        reader.Advance();
+	                        switch (reader.LookAheadToken.Id) {
+	                            case 11003:
+	                                continue;
+	                            case 11005:
+	                                return true;
+	                            default:
+	                                return false;
+	                        }
+	                    case 11012:
+	                        if (depth != 1)
+	                            break;
+	                        return false;
+	                    case 11186:
+	                        if (depth != 1)
+	                            break;
+	                        return true;
+	                }
+	                reader.Advance();
+	            }
+	            return false;
+	        }
+	        finally {
+	            reader.Pop();
+	        }
+	    }
+
+	    private bool cy(IParserState state) {
+	        if (state.TokenReader.LookAheadToken.Id == 11003) {
+	            int nextId = state.TokenReader.GetLookAheadToken(2).Id;
+	            return (nextId == 11004) || (nextId == 11009);
+	        }
+	        return false;
+	    }
+
+	    private bool cx(IParserState state) {
+	        ITokenReader reader = state.TokenReader;
+	        if (reader.LookAheadToken.Id != 11212)
+	            return false;
+
+	        bool retValue;
+	        reader.Push();
+	        try {
+	            reader.Advance();
+	            retValue = this.cw(state);
+	        }
+	        finally {
+	            reader.Pop();
+	        }
+	        return retValue;
+	    }
+
+	    private bool cw(IParserState state) {
+	        int id = state.TokenReader.LookAheadToken.Id;
+	        if (id == 11031) {
+	            if (state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken).ToUpperInvariant() != global::Module1.a("", 2))
+	                return false;
+	        }
+	        else if (id != 11133)
+	            return false;
+
+	        return state.TokenReader.GetLookAheadToken(2).Id == 11011;
+	    }
+
+	    private bool cv(IParserState state) {
+	        ITokenReader reader = state.TokenReader;
+	        if (reader.LookAheadToken.Id != 11160)
+	            return false;
+
+	        reader.Push();
+	        try {
+	            reader.Advance();
+	            if (!kv.CanMatch(state))
+	                return false;
+
+	            reader.Advance();
+	            if (reader.LookAheadToken.Id == 11003) {
+	                int parenDepth = 0;
+	                while (!reader.IsAtEnd) {
+	                    int id = reader.LookAheadToken.Id;
+	                    if (id == 11001)
+	                        return false;
+	                    if (id == 11003)
+	                        parenDepth++;
+	                    else if (id == 11004)
+	                        parenDepth--;
+	                    reader.Advance();
+	                    if (parenDepth <= 0)
+	                        break;
+	                }
+	            }
+
+	            if (reader.LookAheadToken.Id != 11057)
+	                return false;
+
+	            reader.Advance();
+	            if (reader.LookAheadToken.Id == 11212) {
+	                int braceDepth = 0;
+	                while (!reader.IsAtEnd) {
+	                    int id = reader.LookAheadToken.Id;
+	                    if (id == 11001)
+	                        return false;
+	                    if (id == 11212)
+	                        braceDepth++;
+	                    else if (id == 11214)
+	                        braceDepth--;
+	                    reader.Advance();
+	                    if (braceDepth <= 0)
+	                        break;
+	                }
+	            }
+
+	            return reader.LookAheadToken.Id == 11140;
+	        }
+	        finally {
+	            reader.Pop();
+	        }
+	    }
+
+	    private bool cu(IParserState state) {
+	        if (!this.a(state, true, 11098))
+	            return false;
+
+	        int id = state.TokenReader.LookAheadToken.Id;
+	        if ((id != 11001) && (id != 11011))
+	            return ky.CanMatch(state);
+
+	        state.TokenReader.Push();
+	        try {
+	            while ((state.TokenReader.LookAheadToken.Id == 11001) || (state.TokenReader.LookAheadToken.Id == 11011))
+	                state.TokenReader.Advance();
+	            return ky.CanMatch(state);
+	        }
+	        finally {
+	            state.TokenReader.Pop();
+	        }
+	    }
+
+	    private bool ct(IParserState state) {
+	        if (state.TokenReader.AreNext(11022, 11186))
+	            return state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken) == global::Module1.a("", 19);
+	        return false;
+	    }
+
+	    private bool cs(IParserState state) {
+	        ITokenReader reader = state.TokenReader;
+	        if (reader.LookAheadToken.Id != 11117)
+	            return false;
+
+	        reader.Push();
+	        try {
+	            reader.Advance();
+	            if (reader.LookAheadToken.Id != 11003)
+	                return false;
+
+	            reader.Advance();
+	            int bracketDepth = 0;
+	            int parenDepth = 0;
+	            while (!reader.IsAtEnd) {
+	                switch (reader.LookAheadToken.Id) {
+	                    case 11003:
+	                        parenDepth++;
+	                        break;
+	                    case 11004:
+	                        if (--parenDepth < 0)
+	                            return false;
+	                        break;
+	                    case 11005:
+	                        bracketDepth++;
+	                        break;
+	                    case 11006:
+	                        if (--bracketDepth < 0)
+	                            return false;
+	                        break;
+	                    case 11009:
+	                        if (parenDepth == 0)
+	                            return true;
+	                        break;
+	                }
+	                reader.Advance();
+	            }
+	            return false;
+	        }
+	        finally {
+	            reader.Pop();
+	        }
+	    }
+
+	    private static bool a(IParserState state, int tokenId) {
+	        int id = state.TokenReader.LookAheadToken.Id;
+	        if ((id != 11001) && (id != 11011))
+	            return state.TokenReader.AreNext(11098, tokenId);
+
+	        state.TokenReader.Push();
+	        try {
+	            while ((state.TokenReader.LookAheadToken.Id == 11001) || (state.TokenReader.LookAheadToken.Id == 11011))
+	                state.TokenReader.Advance();
+	            return state.TokenReader.AreNext(11098, tokenId);
+	        }
+	        finally {
+	            state.TokenReader.Pop();
+	        }
+	    }
+
+	    private bool cr(IParserState state) {
+	        if (state.TokenReader.LookAheadToken.Id != 11098)
+	            return false;
+
+	        int nextId = state.TokenReader.GetLookAheadToken(2).Id;
+	        return (nextId == -1) || (nextId == 11001) || (nextId == 11011);
+	    }
+
+	    private bool cq(IParserState state) {
+	        IToken lookAheadToken = state.TokenReader.LookAheadToken;
+	        int id = lookAheadToken.Id;
+	        if (id == 11022)
+	            return state.TokenReader.GetTokenText(lookAheadToken) == global::Module1.a("", 4);
+	        if (id == 11208)
+	            return state.TokenReader.GetTokenText(state.TokenReader.GetLookAheadToken(2)) == global::Module1.a("", 4);
+	        return false;
+	    }
+
+	    private bool cp(IParserState state) {
+	        if (!kv.CanMatch(state))
+	            return false;
+
+	        ITokenReader reader = state.TokenReader;
+	        reader.Push();
+	        try {
+	            reader.Advance();
+	            int id = reader.LookAheadToken.Id;
+	            return (id == 11057) || (id == 11213);
+	        }
+	        finally {
+	            reader.Pop();
+	        }
+	    }
+
+	    private bool co(IParserState state) {
+	        ITokenReader reader = state.TokenReader;
+	        reader.Push();
+	        try {
+	            if (cn(state))
+	                reader.Advance();
+
+	            if (reader.LookAheadToken.Id != 11010)
+	                return false;
+
+	            reader.Advance();
+	            if (!kw.CanMatch(state))
+	                return false;
+
+	            reader.Advance();
+	            return reader.LookAheadToken.Id == 11213;
+	        }
+	        finally {
+	            reader.Pop();
+	        }
+	    }
+
+	    private bool cn(IParserState state) {
+	        if (state.TokenReader.AreNext(11031, 11010))
+	            return string.Compare(state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken), global::Module1.a("", 14), StringComparison.OrdinalIgnoreCase) == 0;
+	        return false;
+	    }
+
+	    private bool a(IParserState state, bool allowTerminated, params int[] tokenIds) {
+	        if (state.TokenReader.IsAtEnd)
+	            return false;
+	        if (tokenIds == null)
+	            return true;
+
+	        int index = Array.IndexOf<int>(tokenIds, state.TokenReader.LookAheadToken.Id);
+	        if (index == -1)
+	            return true;
+	        if (!allowTerminated || (tokenIds[index] != 11098))
+	            return false;
+
+	        return cr(state);
+	    }
+
+	    private bool cm(IParserState state) {
+	        if ((state.TokenReader.LookAheadToken.Id != 11022) && (!kv.CanMatch(state)))
+	            return false;
+	        return state.TokenReader.GetLookAheadToken(2).Id == 11011;
+	    }
+
+	    private bool cl(IParserState state) {
+	        if (state.TokenReader.LookAheadToken.Id != 11184)
+	            return false;
+
+	        int nextId = state.TokenReader.GetLookAheadToken(2).Id;
+	        return (nextId != 11001) && (nextId != 11011);
+	    }
+
+	    private bool ck(IParserState state) {
+	        ITokenReader reader = state.TokenReader;
+	        if (reader.LookAheadToken.Id != 11001)
+	            return kx.CanMatch(state);
+
+	        bool retValue;
+	        reader.Push();
+	        try {
+	            reader.Advance();
+	            retValue = kx.CanMatch(state);
+	        }
+	        finally {
+	            reader.Pop();
+	        }
+	        return retValue;
+	    }
+    }
+}

@@ -1,0 +1,219 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Linq;
+using QuaneniaSoftware.Text.Implementation;
+using QuaneniaSoftware.Text.Lexing;
+using QuaneniaSoftware.Text.Parsing;
+using QuaneniaSoftware.Text.Parsing.Implementation;
+using QuaneniaSoftware.Text.Parsing.LLParser;
+using QuaneniaSoftware.Text.Parsing.LLParser.Implementation;
+using QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation;
+using QuaneniaSoftware.Text.Languages.DotNet.Implementation;
+
+namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
+	/// <summary>Represents the grammar for the VB language.</summary>
+	public partial class VBGrammar : DotNetGrammarBase {
+		private partial class d : ParentTreeConstructionNodeBase {
+			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
+				ParameterDeclaration parameterDeclaration = a.CreateNode(matches) as ParameterDeclaration;
+				if (parameterDeclaration != null) {
+					IAstNode astNode = b.CreateNode(matches);
+					if (astNode != null && astNode.HasChildren && astNode.Children.Count > 0) {
+						parameterDeclaration.Name = (astNode.Children[0] as SimpleName);
+						if (astNode.Children.Count > 1) {
+							parameterDeclaration.Type = k.a(parameterDeclaration.Type, (astNode.Children[1] as ObjectCreationExpression));
+						}
+					}
+				}
+				return parameterDeclaration;
+			}
+		}
+
+		private class f : TreeConstructionNodeBase {
+			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
+				Expression expression = null;
+				if (matches != null && matches.Count == 2) {
+					expression = (matches[0].Node as Expression);
+					if (matches[1].Node.HasChildren) {
+						foreach (IAstNode item in matches[1].Node.Children) {
+							InvocationExpression invocationExpression = item as InvocationExpression;
+							if (invocationExpression != null) {
+								invocationExpression.TargetExpression = expression;
+								expression = invocationExpression;
+							} else {
+								MemberAccess memberAccess = item as MemberAccess;
+								if (memberAccess != null) {
+									memberAccess.TargetExpression = expression;
+									expression = memberAccess;
+								}
+							}
+						}
+					}
+					return expression;
+				}
+				return null;
+			}
+		}
+
+		private class o : ParentTreeConstructionNodeBase {
+			private ITreeConstructionNode creationNode;
+
+			private ITreeConstructionNode variableNameNode;
+
+			public o(ITreeConstructionNode NONreArrayBracket, ITreeConstructionNode NONreFreeIdent)
+				: base(NONreArrayBracket, NONreFreeIdent) {
+				if (NONreArrayBracket == null) {
+					throw new ArgumentNullException("NONreArrayBracket");
+				}
+				if (NONreFreeIdent == null) {
+					throw new ArgumentNullException("NONreFreeIdent");
+				}
+				this.variableNameNode = NONreArrayBracket;
+				this.creationNode = NONreFreeIdent;
+			}
+
+			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
+				if (matches != null) {
+					ArrayReallocateClause arrayReallocateClause = new ArrayReallocateClause();
+					arrayReallocateClause.StartOffset = new int?(matches.StartOffset);
+					arrayReallocateClause.EndOffset = new int?(matches.EndOffset);
+					arrayReallocateClause.VariableName = (this.variableNameNode.CreateNode(matches) as Expression);
+					ArrayReallocateClause arrayReallocateClause2 = arrayReallocateClause;
+					ObjectCreationExpression objectCreationExpression = this.creationNode.CreateNode(matches) as ObjectCreationExpression;
+					if (objectCreationExpression != null) {
+						if (objectCreationExpression.Type != null && objectCreationExpression.Type.HasArrayRankSpecifiers) {
+							foreach (int arrayRankSpecifier in objectCreationExpression.Type.ArrayRankSpecifiers) {
+								arrayReallocateClause2.ArrayRankSpecifiers.Add(arrayRankSpecifier);
+							}
+						}
+						if (objectCreationExpression.HasArguments) {
+							foreach (Argument argument in objectCreationExpression.Arguments) {
+								Argument argument2 = argument;
+								if (argument2 != null && argument2.Expression != null) {
+									arrayReallocateClause2.Arguments.Add(argument2.Expression);
+								}
+							}
+						}
+					}
+					return arrayReallocateClause2;
+				}
+				return null;
+			}
+		}
+
+		private class ep : TreeConstructionNodeBase {
+			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
+				DefaultAstNode defaultAstNode = new DefaultAstNode();
+				defaultAstNode.Value = "__ns";
+				DefaultAstNode defaultAstNode2 = defaultAstNode;
+				defaultAstNode2.Children.Add(new QualifiedName());
+				if (matches != null) {
+					IAstNodeMatch astNodeMatch = matches.Where((IAstNodeMatch x) => x.Label == "__ns").FirstOrDefault();
+					if (astNodeMatch != null && astNodeMatch.Node != null && astNodeMatch.Node.HasChildren) {
+						for (int num = astNodeMatch.Node.Children.Count - 1; num >= 0; num--) {
+							defaultAstNode2.Children.Add(new QualifiedName());
+						}
+					}
+				}
+				return defaultAstNode2;
+			}
+		}
+
+		private class e : ParentTreeConstructionNodeBase {
+			public const string lo = "__class";
+
+			public const string b = "__new";
+
+			public const string c = "__structure";
+
+			private ITreeConstructionNode declarationNode;
+
+			public e(ITreeConstructionNode declClass)
+				: base(declClass) {
+				if (declClass == null) {
+					throw new ArgumentNullException("declClass");
+				}
+				this.declarationNode = declClass;
+			}
+
+			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
+				TypeParameter typeParameter = this.declarationNode.CreateNode(matches) as TypeParameter;
+				if (matches != null) {
+					IAstNodeMatch astNodeMatch = matches.LastOrDefault((IAstNodeMatch x) => x.Label == "__class");
+					if (astNodeMatch != null && astNodeMatch.Node.HasChildren) {
+						foreach (IAstNode current in astNodeMatch.Node.Children) {
+							QualifiedName item = current as QualifiedName;
+							if (item != null) {
+								typeParameter.TypeConstraints.Add(item);
+								continue;
+							}
+							if (current == null)
+								continue;
+							string value = current.Value;
+							if (value == null)
+								continue;
+							if (value == "Class") {
+								typeParameter.HasReferenceTypeConstraint = true;
+							} else if (value == "New") {
+								typeParameter.HasConstructorConstraint = true;
+							} else if (value == "Structure") {
+								typeParameter.HasValueTypeConstraint = true;
+							}
+						}
+					}
+				}
+				return typeParameter;
+			}
+		}
+
+		private partial class k : ParentTreeConstructionNodeBase {
+			private ITreeConstructionNode lq;
+
+			private ITreeConstructionNode b;
+
+			public k(ITreeConstructionNode ASNonArrayTypeName, ITreeConstructionNode ASNonArrayFreeIdent)
+				: base(ASNonArrayTypeName, ASNonArrayFreeIdent) {
+				if (ASNonArrayTypeName == null) {
+					throw new ArgumentNullException("ASNonArrayTypeName");
+				}
+				if (ASNonArrayFreeIdent == null) {
+					throw new ArgumentNullException("ASNonArrayFreeIdent");
+				}
+				this.lq = ASNonArrayTypeName;
+				this.b = ASNonArrayFreeIdent;
+			}
+
+			internal static void a(VariableDeclarator declarator, VariableDeclarator source, ObjectCreationExpression creation) {
+				if (declarator == null)
+					return;
+				if (source != null) {
+					declarator.Type = a(source.Type, creation);
+					declarator.Initializer = source.Initializer;
+				} else if (creation != null) {
+					declarator.Type = a(declarator.Type, creation);
+				}
+			}
+
+			internal static QualifiedName a(QualifiedName typeName, ObjectCreationExpression creation) {
+				QualifiedName result = (typeName != null ? typeName.Clone() : null);
+				if (creation != null) {
+					if (creation.Type.HasIdentifiers && creation.Type.Identifiers.Count == 2 && creation.Type.Identifiers[1].Text == "Nullable") {
+						if (result != null) {
+							creation.Type.Identifiers[1].TypeArguments.Add(result);
+						}
+						return creation.Type;
+					}
+					if (creation.Type.HasArrayRankSpecifiers) {
+						if (result == null) {
+							return creation.Type;
+						}
+						foreach (int arrayRankSpecifier in creation.Type.ArrayRankSpecifiers) {
+							result.ArrayRankSpecifiers.Add(arrayRankSpecifier);
+						}
+					}
+				}
+				return result;
+			}
+		}
+	}
+}

@@ -1,0 +1,83 @@
+namespace QuaneniaSoftware.Products.Text.Addons.Irony
+{
+	public sealed class SR : SRTextBase
+	{
+
+		// Fields
+		private static volatile SR k;
+
+		// Constructors
+		private SR()
+		{
+		}
+
+		// Properties
+		private static SR Instance
+		{
+			get
+			{
+				if ((SR.k == null))
+				{
+					SR.k = new SR();
+				}
+				return SR.k;
+			}
+		}
+
+		public override System.Resources.ResourceManager ResourceManager
+		{
+			get
+			{
+				return Resources.ResourceManager;
+			}
+		}
+
+		// Methods
+		public static void ClearCustomStrings()
+		{
+			SR.Instance.ClearCustomStringsCore();
+		}
+
+		public static bool ContainsCustomString(string name)
+		{
+			return SR.Instance.ContainsCustomStringCore(name);
+		}
+
+		public static string GetCustomString(string name)
+		{
+			return SR.Instance.GetCustomStringCore(name);
+		}
+
+		public static string GetString(string name)
+		{
+			return SR.Instance.GetStringCore(name, null);
+		}
+
+		public static string GetString(SRName name)
+		{
+			string name2 = name.ToString();
+			return SR.GetString(name2);
+		}
+
+		public static string GetString(string name, params object[] args)
+		{
+			return SR.Instance.GetStringCore(name, args);
+		}
+
+		public static string GetString(SRName name, params object[] args)
+		{
+			string name2 = name.ToString();
+			return SR.GetString(name2, args);
+		}
+
+		public static void RemoveCustomString(string name)
+		{
+			SR.Instance.RemoveCustomStringCore(name);
+		}
+
+		public static void SetCustomString(string name, string value)
+		{
+			SR.Instance.SetCustomStringCore(name, value);
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace QuaneniaSoftware.Products.Text.Addons.Irony
+{
+	public enum SRName
+	{
+
+		ExNotSupportedByImplementation,
+
+		ExTextSnapshotRangeDeleted,
+
+		ExTextSnapshotRequiresCodeDocument
+	}
+}

@@ -1,0 +1,9 @@
+namespace QuaneniaSoftware.Text.Parsing
+{
+	public interface IIronyParseData : IParseData, IParseErrorProvider
+	{
+
+		// Properties
+		object ParseTree { get; }
+	}
+}

@@ -1,0 +1,286 @@
+using System;
+using System.IO;
+using System.Xml;
+using System.Xml.Linq;
+using QuaneniaSoftware.Text;
+using QuaneniaSoftware.Text.LanguageSerialization;
+using QuaneniaSoftware.Text.Lexing.Implementation;
+
+internal class LanguageProjectReader {
+    private string nsString;
+
+    private string nsTruncate(string nsText, string nsSuffix) {
+        if (!((string.IsNullOrEmpty(nsText)) || (!nsText.EndsWith(nsSuffix)))) {
+            nsText = nsText.Substring(0, (nsText.Length - nsSuffix.Length));
+        }
+        return nsText;
+    }
+    private string nsEscape(string nsText) {
+        return nsTruncate(nsText, "\\");
+    }
+    private string nsVerbatim(string nsText) {
+        if (nsText != null) nsText = nsText.Replace("\r\n", "\n");
+        return nsText;
+    }
+    private string nsQuote(string nsText) {
+        return nsTruncate(nsText, "\"");
+    }
+    private string nsParse(string nsText) {
+        return nsTruncate(nsText, ">");
+    }
+    private string nsTrim(string nsText) {
+        return nsTruncate(nsText, ",");
+    }
+
+    private LanguageProject nsReadStream(Stream nsStream) {
+        if (nsStream == null) {
+            throw new ArgumentNullException("nsStream");
+        }
+        ProjectContext nsContext = new ProjectContext();
+        XDocument nsDoc = XDocument.Load(new XmlTextReader(nsStream) { XmlResolver = null });
+        nsContext.RootElement = nsDoc.Root;
+        nsContext.Project = new LanguageProject();
+        nsContext.Project.LanguageKey = XmlReadHelper.GetString(nsContext.RootElement, "LanguageKey");
+        nsContext.Project.Lexer = new DynamicLexer();
+        if (string.IsNullOrEmpty(nsContext.RootElement.Name.NamespaceName)) {
+            nsString = string.Empty;
+        }
+        nsParseProject(nsContext);
+        nsParseTokenColors(nsContext);
+        nsParseJumps(nsContext);
+        nsParseScopes(nsContext);
+        nsParseExample(nsContext);
+        return nsContext.Project;
+    }
+
+    private void nsParseExample(ProjectContext nsContext) {
+        XElement nsPane;
+        nsPane = nsContext.RootElement.Element(XName.Get("Example", nsString));
+        if (nsPane == null) return;
+        nsContext.Project.ExampleText = nsPane.Value;
+    }
+
+    private void nsParseJumps(ProjectContext nsContext) {
+        DynamicLexer nsNitro = nsContext.Project.Lexer as DynamicLexer;
+        if (nsNitro == null) {
+            return;
+        }
+        XElement nsRoot = nsContext.RootElement.Element(XName.Get("Jumps", nsString));
+        if (nsRoot == null) {
+            return;
+        }
+        foreach (XElement nsPane in nsRoot.Elements(XName.Get("Jump-Macro", nsString))) {
+            string nsNam = nsEscape(XmlReadHelper.GetString(nsPane, "Name"));
+            string nsRef = XmlReadHelper.GetString(nsPane, "Pattern");
+            if (string.IsNullOrEmpty(nsNam) || string.IsNullOrEmpty(nsRef)) {
+                continue;
+            }
+            DynamicLexicalMacro nsData = new DynamicLexicalMacro();
+            nsData.Key = nsNam;
+            nsData.Pattern = nsRef;
+            nsNitro.LexicalMacros.Add(nsData);
+        }
+    }
+
+    private DynamicLexicalPatternGroup nsParsePattern(ProjectContext nsContext, XElement nsNode) {
+        DynamicLexicalPatternGroup nsResult = new DynamicLexicalPatternGroup();
+        string nsLocName = nsNode.Name.LocalName;
+        if (nsLocName == "Match") {
+            nsResult.PatternType = DynamicLexicalPatternType.Explicit;
+        }
+        else if (nsLocName == "Regex") {
+            nsResult.PatternType = DynamicLexicalPatternType.Regex;
+        }
+        else {
+            return null;
+        }
+
+        nsResult.Key = XmlReadHelper.GetString(nsNode, "Key");
+        nsResult.TokenId = XmlReadHelper.GetInt32(nsNode, "Id");
+        nsResult.TokenKey = nsParse(XmlReadHelper.GetString(nsNode, "Token"));
+        nsResult.ClassificationTypeKey = nsTrim(XmlReadHelper.GetString(nsNode, "Type"));
+        nsResult.LookBehindPattern = nsVerbatim(XmlReadHelper.GetString(nsNode, "Behind"));
+        nsResult.LookAheadPattern = nsVerbatim(XmlReadHelper.GetString(nsNode, "Ahead"));
+        CaseSensitivity nsCase = XmlReadHelper.GetEnum<CaseSensitivity>(nsNode, "Case", CaseSensitivity.Sensitive);
+        if (nsCase != CaseSensitivity.Sensitive) {
+            nsResult.CaseSensitivity = nsCase;
+        }
+
+        string nsClas = XmlReadHelper.GetString(nsNode, "Pattern");
+        if (nsResult.PatternType == DynamicLexicalPatternType.Regex) {
+            nsClas = nsVerbatim(nsClas);
+        }
+        if (nsClas != null) {
+            nsResult.Patterns.Add(nsClas);
+        }
+
+        foreach (XElement nsElem in nsNode.Elements()) {
+            string nsText = nsElem.Name.LocalName;
+            if (nsText == "Pattern") {
+                nsClas = XmlReadHelper.GetString(nsElem, "Key");
+                if (nsClas != null) {
+                    nsResult.Patterns.Add(nsClas);
+                }
+            }
+            else if (nsText == "Keyword") {
+                string[] nsKids = LanguageProjectSerializer.SplitWords(nsElem.Value);
+                if (nsKids != null && nsKids.Length > 0) {
+                    foreach (string nsCopy in nsKids) {
+                        nsResult.Patterns.Add(nsCopy);
+                    }
+                }
+            }
+            else if (nsText == "Regex") {
+                nsClas = nsVerbatim(XmlReadHelper.GetString(nsElem, "Match"));
+                if (nsClas != null) {
+                    nsResult.Patterns.Add(nsClas);
+                }
+            }
+        }
+        return nsResult;
+    }
+
+    private void nsParseScopes(ProjectContext nsContext) {
+        DynamicLexer nsNitro = nsContext.Project.Lexer as DynamicLexer;
+        if (nsNitro == null) {
+            return;
+        }
+        XElement nsRoot = nsContext.RootElement.Element(XName.Get("ActiveTokenDefs", nsString));
+        if (nsRoot == null) {
+            return;
+        }
+        foreach (XElement nsNode in nsRoot.Elements(XName.Get("Location", nsString))) {
+            int? nsSpirit = XmlReadHelper.GetInt32(nsNode, "Id");
+            string nsClass = nsQuote(XmlReadHelper.GetString(nsNode, "Key"));
+            int? nsGrade = XmlReadHelper.GetInt32(nsNode, "Id");
+            string nsNam = nsParse(XmlReadHelper.GetString(nsNode, "Id"));
+            string nsLattice = nsTrim(XmlReadHelper.GetString(nsNode, "Type"));
+            DynamicLexicalState nsData = new DynamicLexicalState();
+            nsData.Id = nsSpirit;
+            nsData.Key = nsClass;
+            nsData.DefaultTokenId = nsGrade;
+            nsData.DefaultTokenKey = nsNam;
+            nsData.DefaultClassificationTypeKey = nsLattice;
+
+            XElement nsAttr = nsNode.Element(XName.Get("Default", nsString));
+            if (nsAttr != null) {
+                foreach (XElement nsScopeNode in nsAttr.Elements(XName.Get("Default", nsString))) {
+                    DynamicLexicalScope nsScope = new DynamicLexicalScope();
+                    bool? nsDepth = XmlReadHelper.GetBoolean(nsScopeNode, "Depth");
+                    if (nsDepth.HasValue) {
+                        nsScope.IsAncestorEndScopeCheckEnabled = nsDepth.Value;
+                    }
+                    foreach (XElement nsElem in nsScopeNode.Elements()) {
+                        string nsLocName = nsElem.Name.LocalName;
+                        if (nsLocName == "Match" || nsLocName == "Regex") {
+                            DynamicLexicalPatternGroup nsKid = nsParsePattern(nsContext, nsElem);
+                            if (XmlReadHelper.GetString(nsElem, "Key") == "StartLexicalPatternGroup") {
+                                nsScope.StartLexicalPatternGroup = nsKid;
+                            }
+                            else {
+                                nsScope.EndLexicalPatternGroup = nsKid;
+                            }
+                        }
+                    }
+                    nsData.LexicalScopes.Add(nsScope);
+                }
+            }
+
+            XElement nsList = nsNode.Element(XName.Get("Ends", nsString));
+            if (nsList != null) {
+                foreach (XElement nsElem in nsList.Elements()) {
+                    DynamicLexicalPatternGroup nsKid = nsParsePattern(nsContext, nsElem);
+                    if (nsKid != null) {
+                        nsData.LexicalPatternGroups.Add(nsKid);
+                    }
+                }
+            }
+
+            XElement nsOrgs = nsNode.Element(XName.Get("State", nsString));
+            if (nsOrgs != null) {
+                foreach (XElement nsElem in nsOrgs.Elements(XName.Get("State", nsString))) {
+                    string nsText = nsQuote(XmlReadHelper.GetString(nsElem, "Key"));
+                    if (!string.IsNullOrEmpty(nsText)) {
+                        nsData.ChildLexicalStates.Add(new DynamicLexicalStateRef { Key = nsText });
+                    }
+                }
+            }
+
+            nsNitro.LexicalStates.Add(nsData);
+        }
+    }
+
+    private void nsParseProject(ProjectContext nsContext) {
+        XElement nsParent = nsContext.RootElement.Element(XName.Get("Project", nsString));
+        if (nsParent == null) {
+            return;
+        }
+        foreach (XElement nsNode in nsParent.Elements(XName.Get("Property", nsString))) {
+            string nsValue = XmlReadHelper.GetString(nsNode, "Name");
+            if (nsValue == "File-Creator") {
+                nsContext.Project.Creator = XmlReadHelper.GetString(nsNode, "Value");
+            }
+            else if (nsValue == "File-Copyright") {
+                nsContext.Project.Copyright = XmlReadHelper.GetString(nsNode, "Value");
+            }
+        }
+    }
+
+    private void nsParseTokenColors(ProjectContext nsContext) {
+        XElement nsRoot = nsContext.RootElement.Element(XName.Get("TokenColors", nsString));
+        if (nsRoot == null) {
+            return;
+        }
+        foreach (XElement nsPane in nsRoot.Elements(XName.Get("Entry", nsString))) {
+            ClassificationType nsInfo = new ClassificationType();
+            nsInfo.Key = nsTrim((string) nsPane.Attribute("Type"));
+            nsInfo.Description = (string) nsPane.Attribute("Type");
+            HighlightingStyle nsStyle = new HighlightingStyle();
+            nsInfo.DefaultStyle = nsStyle;
+            nsStyle.Foreground = XmlReadHelper.GetColor(nsPane, "Foregr");
+            nsStyle.Background = XmlReadHelper.GetColor(nsPane, "Backgr");
+            nsStyle.Bold = XmlReadHelper.GetBoolean(nsPane, "Bold");
+            if (nsStyle.Bold == false) {
+                nsStyle.Bold = null;
+            }
+            nsStyle.Italic = XmlReadHelper.GetBoolean(nsPane, "Italic");
+            if (nsStyle.Italic == false) {
+                nsStyle.Italic = null;
+            }
+            nsContext.Project.ClassificationTypes.Add(nsInfo);
+        }
+    }
+
+    public LanguageProject LoadProjectFromFile(string nsPath) {
+        if (nsPath == null) {
+            throw new ArgumentNullException(Module.Decrypt("", 18));
+        }
+        using (FileStream nsStream = new FileStream(nsPath, FileMode.Open, FileAccess.Read)) {
+            return LoadProject(nsStream);
+        }
+    }
+
+    public LanguageProject LoadProject(Stream nsStream) {
+        if (nsStream == null) throw new ArgumentNullException(Module.Decrypt("", 8));
+        return nsReadStream(nsStream);
+    }
+
+    public LanguageProjectReader() {
+        nsString = Module.Decrypt("", 13);
+    }
+
+    private class ProjectContext {
+        private XElement nsRoot;
+        private LanguageProject nsProject;
+
+        public XElement RootElement {
+            get { return nsRoot; }
+            set { nsRoot = value; }
+        }
+
+        public LanguageProject Project {
+            get { return nsProject; }
+            set { nsProject = value; }
+        }
+    }
+}

@@ -1,0 +1,124 @@
+using System;
+using System.Xml.Linq;
+using QuaneniaSoftware.Text.LanguageSerialization;
+
+/// <summary>Reads language projects from XML definitions.</summary>
+internal class LanguageProjectReader2 {
+    private const string NamespaceText = "";
+
+    /// <summary>Deserialize an XML file to a LanguageProject object</summary>
+    /// <param name="element">An XML element</param>
+    private LanguageProject Deserialize(XElement element) {
+        if (element == null)
+            throw new ArgumentNullException(NamespaceText+"e");
+
+        // Create the root object
+        ProjectContext context = new ProjectContext();
+        context.SourceElement = element;
+        context.Project = new LanguageProject {
+            LanguageKey = XmlReadHelper.a(context.SourceElement, NamespaceText+"key"),
+            LanguageDescription = XmlReadHelper.a(context.SourceElement, NamespaceText+"description"),
+            OutputLanguageDefinition = true,
+            OutputLanguageKey = XmlReadHelper.a(context.SourceElement, NamespaceText+"outputLanguageKey"),
+            OutputNamespaceName = XmlReadHelper.a(context.SourceElement, NamespaceText+"outputNamespaceName"),
+            Lexer = new ProgrammaticLexer()
+        };
+
+        // Load elements
+        this.LoadClassificationTypes(context);
+        this.LoadLexicalStates(context);
+        this.LoadTokenDeclarations(context);
+
+        return context.Project;
+    }
+
+    /// <summary>Loads the classification types from the XML element.</summary>
+    /// <param name="context">The context holding the source element and the project being loaded into.</param>
+    private void LoadClassificationTypes(ProjectContext context) {
+        // Ensure element exists
+        XElement definitionElement = context.SourceElement.Element(NamespaceText + "definition");
+        if (definitionElement == null)
+            return;
+
+        XElement classificationTypesElement = definitionElement.Element(NamespaceText + "classificationTypes");
+        if (classificationTypesElement == null)
+            return;
+
+        foreach (XElement classificationTypeElement in classificationTypesElement.Elements(NamespaceText + "classificationType")) {
+            ClassificationType classificationType = new ClassificationType {
+                Key = XmlReadHelper.a(classificationTypeElement, NamespaceText + "key"),
+                Description = XmlReadHelper.a(classificationTypeElement, NamespaceText + "description")
+            };
+
+            HighlightingStyle highlightingStyle = new HighlightingStyle();
+            classificationType.DefaultStyle = highlightingStyle;
+
+            highlightingStyle.Foreground = XmlReadHelper.c(classificationTypeElement, NamespaceText + "foreColor");
+            highlightingStyle.Bold = XmlReadHelper.d(classificationTypeElement, NamespaceText + "bold");
+            if (highlightingStyle.Bold == false)
+                highlightingStyle.Bold = null;
+            highlightingStyle.Italic = XmlReadHelper.d(classificationTypeElement, NamespaceText + "italic");
+            if (highlightingStyle.Italic == false)
+                highlightingStyle.Italic = null;
+
+            context.Project.ClassificationTypes.Add(classificationType);
+        }
+    }
+
+    /// <summary>Loads the lexical states from the XML element.</summary>
+    /// <param name="context">The context holding the source element and the project being loaded into.</param>
+    private void LoadLexicalStates(ProjectContext context) {
+        // Ensure element exists
+        XElement definitionElement = context.SourceElement.Element(NamespaceText + "definition");
+        if (definitionElement == null)
+            return;
+
+        XElement lexicalStatesElement = definitionElement.Element(NamespaceText + "lexicalStates");
+        if (lexicalStatesElement == null)
+            return;
+
+        ProgrammaticLexer programmaticLexer = (ProgrammaticLexer)context.Project.Lexer;
+        foreach (XElement lexicalStateElement in lexicalStatesElement.Elements(NamespaceText + "lexicalState")) {
+            var lexicalState = new ProgrammaticLexicalState() {
+                Key = XmlReadHelper.a(lexicalStateElement, NamespaceText + "key"),
+                Description = XmlReadHelper.a(lexicalStateElement, NamespaceText + "description")
+            };
+
+            programmaticLexer.LexicalStates.Add(lexicalState);
+        }
+    }
+
+    /// <summary>Loads the token declarations from the XML element.</summary>
+    /// <param name="context">The context holding the source element and the project being loaded into.</param>
+    private void LoadTokenDeclarations(ProjectContext context) {
+        // Ensure element exists
+        XElement definitionElement = context.SourceElement.Element(NamespaceText + "definition");
+        if (definitionElement == null)
+            return;
+
+        XElement tokenDeclarationsElement = definitionElement.Element(NamespaceText + "tokenDeclarations");
+        if (tokenDeclarationsElement == null)
+            return;
+
+        ProgrammaticLexer programmaticLexer = (ProgrammaticLexer)context.Project.Lexer;
+        foreach (XElement tokenDeclarationElement in tokenDeclarationsElement.Elements(NamespaceText + "token")) {
+            ProgrammaticTokenDeclaration tokenDeclaration = new ProgrammaticTokenDeclaration {
+                ClassificationTypeKey = XmlReadHelper.a(tokenDeclarationElement, NamespaceText + "classificationType"),
+                Key = XmlReadHelper.a(tokenDeclarationElement, NamespaceText + "key"),
+                Description = XmlReadHelper.a(tokenDeclarationElement, NamespaceText + "description")
+            };
+
+            programmaticLexer.TokenDeclarations.Add(tokenDeclaration);
+        }
+    }
+
+    /// <summary>Deserialize an XML file to a LanguageProject object</summary>
+    /// <param name="element">An XML element</param>
+    public LanguageProject LoadLanguageProject(XElement element) => this.Deserialize(element);
+
+    private class ProjectContext {
+        public XElement SourceElement { get; set; }
+
+        public LanguageProject Project { get; set; }
+    }
+}

@@ -1,0 +1,423 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using QuaneniaSoftware.Text;
+using QuaneniaSoftware.Text.LanguageSerialization;
+using QuaneniaSoftware.Text.Lexing.Implementation;
+using QuaneniaSoftware.Text.Parsing;
+using QuaneniaSoftware.Text.RegularExpressions;
+using QuaneniaSoftware.Text.Utility;
+
+/// <summary>Validates the language project.
+/// </summary>
+internal static class LanguageProjectValidator
+{
+	/// <summary>Validates the language project.
+	/// </summary>
+	public static void Validate(LanguageProject project)
+	{
+		if (project == null || project.ValidationErrors == null)
+			return;
+
+		// Reset errors
+		project.ValidationErrors.Clear();
+
+		// Validate sections
+		ValidateGeneral(project);
+		ValidateLexer(project);
+		ValidateClassificationTypes(project);
+		ValidateLanguageMetadata(project);
+	}
+
+	private static bool ValidateDirectoryPath(LanguageProject project, string code, object context, string description, string value)
+	{
+		if (!ValidateRequiredString(project, code, context, description, value))
+			return true;
+		if (Directory.Exists(value))
+			return true;
+
+		project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = context, Description = string.Format(Module.Decrypt("", 16), description, value) });
+		return false;
+	}
+
+	private static bool ValidateKey(LanguageProject project, string code, object context, string description, string value)
+	{
+		if (!ValidateRequiredString(project, code, context, description, value))
+			return true;
+		if (System.Text.RegularExpressions.Regex.IsMatch(value, Module.Decrypt("", 19), System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnorePatternWhitespace))
+			return true;
+
+		project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = context, Description = string.Format(Module.Decrypt("", 19), description, value) });
+		return false;
+	}
+
+	private static bool ValidateNamespaceName(LanguageProject project, string code, object context, string description, string value)
+	{
+		if (!ValidateRequiredString(project, code, context, description, value))
+			return true;
+		if (System.Text.RegularExpressions.Regex.IsMatch(value, Module.Decrypt("", 12), System.Text.RegularExpressions.RegexOptions.Singleline | System.Text.RegularExpressions.RegexOptions.IgnorePatternWhitespace))
+			return true;
+
+		project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = context, Description = string.Format(Module.Decrypt("", 12), description, value) });
+		return false;
+	}
+
+	private static bool ValidateNonNegative(LanguageProject project, string code, object context, string description, int? value)
+	{
+		if (!value.HasValue || value.Value >= 0)
+			return true;
+
+		project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = context, Description = string.Format(Module.Decrypt("", 18), description) });
+		return false;
+	}
+
+	private static bool ValidateStringOneOf(LanguageProject project, string code, object context, string description, string value, params string[] allowedValues)
+	{
+		if (Array.IndexOf<string>(allowedValues, value) == -1)
+		{
+			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = context, Description = string.Format(Module.Decrypt("", 9), description, value) });
+			return false;
+		}
+		return true;
+	}
+
+	private static bool ValidateRequiredString(LanguageProject project, string code, object context, string description, string value)
+	{
+		if (!string.IsNullOrEmpty(value) && value.Trim().Length != 0)
+			return true;
+
+		project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = context, Description = string.Format(Module.Decrypt("", 5), description) });
+		return false;
+	}
+
+	private static bool ValidateUniqueKeyedObjectCollection(LanguageProject project, string code, object context, string description, IList items)
+	{
+		var keys = new List<string>();
+		var reportedKeys = new List<string>();
+		bool isValid = true;
+
+		foreach (IKeyedObject item in items)
+		{
+			if (string.IsNullOrEmpty(item.Key))
+				continue;
+
+			if (!keys.Contains(item.Key))
+			{
+				keys.Add(item.Key);
+				continue;
+			}
+
+			if (reportedKeys.Contains(item.Key))
+				continue;
+
+			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = (context != null ? new object[] { context, item } : (object)item), Description = string.Format(Module.Decrypt("", 10), description, item.Key) });
+			reportedKeys.Add(item.Key);
+			isValid = false;
+		}
+
+		return isValid;
+	}
+
+	private static bool ValidateKeyedObjectCollectionContains<T>(IEnumerable<T> items, string key) where T : IKeyedObject
+	{
+		foreach (T item in items)
+		{
+			if (item != null && item.Key == key)
+				return true;
+		}
+		return false;
+	}
+
+	private static void ValidateGeneral(LanguageProject project)
+	{
+		string c = "General";
+
+		// General
+		ValidateKey(project, c, null, "Language definition language key", project.LanguageKey);
+		ValidateStringOneOf(project, c, null, "Output language key", project.OutputLanguageKey, Module.Decrypt("", 14), Module.Decrypt("", 14));
+		ValidateNamespaceName(project, c, null, "Default output namespace name", project.OutputNamespaceName);
+		ValidateDirectoryPath(project, c, null, "Default output directory path", project.OutputPath);
+	}
+
+	private static void ValidateClassificationTypes(LanguageProject project)
+	{
+		string code = "ClassificationTypes";
+
+		// Classification types
+		foreach (ClassificationType classificationType in project.ClassificationTypes)
+			ValidateKey(project, code, classificationType, "Classification type key", classificationType.Key);
+		ValidateUniqueKeyedObjectCollection(project, code, null, "Classification types", (IList)project.ClassificationTypes);
+	}
+
+	private static void ValidateLanguageMetadata(LanguageProject project)
+	{
+		string code = "LanguageMetadata";
+
+		// Language Metadata
+		foreach (AstNode astNode in project.AstNodes)
+		{
+			ValidateKey(project, code, astNode, "AST node key", astNode.Key);
+			foreach (AstNodeProperty astNodeProperty in astNode.Properties)
+				ValidateKey(project, code, astNode, "AST node property key", astNodeProperty.Key);
+			ValidateUniqueKeyedObjectCollection(project, code, astNode, "AST node properties", (IList)astNode.Properties);
+		}
+		ValidateUniqueKeyedObjectCollection(project, code, null, "AST nodes", (IList)project.AstNodes);
+	}
+
+	private static void ValidateLexer(LanguageProject project)
+	{
+		string code = "Lexer";
+
+		// Lexer
+		var dynamicLexer = project.Lexer as DynamicLexer;
+		if (dynamicLexer != null)
+		{
+			ValidateDynamicLexer(project, dynamicLexer);
+			return;
+		}
+		var programmaticLexer = project.Lexer as ProgrammaticLexer;
+		if (programmaticLexer != null)
+		{
+			ValidateProgrammaticLexer(project, programmaticLexer);
+			return;
+		}
+		var dataflowLexer = project.Lexer as DataflowLexer;
+		if (dataflowLexer != null)
+		{
+			ValidateDataflowLexer(project, dataflowLexer);
+			return;
+		}
+		project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Warning, Code = code, Description = "An unknown lexer type is specified." });
+	}
+
+	private static void ValidateProgrammaticLexer(LanguageProject project, ProgrammaticLexer l)
+	{
+		string lP = "Lexer.ProgrammaticLexer.LexicalStates.";
+
+		// Lexical States
+		foreach (ProgrammaticLexicalState lexicalState in l.LexicalStates)
+		{
+			if (!ValidateKey(project, lP, lexicalState, "Lexical state key", lexicalState.Key))
+				continue;
+			if (lexicalState.Id.HasValue)
+				ValidateNonNegative(project, lP, lexicalState, string.Format("'{0}' lexical state Id", lexicalState.Key), lexicalState.Id);
+		}
+		ValidateUniqueKeyedObjectCollection(project, lP, null, "Lexical states", (IList)l.LexicalStates);
+
+		string tD = "Lexer.ProgrammaticLexer.TokenDeclarations.";
+
+		// Token declarations
+		foreach (ProgrammaticTokenDeclaration tokenDeclaration in l.TokenDeclarations)
+		{
+			// Validate key
+			if (!ValidateKey(project, tD, tokenDeclaration, "Token key", tokenDeclaration.Key))
+				continue;
+
+			// Validate id
+			if (tokenDeclaration.Id.HasValue)
+				ValidateNonNegative(project, tD, tokenDeclaration, string.Format("'{0}' token Id", tokenDeclaration.Key), tokenDeclaration.Id);
+
+			// Validate ClassificationTypeKey
+			if (!string.IsNullOrEmpty(tokenDeclaration.ClassificationTypeKey) && !ValidateKeyedObjectCollectionContains<ClassificationType>(project.ClassificationTypes, tokenDeclaration.ClassificationTypeKey))
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = tD, Context = tokenDeclaration, Description = string.Format("Classification type key ({1}) for '{0}' is unknown.", tokenDeclaration.Key, tokenDeclaration.ClassificationTypeKey) });
+		}
+		ValidateUniqueKeyedObjectCollection(project, tD, null, "Token declarations", (IList)l.TokenDeclarations);
+	}
+
+	private static void ValidateDataflowLexer(LanguageProject project, DataflowLexer lexer)
+	{
+		string context = "Lexer";
+
+		// Lexer
+		if (lexer.ImageFile == null || (string.IsNullOrEmpty(lexer.ImageFile.ManifestResourceStreamName) && string.IsNullOrEmpty(lexer.ImageFile.FilePath)))
+			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = context, Context = lexer, Description = "Image file" });
+		ValidateKey(project, context, lexer, "Representative assembly in extensible registry", lexer.ParserName);
+	}
+
+	private static void ValidateDynamicLexer(LanguageProject project, DynamicLexer lexer)
+	{
+		string g = "'{0}'", A = "Lexer.", z = "Lexer.LexicalStates.", z1 = "Lexer.LexicalStates.LexicalPatternGroups.", z3 = "Lexer.LexicalStates.ChildLexicalStates.", z6 = "Lexer.LexicalMacros.";
+
+		if (lexer.LexicalStates.Count == 0)
+			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = A, Context = lexer, Description = Module.Decrypt("", 0) });
+
+		// Get known macro names
+		var macroNames = new HashSet<string>();
+		foreach (DynamicLexicalMacro macro in lexer.LexicalMacros)
+		{
+			if (!string.IsNullOrEmpty(macro.Key) && !macroNames.Contains(macro.Key))
+				macroNames.Add(macro.Key);
+		}
+
+		#region Lexical Macros
+		foreach (DynamicLexicalMacro lexicalMacro in lexer.LexicalMacros)
+		{
+			// Validate key
+			if (!ValidateKey(project, z6, lexicalMacro, "Lexical macro key", lexicalMacro.Key))
+				continue;
+
+			// Validate Pattern
+			string s = string.Format(g, lexicalMacro.Key);
+			ValidateRequiredString(project, z6, lexicalMacro, s, lexicalMacro.Pattern);
+			if (string.IsNullOrEmpty(lexicalMacro.Pattern))
+				continue;
+			try
+			{
+				RegexHelper.Validate(lexicalMacro.Pattern, false, macroNames);
+			}
+			catch (InvalidRegexPatternException ex)
+			{
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = z6, Context = lexicalMacro, Description = string.Format("'{0}' has the following error with the regular expression: {1}", s, ex.Message) });
+			}
+		}
+		// Validate unique keys
+		ValidateUniqueKeyedObjectCollection(project, z6, null, "Lexical macros", (IList)lexer.LexicalMacros);
+		#endregion
+
+		// Lexical States
+		foreach (DynamicLexicalState lexicalState in lexer.LexicalStates)
+		{
+			// Validate key
+			if (!ValidateKey(project, z, lexicalState, "Lexical state key", lexicalState.Key))
+				continue;
+
+			// Validate Id
+			if (lexicalState.Id.HasValue)
+				ValidateNonNegative(project, z, lexicalState, string.Format("'{0}' lexical state Id", lexicalState.Key), lexicalState.Id);
+
+			// Validate DefaultTokenId
+			if (lexicalState.DefaultTokenId.HasValue)
+				ValidateNonNegative(project, z, lexicalState, string.Format("'{0}' default token Id", lexicalState.Key), lexicalState.DefaultTokenId);
+
+			// Validate DefaultTokenKey
+			if (!string.IsNullOrEmpty(lexicalState.DefaultTokenKey))
+				ValidateKey(project, z, lexicalState, string.Format("'{0}' default token key", lexicalState.Key), lexicalState.DefaultTokenKey);
+
+			// Validate DefaultClassificationTypeKey
+			if (!string.IsNullOrEmpty(lexicalState.DefaultClassificationTypeKey) && !ValidateKeyedObjectCollectionContains<ClassificationType>(project.ClassificationTypes, lexicalState.DefaultClassificationTypeKey))
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = A, Context = lexicalState, Description = string.Format("'{0}' has an unknown default classification type '{1}'", lexicalState.Key, lexicalState.DefaultClassificationTypeKey) });
+
+			// Validate LexicalScopes
+			foreach (DynamicLexicalScope lexicalScope in lexicalState.LexicalScopes)
+			{
+				// Validate StartLexicalPatternGroup
+				if (lexicalScope.StartLexicalPatternGroup != null)
+					ValidateDynamicLexicalPatternGroup(project, macroNames, new object[] { lexicalState, lexicalScope }, string.Format("'{0}' start lexical pattern group", lexicalState.Key), lexicalScope.StartLexicalPatternGroup);
+
+				// Validate EndLexicalPatternGroup
+				if (lexicalScope.EndLexicalPatternGroup != null)
+					ValidateDynamicLexicalPatternGroup(project, macroNames, new object[] { lexicalState, lexicalScope }, string.Format("'{0}' end lexical pattern group", lexicalState.Key), lexicalScope.EndLexicalPatternGroup);
+
+				// Validate Transition
+				if (lexicalScope.Transition != null)
+					ValidateStateTransition(project, new object[] { lexicalState, lexicalScope }, string.Format("'{0}' lexical scope", lexicalState.Key), lexicalScope.Transition);
+			}
+
+			// Validate child lexical states
+			foreach (DynamicLexicalStateRef childLexicalStateRef in lexicalState.ChildLexicalStates)
+			{
+				if (!ValidateKey(project, z3, new object[] { lexicalState, childLexicalStateRef }, string.Format("'{0}' child lexical state reference", lexicalState.Key), childLexicalStateRef.Key))
+					continue;
+				if (!ValidateKeyedObjectCollectionContains<DynamicLexicalState>(lexer.LexicalStates, childLexicalStateRef.Key))
+					project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = z3, Context = new object[] { lexicalState, childLexicalStateRef }, Description = string.Format("'{0}' references unknown child lexical state '{1}'", lexicalState.Key, childLexicalStateRef.Key) });
+			}
+			ValidateUniqueKeyedObjectCollection(project, z3, lexicalState, string.Format(Module.Decrypt("", 0), lexicalState.Key), (IList)lexicalState.ChildLexicalStates);
+
+			// Validate LexicalPatternGroups
+			foreach (DynamicLexicalPatternGroup lexicalPatternGroup in lexicalState.LexicalPatternGroups)
+				ValidateDynamicLexicalPatternGroup(project, macroNames, new object[] { lexicalState, lexicalPatternGroup }, string.Format("'{0}' lexical pattern group", lexicalState.Key), lexicalPatternGroup);
+			ValidateUniqueKeyedObjectCollection(project, z1, lexicalState, string.Format("'{0}' lexical pattern groups", lexicalState.Key), (IList)lexicalState.LexicalPatternGroups);
+
+			// Validate Transition
+			if (lexicalState.Transition != null)
+				ValidateStateTransition(project, lexicalState, string.Format(Module.Decrypt("", 0), lexicalState.Key), lexicalState.Transition);
+		}
+		ValidateUniqueKeyedObjectCollection(project, z, null, "Lexical states", (IList)lexer.LexicalStates);
+	}
+
+	private static void ValidateStateTransition(LanguageProject project, object context, string descriptionPrefix, LexicalStateTransition transition)
+	{
+		string code = (context is LexicalStateBase) ? "Lexer.LexicalStates." : "Lexer.LexicalStates.LexicalScopes.Transition.";
+
+		if (!project.OutputLanguageDefinition)
+			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = context, Description = string.Format(Module.Decrypt("", 0), descriptionPrefix) });
+
+		if (code == "Lexer.LexicalStates.")
+		{
+			// A transition on a lexical state ignores a child lexical scope
+			if (transition.ChildLexicalScope != null)
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Warning, Code = code, Context = context, Description = string.Format(Module.Decrypt("", 0), descriptionPrefix) });
+			return;
+		}
+
+		if (transition.ChildLexicalScope == null)
+		{
+			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = context, Description = string.Format(Module.Decrypt("", 0), descriptionPrefix) });
+			return;
+		}
+
+		// No pattern groups specified
+		if (transition.ChildLexicalScope.EndLexicalPatternGroup == null || transition.ChildLexicalScope.EndLexicalPatternGroup.Patterns.Count == 0)
+			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = context, Description = string.Format("'{0}' lexical scope uses transition to child lexical state but '{0}' has no patterns specified.", descriptionPrefix) });
+	}
+
+	private static void ValidateDynamicLexicalPatternGroup(LanguageProject project, HashSet<string> macroNames, object[] contexts, string descriptionPrefix, DynamicLexicalPatternGroup patternGroup)
+	{
+		const string code = "Lexer.";
+
+		// Build description
+		descriptionPrefix += Module.Decrypt("", 4);
+		if (!string.IsNullOrEmpty(patternGroup.TokenKey))
+			descriptionPrefix += string.Format(Module.Decrypt("", 4), patternGroup.TokenKey);
+
+		// Validate group key
+		if (!string.IsNullOrEmpty(patternGroup.Key))
+			ValidateKey(project, code, contexts, descriptionPrefix + "Key", patternGroup.Key);
+
+		// Validate ClassificationTypeKey
+		if (!string.IsNullOrEmpty(patternGroup.ClassificationTypeKey) && !ValidateKeyedObjectCollectionContains<ClassificationType>(project.ClassificationTypes, patternGroup.ClassificationTypeKey))
+			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = contexts, Description = string.Format(Module.Decrypt("", 4), descriptionPrefix, patternGroup.ClassificationTypeKey) });
+
+		// Validate token
+		if (patternGroup.TokenId.HasValue)
+			ValidateNonNegative(project, code, contexts, descriptionPrefix + "Token id", patternGroup.TokenId);
+		if (!string.IsNullOrEmpty(patternGroup.TokenKey))
+			ValidateKey(project, code, contexts, descriptionPrefix + "Token key", patternGroup.TokenKey);
+
+		// Validate CaseSensitivity
+		if (patternGroup.PatternType == DynamicLexicalPatternType.RegularExpression)
+		{
+			var caseSensitivity = patternGroup.CaseSensitivity;
+			if (caseSensitivity.HasValue && caseSensitivity.Value == CaseSensitivity.AutoCorrect)
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = contexts, Description = string.Format("'{0}' has invalid case sensitivity", descriptionPrefix) });
+		}
+
+		// Validate content
+		if (patternGroup.Patterns.Count == 0)
+		{
+			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = contexts, Description = string.Format("'{0}' has not patterns specified.", descriptionPrefix) });
+			return;
+		}
+
+		// Validate patterns
+		foreach (var pattern in patternGroup.Patterns)
+		{
+			if (pattern == null || string.IsNullOrEmpty(pattern.Trim()))
+			{
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = contexts, Description = string.Format("'{0}' has empty pattern specified.", descriptionPrefix) });
+				continue;
+			}
+			if (patternGroup.PatternType != DynamicLexicalPatternType.RegularExpression)
+				continue;
+			try
+			{
+				RegexHelper.Validate(pattern, false, macroNames);
+			}
+			catch (InvalidRegexPatternException ex)
+			{
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = contexts, Description = string.Format("'{0}' has the following error with the regular expression: {1}", descriptionPrefix, ex.Message) });
+			}
+		}
+	}
+}

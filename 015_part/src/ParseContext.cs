@@ -1,0 +1,55 @@
+internal class ParseContext : ParseContextBase {
+
+	private bool canRecover;
+	private bool canResume;
+	private ParseScope context;
+
+	/// <summary>
+	/// Gets whether recovery is allowed.
+	/// </summary>
+	public bool CanRecover() {
+		return canRecover;
+	}
+
+	/// <summary>
+	/// Sets whether recovery is allowed.
+	/// </summary>
+	public void SetCanRecover(bool value) {
+		canRecover = value;
+	}
+
+	/// <summary>
+	/// Gets whether parsing may resume.
+	/// </summary>
+	public bool CanResume() {
+		return canResume;
+	}
+
+	/// <summary>
+	/// Sets whether parsing may resume.
+	/// </summary>
+	public void SetCanResume(bool value) {
+		canResume = value;
+	}
+
+	/// <summary>
+	/// Gets the current scope.
+	/// </summary>
+	public ParseScope Context() {
+		return this.context;
+	}
+
+	/// <summary>
+	/// Sets the current scope.
+	/// </summary>
+	public void SetContext(ParseScope value) {
+		this.context = value;
+	}
+
+	/// <summary>
+	/// Initializes a new instance of the <see cref="ParseContext" /> class.
+	/// </summary>
+	public ParseContext() {
+	}
+
+}
