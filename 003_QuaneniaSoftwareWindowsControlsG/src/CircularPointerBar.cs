@@ -72,7 +72,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 		protected override void OnRender(DrawingContext drawingContext) {
 			// Verify
 			if (drawingContext == null)
-				throw new ArgumentNullException("dc");
+				throw new ArgumentNullException("drawingContext");
 
 			double sweepAngle = this.ValueAngle;
 			Point center = new Point(this.ActualWidth / 2d, this.ActualHeight / 2d);
@@ -140,7 +140,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 
 			var pathGeometry = GeometryHelper.ToGeometry(new WedgeGeometry(center, scaleRadius, scaleBarExtent, minStartAngle, sweepAngle));
 			if (this.HasDropShadow) {
-				ShadowHelper.DrawGeometryShadow(drawingContext, pathGeometry, 2.0, 2.0);
+				ShadowHelper.DrawShadow(drawingContext, pathGeometry, 2.0, 2.0);
 			}
 
 			drawingContext.DrawGeometry(this.Background, pen, pathGeometry);

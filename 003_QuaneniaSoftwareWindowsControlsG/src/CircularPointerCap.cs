@@ -139,15 +139,15 @@ public class CircularPointerCap : CircularPointerBase {
             switch (capType) {
                 case PointerCapType.CircleConcave: {
                     var geometry = new EllipseGeometry(rect);
-                    if (this.HasDropShadow) ShadowHelper.RenderShadow(drawingContext, geometry, 2, 2, angle);
+                    if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
-                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darker(backgroundColor, 2f), backgroundColor, (LinearGradientType)5);
+                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 2f), backgroundColor, (LinearGradientType)5);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
                         drawingContext.DrawGeometry(pointerBrush, pen, geometry);
 
                         rect.Inflate(rect.Width * -0.15, rect.Height * -0.15);
                         var geometry2 = new EllipseGeometry(rect);
-                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darker(backgroundColor, 2f), backgroundColor, (LinearGradientType)8);
+                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 2f), backgroundColor, (LinearGradientType)8);
                         if (pointerBrush2.CanFreeze) pointerBrush2.Freeze();
                         drawingContext.DrawGeometry(pointerBrush2, null, geometry2);
                     }
@@ -160,7 +160,7 @@ public class CircularPointerCap : CircularPointerBase {
 
                 case PointerCapType.CircleConvex: {
                     var geometry = new EllipseGeometry(rect);
-                    if (this.HasDropShadow) ShadowHelper.RenderShadow(drawingContext, geometry, 2, 2, angle);
+                    if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
                         var pointerBrush = new SolidColorBrush(backgroundColor);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
@@ -174,8 +174,8 @@ public class CircularPointerCap : CircularPointerBase {
                             RadiusX = 1,
                             RadiusY = 1,
                             GradientStops = {
-                                new GradientStop(ColorHelper.Lighter(backgroundColor, 2.5f), 0),
-                                new GradientStop(ColorHelper.Darker(backgroundColor, 7f), 0.3),
+                                new GradientStop(ColorHelper.Desaturate(backgroundColor, 2.5f), 0),
+                                new GradientStop(ColorHelper.Colorize(backgroundColor, 7f), 0.3),
                                 new GradientStop(backgroundColor, 1),
                             },
                         };
@@ -192,15 +192,15 @@ public class CircularPointerCap : CircularPointerBase {
 
                 case PointerCapType.CircleFlat: {
                     var geometry = new EllipseGeometry(rect);
-                    if (this.HasDropShadow) ShadowHelper.RenderShadow(drawingContext, geometry, 2, 2, angle);
+                    if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
-                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darker(backgroundColor, 5f), backgroundColor, (LinearGradientType)5);
+                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 5f), backgroundColor, (LinearGradientType)5);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
                         drawingContext.DrawGeometry(pointerBrush, pen, geometry);
 
                         rect.Inflate(rect.Width * -0.05, rect.Height * -0.05);
                         var geometry2 = new EllipseGeometry(rect);
-                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darker(backgroundColor, 1f), backgroundColor, (LinearGradientType)1);
+                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 1f), backgroundColor, (LinearGradientType)1);
                         if (pointerBrush2.CanFreeze) pointerBrush2.Freeze();
                         drawingContext.DrawGeometry(pointerBrush2, null, geometry2);
                     }
@@ -213,9 +213,9 @@ public class CircularPointerCap : CircularPointerBase {
 
                 case PointerCapType.CircleShiny: {
                     var geometry = new EllipseGeometry(rect);
-                    if (this.HasDropShadow) ShadowHelper.RenderShadow(drawingContext, geometry, 2, 2, angle);
+                    if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
-                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(Colors.White, ColorHelper.Darker(backgroundColor, 5f), (LinearGradientType)3, 1);
+                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(Colors.White, ColorHelper.Colorize(backgroundColor, 5f), (LinearGradientType)3, 1);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
                         drawingContext.DrawGeometry(pointerBrush, pen, geometry);
 
@@ -227,8 +227,8 @@ public class CircularPointerCap : CircularPointerBase {
                             RadiusX = 1,
                             RadiusY = 1,
                             GradientStops = {
-                                new GradientStop(ColorHelper.Lighter(backgroundColor, 2.5f), 0),
-                                new GradientStop(ColorHelper.Darker(backgroundColor, 7f), 0.3),
+                                new GradientStop(ColorHelper.Desaturate(backgroundColor, 2.5f), 0),
+                                new GradientStop(ColorHelper.Colorize(backgroundColor, 7f), 0.3),
                                 new GradientStop(backgroundColor, 1),
                             },
                         };
@@ -245,15 +245,15 @@ public class CircularPointerCap : CircularPointerBase {
 
                 case PointerCapType.GearConcave: {
                     var geometry = GeometryHelper.CreateGeometry(new GearShape(rect, rect.Width * 0.05, 20));
-                    if (this.HasDropShadow) ShadowHelper.RenderShadow(drawingContext, geometry, 2, 2, angle);
+                    if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
-                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darker(backgroundColor, 2f), backgroundColor, (LinearGradientType)5);
+                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 2f), backgroundColor, (LinearGradientType)5);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
                         drawingContext.DrawGeometry(pointerBrush, pen, geometry);
 
                         rect.Inflate(rect.Width * -0.15, rect.Height * -0.15);
                         var geometry2 = GeometryHelper.CreateGeometry(new GearShape(rect, rect.Width * 0.05, 20));
-                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darker(backgroundColor, 2f), backgroundColor, (LinearGradientType)8);
+                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 2f), backgroundColor, (LinearGradientType)8);
                         if (pointerBrush2.CanFreeze) pointerBrush2.Freeze();
                         drawingContext.DrawGeometry(pointerBrush2, null, geometry2);
                     }
@@ -266,7 +266,7 @@ public class CircularPointerCap : CircularPointerBase {
 
                 case PointerCapType.GearConvex: {
                     var geometry = GeometryHelper.CreateGeometry(new GearShape(rect, rect.Width * 0.05, 20));
-                    if (this.HasDropShadow) ShadowHelper.RenderShadow(drawingContext, geometry, 2, 2, angle);
+                    if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
                         var pointerBrush = new SolidColorBrush(backgroundColor);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
@@ -280,8 +280,8 @@ public class CircularPointerCap : CircularPointerBase {
                             RadiusX = 1,
                             RadiusY = 1,
                             GradientStops = {
-                                new GradientStop(ColorHelper.Lighter(backgroundColor, 2.5f), 0),
-                                new GradientStop(ColorHelper.Darker(backgroundColor, 7f), 0.3),
+                                new GradientStop(ColorHelper.Desaturate(backgroundColor, 2.5f), 0),
+                                new GradientStop(ColorHelper.Colorize(backgroundColor, 7f), 0.3),
                                 new GradientStop(backgroundColor, 1),
                             },
                         };
@@ -298,15 +298,15 @@ public class CircularPointerCap : CircularPointerBase {
 
                 case PointerCapType.GearFlat: {
                     var geometry = GeometryHelper.CreateGeometry(new GearShape(rect, rect.Width * 0.05, 20));
-                    if (this.HasDropShadow) ShadowHelper.RenderShadow(drawingContext, geometry, 2, 2, angle);
+                    if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
-                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darker(backgroundColor, 5f), backgroundColor, (LinearGradientType)5);
+                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 5f), backgroundColor, (LinearGradientType)5);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
                         drawingContext.DrawGeometry(pointerBrush, pen, geometry);
 
                         rect.Inflate(rect.Width * -0.05, rect.Height * -0.05);
                         var geometry2 = GeometryHelper.CreateGeometry(new GearShape(rect, rect.Width * 0.05, 20));
-                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darker(backgroundColor, 1f), backgroundColor, (LinearGradientType)1);
+                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 1f), backgroundColor, (LinearGradientType)1);
                         if (pointerBrush2.CanFreeze) pointerBrush2.Freeze();
                         drawingContext.DrawGeometry(pointerBrush2, null, geometry2);
                     }
@@ -319,9 +319,9 @@ public class CircularPointerCap : CircularPointerBase {
 
                 case PointerCapType.GearShiny: {
                     var geometry = GeometryHelper.CreateGeometry(new GearShape(rect, rect.Width * 0.05, 20));
-                    if (this.HasDropShadow) ShadowHelper.RenderShadow(drawingContext, geometry, 2, 2, angle);
+                    if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
-                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(Colors.White, ColorHelper.Darker(backgroundColor, 5f), (LinearGradientType)3, 1);
+                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(Colors.White, ColorHelper.Colorize(backgroundColor, 5f), (LinearGradientType)3, 1);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
                         drawingContext.DrawGeometry(pointerBrush, pen, geometry);
 
@@ -333,8 +333,8 @@ public class CircularPointerCap : CircularPointerBase {
                             RadiusX = 1,
                             RadiusY = 1,
                             GradientStops = {
-                                new GradientStop(ColorHelper.Lighter(backgroundColor, 2.5f), 0),
-                                new GradientStop(ColorHelper.Darker(backgroundColor, 7f), 0.3),
+                                new GradientStop(ColorHelper.Desaturate(backgroundColor, 2.5f), 0),
+                                new GradientStop(ColorHelper.Colorize(backgroundColor, 7f), 0.3),
                                 new GradientStop(backgroundColor, 1),
                             },
                         };
@@ -364,7 +364,7 @@ public class CircularPointerCap : CircularPointerBase {
                         transformGroup.Children.Add(new TranslateTransform(scaleTranslateX, scaleTranslateY));
 
                         drawingContext.PushTransform(transformGroup);
-                        if (this.HasDropShadow) ShadowHelper.RenderShadow(drawingContext, this.Geometry, 2, 2, angle);
+                        if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, this.Geometry, 2, 2, angle);
                         drawingContext.DrawGeometry(this.Background, pen, this.Geometry);
                     }
                     finally {

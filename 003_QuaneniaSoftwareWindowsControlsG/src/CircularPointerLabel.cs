@@ -134,7 +134,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
         /// <returns>The formatted value text.</returns>
         protected virtual string GetValueText(double value) {
             unchecked {
-                value = QuaneniaSoftware.Windows.Data.MathHelper.Round(this.RoundMode, value);
+                value = DoubleHelper.Round(this.RoundMode, value);
                 return string.Format(CultureInfo.CurrentCulture, this.TextFormat, value);
             }
         }
@@ -209,7 +209,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
                         case TextOrientation.Normal:
                             translateAngle -= valueAngle;
                             if (ScalePlacement.Overlay != this.ScalePlacement) {
-                                Point translatePoint = AlgorithmHelper.RadialPoint(new Point(), 1, translateAngle);
+                                Point translatePoint = AlgorithmHelper.GetPointOnCircle(new Point(), 1, translateAngle);
                                 translateX = (Math.Abs(translatePoint.X) * bounds.Width / 2) + (Math.Abs(translatePoint.Y) * bounds.Height / 2);
                                 if (ScalePlacement.Inside == this.ScalePlacement)
                                     translateX *= -1;
@@ -251,7 +251,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
                         Geometry geometry = formattedText.BuildGeometry(FlowDirection.LeftToRight == this.FlowDirection ? bounds.TopLeft : bounds.TopRight);
                         
                         if (this.HasDropShadow)
-                            ShadowHelper.DrawGeometry(drawingContext, geometry, 2, 2, valueAngle + translateAngle, flip);
+                            ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, valueAngle + translateAngle, flip);
                         
                         if (flip != null)
                             drawingContext.PushTransform(flip);

@@ -164,9 +164,9 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 					case PointerMarkerType.DoubleTriangleBar: {
 						Double extent = Math.Min(rect.Width, rect.Height);
 						GeometryGroup combinedGeometry = new GeometryGroup();
-						combinedGeometry.Children.Add(PointUtility.CreateGeometry(new TriangleGeometry(new Rect(new Point((rect.Left - extent / 2), (rect.Top + rect.Height / 2 - extent / 2)), new Size(extent, extent)), PointerTipStyle.Blunt, CircularPointerOrientation.Center)));
+						combinedGeometry.Children.Add(PointUtility.CreateGeometry(new TriangleGeometry(new Rect(new Point((rect.Left - extent / 2), (rect.Top + rect.Height / 2 - extent / 2)), new Size(extent, extent)), TipType.Blunt, CircularPointerOrientation.Center)));
 						combinedGeometry.Children.Add(new RectangleGeometry(new Rect(new Point((rect.Left + extent / 2), (rect.Top + rect.Height / 2 - extent / 6)), new Size((rect.Width - extent), (extent / 3)))));
-						combinedGeometry.Children.Add(PointUtility.CreateGeometry(new TriangleGeometry(new Rect(new Point((rect.Left + rect.Width - extent / 2), (rect.Top + rect.Height / 2 - extent / 2)), new Size(extent, extent)), PointerTipStyle.Blunt, CircularPointerOrientation.Right)));
+						combinedGeometry.Children.Add(PointUtility.CreateGeometry(new TriangleGeometry(new Rect(new Point((rect.Left + rect.Width - extent / 2), (rect.Top + rect.Height / 2 - extent / 2)), new Size(extent, extent)), TipType.Blunt, CircularPointerOrientation.Right)));
 						geometry = combinedGeometry;
 						break;
 					}
@@ -184,19 +184,19 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 						break;
 
 					case PointerMarkerType.SwordBlunt:
-						geometry =  PointUtility.CreateGeometry(new SwordGeometry(rect, PointerTipStyle.Blunt, orientation));
+						geometry =  PointUtility.CreateGeometry(new SwordGeometry(rect, TipType.Blunt, orientation));
 						break;
 
 					case PointerMarkerType.SwordSharp:
-						geometry =  PointUtility.CreateGeometry(new SwordGeometry(rect, PointerTipStyle.Sharp, orientation));
+						geometry =  PointUtility.CreateGeometry(new SwordGeometry(rect, TipType.Sharp, orientation));
 						break;
 
 					case PointerMarkerType.TriangleBlunt:
-						geometry =  PointUtility.CreateGeometry(new TriangleGeometry(rect, PointerTipStyle.Blunt, orientation));
+						geometry =  PointUtility.CreateGeometry(new TriangleGeometry(rect, TipType.Blunt, orientation));
 						break;
 
 					case PointerMarkerType.TriangleSharp:
-						geometry =  PointUtility.CreateGeometry(new TriangleGeometry(rect, PointerTipStyle.Sharp, orientation));
+						geometry =  PointUtility.CreateGeometry(new TriangleGeometry(rect, TipType.Sharp, orientation));
 						break;
 				}
 
@@ -206,7 +206,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 				try {
 					if (geometry != null) {
 						if (this.HasDropShadow) {
-							ShadowHelper.GenerateBoxShadow(drawingContext, geometry, 2, 2, angle);
+							ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
 						}
 
 						drawingContext.DrawGeometry(this.Background, pen, geometry);

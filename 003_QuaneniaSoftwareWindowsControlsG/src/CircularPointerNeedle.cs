@@ -94,7 +94,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 					case PointerNeedleType.Rectangle: {
 						Geometry rectangleGeometry = new RectangleGeometry(new Rect(center.X, center.Y - ascent / 2d, extent, ascent));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, rectangleGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, rectangleGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, rectangleGeometry);
 						break;
@@ -102,7 +102,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 					case PointerNeedleType.RoundedRectangle: {
 						Geometry roundedRectangleGeometry = new RectangleGeometry(new Rect(center.X, center.Y - ascent / 2d, extent, ascent), 3d, 3d);
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, roundedRectangleGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, roundedRectangleGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, roundedRectangleGeometry);
 						break;
@@ -113,7 +113,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 						pivotRectangleGeometry.Geometry1 = new RectangleGeometry(new Rect(center.X - extent * 0.2, center.Y - ascent / 2d, extent, ascent));
 						pivotRectangleGeometry.Geometry2 = new EllipseGeometry(new Rect(center.X - ascent, center.Y - ascent, ascent * 2d, ascent * 2d));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, pivotRectangleGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, pivotRectangleGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, pivotRectangleGeometry);
 						break;
@@ -124,23 +124,23 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 						pivotRoundedRectangleGeometry.Geometry1 = new RectangleGeometry(new Rect(center.X - extent * 0.2, center.Y - ascent / 2d, extent, ascent), 3d, 3d);
 						pivotRoundedRectangleGeometry.Geometry2 = new EllipseGeometry(new Rect(center.X - ascent, center.Y - ascent, ascent * 2d, ascent * 2d));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, pivotRoundedRectangleGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, pivotRoundedRectangleGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, pivotRoundedRectangleGeometry);
 						break;
 					}
 					case PointerNeedleType.TriangleBlunt: {
-						Geometry triangleBluntGeometry = GeometryBuilder.Create(new DiamondGeometryParameters(new Rect(center.X, center.Y - ascent / 2d, extent, ascent), NeedleTipType.Blunt, FlipType.Coordinates));
+						Geometry triangleBluntGeometry = GeometryBuilder.Create(new TriangleGeometryParameters(new Rect(center.X, center.Y - ascent / 2d, extent, ascent), TipType.Blunt, FlipType.Coordinates));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, triangleBluntGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, triangleBluntGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, triangleBluntGeometry);
 						break;
 					}
 					case PointerNeedleType.TriangleSharp: {
-						Geometry triangleSharpGeometry = GeometryBuilder.Create(new DiamondGeometryParameters(new Rect(center.X, center.Y - ascent / 2d, extent, ascent), NeedleTipType.Sharp, FlipType.Coordinates));
+						Geometry triangleSharpGeometry = GeometryBuilder.Create(new TriangleGeometryParameters(new Rect(center.X, center.Y - ascent / 2d, extent, ascent), TipType.Sharp, FlipType.Coordinates));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, triangleSharpGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, triangleSharpGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, triangleSharpGeometry);
 						break;
@@ -148,10 +148,10 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 					case PointerNeedleType.PivotTriangleBlunt: {
 						CombinedGeometry pivotTriangleBluntGeometry = new CombinedGeometry();
 						pivotTriangleBluntGeometry.GeometryCombineMode = GeometryCombineMode.Union;
-						pivotTriangleBluntGeometry.Geometry1 = GeometryBuilder.Create(new DiamondGeometryParameters(new Rect(center.X - extent * 0.2, center.Y - ascent / 2d, extent, ascent), NeedleTipType.Blunt, FlipType.Coordinates));
+						pivotTriangleBluntGeometry.Geometry1 = GeometryBuilder.Create(new TriangleGeometryParameters(new Rect(center.X - extent * 0.2, center.Y - ascent / 2d, extent, ascent), TipType.Blunt, FlipType.Coordinates));
 						pivotTriangleBluntGeometry.Geometry2 = new EllipseGeometry(new Rect(center.X - ascent, center.Y - ascent, ascent * 2d, ascent * 2d));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, pivotTriangleBluntGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, pivotTriangleBluntGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, pivotTriangleBluntGeometry);
 						break;
@@ -159,10 +159,10 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 					case PointerNeedleType.PivotTriangleSharp: {
 						CombinedGeometry pivotTriangleSharpGeometry = new CombinedGeometry();
 						pivotTriangleSharpGeometry.GeometryCombineMode = GeometryCombineMode.Union;
-						pivotTriangleSharpGeometry.Geometry1 = GeometryBuilder.Create(new DiamondGeometryParameters(new Rect(center.X - extent * 0.2, center.Y - ascent / 2d, extent, ascent), NeedleTipType.Sharp, FlipType.Coordinates));
+						pivotTriangleSharpGeometry.Geometry1 = GeometryBuilder.Create(new TriangleGeometryParameters(new Rect(center.X - extent * 0.2, center.Y - ascent / 2d, extent, ascent), TipType.Sharp, FlipType.Coordinates));
 						pivotTriangleSharpGeometry.Geometry2 = new EllipseGeometry(new Rect(center.X - ascent, center.Y - ascent, ascent * 2d, ascent * 2d));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, pivotTriangleSharpGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, pivotTriangleSharpGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, pivotTriangleSharpGeometry);
 						break;
@@ -170,13 +170,13 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 					case PointerNeedleType.Knob: {
 						Geometry knobGeometry = GeometryBuilder.Create(new KnobGeometryParameters(new Rect(center.X - extent, center.Y - extent, extent * 2d, extent * 2d), 3d, 20));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, knobGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, knobGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, knobGeometry);
 
 						// Draw the knob's indicator dot
 						Geometry indicatorGeometry = new EllipseGeometry(new Rect(center.X + extent - ascent - 10d, center.Y - ascent / 2d, ascent, ascent));
-						Brush indicatorBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Adjust(Colors.Black, 2f, 68), ColorHelper.Adjust(Colors.Black, 3f, 51), LinearGradientType.TopLeftToBottomRight);
+						Brush indicatorBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Desaturate(Colors.Black, 2f, 68), ColorHelper.Desaturate(Colors.Black, 3f, 51), LinearGradientType.TopLeftToBottomRight);
 						if (indicatorBrush.CanFreeze) {
 							indicatorBrush.Freeze();
 						}
@@ -184,17 +184,17 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 						break;
 					}
 					case PointerNeedleType.SwordBlunt: {
-						Geometry swordBluntGeometry = GeometryBuilder.Create(new SwordGeometryParameters(new Rect(center.X, center.Y - ascent / 2d, extent, ascent), NeedleTipType.Blunt, FlipType.Coordinates));
+						Geometry swordBluntGeometry = GeometryBuilder.Create(new SwordGeometryParameters(new Rect(center.X, center.Y - ascent / 2d, extent, ascent), TipType.Blunt, FlipType.Coordinates));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, swordBluntGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, swordBluntGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, swordBluntGeometry);
 						break;
 					}
 					case PointerNeedleType.SwordSharp: {
-						Geometry swordSharpGeometry = GeometryBuilder.Create(new SwordGeometryParameters(new Rect(center.X, center.Y - ascent / 2d, extent, ascent), NeedleTipType.Sharp, FlipType.Coordinates));
+						Geometry swordSharpGeometry = GeometryBuilder.Create(new SwordGeometryParameters(new Rect(center.X, center.Y - ascent / 2d, extent, ascent), TipType.Sharp, FlipType.Coordinates));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, swordSharpGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, swordSharpGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, swordSharpGeometry);
 						break;
@@ -202,10 +202,10 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 					case PointerNeedleType.PivotSwordBlunt: {
 						CombinedGeometry pivotSwordBluntGeometry = new CombinedGeometry();
 						pivotSwordBluntGeometry.GeometryCombineMode = GeometryCombineMode.Union;
-						pivotSwordBluntGeometry.Geometry1 = GeometryBuilder.Create(new SwordGeometryParameters(new Rect(center.X - extent * 0.2, center.Y - ascent / 2d, extent, ascent), NeedleTipType.Blunt, FlipType.Coordinates));
+						pivotSwordBluntGeometry.Geometry1 = GeometryBuilder.Create(new SwordGeometryParameters(new Rect(center.X - extent * 0.2, center.Y - ascent / 2d, extent, ascent), TipType.Blunt, FlipType.Coordinates));
 						pivotSwordBluntGeometry.Geometry2 = new EllipseGeometry(new Rect(center.X - ascent, center.Y - ascent, ascent * 2d, ascent * 2d));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, pivotSwordBluntGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, pivotSwordBluntGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, pivotSwordBluntGeometry);
 						break;
@@ -213,10 +213,10 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 					case PointerNeedleType.PivotSwordSharp: {
 						CombinedGeometry pivotSwordSharpGeometry = new CombinedGeometry();
 						pivotSwordSharpGeometry.GeometryCombineMode = GeometryCombineMode.Union;
-						pivotSwordSharpGeometry.Geometry1 = GeometryBuilder.Create(new SwordGeometryParameters(new Rect(center.X - extent * 0.2, center.Y - ascent / 2d, extent, ascent), NeedleTipType.Sharp, FlipType.Coordinates));
+						pivotSwordSharpGeometry.Geometry1 = GeometryBuilder.Create(new SwordGeometryParameters(new Rect(center.X - extent * 0.2, center.Y - ascent / 2d, extent, ascent), TipType.Sharp, FlipType.Coordinates));
 						pivotSwordSharpGeometry.Geometry2 = new EllipseGeometry(new Rect(center.X - ascent, center.Y - ascent, ascent * 2d, ascent * 2d));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, pivotSwordSharpGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, pivotSwordSharpGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, pivotSwordSharpGeometry);
 						break;
@@ -224,7 +224,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 					case PointerNeedleType.Teardrop: {
 						Geometry teardropGeometry = GeometryBuilder.Create(new TeardropGeometryParameters(new Rect(center.X, center.Y - ascent / 2d, extent, ascent), FlipType.Coordinates));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, teardropGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, teardropGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, teardropGeometry);
 						break;
@@ -235,7 +235,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 						pivotTeardropGeometry.Geometry1 = GeometryBuilder.Create(new TeardropGeometryParameters(new Rect(center.X - extent * 0.2, center.Y - ascent / 2d, extent, ascent), FlipType.Coordinates));
 						pivotTeardropGeometry.Geometry2 = new EllipseGeometry(new Rect(center.X - ascent, center.Y - ascent, ascent * 2d, ascent * 2d));
 						if (HasDropShadow) {
-							ShadowHelper.DrawGeometryShadow(drawingContext, pivotTeardropGeometry, 2d, 2d, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, pivotTeardropGeometry, 2d, 2d, valueAngle);
 						}
 						drawingContext.DrawGeometry(Background, borderPen, pivotTeardropGeometry);
 						break;
@@ -255,7 +255,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 							
 							try {
 								if (HasDropShadow) {
-									ShadowHelper.DrawGeometryShadow(drawingContext, geometry, 2d, 2d, valueAngle);
+									ShadowHelper.DrawShadow(drawingContext, geometry, 2d, 2d, valueAngle);
 								}
 								drawingContext.DrawGeometry(Background, borderPen, geometry);
 							}

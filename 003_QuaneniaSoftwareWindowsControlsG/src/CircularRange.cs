@@ -188,7 +188,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
                 );
                 
                 if (this.HasDropShadow)
-                    ShadowHelper.DrawGeometry(drawingContext, geometry, 2, 2);
+                    ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2);
                 
                 drawingContext.DrawGeometry(this.Background, pen, geometry);
                 

@@ -56,5 +56,37 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 
 			return flag;
 		}
+
+		// Appends the values to the collection; a null collection stays null.
+		public static void AppendCollections(System.Windows.Media.DoubleCollection doubles, System.Windows.Media.DoubleCollection values)
+		{
+			if ((doubles == null) || (values == null))
+			{
+				return;
+			}
+
+			foreach (double value in values)
+			{
+				doubles.Add(value);
+			}
+		}
+
+		// Rounds a value to be shown: Round removes floating-point noise (10 places), AlwaysWhole
+		// rounds to a whole number, DirectionalAsymmetricTwoPlace rounds halves up to 2 places and
+		// HundredThousand rounds to 5 places.
+		public static double Round(RoundMode roundMode, double value)
+		{
+			switch (roundMode)
+			{
+				case RoundMode.AlwaysWhole:
+					return Math.Round(value, MidpointRounding.AwayFromZero);
+				case RoundMode.DirectionalAsymmetricTwoPlace:
+					return Math.Floor((value * 100d) + 0.5d) / 100d;
+				case RoundMode.HundredThousand:
+					return Math.Round(value, 5, MidpointRounding.AwayFromZero);
+				default:
+					return Math.Round(value, 10, MidpointRounding.AwayFromZero);
+			}
+		}
 	}
 }

@@ -25,7 +25,7 @@ public class Led : CircularGaugeBase {
 	
 	/// <summary>Identifies the <see cref="IsLedEffectEnabled"/> dependency property.</summary>
 	[SuppressMessage("Microsoft.Naming", "CA1702:CompoundWordsShouldBeCasedCorrectly", MessageId="IsLed")]
-	public static readonly DependencyProperty IsLedEffectEnabledProperty = DependencyProperty.Register("IsLedEffectEnabled", typeof(bool), typeof(GaugeBase), new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.AffectsRender));
+	public static readonly DependencyProperty IsLedEffectEnabledProperty = DependencyProperty.Register("IsLedEffectEnabled", typeof(bool), typeof(Led), new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.AffectsRender));
 	
 	/// <summary>Identifies the <see cref="LedBackground"/> dependency property.</summary>
 	public static readonly DependencyProperty LedBackgroundProperty = DependencyProperty.Register("LedBackground", typeof(Brush), typeof(Led), new FrameworkPropertyMetadata(Brushes.DarkGray, FrameworkPropertyMetadataOptions.AffectsRender));
@@ -315,8 +315,8 @@ public class Led : CircularGaugeBase {
 				var solidColorGradient = new RadialGradientBrush();
 				solidColorGradient.Center = solidColorGradient.GradientOrigin = new Point(0.5, 0.5);
 				solidColorGradient.RadiusX = solidColorGradient.RadiusY = 0.6;
-				solidColorGradient.GradientStops.Add(new GradientStop(ColorHelper.Lighten(solidColor.Color, 2), 0));
-				solidColorGradient.GradientStops.Add(new GradientStop(ColorHelper.Lighten(solidColor.Color, 1), 0.65));
+				solidColorGradient.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(solidColor.Color, 2), 0));
+				solidColorGradient.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(solidColor.Color, 1), 0.65));
 				solidColorGradient.GradientStops.Add(new GradientStop(Colors.Black, 1));
 				
 				if (solidColorGradient.CanFreeze)
@@ -338,16 +338,16 @@ public class Led : CircularGaugeBase {
 		
 		switch (this.LedType) {
 			case LedType.ArrowDown:
-				geometry = GeometryFactory.CreateArrowHeadGeometry(new ArrowHeadGeometryParameters(center, renderRadius, ArrowHeadOrientation.Down));
+				geometry = GeometryFactory.CreateArrowHeadGeometry(new ArrowHeadGeometryParameters(center, renderRadius, ArrowDirection.Down));
 				break;
 			case LedType.ArrowLeft:
-				geometry = GeometryFactory.CreateArrowHeadGeometry(new ArrowHeadGeometryParameters(center, renderRadius, ArrowHeadOrientation.Left));
+				geometry = GeometryFactory.CreateArrowHeadGeometry(new ArrowHeadGeometryParameters(center, renderRadius, ArrowDirection.Left));
 				break;
 			case LedType.ArrowRight:
-				geometry = GeometryFactory.CreateArrowHeadGeometry(new ArrowHeadGeometryParameters(center, renderRadius, ArrowHeadOrientation.Right));
+				geometry = GeometryFactory.CreateArrowHeadGeometry(new ArrowHeadGeometryParameters(center, renderRadius, ArrowDirection.Right));
 				break;
 			case LedType.ArrowUp:
-				geometry = GeometryFactory.CreateArrowHeadGeometry(new ArrowHeadGeometryParameters(center, renderRadius, ArrowHeadOrientation.Up));
+				geometry = GeometryFactory.CreateArrowHeadGeometry(new ArrowHeadGeometryParameters(center, renderRadius, ArrowDirection.Up));
 				break;
 			case LedType.Circle:
 				geometry = new EllipseGeometry(center, renderRadius, renderRadius);
@@ -395,64 +395,64 @@ public class Led : CircularGaugeBase {
 				geometry = GeometryFactory.CreateSemicircularGeometry(new SemicircularGeometryParameters(center, renderRadius));
 				break;
 			case LedType.SwordBluntDown:
-				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Blunt, ArrowHeadOrientation.Down));
+				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Blunt, ArrowDirection.Down));
 				break;
 			case LedType.SwordBluntLeft:
-				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Blunt, ArrowHeadOrientation.Left));
+				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Blunt, ArrowDirection.Left));
 				break;
 			case LedType.SwordBluntRight:
-				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Blunt, ArrowHeadOrientation.Right));
+				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Blunt, ArrowDirection.Right));
 				break;
 			case LedType.SwordBluntUp:
-				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Blunt, ArrowHeadOrientation.Up));
+				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Blunt, ArrowDirection.Up));
 				break;
 			case LedType.SwordSharpDown:
-				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Sharp, ArrowHeadOrientation.Down));
+				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Sharp, ArrowDirection.Down));
 				break;
 			case LedType.SwordSharpLeft:
-				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Sharp, ArrowHeadOrientation.Left));
+				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Sharp, ArrowDirection.Left));
 				break;
 			case LedType.SwordSharpRight:
-				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Sharp, ArrowHeadOrientation.Right));
+				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Sharp, ArrowDirection.Right));
 				break;
 			case LedType.SwordSharpUp:
-				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Sharp, ArrowHeadOrientation.Up));
+				geometry = GeometryFactory.CreateSwordHeadGeometry(new SwordHeadGeometryParameters(center, renderRadius, TipType.Sharp, ArrowDirection.Up));
 				break;
 			case LedType.TeardropDown:
-				geometry = GeometryFactory.CreateTeardropGeometry(new TeardropGeometryParameters(center, renderRadius, ArrowHeadOrientation.Down));
+				geometry = GeometryFactory.CreateTeardropGeometry(new TeardropGeometryParameters(center, renderRadius, ArrowDirection.Down));
 				break;
 			case LedType.TeardropLeft:
-				geometry = GeometryFactory.CreateTeardropGeometry(new TeardropGeometryParameters(center, renderRadius, ArrowHeadOrientation.Left));
+				geometry = GeometryFactory.CreateTeardropGeometry(new TeardropGeometryParameters(center, renderRadius, ArrowDirection.Left));
 				break;
 			case LedType.TeardropRight:
-				geometry = GeometryFactory.CreateTeardropGeometry(new TeardropGeometryParameters(center, renderRadius, ArrowHeadOrientation.Right));
+				geometry = GeometryFactory.CreateTeardropGeometry(new TeardropGeometryParameters(center, renderRadius, ArrowDirection.Right));
 				break;
 			case LedType.TeardropUp:
-				geometry = GeometryFactory.CreateTeardropGeometry(new TeardropGeometryParameters(center, renderRadius, ArrowHeadOrientation.Up));
+				geometry = GeometryFactory.CreateTeardropGeometry(new TeardropGeometryParameters(center, renderRadius, ArrowDirection.Up));
 				break;
 			case LedType.TriangleBluntDown:
-				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Blunt, ArrowHeadOrientation.Down));
+				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Blunt, ArrowDirection.Down));
 				break;
 			case LedType.TriangleBluntLeft:
-				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Blunt, ArrowHeadOrientation.Left));
+				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Blunt, ArrowDirection.Left));
 				break;
 			case LedType.TriangleBluntRight:
-				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Blunt, ArrowHeadOrientation.Right));
+				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Blunt, ArrowDirection.Right));
 				break;
 			case LedType.TriangleBluntUp:
-				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Blunt, ArrowHeadOrientation.Up));
+				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Blunt, ArrowDirection.Up));
 				break;
 			case LedType.TriangleSharpDown:
-				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Sharp, ArrowHeadOrientation.Down));
+				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Sharp, ArrowDirection.Down));
 				break;
 			case LedType.TriangleSharpLeft:
-				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Sharp, ArrowHeadOrientation.Left));
+				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Sharp, ArrowDirection.Left));
 				break;
 			case LedType.TriangleSharpRight:
-				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Sharp, ArrowHeadOrientation.Right));
+				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Sharp, ArrowDirection.Right));
 				break;
 			case LedType.TriangleSharpUp:
-				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Sharp, ArrowHeadOrientation.Up));
+				geometry = GeometryFactory.CreateTriangleGeometry(new TriangleGeometryParameters(center, renderRadius, TipType.Sharp, ArrowDirection.Up));
 				break;
 		}
 		
@@ -464,8 +464,8 @@ public class Led : CircularGaugeBase {
 			var brush = new RadialGradientBrush();
 			brush.Center = brush.GradientOrigin = new Point(0.5, 0.5);
 			brush.RadiusX = brush.RadiusY = 0.6;
-			brush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(glowColor, 2), 0));
-			brush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(glowColor, 1), 0.65));
+			brush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(glowColor, 2), 0));
+			brush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(glowColor, 1), 0.65));
 			brush.GradientStops.Add(new GradientStop(Colors.Black, 1));
 			
 			if (brush.CanFreeze)

@@ -236,7 +236,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 				case PointerBarType.Rectangle:
 					Geometry rectangleGeometry = new RectangleGeometry(barRect);
 					if (this.HasDropShadow)
-						ShadowHelper.Draw(drawingContext, rectangleGeometry, 2, 2);
+						ShadowHelper.DrawShadow(drawingContext, rectangleGeometry, 2, 2);
 
 					drawingContext.DrawGeometry(Background, borderPen, rectangleGeometry);
 					break;
@@ -244,7 +244,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 				case PointerBarType.RoundedRectangle:
 					Geometry roundedGeometry = new RectangleGeometry(barRect, 3, 3);
 					if (this.HasDropShadow)
-						ShadowHelper.Draw(drawingContext, roundedGeometry, 2, 2);
+						ShadowHelper.DrawShadow(drawingContext, roundedGeometry, 2, 2);
 
 					drawingContext.DrawGeometry(Background, borderPen, roundedGeometry);
 					break;
@@ -284,7 +284,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 					combinedGeometry.Geometry2 = bulbGeometry;
 
 					if (this.HasDropShadow)
-						ShadowHelper.Draw(drawingContext, combinedGeometry, 2, 2);
+						ShadowHelper.DrawShadow(drawingContext, combinedGeometry, 2, 2);
 
 					drawingContext.DrawGeometry(Background, borderPen, combinedGeometry);
 					break;
@@ -354,7 +354,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 					roundedBulbGeometry.Figures.Add(roundedBulbFigure);
 
 					if (this.HasDropShadow)
-						ShadowHelper.Draw(drawingContext, roundedBulbGeometry, 2, 2);
+						ShadowHelper.DrawShadow(drawingContext, roundedBulbGeometry, 2, 2);
 
 					drawingContext.DrawGeometry(Background, borderPen, roundedBulbGeometry);
 					break;
@@ -382,7 +382,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 
 								Geometry segmentGeometry = new RectangleGeometry(barRect, cornerRadius, cornerRadius);
 								if (this.HasDropShadow)
-									ShadowHelper.Draw(drawingContext, segmentGeometry, 2, 2);
+									ShadowHelper.DrawShadow(drawingContext, segmentGeometry, 2, 2);
 
 								drawingContext.DrawGeometry(Background, borderPen, segmentGeometry);
 
@@ -402,7 +402,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 
 								Geometry segmentGeometry = new RectangleGeometry(barRect, cornerRadius, cornerRadius);
 								if (this.HasDropShadow)
-									ShadowHelper.Draw(drawingContext, segmentGeometry, 2, 2);
+									ShadowHelper.DrawShadow(drawingContext, segmentGeometry, 2, 2);
 
 								drawingContext.DrawGeometry(Background, borderPen, segmentGeometry);
 
@@ -424,7 +424,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 
 								Geometry segmentGeometry = new RectangleGeometry(barRect, cornerRadius, cornerRadius);
 								if (this.HasDropShadow)
-									ShadowHelper.Draw(drawingContext, segmentGeometry, 2, 2);
+									ShadowHelper.DrawShadow(drawingContext, segmentGeometry, 2, 2);
 
 								drawingContext.DrawGeometry(Background, borderPen, segmentGeometry);
 
@@ -447,7 +447,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 
 								Geometry segmentGeometry = new RectangleGeometry(barRect, cornerRadius, cornerRadius);
 								if (this.HasDropShadow)
-									ShadowHelper.Draw(drawingContext, segmentGeometry, 2, 2);
+									ShadowHelper.DrawShadow(drawingContext, segmentGeometry, 2, 2);
 
 								drawingContext.DrawGeometry(Background, borderPen, segmentGeometry);
 

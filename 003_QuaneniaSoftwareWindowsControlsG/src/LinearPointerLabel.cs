@@ -168,7 +168,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 		/// <param name="value">The value.</param>
 		/// <returns>The value text.</returns>
 		protected virtual string GetValueText(double value) {
-			value = MathHelper.Round(RoundMode, value);
+			value = DoubleHelper.Round(RoundMode, value);
 			return string.Format(CultureInfo.CurrentCulture, TextFormat, value);
 		}
 

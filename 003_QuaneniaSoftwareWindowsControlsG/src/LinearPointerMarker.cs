@@ -83,7 +83,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 
             Rect marker = new Rect();
             ScalePlacement scalePlacement = this.ScalePlacement;
-            ShapeDirection direction = ShapeDirection.Right;
+            ArrowDirection direction = ArrowDirection.Right;
 
             switch (Orientation) {
                 case System.Windows.Controls.Orientation.Horizontal:
@@ -103,15 +103,15 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
                     switch (scalePlacement) {
                         case ScalePlacement.Inside:
                             marker.Y = center.Y + scaleBarAscentHorizontal / 2 + scaleOffsetHorizontal;
-                            direction = ShapeDirection.Up;
+                            direction = ArrowDirection.Up;
                             break;
                         case ScalePlacement.Outside:
                             marker.Y = center.Y - scaleBarAscentHorizontal / 2 - markerAscentHorizontal - scaleOffsetHorizontal;
-                            direction = ShapeDirection.Down;
+                            direction = ArrowDirection.Down;
                             break;
                         case ScalePlacement.Overlay:
                             marker.Y = center.Y - markerAscentHorizontal / 2 - scaleOffsetHorizontal;
-                            direction = ShapeDirection.Up;
+                            direction = ArrowDirection.Up;
                             break;
                     }
                     break;
@@ -132,15 +132,15 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
                     switch (this.ScalePlacement) {
                         case ScalePlacement.Inside:
                             marker.X = center.X - scaleBarAscentVertical / 2 - markerAscentVertical - scaleOffsetVertical;
-                            direction = ShapeDirection.Right;
+                            direction = ArrowDirection.Right;
                             break;
                         case ScalePlacement.Outside:
                             marker.X = center.X + scaleBarAscentVertical / 2 + scaleOffsetVertical;
-                            direction = ShapeDirection.Left;
+                            direction = ArrowDirection.Left;
                             break;
                         case ScalePlacement.Overlay:
                             marker.X = center.X - markerAscentVertical / 2 + scaleOffsetVertical;
-                            direction = ShapeDirection.Right;
+                            direction = ArrowDirection.Right;
                             break;
                     }
                     break;
@@ -243,14 +243,14 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
                     // Create a united geometry representing the marker
                     switch (Orientation) {
                         case System.Windows.Controls.Orientation.Horizontal:
-                            doubleTriangleBarGeometry.Children.Add(GeometryHelper.Create(new TriangleShape(new Rect(marker.Left, marker.Top, doubleTriangleSize, doubleTriangleSize), TipStyle.Blunt, ShapeDirection.Down)));
+                            doubleTriangleBarGeometry.Children.Add(GeometryHelper.Create(new TriangleShape(new Rect(marker.Left, marker.Top, doubleTriangleSize, doubleTriangleSize), TipType.Blunt, ArrowDirection.Down)));
                             doubleTriangleBarGeometry.Children.Add(new RectangleGeometry(new Rect(marker.Left + doubleTriangleSize / 3, marker.Top + doubleTriangleSize, doubleTriangleSize / 3, marker.Height - doubleTriangleSize)));
-                            doubleTriangleBarGeometry.Children.Add(GeometryHelper.Create(new TriangleShape(new Rect(marker.Left, marker.Bottom, doubleTriangleSize, doubleTriangleSize), TipStyle.Blunt, ShapeDirection.Up)));
+                            doubleTriangleBarGeometry.Children.Add(GeometryHelper.Create(new TriangleShape(new Rect(marker.Left, marker.Bottom, doubleTriangleSize, doubleTriangleSize), TipType.Blunt, ArrowDirection.Up)));
                             break;
                         case System.Windows.Controls.Orientation.Vertical:
-                            doubleTriangleBarGeometry.Children.Add(GeometryHelper.Create(new TriangleShape(new Rect(marker.Left, marker.Top, doubleTriangleSize, doubleTriangleSize), TipStyle.Blunt, ShapeDirection.Right)));
+                            doubleTriangleBarGeometry.Children.Add(GeometryHelper.Create(new TriangleShape(new Rect(marker.Left, marker.Top, doubleTriangleSize, doubleTriangleSize), TipType.Blunt, ArrowDirection.Right)));
                             doubleTriangleBarGeometry.Children.Add(new RectangleGeometry(new Rect(marker.Left + doubleTriangleSize, marker.Top + doubleTriangleSize / 3, marker.Width - doubleTriangleSize, doubleTriangleSize / 3)));
-                            doubleTriangleBarGeometry.Children.Add(GeometryHelper.Create(new TriangleShape(new Rect(marker.Left + marker.Width, marker.Top, doubleTriangleSize, doubleTriangleSize), TipStyle.Blunt, ShapeDirection.Left)));
+                            doubleTriangleBarGeometry.Children.Add(GeometryHelper.Create(new TriangleShape(new Rect(marker.Left + marker.Width, marker.Top, doubleTriangleSize, doubleTriangleSize), TipType.Blunt, ArrowDirection.Left)));
                             break;
                     }
                     geometry = doubleTriangleBarGeometry;
@@ -269,17 +269,17 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
                     break;
                 case PointerMarkerType.SwordBlunt:
                     // Horizontal or vertical mode will yield the same results
-                    geometry = GeometryHelper.Create(new SwordShape(marker, TipStyle.Blunt, direction));
+                    geometry = GeometryHelper.Create(new SwordShape(marker, TipType.Blunt, direction));
                     break;
                 case PointerMarkerType.SwordSharp:
                     // Horizontal or vertical mode will yield the same results
-                    geometry = GeometryHelper.Create(new SwordShape(marker, TipStyle.Sharp, direction));
+                    geometry = GeometryHelper.Create(new SwordShape(marker, TipType.Sharp, direction));
                     break;
                 case PointerMarkerType.TriangleBlunt:
-                    geometry = GeometryHelper.Create(new TriangleShape(marker, TipStyle.Blunt, direction));
+                    geometry = GeometryHelper.Create(new TriangleShape(marker, TipType.Blunt, direction));
                     break;
                 case PointerMarkerType.TriangleSharp:
-                    geometry = GeometryHelper.Create(new TriangleShape(marker, TipStyle.Sharp, direction));
+                    geometry = GeometryHelper.Create(new TriangleShape(marker, TipType.Sharp, direction));
                     break;
             }
 
@@ -288,7 +288,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
             try {
                 if (geometry != null) {
                     if (HasDropShadow)
-                        ShadowHelper.DrawGeometry(drawingContext, geometry, 2, 2);
+                        ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2);
                     drawingContext.DrawGeometry(Background, outlinePen, geometry);
                 }
                 else if (imageSource != null) {

@@ -59,7 +59,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 		/// </summary>
 		/// <returns>A <see cref="DoubleCollection" />.</returns>
 		protected override DoubleCollection GetValues() {
-			return GetIncrementValues(
+			return CalculateLayoutValues(
 				StartValue,
 				EndValue,
 				SkipValues,

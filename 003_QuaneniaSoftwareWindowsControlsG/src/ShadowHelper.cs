@@ -39,7 +39,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 
 			try
 			{
-				Brush brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.GetAdjacentColor(System.Windows.Media.Colors.Black, 2f, (byte)150), ColorHelper.GetAdjacentColor(System.Windows.Media.Colors.Black, 3f, (byte)150), LinearGradientType.BottomTop);
+				Brush brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Desaturate(System.Windows.Media.Colors.Black, 2f, (byte)150), ColorHelper.Desaturate(System.Windows.Media.Colors.Black, 3f, (byte)150), LinearGradientType.BottomToTop);
 				if (brush.CanFreeze)
 				{
 					brush.Freeze();

@@ -395,7 +395,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 							{
 								shaftBrush.GradientStops.Add(new GradientStop(Colors.White, 0.0));
 								shaftBrush.GradientStops.Add(new GradientStop(background.Color, 0.3));
-								shaftBrush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(background.Color, 2f), 1.0));
+								shaftBrush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(background.Color, 2f), 1.0));
 							}
 							if (shaftBrush.CanFreeze)
 								shaftBrush.Freeze();
@@ -474,8 +474,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 							var shaftBrush = new LinearGradientBrush();
 							shaftBrush.StartPoint = new Point(-0.188, 0.985);
 							shaftBrush.EndPoint = new Point(1.23, 0.833);
-							shaftBrush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(background.Color, 2f), 0.491));
-							shaftBrush.GradientStops.Add(new GradientStop(ColorHelper.Darken(background.Color, 2f), 0.0));
+							shaftBrush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(background.Color, 2f), 0.491));
+							shaftBrush.GradientStops.Add(new GradientStop(ColorHelper.Colorize(background.Color, 2f), 0.0));
 							if (shaftBrush.CanFreeze)
 								shaftBrush.Freeze();
 							brush = shaftBrush;
@@ -491,8 +491,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 						var tipBrush = new LinearGradientBrush();
 						tipBrush.StartPoint = new Point(-0.188, 0.985);
 						tipBrush.EndPoint = new Point(1.23, 0.833);
-						tipBrush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(background.Color, 2f), 0.0));
-						tipBrush.GradientStops.Add(new GradientStop(ColorHelper.Darken(background.Color, 2f), 0.491));
+						tipBrush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(background.Color, 2f), 0.0));
+						tipBrush.GradientStops.Add(new GradientStop(ColorHelper.Colorize(background.Color, 2f), 0.491));
 						if (tipBrush.CanFreeze)
 							tipBrush.Freeze();
 						brush = tipBrush;

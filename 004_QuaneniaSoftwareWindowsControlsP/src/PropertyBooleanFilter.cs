@@ -25,7 +25,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 		/// Determines whether a data accessor value passes through the filter.
 		/// </summary>
 		/// <param name="dataAccessor">The <see cref="IDataAccessor"/> for which to filter.</param>
-		/// <returns><see langword="true"/> if the accessor value passes through the filter; otherwise, <see langword="false"/>.</returns>
+		/// <returns><see langword="true"/> if the accessor value is filtered out (not shown); otherwise, <see langword="false"/>.</returns>
 		///	<overloads>
 		/// This method filters that accessor value associated with the specified <see cref="IDataAccessor"/>.<br/>
 		/// Pass an <see cref="Object"/> into the <paramref name="value"/> parameter to filter an arbitrary object.

@@ -70,9 +70,9 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 
 		private int updateCount;
 
-		private static SortDescription defaultSortDescription1 = new SortDescription("PrimarySortPropertyName", ListSortDirection.Ascending);
+		private static SortDescription defaultSortDescription1 = new SortDescription("SortImportance", ListSortDirection.Ascending);
 
-		private static SortDescription defaultSortDescription2 = new SortDescription("SecondarySortPropertyName", ListSortDirection.Ascending);
+		private static SortDescription defaultSortDescription2 = new SortDescription("DisplayName", ListSortDirection.Ascending);
 
 		/// <summary>
 		/// Identifies the <see cref="ItemContextMenuOpeningEvent"/> routed event.
@@ -1244,7 +1244,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 			for (int i = 0; i < Items.Count; i++) {
 				PropertyGridDataAccessorItem node = this.ItemContainerGenerator.ContainerFromIndex(i) as PropertyGridDataAccessorItem;
 				if (node != null)
-					node.Cleanup();
+					node.ClearItemContainers();
 			}
 
 			OnUpdateItemsSource(null);
@@ -1257,7 +1257,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 		/// <param name="item">The item.</param>
 		protected override void ClearContainerForItemOverride(DependencyObject element, object item) {
 			if ((element != item) && (element is PropertyGridDataAccessorItem))
-				((PropertyGridDataAccessorItem)element).Cleanup();
+				((PropertyGridDataAccessorItem)element).ClearItemContainers();
 
 			base.ClearContainerForItemOverride(element, item);
 		}
@@ -1779,7 +1779,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 					DataFactory = DataFactory,
 					PropertyExpandability = PropertyExpandability,
 				};
-				node.UpdatePropertyGeneratorProperties(true);
+				node.UpdateItemsSource(true);
 			}
 
 			base.PrepareContainerForItemOverride(element, item);

@@ -90,13 +90,13 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 			if (columns == null) return;
 
 			TreeListViewColumn column = sender as TreeListViewColumn;
-			if (column != null && column.AffectsRenderSize(e.PropertyName)) {
-				columns.AssignRenderSize();
+			if (column != null && column.IsWidthUpdateProperty(e.PropertyName)) {
+				columns.InvalidateLastMeasuredWidth();
 				this.InvalidateVisual();
 				return;
 			}
 
-			if (TreeListViewColumn.IsWidthPropertyName(e.PropertyName)) this.InvalidateVisual();
+			if (e.PropertyName == "ArrangeWidth") this.InvalidateVisual();
 		}
 
 		/// <summary>

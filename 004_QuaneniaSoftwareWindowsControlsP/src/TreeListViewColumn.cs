@@ -153,6 +153,24 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 		}
 
 		/// <summary>
+		/// Returns whether a change of the specified property changes the header of the column.
+		/// </summary>
+		/// <param name="propertyName">The name of the property.</param>
+		/// <returns><c>true</c> if the property is one of the header properties; otherwise, <c>false</c>.</returns>
+		internal static bool IsHeaderProperty(string propertyName) {
+			return (propertyName == "Header") || (propertyName == "HeaderContainerStyle") || (propertyName == "HeaderTemplate") || (propertyName == "HeaderTemplateSelector");
+		}
+
+		/// <summary>
+		/// Returns whether a change of the specified property requires the columns to be measured again.
+		/// </summary>
+		/// <param name="propertyName">The name of the property.</param>
+		/// <returns><c>true</c> if the property is one of the width properties; otherwise, <c>false</c>.</returns>
+		internal bool IsWidthUpdateProperty(string propertyName) {
+			return (propertyName == "Width") || (propertyName == "MinWidth") || (propertyName == "MaxWidth");
+		}
+
+		/// <summary>
 		/// Initializes static members of the <see cref="TreeListViewColumn"/> class.
 		/// </summary>
 		static TreeListViewColumn() {

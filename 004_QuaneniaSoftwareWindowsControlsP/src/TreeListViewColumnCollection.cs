@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
-using QuaneniaSoftware.Windows.Markup;
 using QuaneniaSoftware.Windows.Extensions;
 using QuaneniaSoftware.Windows.Media;
 
@@ -25,7 +24,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid
 		/// </summary>
 		protected override void ClearItems() {
 			foreach (TreeListViewColumn item in this) {
-				item.ClearValue();
+				item.Reset();
 				item.PropertyChanged -= OnItemPropertyChanged;
 			}
 
@@ -126,7 +125,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid
 			// Remove monitor for changes
 			item = this[index];
 			if (item != null) {
-				item.ClearValue();
+				item.Reset();
 				item.PropertyChanged -= OnItemPropertyChanged;
 			}
 
@@ -158,7 +157,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid
 
 			TreeListViewColumn existingItem = this[index];
 			if (existingItem != null) {
-				existingItem.ClearValue();
+				existingItem.Reset();
 				existingItem.PropertyChanged -= OnItemPropertyChanged;
 			}
 

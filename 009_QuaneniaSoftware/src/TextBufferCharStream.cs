@@ -39,9 +39,9 @@ internal class TextBufferCharStream : ICharStream
 		}
 	}
 
-	public int Index()
+	public int Index
 	{
-		return this.m_TextBufferReader.Offset;
+		get { return this.m_TextBufferReader.Offset; }
 	}
 
 	public int LA(int i)
@@ -85,7 +85,7 @@ internal class TextBufferCharStream : ICharStream
 	public void Release(int marker)
 	{
 		int offset = this.m_TextBufferReader.Offset;
-		while ((marker >= this.m_Mark) && (this.m_Mark > 0) && this.m_TextBufferReader.HasStackEntries)
+		while ((this.m_Mark >= marker) && (this.m_Mark > 0) && this.m_TextBufferReader.HasStackEntries)
 		{
 			this.m_Mark--;
 			this.m_TextBufferReader.Pop();
@@ -100,7 +100,7 @@ internal class TextBufferCharStream : ICharStream
 
 	public void Rewind(int marker)
 	{
-		while ((marker >= this.m_Mark) && (this.m_Mark > 0) && this.m_TextBufferReader.HasStackEntries)
+		while ((this.m_Mark >= marker) && (this.m_Mark > 0) && this.m_TextBufferReader.HasStackEntries)
 		{
 			this.m_Mark--;
 			this.m_TextBufferReader.Pop();
@@ -128,8 +128,8 @@ internal class TextBufferCharStream : ICharStream
 		}
 	}
 
-	public string Substring(int start, int stop)
+	public string Substring(int start, int length)
 	{
-		return this.m_TextBufferReader.GetSubstring(start, stop - start + 1);
+		return this.m_TextBufferReader.GetSubstring(start, length);
 	}
 }

@@ -42,11 +42,11 @@ internal class LexicalScopeStateNode : ILexicalScopeStateNode {
     }
   }
   public sealed override bool Equals(object obj) {
-    LexicalScopeStateNode j = (LexicalScopeStateNode)obj;
-    return scopeNumber == j.scopeNumber && stateNumber == j.stateNumber && registerAsCompletion == j.registerAsCompletion;
+    LexicalScopeStateNode j = obj as LexicalScopeStateNode;
+    return j != null && scopeNumber == j.scopeNumber && stateNumber == j.stateNumber && registerAsCompletion == j.registerAsCompletion;
   }
   public sealed override int GetHashCode() {
-    return stateNumber ^ base.GetHashCode();
+    return stateNumber ^ scopeNumber;
   }
   public int ScopeNumber() {
     return scopeNumber;

@@ -139,7 +139,7 @@ internal class AstBuilder : IAstNodeBuilder
 
 		if (node == null)
 			currentAstNodeMatch = null;
-		else if (production.TreeConstructor.IsList) {
+		else if (production.DefaultTreeConstructor.IsList) {
 			if (node.HasChildren) {
 				foreach (IAstNode child in node.Children)
 					currentAstNodeMatchList.Add(currentAstNodeMatch = new AstNodeMatch() { Node = child });

@@ -35,7 +35,7 @@ class DebuggerState : InfiniteLifetimeObjectBase, IDebuggerState {
 		var grammar = parser.Grammar as Grammar;
 
 		SetNonTerminals(grammar.CompiledData.GetNonTerminals());
-		SetTerminals(grammar.CompiledData.GetTerminals());
+		SetTerminals(grammar.CompiledData.GetAllTerminals());
 
 		SetNonTerminalStack(new Stack<IDebuggableNonTerminal>());
 		SetTermStack(new Stack<IDebuggableEbnfTerm>());

@@ -5,6 +5,8 @@ using System.Text;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Parsing.LLParser.Implementation;
 
+namespace QuaneniaSoftware.Text.Parsing.LLParser.Implementation;
+
 #region EbnfRepresentation
 
 [SuppressMessage("Microsoft.Naming", "CA1704:IdentifiersShouldBeSpelledCorrectly", MessageId = "Ebnf")]
@@ -28,7 +30,7 @@ internal class EbnfRepresentation : Dictionary<IGrammarNode, TextPositionRange>
 		CompiledGrammarData compiledGrammar = grammar.CompiledData ?? grammar.Compile();
 
 		Append("grammar " + grammar.Key + " {");
-		foreach (NonTerminal item in compiledGrammar.NonTerminalList())
+		foreach (NonTerminal item in compiledGrammar.GetNonTerminals())
 		{
 			AppendLine();
 			AppendLine();

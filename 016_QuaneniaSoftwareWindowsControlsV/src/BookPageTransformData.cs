@@ -90,11 +90,11 @@ namespace QuaneniaSoftware.Windows.Controls.Views.Primitives
 
 			// Calculate the transform information
 			transformData.ConstrainedMousePosition = transformData.MousePosition = mousePosition;
-			Point constrainedPoint = flipData.ConstrainByNearestSpine(transformData.ConstrainedMousePosition);
+			Point constrainedPoint = flipData.GetSpineMenuPosition(transformData.ConstrainedMousePosition);
 			double radius = flipData.NearestSpinePoint.Distance(constrainedPoint);
 			double mouseRadius = flipData.NearestSpinePoint.Distance(transformData.ConstrainedMousePosition);
 			if (mouseRadius > radius) transformData.ConstrainedMousePosition = constrainedPoint;
-			constrainedPoint = flipData.ConstrainByFarthestSpine(transformData.ConstrainedMousePosition, isMouseBeyondNearestEdgePage);
+			constrainedPoint = flipData.GetSpinePointForMouse(transformData.ConstrainedMousePosition, isMouseBeyondNearestEdgePage);
 			radius = flipData.FarthestSpinePoint.Distance(constrainedPoint);
 			mouseRadius = flipData.FarthestSpinePoint.Distance(transformData.ConstrainedMousePosition);
 			if (mouseRadius > radius) transformData.ConstrainedMousePosition = constrainedPoint;
@@ -184,7 +184,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views.Primitives
 				Y = flipData.IsHorizontal ? 0 : (transformData.BisectorTangentPoint.Y - flipData.NearestEdgePoint.Y)
 			});
 			transformData.ReversePageClip = new Quadrangle(flipData.MaskSize)
-				.TransformedPoints(clipTransform).TransformedPoints(reversePageTransform.Inverse);
+				.Transform(clipTransform).Transform(reversePageTransform.Inverse);
 
 			// Calculate revealed page information
 			clipTransform = new TransformGroup();

@@ -31,8 +31,8 @@ namespace QuaneniaSoftware.Windows.Controls.Views.Primitives
 		/// <remarks>This extension can be used on any <see cref="Double"/> and returns the constrained angle.</remarks>
 		public static double ConstrainAngleRad(this double radians) {
 			while (true) {
-				if (radians < -Math.PI) radians += Math.PI;
-				else if (radians >= Math.PI) radians -= Math.PI;
+				if (radians < -Math.PI) radians += 2 * Math.PI;
+				else if (radians >= Math.PI) radians -= 2 * Math.PI;
 				else return radians;
 			}
 		}

@@ -1,3 +1,4 @@
+#define CODE_ANALYSIS
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -308,8 +308,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     RadialGradientBrush gradientBrush = new RadialGradientBrush();
                     gradientBrush.GradientOrigin = gradientBrush.Center = new Point(0.5, 0.5);
                     gradientBrush.RadiusX = gradientBrush.RadiusY = 0.6;
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(gaugeColor, 2f), 0.0));
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(gaugeColor, 1f), 0.65));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(gaugeColor, 2f), 0.0));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(gaugeColor, 1f), 0.65));
                     gradientBrush.GradientStops.Add(new GradientStop(Colors.Black, 1.0));
                     if (gradientBrush.CanFreeze)
                         gradientBrush.Freeze();
@@ -323,7 +323,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.Background, null, circle);
                         break;
                     }
-                    Brush shadeBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 3f), ColorHelper.Lighten(gaugeColor, 5f), PrimaryGradientType);
+                    Brush shadeBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 3f), ColorHelper.Desaturate(gaugeColor, 5f), PrimaryGradientType);
                     if (shadeBrush.CanFreeze)
                         shadeBrush.Freeze();
                     drawingContext.DrawGeometry(shadeBrush, null, circle);
@@ -333,13 +333,13 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     RadialGradientBrush gradientBrush = new RadialGradientBrush();
                     gradientBrush.GradientOrigin = gradientBrush.Center = new Point(0.5, 0.25);
                     gradientBrush.RadiusX = gradientBrush.RadiusY = 1.0;
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(gaugeColor, 2.5f, 50), 0.0));
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Darken(gaugeColor, 7f, 50), 0.3));
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Darken(gaugeColor, 3f, 100), 1.0));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(gaugeColor, 2.5f, 50), 0.0));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Colorize(gaugeColor, 7f, 50), 0.3));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Colorize(gaugeColor, 3f, 100), 1.0));
                     if (gradientBrush.CanFreeze)
                         gradientBrush.Freeze();
                     Pen pen = new Pen();
-                    pen.Brush = LinearGradientBrushExtension.CreateBrush(gaugeColor, ColorHelper.Darken(gaugeColor, 7f, 100), PrimaryGradientType);
+                    pen.Brush = LinearGradientBrushExtension.CreateBrush(gaugeColor, ColorHelper.Colorize(gaugeColor, 7f, 100), PrimaryGradientType);
                     if (pen.Brush.CanFreeze)
                         pen.Brush.Freeze();
                     pen.Thickness = hubRadius * 0.3;
@@ -375,7 +375,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     if (fillBrush.CanFreeze)
                         fillBrush.Freeze();
                     Pen pen = new Pen();
-                    pen.Brush = LinearGradientBrushExtension.CreateBrush(gaugeColor, ColorHelper.Darken(gaugeColor, 7f), SecondaryGradientType);
+                    pen.Brush = LinearGradientBrushExtension.CreateBrush(gaugeColor, ColorHelper.Colorize(gaugeColor, 7f), SecondaryGradientType);
                     if (pen.Brush.CanFreeze)
                         pen.Brush.Freeze();
                     pen.Thickness = hubRadius * 0.3;
@@ -383,8 +383,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     RadialGradientBrush gradientBrush = new RadialGradientBrush();
                     gradientBrush.GradientOrigin = gradientBrush.Center = new Point(0.75, 0.25);
                     gradientBrush.RadiusX = gradientBrush.RadiusY = 1.0;
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(gaugeColor, 2.5f, 200), 0.0));
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Darken(gaugeColor, 7f, 200), 0.3));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(gaugeColor, 2.5f, 200), 0.0));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Colorize(gaugeColor, 7f, 200), 0.3));
                     gradientBrush.GradientStops.Add(new GradientStop(gaugeColor, 1.0));
                     if (gradientBrush.CanFreeze)
                         gradientBrush.Freeze();
@@ -401,13 +401,13 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     RadialGradientBrush gradientBrush = new RadialGradientBrush();
                     gradientBrush.GradientOrigin = gradientBrush.Center = new Point(0.5, 0.25);
                     gradientBrush.RadiusX = gradientBrush.RadiusY = 1.0;
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(gaugeColor, 5f), 0.0));
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Darken(gaugeColor, 3f), 0.5));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(gaugeColor, 5f), 0.0));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Colorize(gaugeColor, 3f), 0.5));
                     gradientBrush.GradientStops.Add(new GradientStop(gaugeColor, 1.0));
                     if (gradientBrush.CanFreeze)
                         gradientBrush.Freeze();
                     Pen pen = new Pen();
-                    pen.Brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Lighten(gaugeColor, 2f), ColorHelper.Darken(gaugeColor, 0f), SecondaryGradientType);
+                    pen.Brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Desaturate(gaugeColor, 2f), ColorHelper.Colorize(gaugeColor, 0f), SecondaryGradientType);
                     if (pen.Brush.CanFreeze)
                         pen.Brush.Freeze();
                     pen.Thickness = hubRadius * 0.3;
@@ -432,7 +432,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         fillBrush = this.Background;
                     }
                     else {
-                        fillBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 4f), CustomGradientType);
+                        fillBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 4f), CustomGradientType);
                         if (fillBrush.CanFreeze)
                             fillBrush.Freeze();
                     }
@@ -460,13 +460,13 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     RadialGradientBrush gradientBrush = new RadialGradientBrush();
                     gradientBrush.GradientOrigin = gradientBrush.Center = new Point(0.25, 0.25);
                     gradientBrush.RadiusX = gradientBrush.RadiusY = 1.0;
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(gaugeColor, 5f), 0.0));
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Darken(gaugeColor, 3f), 0.5));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(gaugeColor, 5f), 0.0));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Colorize(gaugeColor, 3f), 0.5));
                     gradientBrush.GradientStops.Add(new GradientStop(gaugeColor, 1.0));
                     if (gradientBrush.CanFreeze)
                         gradientBrush.Freeze();
                     Pen pen = new Pen();
-                    pen.Brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Lighten(gaugeColor, 2f), ColorHelper.Darken(gaugeColor, 0f), SecondaryGradientType);
+                    pen.Brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Desaturate(gaugeColor, 2f), ColorHelper.Colorize(gaugeColor, 0f), SecondaryGradientType);
                     if (pen.Brush.CanFreeze)
                         pen.Brush.Freeze();
                     pen.Thickness = hubRadius * 0.3;
@@ -483,13 +483,13 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     RadialGradientBrush gradientBrush = new RadialGradientBrush();
                     gradientBrush.GradientOrigin = gradientBrush.Center = new Point(0.5, 0.25);
                     gradientBrush.RadiusX = gradientBrush.RadiusY = 1.0;
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(gaugeColor, 5f), 0.0));
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Darken(gaugeColor, 3f), 0.5));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(gaugeColor, 5f), 0.0));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Colorize(gaugeColor, 3f), 0.5));
                     gradientBrush.GradientStops.Add(new GradientStop(gaugeColor, 1.0));
                     if (gradientBrush.CanFreeze)
                         gradientBrush.Freeze();
                     Pen pen = new Pen();
-                    pen.Brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Lighten(gaugeColor, 2f), ColorHelper.Darken(gaugeColor, 0f), SecondaryGradientType);
+                    pen.Brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Desaturate(gaugeColor, 2f), ColorHelper.Colorize(gaugeColor, 0f), SecondaryGradientType);
                     if (pen.Brush.CanFreeze)
                         pen.Brush.Freeze();
                     pen.Thickness = hubRadius * 0.3;
@@ -506,8 +506,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     RadialGradientBrush gradientBrush = new RadialGradientBrush();
                     gradientBrush.GradientOrigin = gradientBrush.Center = new Point(0.5, 0.25);
                     gradientBrush.RadiusX = gradientBrush.RadiusY = 1.0;
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(gaugeColor, 5f), 0.0));
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Darken(gaugeColor, 3f), 0.5));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(gaugeColor, 5f), 0.0));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Colorize(gaugeColor, 3f), 0.5));
                     gradientBrush.GradientStops.Add(new GradientStop(gaugeColor, 1.0));
                     if (gradientBrush.CanFreeze)
                         gradientBrush.Freeze();
@@ -524,13 +524,13 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     RadialGradientBrush gradientBrush = new RadialGradientBrush();
                     gradientBrush.GradientOrigin = gradientBrush.Center = new Point(0.25, 0.25);
                     gradientBrush.RadiusX = gradientBrush.RadiusY = 1.0;
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(gaugeColor, 5f), 0.0));
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Darken(gaugeColor, 3f), 0.5));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(gaugeColor, 5f), 0.0));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Colorize(gaugeColor, 3f), 0.5));
                     gradientBrush.GradientStops.Add(new GradientStop(gaugeColor, 1.0));
                     if (gradientBrush.CanFreeze)
                         gradientBrush.Freeze();
                     Pen pen = new Pen();
-                    pen.Brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Lighten(gaugeColor, 2f), ColorHelper.Darken(gaugeColor, 0f), SecondaryGradientType);
+                    pen.Brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Desaturate(gaugeColor, 2f), ColorHelper.Colorize(gaugeColor, 0f), SecondaryGradientType);
                     if (pen.Brush.CanFreeze)
                         pen.Brush.Freeze();
                     pen.Thickness = hubRadius * 0.3;
@@ -547,13 +547,13 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     RadialGradientBrush gradientBrush = new RadialGradientBrush();
                     gradientBrush.GradientOrigin = gradientBrush.Center = new Point(0.5, 0.25);
                     gradientBrush.RadiusX = gradientBrush.RadiusY = 1.0;
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Lighten(gaugeColor, 5f), 0.0));
-                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Darken(gaugeColor, 3f), 0.5));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Desaturate(gaugeColor, 5f), 0.0));
+                    gradientBrush.GradientStops.Add(new GradientStop(ColorHelper.Colorize(gaugeColor, 3f), 0.5));
                     gradientBrush.GradientStops.Add(new GradientStop(gaugeColor, 1.0));
                     if (gradientBrush.CanFreeze)
                         gradientBrush.Freeze();
                     Pen pen = new Pen();
-                    pen.Brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Lighten(gaugeColor, 2f), ColorHelper.Darken(gaugeColor, 0f), SecondaryGradientType);
+                    pen.Brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Desaturate(gaugeColor, 2f), ColorHelper.Colorize(gaugeColor, 0f), SecondaryGradientType);
                     if (pen.Brush.CanFreeze)
                         pen.Brush.Freeze();
                     pen.Thickness = hubRadius * 0.3;
@@ -595,17 +595,17 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     }
                     innerRadius = radius - (notchDepth - 2.0);
                     Geometry innerCircle = new EllipseGeometry(center, innerRadius, innerRadius);
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 4f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 4f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, innerCircle);
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 2f), SecondaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 2f), SecondaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, new Pen(new SolidColorBrush(gaugeColor), 1.0), geometry);
                     innerRadius = radius - hubRadius * 1.6;
                     geometry = new EllipseGeometry(center, innerRadius, innerRadius);
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 2f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 2f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
@@ -617,17 +617,17 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 4f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 4f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 0.6;
                     geometry = new EllipseGeometry(center, innerRadius, innerRadius);
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 2f), SecondaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 2f), SecondaryGradientType);
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 0.8;
                     geometry = new EllipseGeometry(center, innerRadius, innerRadius);
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 1f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 1f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
@@ -638,7 +638,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 5f), ColorHelper.Lighten(gaugeColor, 2f), AccentGradientType, 1);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 5f), ColorHelper.Desaturate(gaugeColor, 2f), AccentGradientType, 1);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
@@ -649,7 +649,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 4f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 4f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
@@ -660,17 +660,17 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 4f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 4f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 0.8;
                     geometry = new EllipseGeometry(center, innerRadius, innerRadius);
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 2f), SecondaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 2f), SecondaryGradientType);
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 1.2;
                     geometry = new EllipseGeometry(center, innerRadius, innerRadius);
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 1f), AccentGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 1f), AccentGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
@@ -681,17 +681,17 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 4f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 4f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 0.4;
                     geometry = new EllipseGeometry(center, innerRadius, innerRadius);
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 2f), ColorHelper.Lighten(gaugeColor, 1f), AccentGradientType, 1);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 2f), ColorHelper.Desaturate(gaugeColor, 1f), AccentGradientType, 1);
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 1.2;
                     geometry = new EllipseGeometry(center, innerRadius, innerRadius);
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 2f), ColorHelper.Lighten(gaugeColor, 1f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 2f), ColorHelper.Desaturate(gaugeColor, 1f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
@@ -703,14 +703,14 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 2f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 2f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 0.2;
                     cornerRadius = innerRadius * 2.0 * 0.1;
                     geometry = ShapeGeometryFactory.CreateGeometry(new ClippedRectangleShape(new Rect(center.X - innerRadius, center.Y - innerRadius, innerRadius * 2.0, innerRadius * 2.0), cornerRadius, cornerRadius, true));
-                    innerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 2f), SecondaryGradientType);
+                    innerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 2f), SecondaryGradientType);
                     if (innerBrush.CanFreeze)
                         innerBrush.Freeze();
                     drawingContext.DrawGeometry(innerBrush, null, geometry);
@@ -735,7 +735,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         rimBrush = this.RimBrush;
                     }
                     else {
-                        rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 4f), PrimaryGradientType);
+                        rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 4f), PrimaryGradientType);
                         if (rimBrush.CanFreeze)
                             rimBrush.Freeze();
                     }
@@ -759,14 +759,14 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 3f), ColorHelper.Lighten(gaugeColor, 2f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 3f), ColorHelper.Desaturate(gaugeColor, 2f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 0.2;
                     cornerRadius = innerRadius * 2.0 * 0.07;
                     geometry = ShapeGeometryFactory.CreateGeometry(new ClippedRectangleShape(new Rect(center.X - innerRadius, center.Y - innerRadius, innerRadius * 2.0, innerRadius * 2.0 * 2.0 / 3.0), cornerRadius, cornerRadius, true));
-                    innerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 3f), ColorHelper.Lighten(gaugeColor, 2f), SecondaryGradientType);
+                    innerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 3f), ColorHelper.Desaturate(gaugeColor, 2f), SecondaryGradientType);
                     if (innerBrush.CanFreeze)
                         innerBrush.Freeze();
                     drawingContext.DrawGeometry(innerBrush, null, geometry);
@@ -784,14 +784,14 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 3f), ColorHelper.Lighten(gaugeColor, 2f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 3f), ColorHelper.Desaturate(gaugeColor, 2f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 0.2;
                     cornerRadius = innerRadius * 2.0 * 0.1;
                     geometry = new RectangleGeometry(new Rect(center.X - innerRadius, center.Y - innerRadius, innerRadius * 2.0, innerRadius * 2.0 * 2.0 / 3.0), cornerRadius, cornerRadius);
-                    innerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 3f), ColorHelper.Lighten(gaugeColor, 2f), SecondaryGradientType);
+                    innerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 3f), ColorHelper.Desaturate(gaugeColor, 2f), SecondaryGradientType);
                     if (innerBrush.CanFreeze)
                         innerBrush.Freeze();
                     drawingContext.DrawGeometry(innerBrush, null, geometry);
@@ -811,14 +811,14 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 2f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 2f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 0.2;
                     cornerRadius = innerRadius * 2.0 * 0.1;
                     geometry = new RectangleGeometry(new Rect(center.X - innerRadius, center.Y - innerRadius, innerRadius * 2.0, innerRadius * 2.0), cornerRadius, cornerRadius);
-                    innerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 0f), ColorHelper.Lighten(gaugeColor, 2f), SecondaryGradientType);
+                    innerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 0f), ColorHelper.Desaturate(gaugeColor, 2f), SecondaryGradientType);
                     if (innerBrush.CanFreeze)
                         innerBrush.Freeze();
                     drawingContext.DrawGeometry(innerBrush, null, geometry);
@@ -834,14 +834,14 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 3f), ColorHelper.Lighten(gaugeColor, 2f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 3f), ColorHelper.Desaturate(gaugeColor, 2f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 0.2;
                     cornerRadius = innerRadius * 2.0 * 0.07;
                     geometry = ShapeGeometryFactory.CreateGeometry(new ClippedRectangleShape(new Rect(center.X - innerRadius, center.Y - innerRadius, innerRadius * 2.0, innerRadius * 2.0 * 0.75), cornerRadius, cornerRadius, true));
-                    innerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 3f), ColorHelper.Lighten(gaugeColor, 2f), SecondaryGradientType);
+                    innerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 3f), ColorHelper.Desaturate(gaugeColor, 2f), SecondaryGradientType);
                     if (innerBrush.CanFreeze)
                         innerBrush.Freeze();
                     drawingContext.DrawGeometry(innerBrush, null, geometry);
@@ -859,14 +859,14 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 3f), ColorHelper.Lighten(gaugeColor, 2f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 3f), ColorHelper.Desaturate(gaugeColor, 2f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 0.2;
                     cornerRadius = innerRadius * 2.0 * 0.1;
                     geometry = new RectangleGeometry(new Rect(center.X - innerRadius, center.Y - innerRadius, innerRadius * 2.0, innerRadius * 2.0 * 0.75), cornerRadius, cornerRadius);
-                    innerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 3f), ColorHelper.Lighten(gaugeColor, 2f), SecondaryGradientType);
+                    innerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 3f), ColorHelper.Desaturate(gaugeColor, 2f), SecondaryGradientType);
                     if (innerBrush.CanFreeze)
                         innerBrush.Freeze();
                     drawingContext.DrawGeometry(innerBrush, null, geometry);
@@ -883,13 +883,13 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 3f), ColorHelper.Lighten(gaugeColor, 2f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 3f), ColorHelper.Desaturate(gaugeColor, 2f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 0.8;
                     geometry = ShapeGeometryFactory.CreateGeometry(new SemicircleShape(center, innerRadius));
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 3f), ColorHelper.Lighten(gaugeColor, 2f), SecondaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 3f), ColorHelper.Desaturate(gaugeColor, 2f), SecondaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
@@ -900,7 +900,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(gaugeColor, 3f), ColorHelper.Lighten(gaugeColor, 2f), PrimaryGradientType);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 3f), ColorHelper.Desaturate(gaugeColor, 2f), PrimaryGradientType);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);

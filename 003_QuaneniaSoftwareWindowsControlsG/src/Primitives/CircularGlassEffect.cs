@@ -92,21 +92,21 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 			}
 
 			if ((this.glassType == CircularGlassType.CircularGear) || (this.glassType == CircularGlassType.Fan) || (this.glassType == CircularGlassType.Semicircular)) {
-				Brush glareBrush = QuaneniaSoftware.Windows.Media.LinearGradientBrushExtension.CreateBrush(ColorHelper.CreateColor(Colors.White, 0F), ColorHelper.CreateColor(Colors.White, 0.5F), QuaneniaSoftware.Windows.Media.LinearGradientType.BottomToTop);
+				Brush glareBrush = QuaneniaSoftware.Windows.Media.LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(Colors.White, 10f, (byte)(0F * 255)), ColorHelper.Colorize(Colors.White, 10f, (byte)(0.5F * 255)), QuaneniaSoftware.Windows.Media.LinearGradientType.BottomToTop);
 				glareBrush.Opacity = 0.3;
 				if (glareBrush.CanFreeze)
 					glareBrush.Freeze();
 				geometry = MarkerHelper.CreateGeometry(new CircleCreationArgs(center, radius * 0.90, radius * 0.82, radius * 0.90, radius * 0.85, 310 - 17, 15));
 				drawingContext.DrawGeometry(glareBrush, (Pen)null, geometry);
 
-				Brush shadowBrush = QuaneniaSoftware.Windows.Media.LinearGradientBrushExtension.CreateBrush(ColorHelper.CreateColor(Colors.White, 0.5F), ColorHelper.CreateColor(Colors.White, 0.7F), QuaneniaSoftware.Windows.Media.LinearGradientType.TopToBottom);
+				Brush shadowBrush = QuaneniaSoftware.Windows.Media.LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(Colors.White, 10f, (byte)(0.5F * 255)), ColorHelper.Colorize(Colors.White, 10f, (byte)(0.7F * 255)), QuaneniaSoftware.Windows.Media.LinearGradientType.TopToBottom);
 				shadowBrush.Opacity = 0.3;
 				if (shadowBrush.CanFreeze)
 					shadowBrush.Freeze();
 				geometry = MarkerHelper.CreateGeometry(new CircleCreationArgs(center, radius * 0.9, radius * 0.85, radius * 0.9, radius * 0.85, 310, 5));
 				drawingContext.DrawGeometry(shadowBrush, (Pen)null, geometry);
 
-				Brush centerGearBrush = QuaneniaSoftware.Windows.Media.LinearGradientBrushExtension.CreateBrush(ColorHelper.CreateColor(Colors.White, 0.7F), ColorHelper.CreateColor(Colors.White, 0.9F), QuaneniaSoftware.Windows.Media.LinearGradientType.TopToBottom);
+				Brush centerGearBrush = QuaneniaSoftware.Windows.Media.LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(Colors.White, 10f, (byte)(0.7F * 255)), ColorHelper.Colorize(Colors.White, 10f, (byte)(0.9F * 255)), QuaneniaSoftware.Windows.Media.LinearGradientType.TopToBottom);
 				centerGearBrush.Opacity = 0.3;
 				if (centerGearBrush.CanFreeze)
 					centerGearBrush.Freeze();

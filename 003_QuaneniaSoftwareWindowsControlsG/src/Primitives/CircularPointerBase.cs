@@ -64,7 +64,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			var sweepAngle = this.SweepAngle;
 
 			if (minimum == maximum)
-				return (this.IsReversed ? AlgorithmHelper.CalculateAngle(sweepAngle) : 0);
+				return (this.IsReversed ? AlgorithmHelper.NormalizeAngle(sweepAngle) : 0);
 
 			if (value < minimum)
 				value = minimum;
@@ -101,7 +101,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 		protected override double CalculateValue(Point point)
 		{
 			var centerPoint = new Point(this.ActualWidth / 2d, this.ActualHeight / 2d);
-			var angle = AlgorithmHelper.CalculateAngle(centerPoint, point);
+			var angle = AlgorithmHelper.GetAngle(centerPoint, point);
 
 			return this.CalculateValue(angle);
 		}
@@ -120,10 +120,10 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 				return (this.IsReversed ? maximum : minimum);
 			if (angle == this.StartAngle)
 				return (this.IsReversed ? maximum : minimum);
-			if (angle == AlgorithmHelper.CalculateAngle(this.StartAngle + this.SweepAngle))
+			if (angle == AlgorithmHelper.NormalizeAngle(this.StartAngle + this.SweepAngle))
 				return (this.IsReversed ? minimum : maximum);
 
-			var pointerAngle = AlgorithmHelper.CalculateAngle(this.StartAngle, angle);
+			var pointerAngle = AlgorithmHelper.GetAngle(this.StartAngle, angle);
 
 			var sweepAngle = this.SweepAngle;
 

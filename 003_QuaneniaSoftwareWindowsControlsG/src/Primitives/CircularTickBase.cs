@@ -43,7 +43,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
             var minimum = this.Minimum;
             // On a full circle the minimum and maximum fall on the same angle, so the minimum end
             // tick is skipped to avoid drawing two ticks in one place.
-            var isFullCircle = (0d == AlgorithmHelper.PlanarizeAngle(this.SweepAngle));
+            var isFullCircle = (0d == AlgorithmHelper.NormalizeAngle(this.SweepAngle));
 
             // Normalize the range of values to include
             if (double.IsNaN(minimumValue))
@@ -90,7 +90,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     // its visibility is OnInterval.
                     if (((value > minimum) && (value < maximum)) ||
                         ((TickVisibility.OnInterval == maximumTickVisibility) && DoubleHelper.AreClose(value, maximum))) {
-                        if ((value >= minimumValue) && (value <= maximumValue) && !DoubleHelper.ContainsValue(exclusions, value))
+                        if ((value >= minimumValue) && (value <= maximumValue) && !DoubleHelper.Contains(exclusions, value))
                             result.Add(value);
                     }
 
@@ -115,7 +115,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     // dial that is not a full circle.
                     if (((value > minimum) && (value < maximum)) ||
                         ((TickVisibility.OnInterval == minimumTickVisibility) && DoubleHelper.AreClose(value, minimum) && !isFullCircle)) {
-                        if ((value >= minimumValue) && (value <= maximumValue) && !DoubleHelper.ContainsValue(exclusions, value))
+                        if ((value >= minimumValue) && (value <= maximumValue) && !DoubleHelper.Contains(exclusions, value))
                             result.Add(value);
                     }
 
@@ -140,7 +140,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         if (((value > minimum) && (value < maximum)) ||
                             ((TickVisibility.OnInterval == maximumTickVisibility) && DoubleHelper.AreClose(value, maximum)) ||
                             ((TickVisibility.OnInterval == minimumTickVisibility) && DoubleHelper.AreClose(value, minimum) && !isFullCircle)) {
-                            if ((value >= minimumValue) && (value <= maximumValue) && !DoubleHelper.ContainsValue(exclusions, value))
+                            if ((value >= minimumValue) && (value <= maximumValue) && !DoubleHelper.Contains(exclusions, value))
                                 result.Add(value);
                         }
 
@@ -165,7 +165,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                             if (((value > minimum) && (value < maximum)) ||
                                 ((TickVisibility.OnInterval == maximumTickVisibility) && DoubleHelper.AreClose(value, maximum)) ||
                                 ((TickVisibility.OnInterval == minimumTickVisibility) && DoubleHelper.AreClose(value, minimum))) {
-                                if ((value >= minimumValue) && (value <= maximumValue) && !DoubleHelper.ContainsValue(exclusions, value))
+                                if ((value >= minimumValue) && (value <= maximumValue) && !DoubleHelper.Contains(exclusions, value))
                                     result.Add(value);
                             }
                         }
@@ -196,8 +196,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
             // instead, or its end when reversed.
             if (min == max) {
                 if (IsReversed)
-                    return AlgorithmHelper.PlanarizeAngle(startAngle + sweepAngle);
-                return AlgorithmHelper.PlanarizeAngle(startAngle);
+                    return AlgorithmHelper.NormalizeAngle(startAngle + sweepAngle);
+                return AlgorithmHelper.NormalizeAngle(startAngle);
             }
 
             // Clamp the value to the scale
@@ -221,8 +221,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                 }
 
                 if (IsReversed)
-                    return AlgorithmHelper.PlanarizeAngle(startAngle + sweepAngle - valueOffset);
-                return AlgorithmHelper.PlanarizeAngle(startAngle + valueOffset);
+                    return AlgorithmHelper.NormalizeAngle(startAngle + sweepAngle - valueOffset);
+                return AlgorithmHelper.NormalizeAngle(startAngle + valueOffset);
             }
             else {
                 // For min 0, max 100 and a sweep of 270 this is 2.7 degrees per unit, so a value
@@ -230,8 +230,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                 var anglePerValue = sweepAngle / (max - min);
 
                 if (IsReversed)
-                    return AlgorithmHelper.PlanarizeAngle(startAngle + (max - value) * anglePerValue);
-                return AlgorithmHelper.PlanarizeAngle(startAngle + (value - min) * anglePerValue);
+                    return AlgorithmHelper.NormalizeAngle(startAngle + (max - value) * anglePerValue);
+                return AlgorithmHelper.NormalizeAngle(startAngle + (value - min) * anglePerValue);
             }
         }
         #endregion

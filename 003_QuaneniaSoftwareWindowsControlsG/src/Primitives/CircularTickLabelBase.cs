@@ -134,7 +134,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 		/// <param name="value">The value whose text should be returned.</param>
 		/// <returns>The text for the given value.</returns>
 		protected virtual string GetValueText(double value) {
-			value = MathHelper.Round(RoundMode, value);
+			value = DoubleHelper.Round(RoundMode, value);
 			return String.Format(System.Globalization.CultureInfo.CurrentCulture, TextFormat, value);
 		}
 
@@ -265,7 +265,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 								case TextOrientation.Normal:
 									rotationAngle -= angle;
 									if (ScalePlacement.Overlay != this.ScalePlacement) {
-										Point pt = AlgorithmHelper.transformPoint(default(Point), 1, rotationAngle);
+										Point pt = AlgorithmHelper.GetPointOnCircle(default(Point), 1, rotationAngle);
 										xOffset = (Math.Abs(pt.X) * textBounds.Width / 2) + (Math.Abs(pt.Y) * textBounds.Height / 2);
 										if (ScalePlacement.Inside == this.ScalePlacement)
 											xOffset *= -1;
@@ -327,7 +327,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 								Geometry geometry = formattedText.BuildGeometry(topLeft);
 
 								if (HasDropShadow)
-									ShadowHelper.DrawGeometry(drawingContext, geometry, 2, 2, angle + rotationAngle, mt);
+									ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle + rotationAngle, mt);
 
 								if (null != mt)
 									drawingContext.PushTransform(mt);

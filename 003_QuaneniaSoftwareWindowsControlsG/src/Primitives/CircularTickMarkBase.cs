@@ -159,7 +159,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
             switch (TickMarkType)
             {
                 case TickMarkType.Diamond:
-                    needle = AlgorithmHelper.CreateDiamondGeometry(bounds);
+                    needle = MarkerHelper.CreateGeometry(new DiamondCreationArgs(bounds));
                     break;
 
                 case TickMarkType.Ellipse:
@@ -175,19 +175,19 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
                     break;
 
                 case TickMarkType.SwordBlunt:
-                    needle = AlgorithmHelper.CreateSwordGeometry(bounds, ScalePlacement == ScalePlacement.Outside ? 0.5 : 0);
+                    needle = MarkerHelper.CreateGeometry(new ArrowCreationArgs(bounds, TipType.Blunt, ScalePlacement == ScalePlacement.Outside ? ArrowDirection.Left : ArrowDirection.Right));
                     break;
 
                 case TickMarkType.SwordSharp:
-                    needle = AlgorithmHelper.CreateSword2Geometry(bounds, ScalePlacement == ScalePlacement.Outside ? 0.5 : 0);
+                    needle = MarkerHelper.CreateGeometry(new ArrowCreationArgs(bounds, TipType.Sharp, ScalePlacement == ScalePlacement.Outside ? ArrowDirection.Left : ArrowDirection.Right));
                     break;
 
                 case TickMarkType.TriangleBlunt:
-                    needle = AlgorithmHelper.CreateTriangleGeometry(bounds, ScalePlacement == ScalePlacement.Outside ? 0.5 : 0);
+                    needle = MarkerHelper.CreateGeometry(new IsocelesTriangleCreationArgs(bounds, TipType.Blunt, ScalePlacement == ScalePlacement.Outside ? ArrowDirection.Left : ArrowDirection.Right));
                     break;
 
                 case TickMarkType.TriangleSharp:
-                    needle = AlgorithmHelper.CreateTriangle2Geometry(bounds, ScalePlacement == ScalePlacement.Outside ? 0.5 : 0);
+                    needle = MarkerHelper.CreateGeometry(new IsocelesTriangleCreationArgs(bounds, TipType.Sharp, ScalePlacement == ScalePlacement.Outside ? ArrowDirection.Left : ArrowDirection.Right));
                     break;
 
                 case TickMarkType.CustomImage:
@@ -213,7 +213,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
             }
 
             // Draw markers
-            var angle = Angle.GetDegrees();
+            var angle = AlgorithmHelper.NormalizeAngle(Angle);
             var values = GetValues();
             if (values != null)
             {
@@ -240,7 +240,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
                                     if (HasDropShadow)
                                     {
                                         // Shadow
-                                        ShadowHelper.Draw(drawingContext, needle, 2.0, 2.0, rotateAngle + angle);
+                                        ShadowHelper.DrawShadow(drawingContext, needle, 2.0, 2.0, rotateAngle + angle);
                                     }
 
                                     // Fill

@@ -45,7 +45,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 			// fills the dot's rect. For a 50 by 100 layoutRect the cells are 10 by about 14.3, so
 			// round dots come out taller than wide. Square dots keep radii of zero, which draws a
 			// plain rectangle.
-			if (dotMatrixShapeType == DotMatrixShapeType.Round) {
+			if (dotMatrixShapeType == DotMatrixShapeType.Ellipse) {
 				radiusX = cellWidth * .9 / 2.0;
 				radiusY = cellHeight * .9 / 2.0;
 			}
@@ -58,7 +58,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 		/// Returns a value indicating whether the specified character is displayed.
 		/// </summary>
 		/// <param name="currentChar">The current character.</param>
-		protected override bool IsCharDisplayed(char currentChar) {
+		protected override bool IsDecimalPoint(char currentChar) {
 			return false;
 		}
 
@@ -71,7 +71,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 		[SuppressMessage("Microsoft.Maintainability", "CA1505:AvoidUnmaintainableCode")]
 		[SuppressMessage("Microsoft.Performance", "CA1814:PreferJaggedArraysOverMultidimensional")]
 		[SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-		protected override void UpdateDisplay(DrawingContext drawingContext, Rect layoutRect, char currentChar) {
+		protected override void DrawCharacter(DrawingContext drawingContext, Rect layoutRect, char currentChar) {
 			// 1 = lit dot, 3 = no further lit dots in this row, 2 = no further lit dots in the character
 			int[,] charMatrix = new int[5, 7];
 

@@ -87,7 +87,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 		/// <returns>
 		/// <c>true</c> if the character is supported; otherwise, <c>false</c>.
 		/// </returns>
-		protected override bool IsCharacterSupported(char c) {
+		protected override bool IsDecimalPoint(char c) {
 			// Only '.' and ':' are reported here. They are drawn as round dots instead of
 			// segments, and the base class decides how a supported character is placed.
 			return ((c == '.') || (c == ':'));
@@ -101,7 +101,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 		/// <param name="c">The character.</param>
 		[SuppressMessage("Microsoft.Maintainability", "CA1505:AvoidUnmaintainableCode")]
 		[SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-		protected override void OnDrawLabel(DrawingContext drawingContext, Rect labelRectangle, char c) {
+		protected override void DrawCharacter(DrawingContext drawingContext, Rect labelRectangle, char c) {
 			// Segment numbering used by DrawSegment: 1 top, 2 upper left, 3 upper right, 4 lower
 			// left, 5 lower right, 6 bottom, 7 middle. Order inside each array does not matter;
 			// each listed segment is drawn once in the foreground over the dimmed set.

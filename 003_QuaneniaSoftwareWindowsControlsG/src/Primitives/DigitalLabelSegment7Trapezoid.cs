@@ -413,7 +413,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 	    /// </summary>
 	    /// <param name="ch">The character to test.</param>
 	    /// <returns>An indentification indicating whether the specified character is for a dot.</returns>
-	    protected override bool IsDot(char ch) {
+	    protected override bool IsDecimalPoint(char ch) {
 		// Colons are treated as dots along with periods. RenderChar draws both as circles without
 		// the segment background.
 		return ('.' == ch) || (':' == ch);
@@ -428,7 +428,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
         /// <param name="ch">The character to render.</param>
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")] // Disables CodeAnalysis warning: Maintainability rule - avoid excessive complexity.
 		[SuppressMessage("Microsoft.Maintainability", "CA1505:AvoidUnmaintainableCode")] // Disables CodeAnalysis warning: Maintainability rule - avoid unmaintainable code.
-	    protected override void RenderChar(DrawingContext drawingContext, Rect rect, char ch) {
+	    protected override void DrawCharacter(DrawingContext drawingContext, Rect rect, char ch) {
 			SegmentsType[] segments;
 
 			// Dots and colons return early and skip the dimmed seven-segment background, so they

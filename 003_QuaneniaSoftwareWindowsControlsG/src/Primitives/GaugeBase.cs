@@ -12,7 +12,6 @@ using QuaneniaSoftware.Windows.Media;
 using QuaneniaSoftware.Windows.Controls.Gauge.Automation.Peers;
 using QuaneniaSoftware.Products.Gauge;
 using QuaneniaSoftware.Products;
-using QuaneniaSoftware.Products.Gauge.Resources;
 
 namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 	/// <summary>Represents the base class of gauges.</summary>

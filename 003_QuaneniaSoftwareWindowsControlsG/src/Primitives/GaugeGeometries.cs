@@ -95,7 +95,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			double start = AlgorithmHelper.NormalizeAngle(this.StartAngle);
 			double end = AlgorithmHelper.NormalizeAngle(start + sweep);
 			PathFigure pathFigure = new PathFigure();
-			pathFigure.StartPoint = AlgorithmHelper.GetPointOnCircumference(this.RadiusPoint, innerRadius, start);
+			pathFigure.StartPoint = AlgorithmHelper.GetPointOnCircle(this.RadiusPoint, innerRadius, start);
 
 			if (innerRadius2 != innerRadius)
 			{
@@ -104,17 +104,17 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 				double radius = innerRadius + radiusStep;
 				for (int step = 1; step < stepCount - 1; step++)
 				{
-					pathFigure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircumference(this.RadiusPoint, radius, start + step), new Size(radius, radius), 0.0, false, SweepDirection.Clockwise, true));
+					pathFigure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircle(this.RadiusPoint, radius, start + step), new Size(radius, radius), 0.0, false, SweepDirection.Clockwise, true));
 					radius += radiusStep;
 				}
-				pathFigure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircumference(this.RadiusPoint, innerRadius2, end), new Size(innerRadius2, innerRadius2), 0.0, false, SweepDirection.Clockwise, true));
+				pathFigure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircle(this.RadiusPoint, innerRadius2, end), new Size(innerRadius2, innerRadius2), 0.0, false, SweepDirection.Clockwise, true));
 			}
 			else
 			{
-				pathFigure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircumference(this.RadiusPoint, innerRadius, end), new Size(innerRadius, innerRadius), 0.0, (sweep >= 180.0), SweepDirection.Clockwise, true));
+				pathFigure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircle(this.RadiusPoint, innerRadius, end), new Size(innerRadius, innerRadius), 0.0, (sweep >= 180.0), SweepDirection.Clockwise, true));
 			}
 
-			pathFigure.Segments.Add(new LineSegment(AlgorithmHelper.GetPointOnCircumference(this.RadiusPoint, outerRadius2, end), true));
+			pathFigure.Segments.Add(new LineSegment(AlgorithmHelper.GetPointOnCircle(this.RadiusPoint, outerRadius2, end), true));
 
 			if (outerRadius2 != outerRadius)
 			{
@@ -123,17 +123,17 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 				double radius = outerRadius2 + radiusStep;
 				for (int step = 1; step < stepCount - 1; step++)
 				{
-					pathFigure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircumference(this.RadiusPoint, radius, end - step), new Size(radius, radius), 0.0, false, SweepDirection.Counterclockwise, true));
+					pathFigure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircle(this.RadiusPoint, radius, end - step), new Size(radius, radius), 0.0, false, SweepDirection.Counterclockwise, true));
 					radius += radiusStep;
 				}
-				pathFigure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircumference(this.RadiusPoint, outerRadius, start), new Size(outerRadius, outerRadius), 0.0, false, SweepDirection.Counterclockwise, true));
+				pathFigure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircle(this.RadiusPoint, outerRadius, start), new Size(outerRadius, outerRadius), 0.0, false, SweepDirection.Counterclockwise, true));
 			}
 			else
 			{
-				pathFigure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircumference(this.RadiusPoint, outerRadius, start), new Size(outerRadius, outerRadius), 0.0, (sweep >= 180.0), SweepDirection.Counterclockwise, true));
+				pathFigure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircle(this.RadiusPoint, outerRadius, start), new Size(outerRadius, outerRadius), 0.0, (sweep >= 180.0), SweepDirection.Counterclockwise, true));
 			}
 
-			pathFigure.Segments.Add(new LineSegment(AlgorithmHelper.GetPointOnCircumference(this.RadiusPoint, innerRadius, start), true));
+			pathFigure.Segments.Add(new LineSegment(AlgorithmHelper.GetPointOnCircle(this.RadiusPoint, innerRadius, start), true));
 			pathFigure.IsClosed = true;
 			PathGeometry pathGeometry = new PathGeometry();
 			pathGeometry.Figures.Add(pathFigure);
@@ -199,8 +199,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 
 		public ArrowGeometry(Point center, double radius, ArrowDirection direction)
 		{
-			Point topLeft = AlgorithmHelper.GetPointOnCircumference(center, radius, 225.0);
-			Point bottomRight = AlgorithmHelper.GetPointOnCircumference(center, radius, 45.0);
+			Point topLeft = AlgorithmHelper.GetPointOnCircle(center, radius, 225.0);
+			Point bottomRight = AlgorithmHelper.GetPointOnCircle(center, radius, 45.0);
 			this.Bounds = new Rect(topLeft, bottomRight);
 			this.Direction = direction;
 		}

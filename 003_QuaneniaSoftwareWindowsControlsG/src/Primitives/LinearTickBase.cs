@@ -36,7 +36,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 			DoubleCollection minorIntervalValues = this.CalculateLayoutValues(this.MinorInterval, this.MinorIntervalType, startValue, endValue, additionalValues, TickVisibility.Never, TickVisibility.Never);
 
 			// Remove major interval values from the minor interval and return the array
-			DoubleHelper.Remove(minorIntervalValues, majorIntervalValues);
+			DoubleHelper.ContainsAll(minorIntervalValues, majorIntervalValues);
 			// This can be null when either interval is zero or otherwise yields no layout.
 			return minorIntervalValues;
 		}
@@ -61,7 +61,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 			isLogarithmic = false;
 			// A universal interval type follows the tick's own logarithmic setting, while an
 			// explicit type overrides it.
-			if ((IntervalType.Universal == intervalType) ? this.IsLogarithmic : (IntervalType.Logarithmic == intervalType)) {
+			if ((IntervalType.Auto == intervalType) ? this.IsLogarithmic : (IntervalType.Logarithmic == intervalType)) {
 				isLogarithmic = true;
 
 				// Identity logarithmic

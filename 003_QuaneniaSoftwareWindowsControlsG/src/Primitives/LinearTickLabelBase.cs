@@ -9,6 +9,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
   using System.Diagnostics.CodeAnalysis;
   using System.Globalization;
   using System.Windows;
+  using System.Windows.Controls;
   using System.Windows.Media;
 
   /// <summary>Serves as a base class for a linear tick with a text label.</summary>
@@ -74,7 +75,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
     /// <param name="value">The value to represent.</param>
     /// <returns>A <see cref="String"/>.</returns>
     protected virtual string GetValueText(double value) {
-      value = QuaneniaSoftware.Windows.Data.MathHelper.Round(this.RoundMode, value);
+      value = DoubleHelper.Round(this.RoundMode, value);
       return string.Format(CultureInfo.CurrentCulture, this.TextFormat, value);
     }
 
@@ -180,7 +181,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 
               // Optionally draw a drop shadow
               if (this.HasDropShadow)
-                QuaneniaSoftware.Windows.Controls.Gauge.Primitives.ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, this.Angle, reverseTransform);
+                QuaneniaSoftware.Windows.Controls.Gauge.ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, this.Angle, reverseTransform);
 
               if (reverseTransform != null)
                 drawingContext.PushTransform(reverseTransform);

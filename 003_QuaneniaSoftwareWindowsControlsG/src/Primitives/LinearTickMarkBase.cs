@@ -108,7 +108,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
             }
 
             Rect rectangle = Rect.Empty;
-            var direction = MarkerDirection.Right;
+            var direction = ArrowDirection.Right;
             double width, height;
             double left, top;
             double spacingFromScale;
@@ -123,15 +123,15 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
                 switch (scalePlacement) {
                     case ScalePlacement.Inside:
                         rectangle = new Rect(left, center.Y + (this.ScaleBarAscent / 2) + spacingFromScale, width, height);
-                        direction = MarkerDirection.Up;
+                        direction = ArrowDirection.Up;
                         break;
                     case ScalePlacement.Outside:
                         rectangle = new Rect(left, center.Y - (this.ScaleBarAscent / 2) - height - spacingFromScale, width, height);
-                        direction = MarkerDirection.Down;
+                        direction = ArrowDirection.Down;
                         break;
                     case ScalePlacement.Overlay:
                         rectangle = new Rect(left, center.Y - (height / 2) - spacingFromScale, width, height);
-                        direction = MarkerDirection.Up;
+                        direction = ArrowDirection.Up;
                         break;
                 }
             }
@@ -144,15 +144,15 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
                 switch (scalePlacement) {
                     case ScalePlacement.Inside:
                         rectangle = new Rect(center.X - (this.ScaleBarAscent / 2) - width - spacingFromScale, top, width, height);
-                        direction = MarkerDirection.Right;
+                        direction = ArrowDirection.Right;
                         break;
                     case ScalePlacement.Outside:
                         rectangle = new Rect(center.X + (this.ScaleBarAscent / 2) + spacingFromScale, top, width, height);
-                        direction = MarkerDirection.Left;
+                        direction = ArrowDirection.Left;
                         break;
                     case ScalePlacement.Overlay:
                         rectangle = new Rect(center.X - (width / 2) + spacingFromScale, top, width, height);
-                        direction = MarkerDirection.Right;
+                        direction = ArrowDirection.Right;
                         break;
                 }
             }
@@ -178,16 +178,16 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
                     geometry = new RectangleGeometry(rectangle, 2, 2);
                     break;
                 case TickMarkType.SwordBlunt:
-                    geometry = MarkerHelper.CreateGeometry(new ArrowCreationArgs(rectangle, MarkerTipStyle.Blunt, direction));
+                    geometry = MarkerHelper.CreateGeometry(new ArrowCreationArgs(rectangle, TipType.Blunt, direction));
                     break;
                 case TickMarkType.SwordSharp:
-                    geometry = MarkerHelper.CreateGeometry(new ArrowCreationArgs(rectangle, MarkerTipStyle.Sharp, direction));
+                    geometry = MarkerHelper.CreateGeometry(new ArrowCreationArgs(rectangle, TipType.Sharp, direction));
                     break;
                 case TickMarkType.TriangleBlunt:
-                    geometry = MarkerHelper.CreateGeometry(new IsocelesTriangleCreationArgs(rectangle, MarkerTipStyle.Blunt, direction));
+                    geometry = MarkerHelper.CreateGeometry(new IsocelesTriangleCreationArgs(rectangle, TipType.Blunt, direction));
                     break;
                 case TickMarkType.TriangleSharp:
-                    geometry = MarkerHelper.CreateGeometry(new IsocelesTriangleCreationArgs(rectangle, MarkerTipStyle.Sharp, direction));
+                    geometry = MarkerHelper.CreateGeometry(new IsocelesTriangleCreationArgs(rectangle, TipType.Sharp, direction));
                     break;
                 case TickMarkType.CustomImage:
                     imageSource = this.ImageSource;
@@ -208,7 +208,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
                     break;
             }
 
-            double angle = AlgorithmHelper.CalculateExtent(this.Angle);
+            double angle = AlgorithmHelper.NormalizeAngle(this.Angle);
             var values = this.GetValues();
 
             if (values != null) {
@@ -227,7 +227,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
                                 // Draw the tick mark
                                 if (geometry != null) {
                                     if (this.HasDropShadow)
-                                        ShadowHelper.HandleShadow(drawingContext, geometry, 2.0, 2.0, angle);
+                                        ShadowHelper.DrawShadow(drawingContext, geometry, 2.0, 2.0, angle);
                                     drawingContext.DrawGeometry(this.Background, pen, geometry);
                                 }
                                 else if (imageSource != null) {

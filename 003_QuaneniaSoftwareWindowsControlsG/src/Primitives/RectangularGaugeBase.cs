@@ -295,8 +295,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 					
 					// Add gradient light to a part of geometry
 					if (isDynamicEffectEnabled) {
-						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Lighten(refColor, 7), ColorHelper.Darken(refColor, 4), frameAngle);
-						linearGradient1.GradientStops.Add(new GradientStop(ColorHelper.Darken(refColor, 4), 0.85));
+						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Desaturate(refColor, 7), ColorHelper.Colorize(refColor, 4), frameAngle);
+						linearGradient1.GradientStops.Add(new GradientStop(ColorHelper.Colorize(refColor, 4), 0.85));
 						if (linearGradient1.CanFreeze)
 							linearGradient1.Freeze();
 						drawingContext.DrawGeometry(linearGradient1, null, clippedRectangle1);
@@ -313,8 +313,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 					
 					// Add gradient light to a part of geometry
 					if (isDynamicEffectEnabled) {
-						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Lighten(refColor, 7), ColorHelper.Darken(refColor, 4), frameAngle);
-						linearGradient1.GradientStops.Add(new GradientStop(ColorHelper.Darken(refColor, 4), 0.7));
+						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Desaturate(refColor, 7), ColorHelper.Colorize(refColor, 4), frameAngle);
+						linearGradient1.GradientStops.Add(new GradientStop(ColorHelper.Colorize(refColor, 4), 0.7));
 						if (linearGradient1.CanFreeze)
 							linearGradient1.Freeze();
 						drawingContext.DrawGeometry(linearGradient1, null, roundedSideRectangle3);
@@ -331,7 +331,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 
 					// Add gradient light to a part of geometry
 					if (isDynamicEffectEnabled) {
-						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Lighten(refColor, 7), refColor, frameAngle);
+						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Desaturate(refColor, 7), refColor, frameAngle);
 						linearGradient1.GradientStops.Add(new GradientStop(refColor, 0.5));
 						if (linearGradient1.CanFreeze)
 							linearGradient1.Freeze();
@@ -349,8 +349,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 
 					// Add gradient light to a part of geometry
 					if (isDynamicEffectEnabled) {
-						LinearGradientBrush linearGradient2 = new LinearGradientBrush(ColorHelper.Lighten(refColor, 7), ColorHelper.Darken(refColor, 4), frameAngle);
-						linearGradient2.GradientStops.Add(new GradientStop(ColorHelper.Darken(refColor, 4), 0.7));
+						LinearGradientBrush linearGradient2 = new LinearGradientBrush(ColorHelper.Desaturate(refColor, 7), ColorHelper.Colorize(refColor, 4), frameAngle);
+						linearGradient2.GradientStops.Add(new GradientStop(ColorHelper.Colorize(refColor, 4), 0.7));
 						if (linearGradient2.CanFreeze)
 							linearGradient2.Freeze();
 						drawingContext.DrawGeometry(linearGradient2, null, roundedRectangle2);
@@ -383,7 +383,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 						
 						Brush customBackgroundBrush;
 						if (isDynamicEffectEnabled) {
-							customBackgroundBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(refColor, 0), ColorHelper.Lighten(refColor, 4), LinearGradientType.BackwardDiagonal);
+							customBackgroundBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(refColor, 0), ColorHelper.Desaturate(refColor, 4), LinearGradientType.BackwardDiagonal);
 							if (customBackgroundBrush.CanFreeze)
 								customBackgroundBrush.Freeze();
 						}
@@ -448,7 +448,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 					if (isDynamicEffectEnabled) {
 						realRect.Inflate(-kornerRadiusRatio * 0.1, -kornerRadiusRatio * 0.1);
 						Geometry clippedRectangle2 = PathGeometryExtension.FromRounded8Rect(new Rounded8Rect(realRect, radiusX, radiusX, true));
-						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Lighten(refColor, 7), refColor, frameAngle);
+						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Desaturate(refColor, 7), refColor, frameAngle);
 						linearGradient1.GradientStops.Add(new GradientStop(refColor, 0.7));
 						if (linearGradient1.CanFreeze)
 							linearGradient1.Freeze();
@@ -467,7 +467,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 						realRect.Inflate(-kornerRadiusRatio * 0.4, -kornerRadiusRatio * 0.4);
 						double minSideRectangle2 = Math.Min(realRect.Height, realRect.Width) / 2d;
 						Geometry roundedSideRectangle2 = new RectangleGeometry(realRect, minSideRectangle2, minSideRectangle2);
-						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Lighten(refColor, 7), refColor, frameAngle);
+						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Desaturate(refColor, 7), refColor, frameAngle);
 						linearGradient1.GradientStops.Add(new GradientStop(refColor, 0.5));
 						drawingContext.DrawGeometry(linearGradient1, null, roundedSideRectangle2);
 					}
@@ -484,7 +484,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 						realRect.Inflate(-kornerRadiusRatio * 0.2, -kornerRadiusRatio * 0.2);
 						double minSideRectangle2 = Math.Min(realRect.Height, realRect.Width) / 2d;
 						Geometry roundedSideRectangle2 = new RectangleGeometry(realRect, minSideRectangle2, minSideRectangle2);
-						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Lighten(refColor, 7), refColor, frameAngle);
+						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Desaturate(refColor, 7), refColor, frameAngle);
 						linearGradient1.GradientStops.Add(new GradientStop(refColor, 0.7));
 						if (linearGradient1.CanFreeze)
 							linearGradient1.Freeze();
@@ -502,7 +502,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 					if (isDynamicEffectEnabled) {
 						realRect.Inflate(-kornerRadiusRatio * 0.1, -kornerRadiusRatio * 0.1);
 						Geometry roundedRectangle2 = new RectangleGeometry(realRect, radiusX, radiusX);
-						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Lighten(refColor, 7), refColor, frameAngle);
+						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Desaturate(refColor, 7), refColor, frameAngle);
 						linearGradient1.GradientStops.Add(new GradientStop(refColor, 0.3));
 						if (linearGradient1.CanFreeze)
 							linearGradient1.Freeze();
@@ -520,7 +520,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 					if (isDynamicEffectEnabled) {
 						realRect.Inflate(-kornerRadiusRatio * 0.1, -kornerRadiusRatio * 0.1);
 						Geometry roundedRectangle2 = new RectangleGeometry(realRect, radiusX, radiusX);
-						Brush darkerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Lighten(refColor, 0), ColorHelper.Lighten(refColor, 2), LinearGradientType.Vertical);
+						Brush darkerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Desaturate(refColor, 0), ColorHelper.Desaturate(refColor, 2), LinearGradientType.Vertical);
 						if (darkerBrush.CanFreeze)
 							darkerBrush.Freeze();
 						drawingContext.DrawGeometry(darkerBrush, null, roundedRectangle2);
@@ -537,7 +537,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 					if (isDynamicEffectEnabled) {
 						realRect.Inflate(-kornerRadiusRatio * 0.1, -kornerRadiusRatio * 0.1);
 						Geometry roundedRectangle2 = new RectangleGeometry(realRect, radiusX, radiusX);
-						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Lighten(refColor, 7), refColor, frameAngle);
+						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Desaturate(refColor, 7), refColor, frameAngle);
 						linearGradient1.GradientStops.Add(new GradientStop(refColor, 0.7));
 						if (linearGradient1.CanFreeze)
 							linearGradient1.Freeze();
@@ -554,7 +554,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 					if (isDynamicEffectEnabled) {
 						realRect.Inflate(-kornerRadiusRatio * 0.1, -kornerRadiusRatio * 0.1);
 						Geometry rectangle2 = new RectangleGeometry(realRect);
-						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Lighten(refColor, 7), refColor, frameAngle);
+						LinearGradientBrush linearGradient1 = new LinearGradientBrush(ColorHelper.Desaturate(refColor, 7), refColor, frameAngle);
 						linearGradient1.GradientStops.Add(new GradientStop(refColor, 0.7));
 						if (linearGradient1.CanFreeze)
 							linearGradient1.Freeze();
@@ -588,7 +588,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 						
 						Brush customEdgeBrush;
 						if (isDynamicEffectEnabled) {
-							customEdgeBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Darken(refColor, 0), ColorHelper.Lighten(refColor, 4), LinearGradientType.ForwardDiagonal);
+							customEdgeBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(refColor, 0), ColorHelper.Desaturate(refColor, 4), LinearGradientType.ForwardDiagonal);
 							if (customEdgeBrush.CanFreeze)
 								customEdgeBrush.Freeze();
 						}

@@ -22,7 +22,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 		protected override void OnRender(DrawingContext drawingContext)
 		{
 			if (drawingContext == null)
-				throw new ArgumentNullException("glassType");
+				throw new ArgumentNullException("drawingContext");
 
 			switch (glassType)
 			{
@@ -158,7 +158,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			glassPathFigure2.Segments.Add(new LineSegment(glassPathFigure2.StartPoint, true));
 			glassPathFigure2.IsClosed = true;
 
-			Brush glassPathBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.WithAlpha(Colors.White, 0f), ColorHelper.WithAlpha(Colors.White, 0.5f), LinearGradientType.BackwardDiagonal);
+			Brush glassPathBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(Colors.White, 10f, (byte)(0f * 255)), ColorHelper.Colorize(Colors.White, 10f, (byte)(0.5f * 255)), LinearGradientType.BackwardDiagonal);
 			glassPathBrush.Opacity = 0.5;
 
 			if (glassPathBrush.CanFreeze) glassPathBrush.Freeze();

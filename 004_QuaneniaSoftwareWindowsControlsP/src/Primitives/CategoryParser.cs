@@ -15,7 +15,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 		/// Initializes the <see cref="CategoryParser"/> class.
 		/// </summary>
 		static CategoryParser() {
-			CategoryParser.regexCategory = new Regex(@"(?:(\p{Pe}|\G)(.+?)(?:(?=[-/\(])|$))", RegexOptions.ExplicitCapture);
+			CategoryParser.regexCategory = new Regex(@"(?:(?:\p{Pe}|\G)(.+?)(?:(?=[-/\(])|$))");
 		}
 
 		/// <summary>
@@ -61,7 +61,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 			foreach (Match match in matches) {
 				if (match.Success)
 					if (match.Groups.Count == 2) {
-						string parsedCategory = match.Groups[1].Value.Trim();
+						string parsedCategory = match.Groups[1].Value.Trim(' ', '-', '/', '(', ')');
 						if (!string.IsNullOrEmpty(parsedCategory))
 							yield return parsedCategory;
 					}

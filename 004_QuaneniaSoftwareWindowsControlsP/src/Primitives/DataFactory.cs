@@ -1,6 +1,5 @@
 #define CODE_ANALYSIS
 
-using QuaneniaSoftware.ComponentModel;
 using QuaneniaSoftware.Windows.Controls.PropertyGrid.Editors;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -77,7 +76,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives
                         else
                             categoryStack.Clear();
 
-                        foreach (string category in CategoryParser.Parse(categoryTitle)) {
+                        foreach (string category in CategoryParser.ParseCategory(categoryTitle)) {
                             categoryStack.Add(category);
                             if (categoryEntry == null)
                                 categoryEntry = this.GetCategoryEntry(categoryEntries, category, null, options);
@@ -132,9 +131,9 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives
                                 usesEditor = true;
                         }
                         else {
-                            if (CategoryParser.Equals(categoryEditor.Category, categoryStack))
+                            if (CategoryParser.IsCategoryIn(categoryEditor.Category, categoryStack))
                                 usesEditor = true;
-                            else if (categoryEditor.Category == CategoryEditor.MiscCategoryTitle && CategoryParser.Equals(options.MiscCategoryTitle, categoryStack))
+                            else if (categoryEditor.Category == CategoryEditor.MiscCategoryTitle && CategoryParser.IsCategoryIn(options.MiscCategoryTitle, categoryStack))
                                 usesEditor = true;
                         }
 

@@ -87,7 +87,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 		/// Applies the filter to the specified data accessor.
 		/// </summary>
 		/// <param name="dataAccessor">The <see cref="IDataAccessor"/> to filter.</param>
-		/// <returns><c>true</c> if the data accessor matches the filter; otherwise, <c>false</c>.</returns>
+		/// <returns><c>true</c> if the data accessor is filtered out (not shown); otherwise, <c>false</c>.</returns>
 		public abstract bool Filter(IDataAccessor dataAccessor);
 
 		/// <summary>

@@ -38,7 +38,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives
 
         private void OnParentPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            if (Prop.Value.Name == e.PropertyName)
+            if ("Value" == e.PropertyName)
             {
                 OnIsModifiedChanged();
                 OnValueChanged();

@@ -11,10 +11,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
 using System.Windows.Threading;
-using QuaneniaSoftware.Windows.Controls.PropertyGrid.Design;
-using QuaneniaSoftware.Windows.Input;
 using QuaneniaSoftware.Windows.Media;
-using QuaneniaSoftware.Windows.Threading;
 
 
 namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {

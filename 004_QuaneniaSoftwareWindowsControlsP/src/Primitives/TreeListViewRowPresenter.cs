@@ -8,7 +8,6 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 	using QuaneniaSoftware.Windows.Controls.PropertyGrid;
 	using QuaneniaSoftware.Windows.Data;
 	using QuaneniaSoftware.Windows.Media;
-	using QuaneniaSoftware.Windows.Markup;
 
 	/// <summary>
 	/// Represents the <see cref="TreeListView"/> row presenter for a <see cref="TreeListView"/> row.
@@ -65,7 +64,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 					result.SetBinding(TreeListViewCell.IndentationIncrementProperty, new Binding("IndentationIncrement") { Source = this });
 				}
 
-				result.SetBinding(TreeListViewCell.StyleProperty, new Binding("CellStyle") { Source = column });
+				result.SetBinding(TreeListViewCell.StyleProperty, new Binding("CellContainerStyle") { Source = column });
 				return result;
 			}
 			return null;

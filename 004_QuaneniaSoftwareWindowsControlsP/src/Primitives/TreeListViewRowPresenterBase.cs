@@ -82,7 +82,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 			TreeListViewColumnCollection columns = this.Columns;
 			if ((columns != null) && (columns.Count > 0)) {
 				// Updated columns to preferred widths
-				columns.ConstrainToOuterWidth(finalSize.Width);
+				columns.ArrangeColumns(finalSize.Width);
 
 				foreach (UIElement child in this.Children) {
 					TreeListViewColumn column = columns[MathHelper.Range(TreeListViewRowPresenterBase.GetColumn(child), 0, columns.Count)];
@@ -163,7 +163,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 			if ((columns != null) && (columns.Count > 0)) {
 				bool isWidthInfinite = double.IsInfinity(availableSize.Width);
 				this.CanResize = !isWidthInfinite;
-				columns.Update(availableSize.Width);
+				columns.MeasureColumns(availableSize.Width);
 
 				// Measure all cells for the row
 				foreach (UIElement child in this.Children) {

@@ -25,7 +25,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Themes {
 		}
 
 		public override string Theme {
-			get { return CommonThemeName.RoyaleNormalColor.ToString(); }
+			get { return CommonThemeName.WindowsRoyaleNormalColor.ToString(); }
 		}
 	}
 }

@@ -42,7 +42,7 @@ namespace QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.Views {
 		/// <param name="container">The docking window container to override.</param>
 		/// <param name="item">The item to display.</param>
 		/// <param name="kind">The kind of item in the container.</param>
-		protected override void PrepareContainerForItemOverride(DockingWindow container, object item, DockingWindowItemKind kind) {
+		protected override void PrepareContainerForItemOverride(DockingWindow container, object item, DockingWindowItemType kind) {
 			base.PrepareContainerForItemOverride(container, item, kind);
 
 			// Items that are not docking window view models keep whatever container the base class

@@ -216,23 +216,23 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 			for (Int32 i = 0; i < 8; i++) {
 				Boolean[,] maskedResultData = maskedResultDataList[i];
 				// This fixed dark module is set in every masked copy before scoring.
-				maskedResultData[8, dimension - 8] = true;
+				maskedResultData[dimension - 8, 8] = true;
 
 				Int32 formatInformation = r[errorCorrectionBits | i];
 				for (Int32 k = 0; k < 8; k++) {
 					Boolean lowBit = ((formatInformation & (1 << k)) > 0);
-					maskedResultData[dimension - 1 - k, 8] = lowBit;
+					maskedResultData[8, dimension - 1 - k] = lowBit;
 					// The offset steps past index 6, where the timing lines cross the format
 					// strips.
 					Int32 offset = (k >= 6 ? 1 : 0);
-					maskedResultData[8, k + offset] = lowBit;
+					maskedResultData[k + offset, 8] = lowBit;
 					if (k < 7) {
 						// Each strip holds bits 0 to 7 in one direction and bits 14 down to 8 in
 						// the other. With the copy by the other finders, all 15 bits are written
 						// twice.
 						Boolean highBit = ((formatInformation & (1 << (14 - k))) > 0);
-						maskedResultData[k + offset, 8] = highBit;
-						maskedResultData[8, dimension - 1 - k] = highBit;
+						maskedResultData[8, k + offset] = highBit;
+						maskedResultData[dimension - 1 - k, 8] = highBit;
 					}
 				}
 

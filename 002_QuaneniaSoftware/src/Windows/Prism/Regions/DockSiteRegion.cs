@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using QuaneniaSoftware.Products.Docking.Interop.Prism;
+using QuaneniaSoftware.Shared;
 using Microsoft.Practices.Composite.Presentation.Regions;
 using Microsoft.Practices.Composite.Regions;
 
@@ -23,7 +24,7 @@ namespace QuaneniaSoftware.Windows.Prism.Regions {
 		public IViewsCollection ActiveViews {
 			get {
 				if (this.activeViews == null) {
-					this.activeViews = new DockSiteRegionViewsCollection(this.ItemMetadataCollection, (p) => !p.IsActive);
+					this.activeViews = new DockSiteRegionViewsCollection(this.ItemMetadataCollection, (p) => p.IsActive);
 					this.activeViews.SortComparison = this.sortComparison;
 				}
 				return this.activeViews;

@@ -116,8 +116,8 @@ namespace QuaneniaSoftware.Windows.Prism.Regions
 			}
 			else
 			{
-				regionTarget.DocumentItemsSource = new EnumerableView<object>(region.Views, item => (ResolveItemType(item) != DockingWindowItemType.Document));
-				regionTarget.ToolItemsSource = new EnumerableView<object>(region.Views, item => (ResolveItemType(item) != DockingWindowItemType.Tool));
+				regionTarget.DocumentItemsSource = new EnumerableView<object>(region.Views, item => (ResolveItemType(item) == DockingWindowItemType.Document));
+				regionTarget.ToolItemsSource = new EnumerableView<object>(region.Views, item => (ResolveItemType(item) == DockingWindowItemType.Tool));
 			}
 		}
 

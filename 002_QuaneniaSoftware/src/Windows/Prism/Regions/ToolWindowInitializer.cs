@@ -125,7 +125,7 @@ namespace QuaneniaSoftware.Windows.Prism.Regions
 		}
 		public override DockingWindowItemType GetDockingWindowItemType(object item)
 		{
-			return DockingWindowItemType.ToolWindow;
+			return DockingWindowItemType.Tool;
 		}
 		public override void Initialize(DockingWindow dockingWindow, object item)
 		{

@@ -27,11 +27,11 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode.ValidationRules
 				// Validate the UPC-E length
 				var dataStringLength = stringValue.Length;
 				if (dataStringLength != 8)
-					return new ValidationResult(false, String.Format(CultureInfo.CurrentCulture, /* <translate key="AcConAcRes.BarCodeExceptions.UpcE.InvalidValue" */ Resources.GetString(Resources.AcConAcResBarCodeExceptionsUpcEInvalidValue)/* </translate> */, stringValue));
+					return new ValidationResult(false, String.Format(CultureInfo.CurrentCulture, /* <translate key="AcConAcRes.BarCodeExceptions.UpcE.InvalidValue"/> */ Resources.GetString(Resources.AcConAcResBarCodeExceptionsUpcEInvalidValue)/* </translate> */, stringValue));
 
 				// Validate the UPC-E first character
 				if ("01".IndexOf(stringValue[0]) == -1)
-					return new ValidationResult(false, String.Format(CultureInfo.CurrentCulture, /* <translate key="AcConAcRes.BarCodeExceptions.UpcE.InvalidFirstCharacter" */ Resources.GetString(Resources.AcConAcResBarCodeExceptionsUpcEInvalidFirstCharacter)/* </translate> */, stringValue));
+					return new ValidationResult(false, String.Format(CultureInfo.CurrentCulture, /* <translate key="AcConAcRes.BarCodeExceptions.UpcE.InvalidFirstCharacter"/> */ Resources.GetString(Resources.AcConAcResBarCodeExceptionsUpcEInvalidFirstCharacter)/* </translate> */, stringValue));
 
 				// Validate the rest of the characters to be digits
 				const String validDigits = "0123456789";
@@ -39,7 +39,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode.ValidationRules
 				{
 					var digit = stringValue[index];
 					if (validDigits.IndexOf(digit) == -1)
-						return new ValidationResult(false, String.Format(CultureInfo.CurrentCulture, /* <translate key="CommonAcRes.BarCodeExceptions.NonNumericValue" */ Resources.GetString(Resources.CommonAcResBarCodeExceptionsNonNumericValue)/* </translate> */, stringValue, digit));
+						return new ValidationResult(false, String.Format(CultureInfo.CurrentCulture, /* <translate key="CommonAcRes.BarCodeExceptions.NonNumericValue"/> */ Resources.GetString(Resources.CommonAcResBarCodeExceptionsNonNumericValue)/* </translate> */, stringValue, digit));
 				}
 			}
 

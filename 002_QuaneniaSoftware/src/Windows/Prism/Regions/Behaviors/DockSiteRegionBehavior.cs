@@ -67,7 +67,7 @@ namespace QuaneniaSoftware.Windows.Prism.Regions.Behaviors
 					dataContext = source;
 				}
 
-				IDockingWindowInitializer friend = DockSiteRegionAdapter.GetDockingWindowInitializer(dataContext);
+				IDockingWindowInitializer friend = DockSiteRegionAdapter.ResolveInitializer(dataContext);
 
 				if (friend != null)
 				{
@@ -96,7 +96,7 @@ namespace QuaneniaSoftware.Windows.Prism.Regions.Behaviors
 							{
 								if (!dockingWindow.IsOpen)
 								{
-									IDockingWindowInitializer dockingWindowInitializer = DockSiteRegionAdapter.GetDockingWindowInitializer(current);
+									IDockingWindowInitializer dockingWindowInitializer = DockSiteRegionAdapter.ResolveInitializer(current);
 
 									if (dockingWindowInitializer != null)
 									{
@@ -161,7 +161,7 @@ namespace QuaneniaSoftware.Windows.Prism.Regions.Behaviors
 				{
 					return;
 				}
-				region.Activate(dockingWindow.Content);
+				region.Activate(dockingWindow.DataContext);
 			}
 			else
 			{

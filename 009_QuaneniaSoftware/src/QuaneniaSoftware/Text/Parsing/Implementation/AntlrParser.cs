@@ -72,7 +72,7 @@ namespace QuaneniaSoftware.Text.Parsing.Implementation
 				if (info == null)
 					return null;
 
-				RuleReturnScope scope = info.Invoke(parser, Type.EmptyTypes) as RuleReturnScope;
+				IAstRuleReturnScope scope = info.Invoke(parser, BindingFlags.DoNotWrapExceptions, null, Type.EmptyTypes, null) as IAstRuleReturnScope;
 				if (scope != null)
 					data.SetAst(scope.Tree as ITree);
 			}

@@ -169,7 +169,7 @@ namespace QuaneniaSoftware.Text.Lexing.Implementation
 				IEnumerator<List<ParseToken>> tokenListEnumerator = this.m_parser.GetTokens(stream, new SilentReporter(), stateId, sourcePoint, true);
 				while (tokenListEnumerator.MoveNext()) {
 					List<ParseToken> tokenList = tokenListEnumerator.Current;
-					ParseToken parseToken = tokenList.First();
+					ParseToken parseToken = tokenList.FirstOrDefault();
 					if (parseToken == null) break;
 
 					if (parseToken.Tag < 0) break;

@@ -9,6 +9,12 @@ namespace QuaneniaSoftware.Text.Parsing.Implementation {
 
     private System.Dataflow.Parser parser;
 
+    /// <summary>Initializes a new instance of the <see cref="DataflowParser" /> class.</summary>
+    /// <param name="parser">The <see cref="System.Dataflow.Parser" /> to wrap.</param>
+    public DataflowParser(System.Dataflow.Parser parser) {
+      this.parser = parser;
+    }
+
     /// <summary>Returns a parse result for the specified request.</summary>
     /// <param name="request">The <see cref="IParseRequest" /> containing the parameters of the current parse request.</param>
     /// <returns>An <see cref="IParseData" /> that represents the structured parse data.</returns>

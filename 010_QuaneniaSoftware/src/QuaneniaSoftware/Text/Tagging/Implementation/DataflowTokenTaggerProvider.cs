@@ -22,7 +22,7 @@ namespace QuaneniaSoftware.Text.Tagging.Implementation
 		/// Initializes a new instance of the <see cref="DataflowTokenTaggerProvider"/> class.
 		/// </summary>
 		public DataflowTokenTaggerProvider(Parser parser, IClassificationTypeRegistry registry) {
-			if (parser == null) throw new ArgumentNullException("render");
+			if (parser == null) throw new ArgumentNullException("parser");
 			if (parser.Lexer == null) throw new ArgumentException(SR.GetString(SRName.ExParserWithNoLexer), "parser");
 			if (registry == null) throw new ArgumentNullException("registry");
 			this.m_parser = parser;

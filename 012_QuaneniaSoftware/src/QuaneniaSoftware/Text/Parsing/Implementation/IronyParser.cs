@@ -13,6 +13,11 @@ namespace QuaneniaSoftware.Text.Parsing.Implementation
 		// Fields
 		private Parser l;
 
+		public IronyParser(Parser parser)
+		{
+			this.l = parser;
+		}
+
 		// Methods
 		private IEnumerable<IParseError> CreateParseErrors(ParserMessageList messages)
 		{

@@ -66,7 +66,7 @@ namespace QuaneniaSoftware.Products.Text.Addons.Dataflow {
             }
         }
     }
-    public sealed class SR : global::QuaneniaSoftware.Products.Text.Addons.Dataflow.SRTextBase {
+    public sealed class SR : global::QuaneniaSoftware.Products.SRTextBase {
         private static volatile global::QuaneniaSoftware.Products.Text.Addons.Dataflow.SR instance;
         private SR() {
         }

@@ -1,0 +1,9 @@
+namespace QuaneniaSoftware.Windows.Controls.Gauge {
+	/// <summary>Represents a collection of <see cref="CircularScale"/> objects.</summary>
+	public class CircularScaleCollection : QuaneniaSoftware.Windows.LogicalChildrenCollection<CircularScale> {
+		/// <summary>Initializes a new instance of the <see cref="CircularScaleCollection" /> class.</summary>
+		/// <param name="parent">The parent.</param>
+		public CircularScaleCollection(ILogicalParent parent)
+		: base(parent, true) {}
+	}
+}

@@ -1,0 +1,9 @@
+namespace QuaneniaSoftware.Windows.Controls.Gauge {
+	/// <summary>Represents a collection of <see cref="LinearTickSet"/> objects.</summary>
+	public class LinearTickSetCollection : QuaneniaSoftware.Windows.LogicalChildrenCollection<LinearTickSet> {
+		/// <summary>Initializes a new instance of the <see cref="LinearTickSetCollection" /> class.</summary>
+		/// <param name="parent">The parent.</param>
+		public LinearTickSetCollection(ILogicalParent parent)
+		: base(parent, true) {}
+	}
+}

@@ -1,0 +1,10 @@
+namespace QuaneniaSoftware.Windows.Controls.Gauge {
+	/// <summary>
+	/// Specifies how a label's text is oriented.
+	/// </summary>
+	public enum TextOrientation {
+		Normal,
+		Rotated,
+		RotatedAdjusted
+	}
+}

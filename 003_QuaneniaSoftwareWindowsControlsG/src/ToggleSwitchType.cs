@@ -1,0 +1,9 @@
+namespace QuaneniaSoftware.Windows.Controls.Gauge {
+	/// <summary>
+	/// Specifies the look of a toggle switch.
+	/// </summary>
+	public enum ToggleSwitchType {
+		Circular,
+		Flat
+	}
+}
