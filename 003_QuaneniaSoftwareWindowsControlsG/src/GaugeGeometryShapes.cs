@@ -52,20 +52,38 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 	/// <summary>
 	/// Represents a circle.
 	/// </summary>
-	internal class Circle : GaugeGeometry
+	internal class Circle : RoundShape
 	{
-		private Point center;
-		private double radius;
-
-		public Circle(Point center, double radius)
-		{
-			this.center = center;
-			this.radius = radius;
-		}
+		public Circle(Point center, double radius) : base(center, radius) { }
 
 		public override Geometry CreateGeometry()
 		{
-			return new EllipseGeometry(center, radius, radius);
+			return new EllipseGeometry(Center, Radius, Radius);
+		}
+	}
+
+	/// <summary>
+	/// Represents a shape drawn around a center with a radius.
+	/// </summary>
+	internal abstract class RoundShape : GaugeGeometry
+	{
+		protected RoundShape(Point center, double radius)
+		{
+			this.Center = center;
+			this.Radius = radius;
+		}
+
+		protected Point Center { get; }
+
+		protected double Radius { get; }
+
+		/// <summary>Returns a path geometry of the closed figure.</summary>
+		protected static Geometry ToGeometry(PathFigure figure)
+		{
+			figure.IsClosed = true;
+			PathGeometry geometry = new PathGeometry();
+			geometry.Figures.Add(figure);
+			return geometry;
 		}
 	}
 
@@ -129,29 +147,19 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 	/// <summary>
 	/// Represents a fan: the top quarter of a circle (225 to 315 degrees) closed around the center by an arc of a third of the radius.
 	/// </summary>
-	internal class FanShape : GaugeGeometry
+	internal class FanShape : RoundShape
 	{
-		private Point center;
-		private double radius;
-
-		public FanShape(Point center, double radius)
-		{
-			this.center = center;
-			this.radius = radius;
-		}
+		public FanShape(Point center, double radius) : base(center, radius) { }
 
 		public override Geometry CreateGeometry()
 		{
-			double hubRadius = radius / 3.0;
+			double hubRadius = Radius / 3.0;
 			PathFigure figure = new PathFigure();
-			figure.StartPoint = AlgorithmHelper.GetPointOnCircle(center, radius, 225.0);
-			figure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircle(center, radius, 315.0), new Size(radius, radius), 0.0, false, SweepDirection.Clockwise, true));
-			figure.Segments.Add(new LineSegment(AlgorithmHelper.GetPointOnCircle(center, hubRadius, 315.0), true));
-			figure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircle(center, hubRadius, 225.0), new Size(hubRadius, hubRadius), 0.0, true, SweepDirection.Clockwise, true));
-			figure.IsClosed = true;
-			PathGeometry geometry = new PathGeometry();
-			geometry.Figures.Add(figure);
-			return geometry;
+			figure.StartPoint = AlgorithmHelper.GetPointOnCircle(Center, Radius, 225.0);
+			figure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircle(Center, Radius, 315.0), new Size(Radius, Radius), 0.0, false, SweepDirection.Clockwise, true));
+			figure.Segments.Add(new LineSegment(AlgorithmHelper.GetPointOnCircle(Center, hubRadius, 315.0), true));
+			figure.Segments.Add(new ArcSegment(AlgorithmHelper.GetPointOnCircle(Center, hubRadius, 225.0), new Size(hubRadius, hubRadius), 0.0, true, SweepDirection.Clockwise, true));
+			return ToGeometry(figure);
 		}
 	}
 
@@ -174,26 +182,16 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 	/// <summary>
 	/// Represents the upper half of a circle.
 	/// </summary>
-	internal class SemicircleShape : GaugeGeometry
+	internal class SemicircleShape : RoundShape
 	{
-		private Point center;
-		private double radius;
-
-		public SemicircleShape(Point center, double radius)
-		{
-			this.center = center;
-			this.radius = radius;
-		}
+		public SemicircleShape(Point center, double radius) : base(center, radius) { }
 
 		public override Geometry CreateGeometry()
 		{
 			PathFigure figure = new PathFigure();
-			figure.StartPoint = new Point(center.X - radius, center.Y);
-			figure.Segments.Add(new ArcSegment(new Point(center.X + radius, center.Y), new Size(radius, radius), 0.0, false, SweepDirection.Clockwise, true));
-			figure.IsClosed = true;
-			PathGeometry geometry = new PathGeometry();
-			geometry.Figures.Add(figure);
-			return geometry;
+			figure.StartPoint = new Point(Center.X - Radius, Center.Y);
+			figure.Segments.Add(new ArcSegment(new Point(Center.X + Radius, Center.Y), new Size(Radius, Radius), 0.0, false, SweepDirection.Clockwise, true));
+			return ToGeometry(figure);
 		}
 	}
 

@@ -40,6 +40,32 @@ namespace QuaneniaSoftware.Tests {
 			}
 		}
 
+		/// <summary>List := (Value ;)*; Value := "true" | Identifier | Number, "true" told apart by a look-ahead callback.</summary>
+		private class FlagGrammar : Grammar {
+
+			public FlagGrammar() : base("Flags") {
+				Terminal identifier = new Terminal(IdentifierId, "Identifier");
+				Terminal number = new Terminal(NumberId, "Number");
+				Terminal semicolon = new Terminal(SemicolonId, "Semicolon");
+				NonTerminal value = new NonTerminal("Value");
+				NonTerminal list = new NonTerminal("List");
+
+				value.Production = (identifier.ToTerm().When(IsTrueNext).ToProduction(AstValue("True")) | identifier | number).ToProduction();
+				list.Production = (value + semicolon.ToTerm().OnComplete(CheckNotZero)).ZeroOrMore().ToProduction();
+				this.Root = list;
+			}
+
+			private static bool IsTrueNext(IParserState state) {
+				return state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken) == "true";
+			}
+
+			private static void CheckNotZero(IParserState state) {
+				IList<IAstNodeMatch> matches = state.AstNodeBuilder.Matches;
+				if (matches[matches.Count - 2].Node.Value == "0")
+					state.ReportError(ParseErrorLevel.Warning, "zero", state.TokenReader.Token);
+			}
+		}
+
 		/// <summary>Skips whitespace, as the C# and VB token readers skip their trivia.</summary>
 		private class SkippingTokenReader : MergableTokenReader {
 
@@ -138,6 +164,16 @@ namespace QuaneniaSoftware.Tests {
 			Assert.Equal(1, calls);
 			Assert.Single(data.Errors);
 			Assert.Equal("Program(Assign(a 1) Assign(b 3))", Tree(data.Ast));
+		}
+
+		[Fact]
+		public void CallbacksChooseAlternativesAndCheckMatches() {
+			ILLParseData data = Parse(new AssignmentParser(new FlagGrammar()), "true; x; 0;");
+
+			Assert.Equal("List(True ; x ; 0 ;)", Tree(data.Ast));
+			IParseError warning = Assert.Single(data.Errors);
+			Assert.Equal(ParseErrorLevel.Warning, warning.Level);
+			Assert.Equal(new TextPositionRange(0, 10, 0, 11), warning.PositionRange);
 		}
 
 		[Fact]

@@ -64,7 +64,6 @@ namespace QuaneniaSoftware.Text.Parsing.LLParser.Implementation {
 			// Conditions
 			foreach (Terminal terminal in terminals) {
 				terminal.Condition = this.CreateCondition(SymbolSet.FromTerminal(terminal));
-				terminal.Follow = this.CreateCondition(new SymbolSet());
 			}
 			foreach (NonTerminal nonTerminal in nonTerminals) {
 				SymbolSet set = firstSets[nonTerminal];

@@ -37,6 +37,9 @@ namespace QuaneniaSoftware.Text {
 		/// <summary>Returns the text of a span.</summary>
 		string GetSubstring(int offset, int length);
 
+		/// <summary>Returns the text of a span with its line ends written as <paramref name="lineTerminator"/>.</summary>
+		string GetSubstring(int offset, int length, LineTerminator lineTerminator);
+
 		/// <summary>Returns the text of a range.</summary>
 		string GetSubstring(TextRange textRange);
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace QuaneniaSoftware.Text.Implementation {
 
@@ -80,6 +81,19 @@ namespace QuaneniaSoftware.Text.Implementation {
 		public void UnregisterService(object key) {
 			if (key != null && services.Remove(key))
 				serviceKeys.Remove(key);
+		}
+
+		/// <summary>Returns the loaded assembly with a simple or full name, loading it if it is not loaded yet.</summary>
+		public static Assembly LoadAssemblyFromName(string assemblyName) {
+			if (String.IsNullOrEmpty(assemblyName))
+				throw new ArgumentNullException("assemblyName");
+			AssemblyName wanted = new AssemblyName(assemblyName);
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies()) {
+				AssemblyName name = assembly.GetName();
+				if (String.Equals(name.Name, wanted.Name, StringComparison.OrdinalIgnoreCase) && (wanted.Version == null || wanted.Version == name.Version))
+					return assembly;
+			}
+			return Assembly.Load(wanted);
 		}
 
 		/// <summary>Returns the key.</summary>

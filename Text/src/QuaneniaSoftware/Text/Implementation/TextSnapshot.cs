@@ -112,6 +112,10 @@ namespace QuaneniaSoftware.Text.Implementation {
 			return text.Substring(offset, length);
 		}
 
+		public string GetSubstring(int offset, int length, LineTerminator lineTerminator) {
+			return ApplyLineTerminator(text.Substring(offset, length), lineTerminator);
+		}
+
 		public string GetSubstring(TextRange textRange) {
 			TextRange range = textRange.NormalizedTextRange;
 			return text.Substring(range.StartOffset, range.Length);
