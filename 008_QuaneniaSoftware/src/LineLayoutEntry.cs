@@ -111,7 +111,7 @@ internal class LineLayoutEntry : DisposableObject, ITextRangeProvider
 		textRange = new TextRange(textRange.StartOffset + delta, textRange.EndOffset + delta);
 		foreach (TextViewLineLayout layout in layouts)
 		{
-			layout.Shift(delta);
+			layout.ShiftOffsets(delta);
 		}
 	}
 

@@ -11,23 +11,23 @@ internal partial class OffsetSpacer : SpacerAdornmentBase
 		this.SetSpacerRange(tags);
 	}
 
-	public bool CanCombineWith(SpacerAdornmentBase other)
+	public override bool CanCombineWith(SpacerAdornmentBase other)
 	{
 		return false;
 	}
 
-	public bool CanSplitWith(SpacerAdornmentBase other)
+	public override bool CanSplitWith(SpacerAdornmentBase other)
 	{
 		return false;
 	}
 
-	public bool IsHidden()
+	public override bool IsHidden()
 	{
 		return false;
 	}
 
 	/// <summary>Gets the tag range that contains the spacer tags.</summary>
-	public QuaneniaSoftware.Text.Tagging.TagSnapshotRange<QuaneniaSoftware.Text.Tagging.IIntraTextSpacerTag> GetSpacerRange()
+	public override QuaneniaSoftware.Text.Tagging.TagSnapshotRange<QuaneniaSoftware.Text.Tagging.IIntraTextSpacerTag> GetSpacerRange()
 	{
 		return this._tags;
 	}
@@ -42,17 +42,17 @@ internal partial class OffsetSpacer : SpacerAdornmentBase
 		return false;
 	}
 
-	public QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting.IHighlightingStyle GetHighlightingStyle()
+	public override QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting.IHighlightingStyle GetHighlightingStyle()
 	{
 		return null;
 	}
 
-	public System.Windows.TextDecorationCollection GetTextDecorations()
+	public override System.Windows.TextDecorationCollection GetTextDecorations()
 	{
 		return null;
 	}
 
-	public QuaneniaSoftware.Text.TextRange TextRange
+	public override QuaneniaSoftware.Text.TextRange TextRange
 	{
 		get
 		{
@@ -81,23 +81,23 @@ internal partial class RangeSpacer : SpacerAdornmentBase
 		this.SetSpacerRange(tags);
 	}
 
-	public bool CanCombineWith(SpacerAdornmentBase other)
+	public override bool CanCombineWith(SpacerAdornmentBase other)
 	{
 		return false;
 	}
 
-	public bool CanSplitWith(SpacerAdornmentBase other)
+	public override bool CanSplitWith(SpacerAdornmentBase other)
 	{
 		return false;
 	}
 
-	public bool IsHidden()
+	public override bool IsHidden()
 	{
 		return false;
 	}
 
 	/// <summary>Gets the tag range that contains the spacer tags.</summary>
-	public QuaneniaSoftware.Text.Tagging.TagSnapshotRange<QuaneniaSoftware.Text.Tagging.IIntraTextSpacerTag> GetSpacerRange()
+	public override QuaneniaSoftware.Text.Tagging.TagSnapshotRange<QuaneniaSoftware.Text.Tagging.IIntraTextSpacerTag> GetSpacerRange()
 	{
 		return this._tags;
 	}
@@ -107,22 +107,22 @@ internal partial class RangeSpacer : SpacerAdornmentBase
 		this._tags = value;
 	}
 
-	public bool IsFixedWidth()
+	public override bool IsFixedWidth()
 	{
 		return true;
 	}
 
-	public QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting.IHighlightingStyle GetHighlightingStyle()
+	public override QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting.IHighlightingStyle GetHighlightingStyle()
 	{
 		return null;
 	}
 
-	public System.Windows.TextDecorationCollection GetTextDecorations()
+	public override System.Windows.TextDecorationCollection GetTextDecorations()
 	{
 		return null;
 	}
 
-	public QuaneniaSoftware.Text.TextRange TextRange
+	public override QuaneniaSoftware.Text.TextRange TextRange
 	{
 		get
 		{

@@ -126,8 +126,8 @@ internal static class TextLayoutHelper {
 		// Create the custom text format source so the TextFormatter can get TextRun instances on-demand
 		EditorTextSource				textSource = new EditorTextSource(textView, documentRange.StartOffset, documentRange.Length, layoutOptions, renderingCache);
 		// Get the spacers and the total length they occupy
-		IList<SpacerEntry>				spacers = textSource.Spacers();
-		int								offsetAdjustment = textSource.TotalSpacerLength();
+		IList<SpacerEntry>				spacers = textSource.Spacers;
+		int								offsetAdjustment = textSource.TotalSpacerLength;
 
 		double							marginWidth = 1d;
 		// The viewport width is clamped to at least 1 so wrapping never gets a zero or negative

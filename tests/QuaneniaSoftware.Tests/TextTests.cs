@@ -190,25 +190,26 @@ namespace QuaneniaSoftware.Tests {
 
 		[Fact]
 		public void SnapshotReaderWalksTokensBothWays() {
-			ITextSnapshotReader reader = CreateDocument("if x \"a\" else").CurrentSnapshot.GetReader(3);
+			ITextSnapshot snapshot = CreateDocument("if x \"a\" else").CurrentSnapshot;
+			int[] forward = Lex(snapshot).Select(t => t.Id).ToArray();
+			List<int> backward = new List<int>();
+			ITextSnapshotReader reader = snapshot.GetReader(snapshot.Length);
+			for (IToken token = reader.ReadTokenReverse(); token != null; token = reader.ReadTokenReverse())
+				backward.Add(token.Id);
+			backward.Reverse();
+			Assert.Equal(forward, backward);
 
+			reader.Offset = 3;
 			Assert.Equal("x", reader.TokenText);
-			Assert.Equal(3, reader.ReadToken().Id);
-			Assert.Equal(4, reader.Offset);
 			Assert.True(reader.GoToNextTokenWithId(5));
 			Assert.Equal(7, reader.Offset);
 			Assert.Equal(6, reader.PeekTokenReverse().Id);
 			Assert.True(reader.GoToPreviousTokenWithId(2));
 			Assert.Equal(0, reader.Offset);
 			Assert.False(reader.GoToPreviousToken());
-			Assert.False(reader.GoToPreviousTokenWithId(5));
-			Assert.Equal(0, reader.Offset);
-
-			reader.GoToSnapshotEnd();
-			Assert.Equal("else", reader.TokenText);
-			Assert.True(reader.GoToPreviousToken());
-			Assert.Equal(" ", reader.TokenText);
-			Assert.Equal(5, reader.ReadTokenReverse().Id);
+			reader.Offset = 9;
+			Assert.False(reader.GoToNextTokenWithId(4));
+			Assert.Equal(9, reader.Offset);
 		}
 
 		[Fact]

@@ -64,13 +64,13 @@ namespace QuaneniaSoftware.Text {
 		/// <summary>Returns the token after the current one without moving, or <see langword="null"/>.</summary>
 		IToken PeekToken();
 
-		/// <summary>Returns the token before the current one without moving, or <see langword="null"/>.</summary>
+		/// <summary>Returns the token that ends at or before the offset (or the one holding it, past its start) without moving, or <see langword="null"/>.</summary>
 		IToken PeekTokenReverse();
 
 		/// <summary>Returns the current token and moves to the next one.</summary>
 		IToken ReadToken();
 
-		/// <summary>Moves to the previous token and returns it, or <see langword="null"/> at the start.</summary>
+		/// <summary>Moves to the start of the token <see cref="PeekTokenReverse"/> gives and returns it, or <see langword="null"/> at the start.</summary>
 		IToken ReadTokenReverse();
 
 		/// <summary>Moves to the start of the current token.</summary>

@@ -32,9 +32,7 @@ namespace QuaneniaSoftware.Text {
 				return offset;
 			if (offset > start + removed || (offset == start + removed && removed > 0))
 				return offset + added - removed;
-			if (offset == start && removed == 0)
-				return (positive ? start + added : start);
-			// Inside the removed text
+			// At an insertion point or inside the removed text
 			return (positive ? start + added : start);
 		}
 

@@ -17,6 +17,7 @@ namespace QuaneniaSoftware.Text.Implementation {
 		private List<TextChangeOperation> operations = new List<TextChangeOperation>();
 		private ITextSnapshot newSnapshot;
 		private bool isApplied;
+		private IList<ITextChangeOperation> appliedOperations;
 
 		/// <summary>Initializes a change based on a snapshot.</summary>
 		public TextChange(TextSnapshot snapshot, ITextChangeType type, ITextChangeOptions options) {
@@ -52,7 +53,12 @@ namespace QuaneniaSoftware.Text.Implementation {
 		}
 
 		public IList<ITextChangeOperation> Operations {
-			get { return new ReadOnlyCollection<ITextChangeOperation>(operations.ConvertAll<ITextChangeOperation>(delegate(TextChangeOperation operation) { return operation; })); }
+			get {
+				// Once applied the operations no longer change, so the list is kept
+				if (appliedOperations != null)
+					return appliedOperations;
+				return new ReadOnlyCollection<ITextChangeOperation>(operations.ConvertAll<ITextChangeOperation>(delegate(TextChangeOperation operation) { return operation; }));
+			}
 		}
 
 		private bool AddOperation(int offset, int length, string text) {
@@ -150,6 +156,7 @@ namespace QuaneniaSoftware.Text.Implementation {
 		internal void SetApplied(ITextSnapshot resultSnapshot) {
 			newSnapshot = resultSnapshot;
 			isApplied = true;
+			appliedOperations = new ReadOnlyCollection<ITextChangeOperation>(operations.ConvertAll<ITextChangeOperation>(delegate(TextChangeOperation operation) { return operation; }));
 		}
 
 		/// <summary>Removes operations that neither delete nor insert.</summary>

@@ -165,7 +165,7 @@ namespace QuaneniaSoftware.Text.Implementation {
 
 		public IToken PeekTokenReverse() {
 			int index = this.GetTokenIndex(this.Offset);
-			if (index >= 0 && this.Tokens[index].StartOffset < this.Offset && !this.IsAtSnapshotEnd)
+			if (index >= 0 && this.Tokens[index].StartOffset < this.Offset)
 				return this.Tokens[index];
 			int previous = (index >= 0 ? index - 1 : this.GetNextTokenIndex(this.Offset) - 1);
 			return (previous >= 0 ? this.Tokens[previous] : null);

@@ -7,9 +7,6 @@ namespace QuaneniaSoftware.Text.Parsing {
 	/// </summary>
 	public interface IAstNode {
 
-		/// <summary>Gets the parent node, or <see langword="null"/> at the root.</summary>
-		IAstNode Parent { get; }
-
 		/// <summary>Gets the child nodes.</summary>
 		IList<IAstNode> Children { get; }
 

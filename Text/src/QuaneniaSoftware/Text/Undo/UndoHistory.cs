@@ -198,6 +198,33 @@ namespace QuaneniaSoftware.Text.Undo {
 			savePointIndex = -1;
 		}
 
+		private int unitDepth;
+
+		/// <summary>Starts a unit: the changes recorded until <see cref="EndUnit"/> undo and redo as one entry. Units nest.</summary>
+		public void BeginUnit() {
+			if (this.IsUndoingOrRedoing)
+				return;
+			if (unitDepth++ == 0)
+				replayEntry = new List<ITextChange>();
+		}
+
+		/// <summary>Ends a unit started with <see cref="BeginUnit"/>; the outermost end adds the unit's changes as one entry.</summary>
+		public void EndUnit() {
+			if (unitDepth <= 0)
+				return;
+			if (--unitDepth > 0)
+				return;
+			List<ITextChange> entry = replayEntry;
+			replayEntry = null;
+			if ((entry == null) || (entry.Count == 0))
+				return;
+			undoStack.Add(entry);
+			if (savePointIndex > undoStack.Count - 1)
+				savePointIndex = -1;
+			redoStack.Clear();
+			this.OnChanged();
+		}
+
 		public SavePointChangeType GetChangeTypeForLineRange(int startLineIndex, int endLineIndex) {
 			ITextSnapshot snapshot = document.CurrentSnapshot;
 			int first = Math.Min(startLineIndex, endLineIndex);

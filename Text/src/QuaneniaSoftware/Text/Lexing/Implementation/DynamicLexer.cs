@@ -23,8 +23,7 @@ namespace QuaneniaSoftware.Text.Lexing.Implementation {
 		private KeyedObservableCollection<DynamicLexicalMacro> lexicalMacros = new KeyedObservableCollection<DynamicLexicalMacro>();
 		private int macroVersion;
 		private Dictionary<string, string> macroPatterns;
-		private ITextBufferReader lastReader;
-		private string lastText;
+		private Tuple<ITextBufferReader, string> lastText;
 
 		/// <summary>Initializes a lexer with a "Default" state.</summary>
 		public DynamicLexer() {
@@ -76,13 +75,14 @@ namespace QuaneniaSoftware.Text.Lexing.Implementation {
 			}
 		}
 
-		/// <summary>Returns the text a reader reads (kept for the last reader used).</summary>
+		/// <summary>Returns the text a reader reads (kept for the last reader used; one object, so threads never mix readers).</summary>
 		private string GetText(ITextBufferReader reader) {
-			if (reader != lastReader || lastText == null || lastText.Length != reader.Length) {
-				lastText = reader.GetSubstring(0, reader.Length);
-				lastReader = reader;
-			}
-			return lastText;
+			Tuple<ITextBufferReader, string> cached = lastText;
+			if (cached != null && cached.Item1 == reader && cached.Item2.Length == reader.Length)
+				return cached.Item2;
+			string text = reader.GetSubstring(0, reader.Length);
+			lastText = Tuple.Create(reader, text);
+			return text;
 		}
 
 		/// <summary>Returns the root node (the default state).</summary>

@@ -19,7 +19,7 @@ namespace QuaneniaSoftware.Text.Parsing.Implementation {
 			children = new AstNodeChildCollection(this);
 		}
 
-		/// <summary>Gets the parent node.</summary>
+		/// <summary>Gets the parent node, or <see langword="null"/> at the root.</summary>
 		public IAstNode Parent {
 			get { return parent; }
 			internal set { parent = value; }

@@ -1,5 +1,6 @@
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 using System;
+using QuaneniaSoftware.Text;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
 {

@@ -48,7 +48,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
 
 				if (caretOffset < originalCaretOffset)
 				{
-					var options = new EditorViewTextChangeOptions(this);
+					var options = new EditorViewTextChangeOptions(view);
 					options.CheckReadOnly = true;
 					ITextChange change = reader.Snapshot.CreateTextChange(TextChangeTypes.Outdent, options);
 					change.DeleteText(new TextRange(caretOffset, originalCaretOffset));

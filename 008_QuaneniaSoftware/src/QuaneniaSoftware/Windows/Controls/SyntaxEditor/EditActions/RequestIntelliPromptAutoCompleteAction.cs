@@ -25,7 +25,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
       var language = view.SyntaxEditor.Document.Language;
       if (language == null) return false;
 
-      var completionProviders = view.SyntaxEditor.GetServices<ICompletionProvider>(false);
+      var completionProviders = view.SyntaxEditor.GetIntelliPromptProviders<ICompletionProvider>(false);
       if (completionProviders == null) return false;
 
       return (completionProviders.Count > 0);
@@ -46,7 +46,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
 			view.Activate();
 
 			// Get any ICompletionProviders
-			var completionProviders = view.SyntaxEditor.GetServices<ICompletionProvider>(true);
+			var completionProviders = view.SyntaxEditor.GetIntelliPromptProviders<ICompletionProvider>(true);
 
 			// Loop through the providers
 			foreach (ICompletionProvider completionProvider in completionProviders)

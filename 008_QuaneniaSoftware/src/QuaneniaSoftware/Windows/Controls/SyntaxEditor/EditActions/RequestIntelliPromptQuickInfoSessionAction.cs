@@ -28,7 +28,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
 			if (view.SyntaxEditor.Document.Language == null)
 				return false;
 
-			IList<IQuickInfoProvider> providers = view.SyntaxEditor.GetLanguageServices<IQuickInfoProvider>(false);
+			IList<IQuickInfoProvider> providers = view.SyntaxEditor.GetIntelliPromptProviders<IQuickInfoProvider>(false);
 			if (providers == null)
 				return false;
 
@@ -49,7 +49,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
 			view.Activate();
 
 			// Request the session from the first provider that accepts it
-			IList<IQuickInfoProvider> providers = view.SyntaxEditor.GetLanguageServices<IQuickInfoProvider>(true);
+			IList<IQuickInfoProvider> providers = view.SyntaxEditor.GetIntelliPromptProviders<IQuickInfoProvider>(true);
 			foreach (var provider in providers)
 			{
 				object context = provider.GetContext(view, view.Selection.EndOffset);

@@ -126,7 +126,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
 
         IEditorViewSelectionState selectionState = view.Selection.CaptureState();
 
-        if (ConvertSpacesToTabsAction.ConvertSpacesToTabs(view.CurrentSnapshot, new[] { rangeToConvert }, new EditorViewTextChangeOptions(view) { CheckReadOnly = true }, view.SyntaxEditor.Document.TabSize, true)) {
+        if (ConvertSpacesToTabsAction.ConvertRangesToTabs(view.CurrentSnapshot, new[] { rangeToConvert }, new EditorViewTextChangeOptions(view) { CheckReadOnly = true }, view.SyntaxEditor.Document.TabSize, true)) {
           // Restore selection
           selectionState.Restore();
         }

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Media;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Utility;
+using Range = QuaneniaSoftware.Text.Utility.Range;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 {

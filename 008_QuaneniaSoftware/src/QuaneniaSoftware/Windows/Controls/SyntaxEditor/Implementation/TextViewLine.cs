@@ -61,7 +61,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 		/// Gets the bounds for the line.
 		/// </summary>
 		/// <value>The <see cref="Rect"/> representing the line bounds.</value>
-		public Rect Bounds => layout.GetBounds();
+		public Rect Bounds => layout.GetLineRect();
 
 		#endregion
 		
@@ -110,7 +110,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 		public int CharacterIndexToOffset(int characterIndex)
 		{
 			characterIndex = Math.Max(0, Math.Min(CharacterCount, characterIndex));
-			return Layout.TranslateToAnchorOffset(Layout.TextSourceCharacterRange.Min + characterIndex);
+			return Layout.GetDocumentOffset(Layout.TextSourceCharacterRange.Min + characterIndex);
 		}
 
 		#endregion
@@ -289,7 +289,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 			if (tagKey == null)
 				throw new ArgumentNullException("tagKey");
 			
-			return Layout.GetIntraTextSpacerBounds(tagKey);
+			return Layout.GetBoundsForTag(tagKey);
 		}
 
 		#endregion
@@ -303,7 +303,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 		/// <returns>The <see cref="IIntraTextSpacerTag"/> hosted at the specified character index.</returns>
 		public TagSnapshotRange<IIntraTextSpacerTag> GetIntraTextSpacerTag(int characterIndex)
 		{
-			return Layout.GetIntraTextSpacerTag(characterIndex);
+			return Layout.GetSpacerTagAtOffset(characterIndex);
 		}
 		
 		#endregion
@@ -317,7 +317,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 		/// <returns>The collection of <i>TTag</i> items hosted in the line that are relative to the specified start position.</returns>
 		public IEnumerable<TagSnapshotRange<TTag>> GetIntraTextSpacerTags<TTag>() where TTag : IIntraTextSpacerTag
 		{
-			foreach (var tagRange in Layout.GetIntraTextSpacerTags<TTag>())
+			foreach (var tagRange in Layout.GetSpacerTags<TTag>())
 				yield return tagRange;
 		}
 		
@@ -337,7 +337,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 		public IList<TextBounds> GetTextBounds(TextRange textRange)
 		{
 			var endCharacterDifference = (textRange.IsZeroLength && (textRange.StartOffset == ViewCore.CurrentSnapshot.Length) ? 1 : 0);
-			var result = Layout.GetTextBounds(ViewCore, textRange, 0, endCharacterDifference);
+			var result = Layout.GetRangeBounds(ViewCore, textRange, 0, endCharacterDifference);
 
 			if (Visibility == TextViewLineVisibility.Hidden)
 			{
@@ -365,7 +365,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 			var endCharacterIndex = PositionToCharacterIndex(positionRange.EndPosition);
 			var characterCount = CharacterCount;
 
-			var result = Layout.GetTextBounds(ViewCore, new TextRange(CharacterIndexToOffset(startCharacterIndex), CharacterIndexToOffset(endCharacterIndex)), Math.Max(0, startCharacterIndex - characterCount), Math.Max(0, endCharacterIndex - characterCount));
+			var result = Layout.GetRangeBounds(ViewCore, new TextRange(CharacterIndexToOffset(startCharacterIndex), CharacterIndexToOffset(endCharacterIndex)), Math.Max(0, startCharacterIndex - characterCount), Math.Max(0, endCharacterIndex - characterCount));
 			
 			if (Visibility == TextViewLineVisibility.Hidden)
 			{
@@ -440,7 +440,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 		public int OffsetToCharacterIndex(int offset)
 		{
 			offset = Math.Max(Layout.StartOffset, Math.Min(Layout.EndOffset, offset));
-			return Layout.TranslateToTextSourceCharacterIndex(offset) - Layout.TextSourceCharacterRange.Min;
+			return Layout.GetRelativeOffset(offset) - Layout.TextSourceCharacterRange.Min;
 		}
 
 		#endregion

@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
   /// <summary>Represents a splitter for the IEditorView instances of an EditorViewHost.</summary>

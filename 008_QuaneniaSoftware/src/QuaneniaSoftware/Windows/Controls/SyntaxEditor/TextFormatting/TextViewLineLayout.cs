@@ -7,6 +7,7 @@ using System.Windows.Media.TextFormatting;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Tagging;
 using QuaneniaSoftware.Text.Utility;
+using Range = QuaneniaSoftware.Text.Utility.Range;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
@@ -57,7 +58,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 				this.myUnderlinings = new List<SpacerEntry>();
 				foreach (SpacerEntry textOffsetIndicator in underlinings)
 				{
-					if (this.mySourceTextRange.Contains(textOffsetIndicator.Offset()))
+					if (this.mySourceTextRange.Contains(textOffsetIndicator.Offset))
 					{
 						this.myUnderlinings.Add(textOffsetIndicator);
 					}
@@ -70,14 +71,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 						if (this.intraLineSpacerOffsetMap == null) {
 							this.intraLineSpacerOffsetMap = new Dictionary<int, SpacerEntry>();
 						}
-						this.intraLineSpacerOffsetMap.Add(spacer.Offset(), spacer);
-						if (spacer.Spacers() != null) {
-							if (spacer.Spacers().Tag != null) {
-								if (spacer.Spacers().Tag.Key != null) {
+						this.intraLineSpacerOffsetMap.Add(spacer.Offset, spacer);
+						if (spacer.Spacers != null) {
+							if (spacer.Spacers.Tag != null) {
+								if (spacer.Spacers.Tag.Key != null) {
 									if (this.keySpacerMap == null) {
 										this.keySpacerMap = new Dictionary<object, SpacerEntry>();
 									}
-									this.keySpacerMap.Add(spacer.Spacers().Tag.Key, spacer);
+									this.keySpacerMap.Add(spacer.Spacers.Tag.Key, spacer);
 								}
 							}
 						}
@@ -295,7 +296,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 				if (this.keySpacerMap.TryGetValue(key, out spacerInfo)) {
 					Rect viewBounds = this.GetLineRect();
 					if (viewBounds.IsEmpty == false) {
-						IList<TextBounds> bounds = this.calculateVirtualSpaceRange(viewBounds, new Range(spacerInfo.Offset(), spacerInfo.Offset() + 1), false);
+						IList<TextBounds> bounds = this.calculateVirtualSpaceRange(viewBounds, new Range(spacerInfo.Offset, spacerInfo.Offset + 1), false);
 						if (bounds.Count > 0) return bounds[0];
 					}
 				}
@@ -315,8 +316,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 			if (this.intraLineSpacerOffsetMap != null)
 			{
 				if (this.intraLineSpacerOffsetMap.TryGetValue(offset, out spacerInfo)) {
-					if ((spacerInfo.Spacers() != null) && (spacerInfo.Spacers().Tag != null)) {
-						return spacerInfo.Spacers();
+					if ((spacerInfo.Spacers != null) && (spacerInfo.Spacers.Tag != null)) {
+						return spacerInfo.Spacers;
 					}
 				}
 			}
@@ -333,7 +334,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 				yield break;
 
 			foreach (SpacerEntry spacer in this.myUnderlinings) {
-				TagSnapshotRange<IIntraTextSpacerTag> range = spacer.Spacers();
+				TagSnapshotRange<IIntraTextSpacerTag> range = spacer.Spacers;
 				if ((range != null) && (range.Tag != null) && (range.Tag.GetType() == typeof(T))) {
 					yield return new TagSnapshotRange<T>(range.SnapshotRange, (T)(object)range.Tag);
 				}
@@ -510,9 +511,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 
 			if (this.myUnderlinings != null) {
 				foreach (SpacerEntry textOffsetIndicator in this.myUnderlinings) {
-					int indicatorEndOffset = textOffsetIndicator.Offset() + ((textOffsetIndicator.Id() > 0) ? 1 : 0);
+					int indicatorEndOffset = textOffsetIndicator.Offset + ((textOffsetIndicator.Id > 0) ? 1 : 0);
 					if (indicatorEndOffset <= relativeOffset) {
-						relativeOffset -= textOffsetIndicator.PreviousIndex();
+						relativeOffset -= textOffsetIndicator.PreviousIndex;
 					}
 					else break;
 				}
@@ -585,9 +586,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 
 			if (this.myUnderlinings != null) {
 				foreach (SpacerEntry textOffsetIndicator in this.myUnderlinings) {
-					int indicatorEndOffset = textOffsetIndicator.Offset() + ((textOffsetIndicator.Id() > 0) ? 1 : 0);
+					int indicatorEndOffset = textOffsetIndicator.Offset + ((textOffsetIndicator.Id > 0) ? 1 : 0);
 					if (indicatorEndOffset <= offset) {
-						relativeOffset += textOffsetIndicator.PreviousIndex();
+						relativeOffset += textOffsetIndicator.PreviousIndex;
 					}
 					else break;
 				}
@@ -839,7 +840,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 						}
 
 						// Enumerate characters in this run
-						string runText = run.Text();
+						string runText = run.Text;
 						int runLength = runText.Length;
 						for (int charIndex = runIndex; charIndex < runLength; charIndex++) {
 							if (runTextOffset + charIndex >= textLine.Length)

@@ -1,0 +1,11 @@
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
+
+	/// <summary>
+	/// The states of macro recording.
+	/// </summary>
+	public enum MacroRecordingState {
+		Stopped,
+		Recording,
+		Paused,
+	}
+}

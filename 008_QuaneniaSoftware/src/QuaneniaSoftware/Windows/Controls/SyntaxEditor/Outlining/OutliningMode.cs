@@ -1,0 +1,11 @@
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining {
+
+	/// <summary>
+	/// The outlining modes of a document.
+	/// </summary>
+	public enum OutliningMode {
+		None,
+		Manual,
+		Automatic,
+	}
+}

@@ -1,0 +1,10 @@
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
+
+	/// <summary>
+	/// How a selection covers text.
+	/// </summary>
+	public enum SelectionModes {
+		ContinuousStream,
+		Block,
+	}
+}
