@@ -10,8 +10,8 @@ internal class DynamicTypeFactory {
   public static Type CreateType(string classFullName) {
 
     AssemblyName assemblyName = new AssemblyName("DynamicAssembly");
-    AssemblyBuilder dynAssembly = AppDomain.CurrentDomain.DefineDynamicAssembly(assemblyName, AssemblyBuilderAccess.ReflectionOnly);
-    ModuleBuilder dynModule = dynAssembly.DefineDynamicModule(assemblyName.Name, assemblyName.Name + Constants._gi, false);
+    AssemblyBuilder dynAssembly = AssemblyBuilder.DefineDynamicAssembly(assemblyName, AssemblyBuilderAccess.Run);
+    ModuleBuilder dynModule = dynAssembly.DefineDynamicModule(assemblyName.Name);
     TypeBuilder dynSiteType = dynModule.DefineType(classFullName, TypeAttributes.Public | TypeAttributes.ClassSemanticsMask | TypeAttributes.Abstract | TypeAttributes.Serializable);
 
     return dynSiteType.CreateType();

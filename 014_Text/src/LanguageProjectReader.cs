@@ -5,6 +5,11 @@ using System.Xml.Linq;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.LanguageSerialization;
 using QuaneniaSoftware.Text.Lexing.Implementation;
+using DynamicLexer = QuaneniaSoftware.Text.LanguageSerialization.DynamicLexer;
+using DynamicLexicalMacro = QuaneniaSoftware.Text.LanguageSerialization.DynamicLexicalMacro;
+using DynamicLexicalPatternGroup = QuaneniaSoftware.Text.LanguageSerialization.DynamicLexicalPatternGroup;
+using DynamicLexicalScope = QuaneniaSoftware.Text.LanguageSerialization.DynamicLexicalScope;
+using DynamicLexicalState = QuaneniaSoftware.Text.LanguageSerialization.DynamicLexicalState;
 
 internal class LanguageProjectReader {
     private string nsString;
@@ -40,7 +45,7 @@ internal class LanguageProjectReader {
         XDocument nsDoc = XDocument.Load(new XmlTextReader(nsStream) { XmlResolver = null });
         nsContext.RootElement = nsDoc.Root;
         nsContext.Project = new LanguageProject();
-        nsContext.Project.LanguageKey = XmlReadHelper.GetString(nsContext.RootElement, "LanguageKey");
+        nsContext.Project.LanguageKey = XmlReadHelper.ImportAttributeAsString(nsContext.RootElement, "LanguageKey");
         nsContext.Project.Lexer = new DynamicLexer();
         if (string.IsNullOrEmpty(nsContext.RootElement.Name.NamespaceName)) {
             nsString = string.Empty;
@@ -70,8 +75,8 @@ internal class LanguageProjectReader {
             return;
         }
         foreach (XElement nsPane in nsRoot.Elements(XName.Get("Jump-Macro", nsString))) {
-            string nsNam = nsEscape(XmlReadHelper.GetString(nsPane, "Name"));
-            string nsRef = XmlReadHelper.GetString(nsPane, "Pattern");
+            string nsNam = nsEscape(XmlReadHelper.ImportAttributeAsString(nsPane, "Name"));
+            string nsRef = XmlReadHelper.ImportAttributeAsString(nsPane, "Pattern");
             if (string.IsNullOrEmpty(nsNam) || string.IsNullOrEmpty(nsRef)) {
                 continue;
             }
@@ -95,18 +100,18 @@ internal class LanguageProjectReader {
             return null;
         }
 
-        nsResult.Key = XmlReadHelper.GetString(nsNode, "Key");
-        nsResult.TokenId = XmlReadHelper.GetInt32(nsNode, "Id");
-        nsResult.TokenKey = nsParse(XmlReadHelper.GetString(nsNode, "Token"));
-        nsResult.ClassificationTypeKey = nsTrim(XmlReadHelper.GetString(nsNode, "Type"));
-        nsResult.LookBehindPattern = nsVerbatim(XmlReadHelper.GetString(nsNode, "Behind"));
-        nsResult.LookAheadPattern = nsVerbatim(XmlReadHelper.GetString(nsNode, "Ahead"));
-        CaseSensitivity nsCase = XmlReadHelper.GetEnum<CaseSensitivity>(nsNode, "Case", CaseSensitivity.Sensitive);
+        nsResult.Key = XmlReadHelper.ImportAttributeAsString(nsNode, "Key");
+        nsResult.TokenId = XmlReadHelper.ImportAttributeAsNullableInt(nsNode, "Id");
+        nsResult.TokenKey = nsParse(XmlReadHelper.ImportAttributeAsString(nsNode, "Token"));
+        nsResult.ClassificationTypeKey = nsTrim(XmlReadHelper.ImportAttributeAsString(nsNode, "Type"));
+        nsResult.LookBehindPattern = nsVerbatim(XmlReadHelper.ImportAttributeAsString(nsNode, "Behind"));
+        nsResult.LookAheadPattern = nsVerbatim(XmlReadHelper.ImportAttributeAsString(nsNode, "Ahead"));
+        CaseSensitivity nsCase = XmlReadHelper.ImportAttribute<CaseSensitivity>(nsNode, "Case", CaseSensitivity.Sensitive);
         if (nsCase != CaseSensitivity.Sensitive) {
             nsResult.CaseSensitivity = nsCase;
         }
 
-        string nsClas = XmlReadHelper.GetString(nsNode, "Pattern");
+        string nsClas = XmlReadHelper.ImportAttributeAsString(nsNode, "Pattern");
         if (nsResult.PatternType == DynamicLexicalPatternType.Regex) {
             nsClas = nsVerbatim(nsClas);
         }
@@ -117,7 +122,7 @@ internal class LanguageProjectReader {
         foreach (XElement nsElem in nsNode.Elements()) {
             string nsText = nsElem.Name.LocalName;
             if (nsText == "Pattern") {
-                nsClas = XmlReadHelper.GetString(nsElem, "Key");
+                nsClas = XmlReadHelper.ImportAttributeAsString(nsElem, "Key");
                 if (nsClas != null) {
                     nsResult.Patterns.Add(nsClas);
                 }
@@ -131,7 +136,7 @@ internal class LanguageProjectReader {
                 }
             }
             else if (nsText == "Regex") {
-                nsClas = nsVerbatim(XmlReadHelper.GetString(nsElem, "Match"));
+                nsClas = nsVerbatim(XmlReadHelper.ImportAttributeAsString(nsElem, "Match"));
                 if (nsClas != null) {
                     nsResult.Patterns.Add(nsClas);
                 }
@@ -150,11 +155,11 @@ internal class LanguageProjectReader {
             return;
         }
         foreach (XElement nsNode in nsRoot.Elements(XName.Get("Location", nsString))) {
-            int? nsSpirit = XmlReadHelper.GetInt32(nsNode, "Id");
-            string nsClass = nsQuote(XmlReadHelper.GetString(nsNode, "Key"));
-            int? nsGrade = XmlReadHelper.GetInt32(nsNode, "Id");
-            string nsNam = nsParse(XmlReadHelper.GetString(nsNode, "Id"));
-            string nsLattice = nsTrim(XmlReadHelper.GetString(nsNode, "Type"));
+            int? nsSpirit = XmlReadHelper.ImportAttributeAsNullableInt(nsNode, "Id");
+            string nsClass = nsQuote(XmlReadHelper.ImportAttributeAsString(nsNode, "Key"));
+            int? nsGrade = XmlReadHelper.ImportAttributeAsNullableInt(nsNode, "Id");
+            string nsNam = nsParse(XmlReadHelper.ImportAttributeAsString(nsNode, "Id"));
+            string nsLattice = nsTrim(XmlReadHelper.ImportAttributeAsString(nsNode, "Type"));
             DynamicLexicalState nsData = new DynamicLexicalState();
             nsData.Id = nsSpirit;
             nsData.Key = nsClass;
@@ -166,7 +171,7 @@ internal class LanguageProjectReader {
             if (nsAttr != null) {
                 foreach (XElement nsScopeNode in nsAttr.Elements(XName.Get("Default", nsString))) {
                     DynamicLexicalScope nsScope = new DynamicLexicalScope();
-                    bool? nsDepth = XmlReadHelper.GetBoolean(nsScopeNode, "Depth");
+                    bool? nsDepth = XmlReadHelper.ImportAttributeAsNullableBool(nsScopeNode, "Depth");
                     if (nsDepth.HasValue) {
                         nsScope.IsAncestorEndScopeCheckEnabled = nsDepth.Value;
                     }
@@ -174,7 +179,7 @@ internal class LanguageProjectReader {
                         string nsLocName = nsElem.Name.LocalName;
                         if (nsLocName == "Match" || nsLocName == "Regex") {
                             DynamicLexicalPatternGroup nsKid = nsParsePattern(nsContext, nsElem);
-                            if (XmlReadHelper.GetString(nsElem, "Key") == "StartLexicalPatternGroup") {
+                            if (XmlReadHelper.ImportAttributeAsString(nsElem, "Key") == "StartLexicalPatternGroup") {
                                 nsScope.StartLexicalPatternGroup = nsKid;
                             }
                             else {
@@ -199,7 +204,7 @@ internal class LanguageProjectReader {
             XElement nsOrgs = nsNode.Element(XName.Get("State", nsString));
             if (nsOrgs != null) {
                 foreach (XElement nsElem in nsOrgs.Elements(XName.Get("State", nsString))) {
-                    string nsText = nsQuote(XmlReadHelper.GetString(nsElem, "Key"));
+                    string nsText = nsQuote(XmlReadHelper.ImportAttributeAsString(nsElem, "Key"));
                     if (!string.IsNullOrEmpty(nsText)) {
                         nsData.ChildLexicalStates.Add(new DynamicLexicalStateRef { Key = nsText });
                     }
@@ -216,12 +221,12 @@ internal class LanguageProjectReader {
             return;
         }
         foreach (XElement nsNode in nsParent.Elements(XName.Get("Property", nsString))) {
-            string nsValue = XmlReadHelper.GetString(nsNode, "Name");
+            string nsValue = XmlReadHelper.ImportAttributeAsString(nsNode, "Name");
             if (nsValue == "File-Creator") {
-                nsContext.Project.Creator = XmlReadHelper.GetString(nsNode, "Value");
+                nsContext.Project.Creator = XmlReadHelper.ImportAttributeAsString(nsNode, "Value");
             }
             else if (nsValue == "File-Copyright") {
-                nsContext.Project.Copyright = XmlReadHelper.GetString(nsNode, "Value");
+                nsContext.Project.Copyright = XmlReadHelper.ImportAttributeAsString(nsNode, "Value");
             }
         }
     }
@@ -237,13 +242,13 @@ internal class LanguageProjectReader {
             nsInfo.Description = (string) nsPane.Attribute("Type");
             HighlightingStyle nsStyle = new HighlightingStyle();
             nsInfo.DefaultStyle = nsStyle;
-            nsStyle.Foreground = XmlReadHelper.GetColor(nsPane, "Foregr");
-            nsStyle.Background = XmlReadHelper.GetColor(nsPane, "Backgr");
-            nsStyle.Bold = XmlReadHelper.GetBoolean(nsPane, "Bold");
+            nsStyle.Foreground = XmlReadHelper.ImportAttributeAsNullableColor(nsPane, "Foregr");
+            nsStyle.Background = XmlReadHelper.ImportAttributeAsNullableColor(nsPane, "Backgr");
+            nsStyle.Bold = XmlReadHelper.ImportAttributeAsNullableBool(nsPane, "Bold");
             if (nsStyle.Bold == false) {
                 nsStyle.Bold = null;
             }
-            nsStyle.Italic = XmlReadHelper.GetBoolean(nsPane, "Italic");
+            nsStyle.Italic = XmlReadHelper.ImportAttributeAsNullableBool(nsPane, "Italic");
             if (nsStyle.Italic == false) {
                 nsStyle.Italic = null;
             }

@@ -16,11 +16,11 @@ internal class LanguageProjectReader2 {
         ProjectContext context = new ProjectContext();
         context.SourceElement = element;
         context.Project = new LanguageProject {
-            LanguageKey = XmlReadHelper.a(context.SourceElement, NamespaceText+"key"),
-            LanguageDescription = XmlReadHelper.a(context.SourceElement, NamespaceText+"description"),
+            LanguageKey = XmlReadHelper.ImportAttributeAsString(context.SourceElement, NamespaceText+"key"),
+            LanguageDescription = XmlReadHelper.ImportAttributeAsString(context.SourceElement, NamespaceText+"description"),
             OutputLanguageDefinition = true,
-            OutputLanguageKey = XmlReadHelper.a(context.SourceElement, NamespaceText+"outputLanguageKey"),
-            OutputNamespaceName = XmlReadHelper.a(context.SourceElement, NamespaceText+"outputNamespaceName"),
+            OutputLanguageKey = XmlReadHelper.ImportAttributeAsString(context.SourceElement, NamespaceText+"outputLanguageKey"),
+            OutputNamespaceName = XmlReadHelper.ImportAttributeAsString(context.SourceElement, NamespaceText+"outputNamespaceName"),
             Lexer = new ProgrammaticLexer()
         };
 
@@ -46,18 +46,18 @@ internal class LanguageProjectReader2 {
 
         foreach (XElement classificationTypeElement in classificationTypesElement.Elements(NamespaceText + "classificationType")) {
             ClassificationType classificationType = new ClassificationType {
-                Key = XmlReadHelper.a(classificationTypeElement, NamespaceText + "key"),
-                Description = XmlReadHelper.a(classificationTypeElement, NamespaceText + "description")
+                Key = XmlReadHelper.ImportAttributeAsString(classificationTypeElement, NamespaceText + "key"),
+                Description = XmlReadHelper.ImportAttributeAsString(classificationTypeElement, NamespaceText + "description")
             };
 
             HighlightingStyle highlightingStyle = new HighlightingStyle();
             classificationType.DefaultStyle = highlightingStyle;
 
-            highlightingStyle.Foreground = XmlReadHelper.c(classificationTypeElement, NamespaceText + "foreColor");
-            highlightingStyle.Bold = XmlReadHelper.d(classificationTypeElement, NamespaceText + "bold");
+            highlightingStyle.Foreground = XmlReadHelper.ImportAttributeAsNullableColor(classificationTypeElement, NamespaceText + "foreColor");
+            highlightingStyle.Bold = XmlReadHelper.ImportAttributeAsNullableBool(classificationTypeElement, NamespaceText + "bold");
             if (highlightingStyle.Bold == false)
                 highlightingStyle.Bold = null;
-            highlightingStyle.Italic = XmlReadHelper.d(classificationTypeElement, NamespaceText + "italic");
+            highlightingStyle.Italic = XmlReadHelper.ImportAttributeAsNullableBool(classificationTypeElement, NamespaceText + "italic");
             if (highlightingStyle.Italic == false)
                 highlightingStyle.Italic = null;
 
@@ -80,8 +80,8 @@ internal class LanguageProjectReader2 {
         ProgrammaticLexer programmaticLexer = (ProgrammaticLexer)context.Project.Lexer;
         foreach (XElement lexicalStateElement in lexicalStatesElement.Elements(NamespaceText + "lexicalState")) {
             var lexicalState = new ProgrammaticLexicalState() {
-                Key = XmlReadHelper.a(lexicalStateElement, NamespaceText + "key"),
-                Description = XmlReadHelper.a(lexicalStateElement, NamespaceText + "description")
+                Key = XmlReadHelper.ImportAttributeAsString(lexicalStateElement, NamespaceText + "key"),
+                Description = XmlReadHelper.ImportAttributeAsString(lexicalStateElement, NamespaceText + "description")
             };
 
             programmaticLexer.LexicalStates.Add(lexicalState);
@@ -103,9 +103,9 @@ internal class LanguageProjectReader2 {
         ProgrammaticLexer programmaticLexer = (ProgrammaticLexer)context.Project.Lexer;
         foreach (XElement tokenDeclarationElement in tokenDeclarationsElement.Elements(NamespaceText + "token")) {
             ProgrammaticTokenDeclaration tokenDeclaration = new ProgrammaticTokenDeclaration {
-                ClassificationTypeKey = XmlReadHelper.a(tokenDeclarationElement, NamespaceText + "classificationType"),
-                Key = XmlReadHelper.a(tokenDeclarationElement, NamespaceText + "key"),
-                Description = XmlReadHelper.a(tokenDeclarationElement, NamespaceText + "description")
+                ClassificationTypeKey = XmlReadHelper.ImportAttributeAsString(tokenDeclarationElement, NamespaceText + "classificationType"),
+                Key = XmlReadHelper.ImportAttributeAsString(tokenDeclarationElement, NamespaceText + "key"),
+                Description = XmlReadHelper.ImportAttributeAsString(tokenDeclarationElement, NamespaceText + "description")
             };
 
             programmaticLexer.TokenDeclarations.Add(tokenDeclaration);

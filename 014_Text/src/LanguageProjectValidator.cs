@@ -8,6 +8,12 @@ using QuaneniaSoftware.Text.Lexing.Implementation;
 using QuaneniaSoftware.Text.Parsing;
 using QuaneniaSoftware.Text.RegularExpressions;
 using QuaneniaSoftware.Text.Utility;
+using DataflowLexer = QuaneniaSoftware.Text.LanguageSerialization.DataflowLexer;
+using DynamicLexer = QuaneniaSoftware.Text.LanguageSerialization.DynamicLexer;
+using DynamicLexicalMacro = QuaneniaSoftware.Text.LanguageSerialization.DynamicLexicalMacro;
+using DynamicLexicalPatternGroup = QuaneniaSoftware.Text.LanguageSerialization.DynamicLexicalPatternGroup;
+using DynamicLexicalScope = QuaneniaSoftware.Text.LanguageSerialization.DynamicLexicalScope;
+using DynamicLexicalState = QuaneniaSoftware.Text.LanguageSerialization.DynamicLexicalState;
 
 /// <summary>Validates the language project.
 /// </summary>
@@ -134,10 +140,10 @@ internal static class LanguageProjectValidator
 		string c = "General";
 
 		// General
-		ValidateKey(project, c, null, "Language definition language key", project.LanguageKey);
-		ValidateStringOneOf(project, c, null, "Output language key", project.OutputLanguageKey, Module.Decrypt("", 14), Module.Decrypt("", 14));
-		ValidateNamespaceName(project, c, null, "Default output namespace name", project.OutputNamespaceName);
-		ValidateDirectoryPath(project, c, null, "Default output directory path", project.OutputPath);
+		ValidateKey(project, ValidationErrorCode.GeneralPropertiesLanguageKeyInvalid, null, "Language definition language key", project.LanguageKey);
+		ValidateStringOneOf(project, ValidationErrorCode.CodeGenerationOutputLanguageKeyInvalid, null, "Output language key", project.OutputLanguageKey, Module.Decrypt("", 14), Module.Decrypt("", 14));
+		ValidateNamespaceName(project, ValidationErrorCode.CodeGenerationOutputNamespaceNameInvalid, null, "Default output namespace name", project.OutputNamespaceName);
+		ValidateDirectoryPath(project, ValidationErrorCode.CodeGenerationOutputFolderPathInvalid, null, "Default output directory path", project.OutputPath);
 	}
 
 	private static void ValidateClassificationTypes(LanguageProject project)
@@ -146,8 +152,8 @@ internal static class LanguageProjectValidator
 
 		// Classification types
 		foreach (ClassificationType classificationType in project.ClassificationTypes)
-			ValidateKey(project, code, classificationType, "Classification type key", classificationType.Key);
-		ValidateUniqueKeyedObjectCollection(project, code, null, "Classification types", (IList)project.ClassificationTypes);
+			ValidateKey(project, ValidationErrorCode.ClassificationTypesClassificationTypeKeyInvalid, classificationType, "Classification type key", classificationType.Key);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ClassificationTypesClassificationTypeKeyDuplicated, null, "Classification types", (IList)project.ClassificationTypes);
 	}
 
 	private static void ValidateLanguageMetadata(LanguageProject project)
@@ -157,12 +163,12 @@ internal static class LanguageProjectValidator
 		// Language Metadata
 		foreach (AstNode astNode in project.AstNodes)
 		{
-			ValidateKey(project, code, astNode, "AST node key", astNode.Key);
+			ValidateKey(project, ValidationErrorCode.AstNodesAstNodeKeyInvalid, astNode, "AST node key", astNode.Key);
 			foreach (AstNodeProperty astNodeProperty in astNode.Properties)
-				ValidateKey(project, code, astNode, "AST node property key", astNodeProperty.Key);
-			ValidateUniqueKeyedObjectCollection(project, code, astNode, "AST node properties", (IList)astNode.Properties);
+				ValidateKey(project, ValidationErrorCode.AstNodesAstNodePropertyKeyInvalid, astNode, "AST node property key", astNodeProperty.Key);
+			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.AstNodesAstNodePropertyKeyDuplicated, astNode, "AST node properties", (IList)astNode.Properties);
 		}
-		ValidateUniqueKeyedObjectCollection(project, code, null, "AST nodes", (IList)project.AstNodes);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.AstNodesAstNodeKeyDuplicated, null, "AST nodes", (IList)project.AstNodes);
 	}
 
 	private static void ValidateLexer(LanguageProject project)
@@ -188,7 +194,7 @@ internal static class LanguageProjectValidator
 			ValidateDataflowLexer(project, dataflowLexer);
 			return;
 		}
-		project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Warning, Code = code, Description = "An unknown lexer type is specified." });
+		project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Warning, Code = ValidationErrorCode.LexerNone, Description = "An unknown lexer type is specified." });
 	}
 
 	private static void ValidateProgrammaticLexer(LanguageProject project, ProgrammaticLexer l)
@@ -198,12 +204,12 @@ internal static class LanguageProjectValidator
 		// Lexical States
 		foreach (ProgrammaticLexicalState lexicalState in l.LexicalStates)
 		{
-			if (!ValidateKey(project, lP, lexicalState, "Lexical state key", lexicalState.Key))
+			if (!ValidateKey(project, ValidationErrorCode.ProgrammaticLexerStateKeyInvalid, lexicalState, "Lexical state key", lexicalState.Key))
 				continue;
 			if (lexicalState.Id.HasValue)
-				ValidateNonNegative(project, lP, lexicalState, string.Format("'{0}' lexical state Id", lexicalState.Key), lexicalState.Id);
+				ValidateNonNegative(project, ValidationErrorCode.ProgrammaticLexerStateIdInvalid, lexicalState, string.Format("'{0}' lexical state Id", lexicalState.Key), lexicalState.Id);
 		}
-		ValidateUniqueKeyedObjectCollection(project, lP, null, "Lexical states", (IList)l.LexicalStates);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticLexerStateKeyDuplicated, null, "Lexical states", (IList)l.LexicalStates);
 
 		string tD = "Lexer.ProgrammaticLexer.TokenDeclarations.";
 
@@ -211,18 +217,18 @@ internal static class LanguageProjectValidator
 		foreach (ProgrammaticTokenDeclaration tokenDeclaration in l.TokenDeclarations)
 		{
 			// Validate key
-			if (!ValidateKey(project, tD, tokenDeclaration, "Token key", tokenDeclaration.Key))
+			if (!ValidateKey(project, ValidationErrorCode.ProgrammaticTokenDeclarationKeyInvalid, tokenDeclaration, "Token key", tokenDeclaration.Key))
 				continue;
 
 			// Validate id
 			if (tokenDeclaration.Id.HasValue)
-				ValidateNonNegative(project, tD, tokenDeclaration, string.Format("'{0}' token Id", tokenDeclaration.Key), tokenDeclaration.Id);
+				ValidateNonNegative(project, ValidationErrorCode.ProgrammaticTokenDeclarationIdInvalid, tokenDeclaration, string.Format("'{0}' token Id", tokenDeclaration.Key), tokenDeclaration.Id);
 
 			// Validate ClassificationTypeKey
 			if (!string.IsNullOrEmpty(tokenDeclaration.ClassificationTypeKey) && !ValidateKeyedObjectCollectionContains<ClassificationType>(project.ClassificationTypes, tokenDeclaration.ClassificationTypeKey))
-				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = tD, Context = tokenDeclaration, Description = string.Format("Classification type key ({1}) for '{0}' is unknown.", tokenDeclaration.Key, tokenDeclaration.ClassificationTypeKey) });
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.ProgrammaticTokenDeclarationClassificationTypeNotFound, Context = tokenDeclaration, Description = string.Format("Classification type key ({1}) for '{0}' is unknown.", tokenDeclaration.Key, tokenDeclaration.ClassificationTypeKey) });
 		}
-		ValidateUniqueKeyedObjectCollection(project, tD, null, "Token declarations", (IList)l.TokenDeclarations);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticTokenDeclarationKeyDuplicated, null, "Token declarations", (IList)l.TokenDeclarations);
 	}
 
 	private static void ValidateDataflowLexer(LanguageProject project, DataflowLexer lexer)
@@ -231,8 +237,8 @@ internal static class LanguageProjectValidator
 
 		// Lexer
 		if (lexer.ImageFile == null || (string.IsNullOrEmpty(lexer.ImageFile.ManifestResourceStreamName) && string.IsNullOrEmpty(lexer.ImageFile.FilePath)))
-			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = context, Context = lexer, Description = "Image file" });
-		ValidateKey(project, context, lexer, "Representative assembly in extensible registry", lexer.ParserName);
+			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DataflowLexerImageFileInvalid, Context = lexer, Description = "Image file" });
+		ValidateKey(project, ValidationErrorCode.DataflowLexerParserNameInvalid, lexer, "Representative assembly in extensible registry", lexer.ParserName);
 	}
 
 	private static void ValidateDynamicLexer(LanguageProject project, DynamicLexer lexer)
@@ -240,7 +246,7 @@ internal static class LanguageProjectValidator
 		string g = "'{0}'", A = "Lexer.", z = "Lexer.LexicalStates.", z1 = "Lexer.LexicalStates.LexicalPatternGroups.", z3 = "Lexer.LexicalStates.ChildLexicalStates.", z6 = "Lexer.LexicalMacros.";
 
 		if (lexer.LexicalStates.Count == 0)
-			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = A, Context = lexer, Description = Module.Decrypt("", 0) });
+			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerNoStates, Context = lexer, Description = Module.Decrypt("", 0) });
 
 		// Get known macro names
 		var macroNames = new HashSet<string>();
@@ -254,12 +260,12 @@ internal static class LanguageProjectValidator
 		foreach (DynamicLexicalMacro lexicalMacro in lexer.LexicalMacros)
 		{
 			// Validate key
-			if (!ValidateKey(project, z6, lexicalMacro, "Lexical macro key", lexicalMacro.Key))
+			if (!ValidateKey(project, ValidationErrorCode.DynamicLexerMacroKeyInvalid, lexicalMacro, "Lexical macro key", lexicalMacro.Key))
 				continue;
 
 			// Validate Pattern
 			string s = string.Format(g, lexicalMacro.Key);
-			ValidateRequiredString(project, z6, lexicalMacro, s, lexicalMacro.Pattern);
+			ValidateRequiredString(project, ValidationErrorCode.DynamicLexerMacroPatternInvalid, lexicalMacro, s, lexicalMacro.Pattern);
 			if (string.IsNullOrEmpty(lexicalMacro.Pattern))
 				continue;
 			try
@@ -268,35 +274,35 @@ internal static class LanguageProjectValidator
 			}
 			catch (InvalidRegexPatternException ex)
 			{
-				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = z6, Context = lexicalMacro, Description = string.Format("'{0}' has the following error with the regular expression: {1}", s, ex.Message) });
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerMacroPatternInvalid, Context = lexicalMacro, Description = string.Format("'{0}' has the following error with the regular expression: {1}", s, ex.Message) });
 			}
 		}
 		// Validate unique keys
-		ValidateUniqueKeyedObjectCollection(project, z6, null, "Lexical macros", (IList)lexer.LexicalMacros);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerMacroKeyDuplicated, null, "Lexical macros", (IList)lexer.LexicalMacros);
 		#endregion
 
 		// Lexical States
 		foreach (DynamicLexicalState lexicalState in lexer.LexicalStates)
 		{
 			// Validate key
-			if (!ValidateKey(project, z, lexicalState, "Lexical state key", lexicalState.Key))
+			if (!ValidateKey(project, ValidationErrorCode.DynamicLexerStateKeyInvalid, lexicalState, "Lexical state key", lexicalState.Key))
 				continue;
 
 			// Validate Id
 			if (lexicalState.Id.HasValue)
-				ValidateNonNegative(project, z, lexicalState, string.Format("'{0}' lexical state Id", lexicalState.Key), lexicalState.Id);
+				ValidateNonNegative(project, ValidationErrorCode.DynamicLexerStateIdInvalid, lexicalState, string.Format("'{0}' lexical state Id", lexicalState.Key), lexicalState.Id);
 
 			// Validate DefaultTokenId
 			if (lexicalState.DefaultTokenId.HasValue)
-				ValidateNonNegative(project, z, lexicalState, string.Format("'{0}' default token Id", lexicalState.Key), lexicalState.DefaultTokenId);
+				ValidateNonNegative(project, ValidationErrorCode.DynamicLexerStateDefaultTokenIdInvalid, lexicalState, string.Format("'{0}' default token Id", lexicalState.Key), lexicalState.DefaultTokenId);
 
 			// Validate DefaultTokenKey
 			if (!string.IsNullOrEmpty(lexicalState.DefaultTokenKey))
-				ValidateKey(project, z, lexicalState, string.Format("'{0}' default token key", lexicalState.Key), lexicalState.DefaultTokenKey);
+				ValidateKey(project, ValidationErrorCode.DynamicLexerStateDefaultTokenKeyInvalid, lexicalState, string.Format("'{0}' default token key", lexicalState.Key), lexicalState.DefaultTokenKey);
 
 			// Validate DefaultClassificationTypeKey
 			if (!string.IsNullOrEmpty(lexicalState.DefaultClassificationTypeKey) && !ValidateKeyedObjectCollectionContains<ClassificationType>(project.ClassificationTypes, lexicalState.DefaultClassificationTypeKey))
-				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = A, Context = lexicalState, Description = string.Format("'{0}' has an unknown default classification type '{1}'", lexicalState.Key, lexicalState.DefaultClassificationTypeKey) });
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerStateDefaultClassificationTypeNotFound, Context = lexicalState, Description = string.Format("'{0}' has an unknown default classification type '{1}'", lexicalState.Key, lexicalState.DefaultClassificationTypeKey) });
 
 			// Validate LexicalScopes
 			foreach (DynamicLexicalScope lexicalScope in lexicalState.LexicalScopes)
@@ -317,33 +323,33 @@ internal static class LanguageProjectValidator
 			// Validate child lexical states
 			foreach (DynamicLexicalStateRef childLexicalStateRef in lexicalState.ChildLexicalStates)
 			{
-				if (!ValidateKey(project, z3, new object[] { lexicalState, childLexicalStateRef }, string.Format("'{0}' child lexical state reference", lexicalState.Key), childLexicalStateRef.Key))
+				if (!ValidateKey(project, ValidationErrorCode.DynamicLexerChildStateKeyInvalid, new object[] { lexicalState, childLexicalStateRef }, string.Format("'{0}' child lexical state reference", lexicalState.Key), childLexicalStateRef.Key))
 					continue;
 				if (!ValidateKeyedObjectCollectionContains<DynamicLexicalState>(lexer.LexicalStates, childLexicalStateRef.Key))
-					project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = z3, Context = new object[] { lexicalState, childLexicalStateRef }, Description = string.Format("'{0}' references unknown child lexical state '{1}'", lexicalState.Key, childLexicalStateRef.Key) });
+					project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerChildStateNotFound, Context = new object[] { lexicalState, childLexicalStateRef }, Description = string.Format("'{0}' references unknown child lexical state '{1}'", lexicalState.Key, childLexicalStateRef.Key) });
 			}
-			ValidateUniqueKeyedObjectCollection(project, z3, lexicalState, string.Format(Module.Decrypt("", 0), lexicalState.Key), (IList)lexicalState.ChildLexicalStates);
+			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerChildStateKeyDuplicated, lexicalState, string.Format(Module.Decrypt("", 0), lexicalState.Key), (IList)lexicalState.ChildLexicalStates);
 
 			// Validate LexicalPatternGroups
 			foreach (DynamicLexicalPatternGroup lexicalPatternGroup in lexicalState.LexicalPatternGroups)
 				ValidateDynamicLexicalPatternGroup(project, macroNames, new object[] { lexicalState, lexicalPatternGroup }, string.Format("'{0}' lexical pattern group", lexicalState.Key), lexicalPatternGroup);
-			ValidateUniqueKeyedObjectCollection(project, z1, lexicalState, string.Format("'{0}' lexical pattern groups", lexicalState.Key), (IList)lexicalState.LexicalPatternGroups);
+			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerPatternGroupKeyDuplicated, lexicalState, string.Format("'{0}' lexical pattern groups", lexicalState.Key), (IList)lexicalState.LexicalPatternGroups);
 
 			// Validate Transition
 			if (lexicalState.Transition != null)
 				ValidateStateTransition(project, lexicalState, string.Format(Module.Decrypt("", 0), lexicalState.Key), lexicalState.Transition);
 		}
-		ValidateUniqueKeyedObjectCollection(project, z, null, "Lexical states", (IList)lexer.LexicalStates);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerStateKeyDuplicated, null, "Lexical states", (IList)lexer.LexicalStates);
 	}
 
 	private static void ValidateStateTransition(LanguageProject project, object context, string descriptionPrefix, LexicalStateTransition transition)
 	{
-		string code = (context is LexicalStateBase) ? "Lexer.LexicalStates." : "Lexer.LexicalStates.LexicalScopes.Transition.";
+		string code = (context is LexicalStateBase) ? ValidationErrorCode.DynamicLexerStateTransitionInvalid : ValidationErrorCode.DynamicLexerScopeTransitionInvalid;
 
 		if (!project.OutputLanguageDefinition)
 			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = context, Description = string.Format(Module.Decrypt("", 0), descriptionPrefix) });
 
-		if (code == "Lexer.LexicalStates.")
+		if (code == ValidationErrorCode.DynamicLexerStateTransitionInvalid)
 		{
 			// A transition on a lexical state ignores a child lexical scope
 			if (transition.ChildLexicalScope != null)
@@ -373,30 +379,30 @@ internal static class LanguageProjectValidator
 
 		// Validate group key
 		if (!string.IsNullOrEmpty(patternGroup.Key))
-			ValidateKey(project, code, contexts, descriptionPrefix + "Key", patternGroup.Key);
+			ValidateKey(project, ValidationErrorCode.DynamicLexerPatternGroupKeyInvalid, contexts, descriptionPrefix + "Key", patternGroup.Key);
 
 		// Validate ClassificationTypeKey
 		if (!string.IsNullOrEmpty(patternGroup.ClassificationTypeKey) && !ValidateKeyedObjectCollectionContains<ClassificationType>(project.ClassificationTypes, patternGroup.ClassificationTypeKey))
-			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = contexts, Description = string.Format(Module.Decrypt("", 4), descriptionPrefix, patternGroup.ClassificationTypeKey) });
+			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerPatternGroupClassificationTypeNotFound, Context = contexts, Description = string.Format(Module.Decrypt("", 4), descriptionPrefix, patternGroup.ClassificationTypeKey) });
 
 		// Validate token
 		if (patternGroup.TokenId.HasValue)
-			ValidateNonNegative(project, code, contexts, descriptionPrefix + "Token id", patternGroup.TokenId);
+			ValidateNonNegative(project, ValidationErrorCode.DynamicLexerPatternGroupTokenIdInvalid, contexts, descriptionPrefix + "Token id", patternGroup.TokenId);
 		if (!string.IsNullOrEmpty(patternGroup.TokenKey))
-			ValidateKey(project, code, contexts, descriptionPrefix + "Token key", patternGroup.TokenKey);
+			ValidateKey(project, ValidationErrorCode.DynamicLexerPatternGroupTokenKeyInvalid, contexts, descriptionPrefix + "Token key", patternGroup.TokenKey);
 
 		// Validate CaseSensitivity
-		if (patternGroup.PatternType == DynamicLexicalPatternType.RegularExpression)
+		if (patternGroup.PatternType == DynamicLexicalPatternType.Regex)
 		{
 			var caseSensitivity = patternGroup.CaseSensitivity;
 			if (caseSensitivity.HasValue && caseSensitivity.Value == CaseSensitivity.AutoCorrect)
-				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = contexts, Description = string.Format("'{0}' has invalid case sensitivity", descriptionPrefix) });
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerPatternGroupRegexAutoCorrect, Context = contexts, Description = string.Format("'{0}' has invalid case sensitivity", descriptionPrefix) });
 		}
 
 		// Validate content
 		if (patternGroup.Patterns.Count == 0)
 		{
-			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = contexts, Description = string.Format("'{0}' has not patterns specified.", descriptionPrefix) });
+			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerPatternGroupNoPatterns, Context = contexts, Description = string.Format("'{0}' has not patterns specified.", descriptionPrefix) });
 			return;
 		}
 
@@ -405,10 +411,10 @@ internal static class LanguageProjectValidator
 		{
 			if (pattern == null || string.IsNullOrEmpty(pattern.Trim()))
 			{
-				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = contexts, Description = string.Format("'{0}' has empty pattern specified.", descriptionPrefix) });
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerPatternGroupEmptyPattern, Context = contexts, Description = string.Format("'{0}' has empty pattern specified.", descriptionPrefix) });
 				continue;
 			}
-			if (patternGroup.PatternType != DynamicLexicalPatternType.RegularExpression)
+			if (patternGroup.PatternType != DynamicLexicalPatternType.Regex)
 				continue;
 			try
 			{
@@ -416,7 +422,7 @@ internal static class LanguageProjectValidator
 			}
 			catch (InvalidRegexPatternException ex)
 			{
-				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = code, Context = contexts, Description = string.Format("'{0}' has the following error with the regular expression: {1}", descriptionPrefix, ex.Message) });
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerPatternGroupPatternInvalid, Context = contexts, Description = string.Format("'{0}' has the following error with the regular expression: {1}", descriptionPrefix, ex.Message) });
 			}
 		}
 	}

@@ -20,7 +20,7 @@ namespace QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.Views {
 		/// Activates the view due to a validation error.
 		/// </summary>
 		/// <param name="error">The validation error.</param>
-		public void ActivateForError(ValidationError error) {
+		public void ActivateForError(QuaneniaSoftware.Text.LanguageSerialization.ValidationError error) {
 			// Only the code GNL001 is mapped to a control; any other error code leaves focus where
 			// it is.
 			switch (error.Code) {

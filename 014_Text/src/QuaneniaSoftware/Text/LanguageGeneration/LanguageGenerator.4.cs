@@ -6,10 +6,10 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
 {
 	public static partial class LanguageGenerator {
 		private static CodeExpression BuildRangeCondition(MemberHolder characterSet) {
-			if (characterSet.Value() == characterSet.Name()) 
-				return CodeExpressionFactory.BinaryOperation(CodeExpressionFactory.VariableReference("ch"), CodeBinaryOperatorType.IdentityEquality, CodeExpressionFactory.StaticPropertyReference(Capitalize(characterSet.Value())));
+			if (characterSet.Value == characterSet.Name) 
+				return CodeExpressionFactory.BinaryOperation(CodeExpressionFactory.VariableReference("ch"), CodeBinaryOperatorType.IdentityEquality, CodeExpressionFactory.StaticPropertyReference(Capitalize(characterSet.Value)));
 			else
-				return CodeExpressionFactory.BinaryOperation(CodeExpressionFactory.BinaryOperation(CodeExpressionFactory.VariableReference("ch"), CodeBinaryOperatorType.GreaterThanOrEqual, CodeExpressionFactory.StaticPropertyReference(Capitalize(characterSet.Value()))), CodeBinaryOperatorType.BooleanAnd, CodeExpressionFactory.BinaryOperation(CodeExpressionFactory.VariableReference("ch"), CodeBinaryOperatorType.LessThanOrEqual, CodeExpressionFactory.StaticPropertyReference(Capitalize(characterSet.Name()))));
+				return CodeExpressionFactory.BinaryOperation(CodeExpressionFactory.BinaryOperation(CodeExpressionFactory.VariableReference("ch"), CodeBinaryOperatorType.GreaterThanOrEqual, CodeExpressionFactory.StaticPropertyReference(Capitalize(characterSet.Value))), CodeBinaryOperatorType.BooleanAnd, CodeExpressionFactory.BinaryOperation(CodeExpressionFactory.VariableReference("ch"), CodeBinaryOperatorType.LessThanOrEqual, CodeExpressionFactory.StaticPropertyReference(Capitalize(characterSet.Name))));
 		}
 		
 		private static void AddRangeTestMethod(TypeReferenceBuilder codeGeneratorHelper, CommentedTypeDeclaration codeType, string codeTypeName, IList<MemberHolder> characterSets) {

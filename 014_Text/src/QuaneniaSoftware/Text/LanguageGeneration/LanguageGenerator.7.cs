@@ -28,10 +28,10 @@ namespace QuaneniaSoftware.Text.LanguageGeneration {
 			classDeclaration.IsPartial = true;
 
 			var property = classDeclaration.AddConstantProperty(
-				"ExampleText",
+				"Gets the example text.",
 				MemberAttributes.Public | MemberAttributes.Final,
 				typeReferenceBuilder.CreateTypeReference(typeof(string)),
-				"Gets the example text.",
+				"ExampleText",
 				(object)project.ExampleText
 			);
 			property.ImplementationTypes.Add(typeReferenceBuilder.CreateTypeReference(typeof(IExampleTextProvider)));

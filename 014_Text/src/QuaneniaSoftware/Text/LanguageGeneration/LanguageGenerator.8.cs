@@ -79,7 +79,7 @@ namespace QuaneniaSoftware.Text.LanguageGeneration {
 
 				List<CodeStatement> lexerCtorStatements = new List<CodeStatement>();
 				lexerCtorStatements.Add(CodeStatementFactory.CommentStatement(""));
-				lexerCtorStatements.Add(CodeStatementFactory.GenericMethodCallStatement(CodeExpressionFactory.ThisReference(), "RegisterService", new CodeTypeReference[] { factory.CreateTypeReference(typeof(ILexer)) }, new CodeExpression[] { new CodeObjectCreateExpression(factory.CreateNamedTypeReference("Lexer", new string[0]), CodeExpressionFactory.VariableReference("lexer")) }));
+				lexerCtorStatements.Add(CodeStatementFactory.GenericMethodCallStatement(CodeExpressionFactory.ThisReference(), "RegisterService", new CodeTypeReference[] { factory.CreateTypeReference(typeof(QuaneniaSoftware.Text.Lexing.ILexer)) }, new CodeExpression[] { new CodeObjectCreateExpression(factory.CreateNamedTypeReference("Lexer", new string[0]), CodeExpressionFactory.VariableReference("lexer")) }));
 				lexerCtorStatements.Add(CodeStatementFactory.EmptySnippetStatement());
 				lexerCtorStatements.Add(CodeStatementFactory.CommentStatement(""));
 				lexerCtorStatements.Add(CodeStatementFactory.MethodCallStatement(CodeExpressionFactory.ThisReference(), "", new CodeExpression[] { new CodeObjectCreateExpression(factory.CreateNamedTypeReference("", new string[0]), CodeExpressionFactory.VariableReference("lexer"), CodeExpressionFactory.PropertyReference(CodeExpressionFactory.VariableReference(""), "")) }));
@@ -98,7 +98,7 @@ namespace QuaneniaSoftware.Text.LanguageGeneration {
 				if (dynamicLexer != null) {
 					ctor.Statements.Add(CodeStatementFactory.EmptySnippetStatement());
 					ctor.Statements.Add(CodeStatementFactory.CommentStatement(""));
-					ctor.Statements.Add(CodeStatementFactory.GenericMethodCallStatement(CodeExpressionFactory.ThisReference(), "RegisterService", new CodeTypeReference[] { factory.CreateTypeReference(typeof(ILexer)) }, new CodeExpression[] {
+					ctor.Statements.Add(CodeStatementFactory.GenericMethodCallStatement(CodeExpressionFactory.ThisReference(), "RegisterService", new CodeTypeReference[] { factory.CreateTypeReference(typeof(QuaneniaSoftware.Text.Lexing.ILexer)) }, new CodeExpression[] {
 						new CodeObjectCreateExpression(factory.CreateNamedTypeReference(project.LanguageKey + "Lexer", new string[0]), isDynamicLexer ? new CodeExpression[] { CodeExpressionFactory.VariableReference("") } : new CodeExpression[0]) }));
 				}
 				if (isDynamicLexer) {

@@ -217,7 +217,7 @@ namespace QuaneniaSoftware.Text.LanguageGeneration {
             continue;
           TypeReferenceBuilder nameHelper = type.UserData[typeof(TypeReferenceBuilder)] as TypeReferenceBuilder;
           if (nameHelper != null) {
-            foreach (string @namespace in nameHelper.ImportedNamespaces())
+            foreach (string @namespace in nameHelper.ImportedNamespaces)
               ns.Imports.Add(new CodeNamespaceImport(@namespace));
           }
         }

@@ -1,5 +1,6 @@
 namespace QuaneniaSoftware.Text.LanguageSerialization
 {
+    using QuaneniaSoftware.Shared;
     using QuaneniaSoftware.Text;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using QuaneniaSoftware.Shared;
 
 namespace QuaneniaSoftware.Text.LanguageSerialization {
 

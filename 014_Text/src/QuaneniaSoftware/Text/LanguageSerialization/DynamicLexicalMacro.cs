@@ -1,3 +1,5 @@
+using QuaneniaSoftware.Shared;
+
 namespace QuaneniaSoftware.Text.LanguageSerialization {
 
 	/// <summary>

@@ -1,7 +1,5 @@
 using System.ComponentModel;
 using QuaneniaSoftware.Shared;
-using QuaneniaSoftware.Shared.Collections.ObjectModel;
-using QuaneniaSoftware.Shared.Collections.Editor;
 using System.Windows.Media;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting;
 

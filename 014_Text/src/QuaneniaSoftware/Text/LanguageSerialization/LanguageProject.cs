@@ -1,9 +1,7 @@
 using System.Collections.ObjectModel;
 using QuaneniaSoftware.Shared;
-using QuaneniaSoftware.Shared.Collections.Editor;
 using QuaneniaSoftware.Text.Lexing;
 using System.Windows;
-using QuaneniaSoftware.Windows.Controls.Documents;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting;
 
 namespace QuaneniaSoftware.Text.LanguageSerialization

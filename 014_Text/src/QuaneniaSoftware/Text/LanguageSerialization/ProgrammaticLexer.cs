@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using QuaneniaSoftware.Shared;
 
 namespace QuaneniaSoftware.Text.LanguageSerialization {
 	/// <summary>

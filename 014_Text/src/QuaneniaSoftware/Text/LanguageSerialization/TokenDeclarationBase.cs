@@ -1,5 +1,6 @@
 namespace QuaneniaSoftware.Text.LanguageSerialization
 {
+    using QuaneniaSoftware.Shared;
     using QuaneniaSoftware.Text;
     using QuaneniaSoftware.Text.Utility;
     using System;

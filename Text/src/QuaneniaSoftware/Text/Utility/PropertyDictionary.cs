@@ -15,7 +15,7 @@ namespace QuaneniaSoftware.Text.Utility {
 			if (creator == null)
 				throw new ArgumentNullException("creator");
 			object value;
-			if (this.TryGetValue(key, out value) && value is T)
+			if (base.TryGetValue(key, out value) && value is T)
 				return (T)value;
 			T result = creator();
 			this[key] = result;
@@ -25,7 +25,7 @@ namespace QuaneniaSoftware.Text.Utility {
 		/// <summary>Gets the value for a key if it is a <typeparamref name="T"/>.</summary>
 		public bool TryGetValue<T>(object key, out T value) {
 			object item;
-			if (key != null && this.TryGetValue(key, out item) && item is T) {
+			if (key != null && base.TryGetValue(key, out item) && item is T) {
 				value = (T)item;
 				return true;
 			}

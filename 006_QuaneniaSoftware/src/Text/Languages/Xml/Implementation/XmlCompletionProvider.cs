@@ -347,7 +347,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 			Dictionary<string, ICompletionItem> completionItems = new Dictionary<string, ICompletionItem>();
 
 			switch (context.Type) {
-				case XmlContextType.AttributeDeclaration:
+				case XmlContextType.StartTagAttributeName:
 					#region AttributeDeclaration
 
 					// Only append an attribute value when the following token doesn't already supply one
@@ -363,7 +363,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 
 					#endregion
 				
-				case XmlContextType.AttributeValue:
+				case XmlContextType.StartTagAttributeValue:
 					#region AttributeValue
 
 					AddAttributeSchemaAttributeValues(completionItems, context);
@@ -372,11 +372,11 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 
 					#endregion
 				
-				case XmlContextType.ElementValue:
-				case XmlContextType.ElementBody:
+				case XmlContextType.Default:
+				case XmlContextType.StartTagName:
 					#region ElementValue and ElementBody
 
-					if ((context.Type == XmlContextType.ElementValue) &&
+					if ((context.Type == XmlContextType.Default) &&
 						(context.ElementHierarchy != null) && 
 						(context.ElementHierarchy.Count > 0) &&
 						(context.SchemaResolver != null)) {
@@ -392,7 +392,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 
 					string tagPrefix = string.Empty;
 
-					if (context.Type == XmlContextType.ElementValue) {
+					if (context.Type == XmlContextType.Default) {
 						// Element names in a value need an open tag
 						tagPrefix = "&lt;";
 						session.AllowedCharacters.Add('<');
@@ -456,7 +456,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 
 				IXmlContext xmlContext = this.Context as IXmlContext;
 				if ((xmlContext != null) &&
-					(xmlContext.Type == XmlContextType.AttributeDeclaration))
+					(xmlContext.Type == XmlContextType.StartTagAttributeName))
 					this.View.IntelliPrompt.RequestCompletionSession();
 			}
 
@@ -469,7 +469,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 				if ((e != null) && (e.Text == ">")) {
 					IXmlContext xmlContext = this.Context as IXmlContext;
 					if ((xmlContext != null) &&
-						(xmlContext.Type == XmlContextType.AttributeDeclaration)) {
+						(xmlContext.Type == XmlContextType.StartTagAttributeName)) {
 						// Cancel if nothing is fully selected
 						if ((this.Selection == null) || (this.Selection.State != CompletionSelectionState.Selected)) {
 							this.Cancel();

@@ -17,7 +17,7 @@ namespace QuaneniaSoftware.Text.Tagging.Implementation {
 				throw new ArgumentNullException("document");
 			if (typeof(T) != typeof(ITokenTag) && typeof(T) != typeof(IClassificationTag))
 				return null;
-			return document.Properties.GetOrCreateSingleton<TokenTagger>(typeof(TokenTagger), delegate() { return new TokenTagger(document); }) as ITagger<T>;
+			return document.Properties.GetOrCreateSingleton<TokenTagger>(typeof(ITagger<ITokenTag>), delegate() { return new TokenTagger(document); }) as ITagger<T>;
 		}
 	}
 }

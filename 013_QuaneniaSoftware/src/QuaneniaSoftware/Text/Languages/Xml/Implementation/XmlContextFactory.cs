@@ -13,17 +13,17 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation;
 
 public partial class XmlContextFactory
 {
-  private const string OtherTagNodeValue = "OtherTagNodeValue";
-  private const string StartTagNodeValue = "StartTagNodeValue";
+  internal const string OtherTagNodeValue = "OtherTagNodeValue";
+  internal const string StartTagNodeValue = "StartTagNodeValue";
   private const string NamespaceAttributeStart = "NamespaceAttributeStart";
-  private const string TagEndNodeValue = "TagEndNodeValue";
-  private const string ChildTagNodeValue = "ChildTagNodeValue";
-  private const string AttributesNodeValue = "AttributesNodeValue";
+  internal const string TagEndNodeValue = "TagEndNodeValue";
+  internal const string ChildTagNodeValue = "ChildTagNodeValue";
+  internal const string AttributesNodeValue = "AttributesNodeValue";
 
   private static void AddContextAttribute(XmlTagInfo tagInfo, string attributeName, string attributeValue)
   {
     string displayName;
-    if (attributeName.StartsWith("Attribute:", StringComparison.Ordinal))
+    if (attributeName.StartsWith("xmlns:", StringComparison.Ordinal))
     {
       displayName = attributeName.Substring(6);
       tagInfo.Namespaces[displayName] = attributeValue;
@@ -47,13 +47,13 @@ public partial class XmlContextFactory
     {
       return;
     }
-    if (nodeValue != "<" && nodeValue != "</" && nodeValue != OtherTagNodeValue)
+    if (nodeValue != StartTagNodeValue && nodeValue != ChildTagNodeValue && nodeValue != OtherTagNodeValue)
     {
       return;
     }
 
     bool startIsDefault = astNode.Value == StartTagNodeValue;
-    if (startIsDefault && astNode.HasChildren && astNode.StartOffset.HasValue && astNode.StartOffset < snapshotOffset.Offset)
+    if (startIsDefault && astNode.HasChildren && astNode.StartOffset.HasValue && IsStartTagBefore(astNode, snapshotOffset.Offset))
     {
       IAstNode tagName = astNode.Children[0];
       if (tagName.StartOffset.HasValue && tagName.EndOffset.HasValue)
@@ -450,7 +450,7 @@ public partial class XmlContextFactory
         }
         if (reader.GoToPreviousToken() && reader.GoToPreviousToken())
         {
-          if (reader.Token.Id == 5)
+          if (reader.Token.Id == 10)
           {
             reader.GoToPreviousToken();
           }

@@ -31,6 +31,8 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 			lexicalStates.Add(new DynamicLexicalState(7, "AttributeValueApos")); // AttributeValueApos
 			lexicalStates.Add(new DynamicLexicalState(8, "XmlComment")); // XmlComment
 			lexicalStates.Add(new DynamicLexicalState(9, "MarkedSection")); // MarkedSection
+			lexicalStates.Add(new DynamicLexicalState(10, "ProcessingInstruction")); // ProcessingInstruction
+			lexicalStates.Add(new DynamicLexicalState(11, "Declaration")); // Declaration
 
 			// Code generated for the lexical state machine...
 			DynamicLexicalState lexicalState = null;
@@ -39,59 +41,55 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 
 			// Process Default State
 			lexicalState = lexicalStates["Default"];
-			lexicalState.DefaultTokenId = 1;
+			lexicalState.DefaultTokenId = (int)XmlTokenId.Text;
 			lexicalState.DefaultTokenKey = "XML.Default";
 			lexicalState.ChildLexicalStates.Add(lexicalStates["StartTagName"]);
 			lexicalState.ChildLexicalStates.Add(lexicalStates["EndTagName"]);
-			lexicalState.ChildLexicalStates.Add(lexicalStates["AttributeName"]);
+			lexicalState.ChildLexicalStates.Add(lexicalStates["ProcessingInstruction"]);
 			lexicalState.ChildLexicalStates.Add(lexicalStates["MarkedSection"]);
 			lexicalState.ChildLexicalStates.Add(lexicalStates["XmlComment"]);
-			lexicalState.ChildLexicalStates.Add(lexicalStates["MarkedSection"]);
+			lexicalState.ChildLexicalStates.Add(lexicalStates["Declaration"]);
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "Entities", classificationTypeProvider.XmlEntity);
-			lexicalPatternGroup.TokenId = 2;
-			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\&#[0-9]{3}\;"));
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.EntityReference;
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\&(\#[0-9]+|\#x[0-9a-fA-F]+|{NameStart}{NameChar}*)\;"));
 			lexicalState.LexicalPatternGroups.Add(lexicalPatternGroup);
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "StartTag", null);
-			lexicalPatternGroup.TokenId = 3;
-			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\<(\w|[\.\-\:])*"));
-			lexicalState.LexicalPatternGroups.Add(lexicalPatternGroup);
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "EndTag", null);
-			lexicalPatternGroup.TokenId = 4;
-			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\<\/(\w|[\.\-\:])*"));
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "WhiteSpace", null);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.WhiteSpace;
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\s+"));
 			lexicalState.LexicalPatternGroups.Add(lexicalPatternGroup);
 
 			// Process StartTagName State
 			lexicalState = lexicalStates["StartTagName"];
-			lexicalState.DefaultTokenId = 5;
+			lexicalState.DefaultTokenId = (int)XmlTokenId.TagWhiteSpace;
 			lexicalState.DefaultTokenKey = "XML.StartTagName";
-			lexicalState.ChildLexicalStates.Add(lexicalStates["Default"]);
-			lexicalState.ChildLexicalStates.Add(lexicalStates["AttributeName"]);
+			lexicalState.ChildLexicalStates.Add(lexicalStates["AttributeValueQuote"]);
+			lexicalState.ChildLexicalStates.Add(lexicalStates["AttributeValueApos"]);
 
 			// Process scope in parent state "StartTagName".
 			lexicalScope = new DynamicLexicalScope();
 			lexicalState.LexicalScopes.Add(lexicalScope);
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "TagEnd", classificationTypeProvider.XmlDelimiter);
-			lexicalPatternGroup.TokenId = 6;
-			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\/?\>"));
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "TagStart", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.TagBegin;
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\<"));
 			lexicalScope.StartLexicalPatternGroup = lexicalPatternGroup;
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "UnexpectedTagEnd", classificationTypeProvider.XmlDelimiter);
-			lexicalPatternGroup.TokenId = 7;
-			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\/?\>|\<"));
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "TagEnd", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.TagEnd;
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\/?\>"));
 			lexicalScope.EndLexicalPatternGroup = lexicalPatternGroup;
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, null, null);
-			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"[^\w\. \t\n\r]+"));
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"[^\w\.\-\:\s=\""'<>/]+"));
 			lexicalState.LexicalPatternGroups.Add(lexicalPatternGroup);
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "Identifier", classificationTypeProvider.XmlName);
-			lexicalPatternGroup.TokenId = 8;
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.ElementName;
 			lexicalPatternGroup.LookBehindPattern = @"(\<\/?)";
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"(\w|[\.\-\:])+"));
 			lexicalState.LexicalPatternGroups.Add(lexicalPatternGroup);
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "Attribute", classificationTypeProvider.XmlAttribute);
-			lexicalPatternGroup.TokenId = 9;
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.AttributeName;
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"(\w|[\.\-\:])+"));
 			lexicalState.LexicalPatternGroups.Add(lexicalPatternGroup);
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "AttributeAssignment", classificationTypeProvider.XmlDelimiter);
-			lexicalPatternGroup.TokenId = 10;
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.AttributeAssignment;
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"="));
 			lexicalState.LexicalPatternGroups.Add(lexicalPatternGroup);
 
@@ -139,20 +137,21 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 
 			// Process AttributeValueQuote State
 			lexicalState = lexicalStates["AttributeValueQuote"];
-			lexicalState.DefaultClassificationType = classificationTypeProvider.XmlName;
-			lexicalState.DefaultTokenId = 14;
+			lexicalState.DefaultClassificationType = classificationTypeProvider.XmlAttributeValue;
+			lexicalState.DefaultTokenId = (int)XmlTokenId.AttributeValue;
 			lexicalState.DefaultTokenKey = "XML.AttributeValue";
 
 			// Process scope in parent state "AttributeValueQuote".
 			lexicalScope = new DynamicLexicalScope();
+			lexicalScope.IsAncestorEndScopeCheckEnabled = false;
 			lexicalState.LexicalScopes.Add(lexicalScope);
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "EndAttributeValueQuote", classificationTypeProvider.XmlDelimiter);
-			lexicalPatternGroup.TokenId = 15;
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "StartAttributeValueQuote", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.AttributeValueBegin;
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern("\""));
 			lexicalScope.StartLexicalPatternGroup = lexicalPatternGroup;
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "UnexpectedEndAttributeValueQuote", classificationTypeProvider.XmlDelimiter);
-			lexicalPatternGroup.TokenId = 16;
-			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern("\"|\\<"));
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "EndAttributeValueQuote", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.AttributeValueEnd;
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern("\""));
 			lexicalScope.EndLexicalPatternGroup = lexicalPatternGroup;
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, null, null);
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"[^\"">]+"));
@@ -160,20 +159,21 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 
 			// Process AttributeValueApos State
 			lexicalState = lexicalStates["AttributeValueApos"];
-			lexicalState.DefaultClassificationType = classificationTypeProvider.XmlComment;
-			lexicalState.DefaultTokenId = 17;
+			lexicalState.DefaultClassificationType = classificationTypeProvider.XmlAttributeValue;
+			lexicalState.DefaultTokenId = (int)XmlTokenId.AttributeValue;
 			lexicalState.DefaultTokenKey = "XML.AttributeValue";
 
 			// Process scope in parent state "AttributeValueApos".
 			lexicalScope = new DynamicLexicalScope();
+			lexicalScope.IsAncestorEndScopeCheckEnabled = false;
 			lexicalState.LexicalScopes.Add(lexicalScope);
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "EndAttributeValueApos", null);
-			lexicalPatternGroup.TokenId = 18;
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "StartAttributeValueApos", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.AttributeValueBegin;
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"'"));
 			lexicalScope.StartLexicalPatternGroup = lexicalPatternGroup;
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "UnexpectedEndAttributeValueApos", null);
-			lexicalPatternGroup.TokenId = 19;
-			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"'|\<"));
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "EndAttributeValueApos", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.AttributeValueEnd;
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"'"));
 			lexicalScope.EndLexicalPatternGroup = lexicalPatternGroup;
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, null, null);
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"[^\'>]+"));
@@ -181,20 +181,20 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 
 			// Process EndTagName State
 			lexicalState = lexicalStates["EndTagName"];
-			lexicalState.DefaultClassificationType = classificationTypeProvider.XmlProcessingInstruction;
-			lexicalState.DefaultTokenId = 20;
+			lexicalState.DefaultClassificationType = classificationTypeProvider.XmlName;
+			lexicalState.DefaultTokenId = (int)XmlTokenId.EndTagElementName;
 			lexicalState.DefaultTokenKey = "XML.EndTagName";
 
 			// Process scope in parent state "EndTagName".
 			lexicalScope = new DynamicLexicalScope();
 			lexicalState.LexicalScopes.Add(lexicalScope);
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "TagStart", classificationTypeProvider.XmlDelimiter);
-			lexicalPatternGroup.TokenId = 21;
-			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\/?\>"));
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "EndTagStart", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.EndTagBegin;
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\<\/"));
 			lexicalScope.StartLexicalPatternGroup = lexicalPatternGroup;
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "UnexpectedTagEnd", classificationTypeProvider.XmlDelimiter);
-			lexicalPatternGroup.TokenId = 22;
-			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\/?\>|\<"));
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "EndTagEnd", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.EndTagEnd;
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\>"));
 			lexicalScope.EndLexicalPatternGroup = lexicalPatternGroup;
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, null, null);
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"[^\w\. \t\n\r]+"));
@@ -202,19 +202,19 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 
 			// Process XmlComment State
 			lexicalState = lexicalStates["XmlComment"];
-			lexicalState.DefaultClassificationType = classificationTypeProvider.XmlDeclaration;
-			lexicalState.DefaultTokenId = 23;
+			lexicalState.DefaultClassificationType = classificationTypeProvider.XmlComment;
+			lexicalState.DefaultTokenId = (int)XmlTokenId.Comment;
 			lexicalState.DefaultTokenKey = "XML.XmlComment";
 
 			// Process scope in parent state "XmlComment".
 			lexicalScope = new DynamicLexicalScope();
 			lexicalState.LexicalScopes.Add(lexicalScope);
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "CommentStart", classificationTypeProvider.XmlDelimiter);
-			lexicalPatternGroup.TokenId = 24;
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "CommentStart", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.TagCommentBegin;
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\<\!\-\-"));
 			lexicalScope.StartLexicalPatternGroup = lexicalPatternGroup;
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "CommentEnd", classificationTypeProvider.XmlDelimiter);
-			lexicalPatternGroup.TokenId = 25;
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "CommentEnd", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.TagCommentEnd;
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\-\-\>"));
 			lexicalScope.EndLexicalPatternGroup = lexicalPatternGroup;
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, null, null);
@@ -224,18 +224,60 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 			// Process MarkedSection State
 			lexicalState = lexicalStates["MarkedSection"];
 			lexicalState.DefaultClassificationType = classificationTypeProvider.XmlCDataSection;
-			lexicalState.DefaultTokenId = 26;
+			lexicalState.DefaultTokenId = (int)XmlTokenId.CharacterData;
 			lexicalState.DefaultTokenKey = "XML.MarkedSection";
 
 			// Process scope in parent state "MarkedSection".
 			lexicalScope = new DynamicLexicalScope();
 			lexicalState.LexicalScopes.Add(lexicalScope);
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "MarkedSectionStart", classificationTypeProvider.XmlDelimiter);
-			lexicalPatternGroup.TokenId = 27;
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "MarkedSectionStart", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.TagCDataSectBegin;
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\<\!\[CDATA\["));
+			lexicalScope.StartLexicalPatternGroup = lexicalPatternGroup;
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "MarkedSectionEnd", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.TagCDataSectEnd;
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\]\]\>"));
+			lexicalScope.EndLexicalPatternGroup = lexicalPatternGroup;
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, null, null);
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"[^\]]+"));
+			lexicalState.LexicalPatternGroups.Add(lexicalPatternGroup);
+
+			// Process ProcessingInstruction State
+			lexicalState = lexicalStates["ProcessingInstruction"];
+			lexicalState.DefaultClassificationType = classificationTypeProvider.XmlProcessingInstruction;
+			lexicalState.DefaultTokenId = (int)XmlTokenId.ProcessingInstruction;
+			lexicalState.DefaultTokenKey = "XML.ProcessingInstruction";
+
+			// Process scope in parent state "ProcessingInstruction".
+			lexicalScope = new DynamicLexicalScope();
+			lexicalState.LexicalScopes.Add(lexicalScope);
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "ProcessingInstructionStart", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.PIBegin;
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\<\?"));
+			lexicalScope.StartLexicalPatternGroup = lexicalPatternGroup;
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "ProcessingInstructionEnd", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.PIEnd;
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\?\>"));
+			lexicalScope.EndLexicalPatternGroup = lexicalPatternGroup;
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, null, null);
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"[^\?]+"));
+			lexicalState.LexicalPatternGroups.Add(lexicalPatternGroup);
+
+			// Process Declaration State
+			lexicalState = lexicalStates["Declaration"];
+			lexicalState.DefaultClassificationType = classificationTypeProvider.XmlDeclaration;
+			lexicalState.DefaultTokenId = (int)XmlTokenId.Declaration;
+			lexicalState.DefaultTokenKey = "XML.Declaration";
+
+			// Process scope in parent state "Declaration".
+			lexicalScope = new DynamicLexicalScope();
+			lexicalState.LexicalScopes.Add(lexicalScope);
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "DeclarationStart", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.TagDeclBegin;
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\<\!"));
 			lexicalScope.StartLexicalPatternGroup = lexicalPatternGroup;
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Explicit, "MarkedSectionEnd", classificationTypeProvider.XmlDelimiter);
-			lexicalPatternGroup.TokenId = 28;
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "DeclarationEnd", classificationTypeProvider.XmlDelimiter);
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.TagDeclEnd;
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"\>"));
 			lexicalScope.EndLexicalPatternGroup = lexicalPatternGroup;
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, null, null);

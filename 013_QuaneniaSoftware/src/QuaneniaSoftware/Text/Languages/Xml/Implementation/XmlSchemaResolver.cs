@@ -184,7 +184,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
     /// <returns>The <see cref="T:System.Xml.Schema.XmlSchema"/> that was read.</returns>
     private static XmlSchema ReadSchema(Stream stream) {
       XmlReaderSettings settings = new XmlReaderSettings();
-      settings.ProhibitDtd = false;
+      settings.DtdProcessing = DtdProcessing.Parse;
       settings.XmlResolver = null;
       using (XmlReader reader = XmlReader.Create(stream, settings))
         return XmlSchema.Read(reader, null);

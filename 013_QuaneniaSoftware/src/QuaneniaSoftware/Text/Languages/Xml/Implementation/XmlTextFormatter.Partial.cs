@@ -254,7 +254,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation
                                 if ((snapshotReader.Token != null) && (snapshotReader.Token.Id == (int)XmlTokenId.AttributeName))
                                 {
                                     snapshotReader.GoToNextTokenWithId((int)XmlTokenId.TagEnd, (int)XmlTokenId.AttributeValueEnd);
-                                    if (snapshotReader.Token.Id == (int)XmlTokenId.AttributeValueEnd)
+                                    if ((snapshotReader.Token != null) && (snapshotReader.Token.Id == (int)XmlTokenId.AttributeValueEnd))
                                     {
                                         attributeLength = snapshotReader.Token.EndOffset - offset;
                                     }
@@ -334,7 +334,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation
                             {
                                 if (currentToken.Id == (int)XmlTokenId.EndTagBegin)
                                 {
-                                    indentLevel--;
+                                    indentLevel = Math.Max(0, indentLevel - 1);
                                     bool insertLineBreak = true;
                                     offset = snapshotReader.Offset;
                                     string endTagName = snapshotReader.TokenText.Trim();
