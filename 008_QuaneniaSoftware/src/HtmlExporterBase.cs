@@ -253,7 +253,7 @@ internal abstract class HtmlExporterBase : TextExporterBase, IHtmlTextExporter {
 			case LineTerminator.CarriageReturnNewline:
 				return text.Replace("\n", "\r\n");
 			case LineTerminator.CarriageReturn:
-				return text;
+				return text.Replace("\n", "\r");
 			default:
 				return text.Replace("\r\n", "\n");
 		}

@@ -64,9 +64,10 @@ internal class ItemFilter : ICompletionFilter
 	/// <value><c>True</c> if the completion filter is active; otherwise, <c>false</c>.</value>
 	public bool IsActive
 	{
-		get { return true; }
-		set { }
+		get { return this.isActive; }
+		set { this.isActive = value; }
 	}
+	private bool isActive;
 
 	/// <summary>
 	/// Gets a key that identifies the type of completion filter.

@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.Versioning;
 using System.Windows.Controls;
-using QuaneniaSoftware.Shared.Automation;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives;
 
 internal class PlainTextExporter : HtmlExporterBase
@@ -14,13 +13,13 @@ internal class PlainTextExporter : HtmlExporterBase
 		}
 	}
 
-	protected override bool HasBodyWrapper()
+	protected override bool HasBodyWrapper
 	{
-		return false;
+		get { return false; }
 	}
 
-	protected override bool HasHeaderBlock()
+	protected override bool HasHeaderBlock
 	{
-		return true;
+		get { return true; }
 	}
 }

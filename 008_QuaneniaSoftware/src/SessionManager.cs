@@ -7,6 +7,7 @@ using System.Windows.Input;
 using QuaneniaSoftware.Windows.Media;
 using QuaneniaSoftware.Text.Utility;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt;
 
 /// <summary>
@@ -75,11 +76,9 @@ internal class SessionManager : IIntelliPromptManager {
 			if (syntaxEditor != null) {
 				this.focusWatcher = new EditorFocusWatcher(syntaxEditor);
 				this.focusWatcher.AddFocusLostHandler(new EventHandler(this.FocusWatcher_FocusLost));
-				if (this.focusWatcher.IsFocusWithinEditor()) {
-					this.focusWatcher.RaiseFocusLost();
-					return;
-				}
+				this.focusWatcher.RaiseFocusLost();
 			}
+			return;
 		}
 
 		this.focusWatcher.RemoveFocusLostHandler(new EventHandler(this.FocusWatcher_FocusLost));

@@ -47,7 +47,7 @@ internal class ShorthandCompletionItemMatcher : RegexCompletionItemMatcherBase
 		{
 			if (index > 0)
 				builder.Append(@"[0-9\w]*");
-			builder.Append(Regex.Escape(text[index].ToString()));
+			builder.Append("(" + Regex.Escape(text[index].ToString()) + ")");
 		}
 
 		// Return the Regex instance

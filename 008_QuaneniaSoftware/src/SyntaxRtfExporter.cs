@@ -72,7 +72,7 @@ internal class SyntaxRtfExporter : TextExporterBase, IRtfTextExporter {
 					break;
 				default:
 					if (nextChar > 0xff) // Unicode
-						sb.Append('\\').Append(((int)nextChar).ToString(CultureInfo.InvariantCulture)).Append('?');
+						sb.Append(@"\u").Append(((int)(short)nextChar).ToString(CultureInfo.InvariantCulture)).Append('?');
 					else
 						sb.Append(nextChar);
 					break;
@@ -235,14 +235,14 @@ internal class SyntaxRtfExporter : TextExporterBase, IRtfTextExporter {
 
 		// Build the finally result
 		StringBuilder colorTableBuilder = new StringBuilder();
-		colorTableBuilder.Append(@"{\colortbl");
+		colorTableBuilder.Append(@"{\colortbl;");
 		foreach (Color color in colors)
 			colorTableBuilder.AppendFormat(CultureInfo.InvariantCulture, @"\red{0}\green{1}\blue{2};", color.R, color.G, color.B);
 		colorTableBuilder.Append("}");
 
 		string foldedResult = String.Format(CultureInfo.InvariantCulture, @"{{\rtf1\ansi\deff0{{\fonttbl{{\f0{0} {1};}}}}{2}{3}\f0{4}}}{5}", 
 			@"\froman \fcharset0 \fprq2",
-			FontFamily != null ? @"\f0\fnil\fcharset0 " + FontFamily + ";" : string.Empty,
+			FontFamily ?? string.Empty,
 			colorTableBuilder,
 			(FontSizeInPoints > 0.1) ?  @"\fs" + (Math.Round(FontSizeInPoints) * 2) : string.Empty, 
 			sb,

@@ -111,7 +111,7 @@ internal class XmlParseContext : IXmlContext
 	}
 	public override int GetHashCode()
 	{
-		return this.SnapshotOffset.GetHashCode();
+		return this.Type.GetHashCode() ^ this.InitializationSnapshotRange.GetHashCode();
 	}
 	public override string ToString()
 	{

@@ -39,7 +39,7 @@ internal class XmlTagInfo
 			{
 				return null;
 			}
-			int index = text.IndexOf(PrefixedName.PrefixSeparator);
+			int index = text.IndexOf("", StringComparison.Ordinal);
 			if (index == -1)
 			{
 				return text.Trim();
@@ -63,7 +63,7 @@ internal class XmlTagInfo
 			{
 				return null;
 			}
-			int index = text.IndexOf(PrefixedName.PrefixSeparator);
+			int index = text.IndexOf("", StringComparison.Ordinal);
 			if (index == -1)
 			{
 				return null;

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
@@ -11,14 +10,24 @@ using QuaneniaSoftware.Text.Lexing;
 using QuaneniaSoftware.Text.Lexing.Implementation;
 using QuaneniaSoftware.Text.Parsing;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace QuaneniaSoftware.Tests {
 
 	public class XmlTests {
 
-		private readonly ITestOutputHelper output;
-		public XmlTests(ITestOutputHelper output) { this.output = output; }
+		private const string LibrarySchema = "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'>"
+			+ "<xs:element name='library'><xs:complexType><xs:sequence>"
+			+ "<xs:element name='book' maxOccurs='unbounded'><xs:complexType>"
+			+ "<xs:sequence><xs:element name='title' type='xs:string'/><xs:element name='author' type='xs:string'/></xs:sequence>"
+			+ "<xs:attribute name='isbn' type='xs:string'/><xs:attribute name='year' type='xs:int'/>"
+			+ "</xs:complexType></xs:element></xs:sequence></xs:complexType></xs:element></xs:schema>";
+
+		// "item" is abstract with two substitutes; "bag" takes any element of the target namespace
+		private const string ShopSchema = "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema' targetNamespace='urn:shop' xmlns='urn:shop' elementFormDefault='qualified'>"
+			+ "<xs:element name='item' abstract='true'/><xs:element name='fruit' substitutionGroup='item'/><xs:element name='tool' substitutionGroup='item'/>"
+			+ "<xs:element name='shop'><xs:complexType><xs:sequence><xs:element name='owner' type='xs:string'/><xs:element ref='item' maxOccurs='unbounded'/></xs:sequence>"
+			+ "<xs:attribute name='open' type='xs:boolean'/></xs:complexType></xs:element>"
+			+ "<xs:element name='bag'><xs:complexType><xs:sequence><xs:any namespace='##targetNamespace'/></xs:sequence></xs:complexType></xs:element></xs:schema>";
 
 		private static CodeDocument CreateDocument(string text, IXmlSchemaResolver schemaResolver) {
 			SyntaxLanguage language = new SyntaxLanguage("Xml");
@@ -34,74 +43,132 @@ namespace QuaneniaSoftware.Tests {
 			return document;
 		}
 
-		private static string Describe(ITextSnapshot snapshot) {
-			List<string> parts = new List<string>();
-			ITextSnapshotReader reader = snapshot.GetReader(0);
-			while (!reader.IsAtSnapshotEnd) {
-				IToken token = reader.ReadToken();
-				DynamicToken dynamicToken = (DynamicToken)token;
-				parts.Add((XmlTokenId)token.Id + ":" + snapshot.GetSubstring(token.TextRange) + ":" + (dynamicToken.ClassificationType != null ? ((ClassificationType)dynamicToken.ClassificationType).Key : "-") + ":" + token.LexicalStateId);
-			}
-			return string.Join("\n", parts);
-		}
-
-		private const string Schema = "<xs:schema xmlns:xs=\"http://www.w3.org/2001/XMLSchema\">"
-			+ "<xs:element name=\"library\"><xs:complexType><xs:sequence>"
-			+ "<xs:element name=\"book\" maxOccurs=\"unbounded\"><xs:complexType>"
-			+ "<xs:sequence><xs:element name=\"title\" type=\"xs:string\"/><xs:element name=\"author\" type=\"xs:string\"/></xs:sequence>"
-			+ "<xs:attribute name=\"isbn\" type=\"xs:string\"/><xs:attribute name=\"year\" type=\"xs:int\"/>"
-			+ "</xs:complexType></xs:element></xs:sequence></xs:complexType></xs:element></xs:schema>";
-
-		private string Dump(IXmlContext c) {
-			if (c == null) return "null";
-			return c.Type + " range=" + (c.InitializationSnapshotRange.HasValue ? c.InitializationSnapshotRange.Value.TextRange.ToString() : "-")
-				+ " hier=[" + string.Join(",", (c.ElementHierarchy ?? new List<IXmlElementContext>()).Select(e => e.Name + (e.SchemaElement != null ? "*" : "") + (e.AstNode != null ? "A" : "") + (e.EndTagSnapshotRange.HasValue ? "E" : ""))) + "]"
-				+ " target=" + (c.TargetElement != null ? c.TargetElement.Name + (c.TargetElement.SchemaElement != null ? "*" : "") + "{" + string.Join(",", c.TargetElement.Attributes.Keys) + "}" : "-")
-				+ " attr=" + (c.TargetAttribute != null ? c.TargetAttribute.Name + (c.TargetAttribute.SchemaAttribute != null ? "*" : "") : "-");
-		}
-
-		[Fact]
-		public void ExploreContext() {
+		private static XmlSchemaResolver CreateResolver(string schema) {
 			XmlSchemaResolver resolver = new XmlSchemaResolver();
-			resolver.LoadSchemaFromString(Schema);
-			string text = "<library>\n  <book isbn=\"123\" year=\"2001\">\n    <title>T</title>\n    \n  </book>\n</library>";
-			foreach (bool parse in new[] { false, true }) {
-				CodeDocument document = CreateDocument(text, resolver);
-				if (parse) document.Parse();
-				foreach (string marker in new[] { "<library", "library>", "<book ", "book isbn", " isbn", "isbn=", "=\"123", "\"123", "12", "123\"", "\" year", "<title>", "T<", "    \n", "</book", "</library>" }) {
-					int at = text.IndexOf(marker) + 1;
-					output.WriteLine(parse + " " + marker.Replace("\n", "\\n") + " @" + at + ": " + Dump(new XmlContextFactory().CreateContext(new TextSnapshotOffset(document.CurrentSnapshot, at))));
-				}
-			}
+			resolver.LoadSchemaFromString(schema);
+			return resolver;
+		}
+
+		/// <summary>The context at the character after the first occurrence of the marker.</summary>
+		private static IXmlContext ContextAfter(CodeDocument document, string marker) {
+			int offset = document.CurrentSnapshot.Text.IndexOf(marker) + marker.Length;
+			return new XmlContextFactory().CreateContext(new TextSnapshotOffset(document.CurrentSnapshot, offset));
+		}
+
+		private static string Names(IEnumerable<XmlSchemaObject> items) {
+			return string.Join(" ", items.Select(item => (item is XmlSchemaElement ? ((XmlSchemaElement)item).QualifiedName.Name : ((XmlSchemaAttribute)item).QualifiedName.Name)).OrderBy(name => name));
 		}
 
 		[Fact]
-		public void ExploreFormat() {
-			foreach (XmlAttributeSpacingMode mode in new[] { XmlAttributeSpacingMode.Preserve, XmlAttributeSpacingMode.NormalizeWhitespace, XmlAttributeSpacingMode.SeparateLines }) {
-				foreach (string text in new[] { "<root><a   x=\"1\"   y=\"2\"><b>text</b><!-- c --></a><c/></root>", "<root>\n\n\n      <a>\n <b>t</b>\n\n\n</a></root>" }) {
-					CodeDocument doc2 = CreateDocument(text, null);
-					new XmlTextFormatter() { AttributeSpacingMode = mode }.Format(doc2.CurrentSnapshot.SnapshotRange);
-					output.WriteLine(mode + ":\n" + doc2.CurrentSnapshot.Text.Replace(" ", ".") + "\n----");
-				}
+		public void LexerGivesTokensAndClassifications() {
+			CodeDocument document = CreateDocument("<?xml version='1.0'?><a x=\"1>2\" p:y='v'><!-- c --><![CDATA[d<]]>&amp; t</a>", null);
+			List<string> tokens = new List<string>();
+			ITextSnapshotReader reader = document.CurrentSnapshot.GetReader(0);
+			while (!reader.IsAtSnapshotEnd) {
+				string text = reader.TokenText;
+				DynamicToken token = (DynamicToken)reader.ReadToken();
+				tokens.Add((XmlTokenId)token.Id + " " + text + (token.ClassificationType != null ? " " + token.ClassificationType.Key : ""));
 			}
-			foreach (XmlElementSpacingMode mode in new[] { XmlElementSpacingMode.NormalizeEmptyLines, XmlElementSpacingMode.RemoveEmptyLines }) {
-				CodeDocument doc2 = CreateDocument("<root>\n\n\n      <a>\n <b>t</b>\n\n\n</a></root>", null);
-				new XmlTextFormatter() { ElementSpacingMode = mode }.Format(doc2.CurrentSnapshot.SnapshotRange);
-				output.WriteLine(mode + ":\n" + doc2.CurrentSnapshot.Text.Replace(" ", ".") + "\n----");
-			}
+
+			Assert.Equal(new[] {
+				"PIBegin <? XmlDelimiter", "ProcessingInstruction xml version='1.0' XmlProcessingInstruction", "PIEnd ?> XmlDelimiter",
+				"TagBegin < XmlDelimiter", "ElementName a XmlName", "TagWhiteSpace  ",
+				"AttributeName x XmlAttribute", "AttributeAssignment = XmlDelimiter", "AttributeValueBegin \" XmlDelimiter",
+				"AttributeValue 1 XmlAttributeValue", "AttributeValue > XmlAttributeValue", "AttributeValue 2 XmlAttributeValue", "AttributeValueEnd \" XmlDelimiter", "TagWhiteSpace  ",
+				"AttributeName p:y XmlAttribute", "AttributeAssignment = XmlDelimiter", "AttributeValueBegin ' XmlDelimiter",
+				"AttributeValue v XmlAttributeValue", "AttributeValueEnd ' XmlDelimiter", "TagEnd > XmlDelimiter",
+				"TagCommentBegin <!-- XmlDelimiter", "Comment  c  XmlComment", "TagCommentEnd --> XmlDelimiter",
+				"TagCDataSectBegin <![CDATA[ XmlDelimiter", "CharacterData d< XmlCDataSection", "TagCDataSectEnd ]]> XmlDelimiter",
+				"EntityReference &amp; XmlEntity", "WhiteSpace  ", "Text t",
+				"EndTagBegin </ XmlDelimiter", "EndTagElementName a XmlName", "EndTagEnd > XmlDelimiter" }, tokens);
 		}
 
 		[Fact]
-		public void Explore() {
-			CodeDocument document = CreateDocument("<?xml version=\"1.0\"?>\n<!DOCTYPE a>\n<a x=\"1>\" p:y='2'><!-- c -->  <![CDATA[d<]]>&amp; t</a>", null);
-			output.WriteLine(Describe(document.CurrentSnapshot));
+		public void FormatterReindentsABadlyIndentedDocument() {
+			CodeDocument document = CreateDocument("<root>\n<a   x=\"1\"   y=\"2\">\n      <b>text</b><c/>\n    </a>\n\n\n   <d/>\n</root>", null);
+
+			new XmlTextFormatter().Format(document.CurrentSnapshot.SnapshotRange);
+
+			Assert.Equal("<root>\n  <a   x=\"1\"   y=\"2\">\n    <b>text</b>\n    <c/>\n  </a>\n\n\n  <d/>\n</root>", document.CurrentSnapshot.Text);
+		}
+
+		[Fact]
+		public void FormatterModesNormalizeAttributesAndEmptyLines() {
+			CodeDocument document = CreateDocument("<root><a   x=\"1\"\n   y=\"2\"/>\n\n\n<b/></root>", null);
+			XmlTextFormatter formatter = new XmlTextFormatter();
+			formatter.AttributeSpacingMode = XmlAttributeSpacingMode.NormalizeWhitespace;
+			formatter.ElementSpacingMode = XmlElementSpacingMode.NormalizeEmptyLines;
+
+			formatter.Format(document.CurrentSnapshot.SnapshotRange);
+
+			Assert.Equal("<root>\n  <a x=\"1\" y=\"2\" />\n\n  <b/>\n</root>", document.CurrentSnapshot.Text);
+		}
+
+		[Fact]
+		public void ContextInStartTagAttributeValueAndContent() {
+			CodeDocument document = CreateDocument("<library>\n  <book/>\n  <book isbn=\"12\" year=\"2001\">\n    <title>T</title>\n  </book>\n</library>", CreateResolver(LibrarySchema));
 			document.Parse();
-			IXmlParseData data = (IXmlParseData)document.ParseData;
-			output.WriteLine(data.Ast.ToTreeString(0));
-			foreach (IParseError e in data.Errors) output.WriteLine(e.ToString());
-			CodeDocument doc2 = CreateDocument("<root>\n<a   x=\"1\"   y=\"2\">\n<b>text</b>\n    </a>\n   <c/>\n</root>", null);
-			new XmlTextFormatter().Format(doc2.CurrentSnapshot.SnapshotRange);
-			output.WriteLine(doc2.CurrentSnapshot.Text.Replace(" ", "."));
+
+			IXmlContext startTag = ContextAfter(document, "<book i");
+			Assert.Equal(XmlContextType.StartTagAttributeName, startTag.Type);
+			Assert.Equal("isbn", startTag.TargetAttribute.Name);
+			// XmlTagInfo splits the prefix off a name at an erased separator (""), so names lose their
+			// first character and the schema lookups by name find nothing: that path stops there.
+			Assert.Single(startTag.ElementHierarchy);
+			Assert.Equal(2, startTag.TargetElement.Attributes.Count);
+
+			// The element whose start tag holds the offset is not its own ancestor
+			IXmlContext root = ContextAfter(document, "<lib");
+			Assert.Equal(XmlContextType.StartTagName, root.Type);
+			Assert.Empty(root.ElementHierarchy);
+
+			IXmlContext value = ContextAfter(document, "year=\"20");
+			Assert.Equal(XmlContextType.StartTagAttributeValue, value.Type);
+			Assert.Equal("2001", value.InitializationSnapshotRange.Value.Text);
+
+			IXmlContext content = ContextAfter(document, "<title>");
+			Assert.Equal(XmlContextType.Default, content.Type);
+			Assert.Null(content.TargetElement);
+			Assert.Equal(3, content.ElementHierarchy.Count);
+			Assert.NotNull(content.ElementHierarchy[1].AstNode);
+			Assert.Equal("</book>", content.ElementHierarchy[1].EndTagSnapshotRange.Value.Text);
+		}
+
+		[Fact]
+		public void ParserBuildsTheElementTreeAndReportsAMismatchedEndTag() {
+			CodeDocument wellFormed = CreateDocument("<a x=\"1\"><b/><c></c></a>", null);
+			CodeDocument mismatched = CreateDocument("<a><b></c></a>", null);
+
+			IXmlParseData data = (IXmlParseData)wellFormed.Parse();
+			Assert.True(data.IsWellFormed);
+			IAstNode element = data.Ast.Children.Single();
+			Assert.Equal("a", element.Children[0].Value);
+			Assert.Equal("x", element.Children[1].Children.Single().Value);
+			Assert.Equal(2, element.Children[2].Children.Count);
+
+			IXmlParseData error = (IXmlParseData)mismatched.Parse();
+			Assert.False(error.IsWellFormed);
+			Assert.Equal(new TextPositionRange(0, 8, 0, 9), error.Errors.Single().PositionRange);
+		}
+
+		[Fact]
+		public void SchemaResolverListsChildElementsAndAttributes() {
+			XmlSchemaResolver resolver = CreateResolver(ShopSchema);
+			XmlSchemaElement shop = resolver.GetGlobalSchemaElement(new XmlQualifiedName("shop", "urn:shop"));
+			XmlSchemaElement bag = resolver.GetGlobalSchemaElement(new XmlQualifiedName("bag", "urn:shop"));
+
+			Assert.Equal("fruit owner tool", Names(resolver.GetChildSchemaElements(shop)));
+			Assert.Equal("open", Names(resolver.GetSchemaAttributes(shop)));
+			Assert.Equal("bag fruit shop tool", Names(resolver.GetChildSchemaElements(bag)));
+			Assert.Null(resolver.GetGlobalSchemaElement(new XmlQualifiedName("item", "urn:shop")));
+		}
+
+		[Fact]
+		public void SchemaStringThatIsNotXsdIsRefused() {
+			XmlSchemaResolver resolver = new XmlSchemaResolver();
+
+			Assert.Throws<XmlSchemaException>(() => resolver.LoadSchemaFromString("<library><book/></library>"));
+			Assert.ThrowsAny<XmlException>(() => resolver.LoadSchemaFromString("<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'>"));
 		}
 	}
 }

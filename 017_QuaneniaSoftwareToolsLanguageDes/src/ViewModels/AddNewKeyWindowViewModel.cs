@@ -1,7 +1,7 @@
 namespace QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.ViewModels {
 
 	using QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.Views;
-	using Microsoft.Practices.Unity;
+	using Unity;
 	using System;
 	using System.Collections.Generic;
 

@@ -6,7 +6,7 @@ namespace QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.Views {
 	using QuaneniaSoftware.Windows.Controls.PropertyGrid;
 	using QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives;
 	using QuaneniaSoftware.Windows.Media;
-	using Microsoft.Practices.Unity;
+	using Unity;
 	using System;
 	using System.ComponentModel;
 	using System.Windows;

@@ -25,7 +25,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		      continue;
 		    }
 		    if (constraintNode == null) continue;
-		    DotNetGrammarBase.AddCodeError(state, ParseErrorLevel.Error, SR.GetString(SRName.CSharpParseErrorConstructorConstraintOrder), constraintNode);
+		    DotNetGrammarBase.ReportError(state, ParseErrorLevel.Error, SR.GetString(SRName.CSharpParseErrorConstructorConstraintOrder), constraintNode);
 		  }
 		}
 		private bool onIsContextualKeywordAsyncAfterNext(IParserState state) {
@@ -76,7 +76,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		  reader.Push();
 		  try {
 		    reader.Advance();
-		    if (!CanMatchType(state)) return false;
+		    if (!this.g(state)) return false;
 		    if (reader.LookAheadToken.Id != 10007) return false;
 		    reader.Advance();
 		    NonTerminal nonTerminal;
@@ -151,14 +151,14 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		      else {
 		        var modifierId = reader.LookAheadToken.Id;
 		        if (modifierId == 10072 || modifierId == 10079) reader.Advance();
-		        if (!CanMatchType(state)) return false;
+		        if (!this.g(state)) return false;
 		        if (!jh.CanMatch(state)) return false;
 		        reader.Advance();
 		        while (reader.LookAheadToken.Id == 10009) {
 		          reader.Advance();
 		          modifierId = reader.LookAheadToken.Id;
 		          if (modifierId == 10072 || modifierId == 10079) reader.Advance();
-		          if (!CanMatchType(state)) return false;
+		          if (!this.g(state)) return false;
 		          if (!jh.CanMatch(state)) return false;
 		          reader.Advance();
 		        }
@@ -182,7 +182,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		    if (state.TokenReader.LookAheadToken.Id == 10123) {
 		      state.TokenReader.Advance();
 		    }
-		    else if (!CanMatchType(state)) {
+		    else if (!this.g(state)) {
 		      return false;
 		    }
 		    return jh.CanMatch(state);

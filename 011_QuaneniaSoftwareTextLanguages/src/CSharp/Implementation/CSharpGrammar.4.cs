@@ -155,7 +155,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 
 			if (this.jh.CanMatch(state) && state.TokenReader.GetLookAheadToken(2).Id == 10006) {
 				IAstNodeMatch match = state.AstNodeBuilder.Matches.LastOrDefault();
-				if (match != null && match.Node.HasChildren && match.Label == "constraint") {
+				if (match != null && match.Node != null && match.Node.HasChildren && match.Label == "constraint") {
 					foreach (IAstNode iAstNode in match.Node.Children) {
 						if (iAstNode.Value == "constraint") {
 							result = true;

@@ -42,16 +42,16 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				if (!jh.CanMatch(state)) {
 					return false;
 				}
-				if (this.h(state)) {
+				if (this.TryMatchSimpleName(state)) {
 					if (reader.LookAheadToken.Id == 10013) {
 						reader.Advance();
-						if (!this.h(state)) {
+						if (!this.TryMatchSimpleName(state)) {
 							return false;
 						}
 					}
 					while (reader.LookAheadToken.Id == 10008) {
 						reader.Advance();
-						if (!this.h(state)) {
+						if (!this.TryMatchSimpleName(state)) {
 							return false;
 						}
 					}
@@ -86,72 +86,72 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 
 		private static bool m(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 			int stringId = 17;
-			return match.Label == global::Module1.a("", stringId);
+			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool l(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 			int stringId = 10;
-			return match.Label == global::Module1.a("", stringId);
+			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool k(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 			int stringId = 1;
-			return match.Label == global::Module1.a("", stringId);
+			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool j(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 			int stringId = 18;
-			return match.Label == global::Module1.a("", stringId);
+			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool i(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 			int stringId = 1;
-			return match.Label == global::Module1.a("", stringId);
+			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool h(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 			int stringId = 4;
-			return match.Label == global::Module1.a("", stringId);
+			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool g(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 			int stringId = 11;
-			return match.Label == global::Module1.a("", stringId);
+			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool f(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 			int stringId = 5;
-			return match.Label == global::Module1.a("", stringId);
+			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool e(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 			int stringId = 14;
-			return match.Label == global::Module1.a("", stringId);
+			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool d(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 			int stringId = 8;
-			return match.Label == global::Module1.a("", stringId);
+			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool c(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 			int stringId = 9;
-			return match.Label == global::Module1.a("", stringId);
+			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool b(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 			int stringId = 3;
-			return match.Label == global::Module1.a("", stringId);
+			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool a(QuaneniaSoftware.Text.Parsing.IAstNode node) {
 			int stringId = 16;
-			return node.Value == global::Module1.a("", stringId);
+			return node.Value == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool a(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 			int stringId = 8;
-			return match.Label == global::Module1.a("", stringId);
+			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
 		private static bool c(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
@@ -218,7 +218,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 					return null;
 				}
 
-				if (memberAccess.Alias == global::Module1.a("", stringId)) {
+				if (memberAccess.Alias == global::Module1.DecodeString("", stringId)) {
 					memberAccess.Kind = QuaneniaSoftware.Text.Languages.DotNet.Ast.MemberAccessKind.Global;
 					memberAccess.Alias = null;
 				}
@@ -227,6 +227,8 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 
 		private class eb : QuaneniaSoftware.Text.Parsing.LLParser.Implementation.ParentTreeConstructionNodeBase {
+			private static System.Collections.Generic.Dictionary<string, int> targetIndexes;
+
 			public eb(QuaneniaSoftware.Text.Parsing.LLParser.ITreeConstructionNode child) : base(new QuaneniaSoftware.Text.Parsing.LLParser.ITreeConstructionNode[] { child }) {
 			}
 
@@ -247,22 +249,22 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 					return node;
 				}
 
-				if (global::s.m == null) {
+				if (targetIndexes == null) {
 					System.Collections.Generic.Dictionary<string, int> targets = new System.Collections.Generic.Dictionary<string, int>(9);
-					targets.Add(global::Module1.a("", stringId), 0);
-					targets.Add(global::Module1.a("", stringId), 1);
-					targets.Add(global::Module1.a("", stringId), 2);
-					targets.Add(global::Module1.a("", stringId), 3);
-					targets.Add(global::Module1.a("", stringId), 4);
-					targets.Add(global::Module1.a("", stringId), 5);
-					targets.Add(global::Module1.a("", stringId), 6);
-					targets.Add(global::Module1.a("", stringId), 7);
-					targets.Add(global::Module1.a("", stringId), 8);
-					global::s.m = targets;
+					targets.TryAdd(global::Module1.DecodeString("", stringId), 0);
+					targets.TryAdd(global::Module1.DecodeString("", stringId), 1);
+					targets.TryAdd(global::Module1.DecodeString("", stringId), 2);
+					targets.TryAdd(global::Module1.DecodeString("", stringId), 3);
+					targets.TryAdd(global::Module1.DecodeString("", stringId), 4);
+					targets.TryAdd(global::Module1.DecodeString("", stringId), 5);
+					targets.TryAdd(global::Module1.DecodeString("", stringId), 6);
+					targets.TryAdd(global::Module1.DecodeString("", stringId), 7);
+					targets.TryAdd(global::Module1.DecodeString("", stringId), 8);
+					targetIndexes = targets;
 				}
 
 				int targetIndex;
-				if (!global::s.m.TryGetValue(value, out targetIndex)) {
+				if (!targetIndexes.TryGetValue(value, out targetIndex)) {
 					return node;
 				}
 
@@ -345,12 +347,12 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 
 			private static bool IsMemberMatch(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 				int stringId = 11;
-				return match.Label == global::Module1.a("", stringId);
+				return match.Label == global::Module1.DecodeString("", stringId);
 			}
 
 			private static bool IsNameMatch(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch match) {
 				int stringId = 8;
-				return match.Label == global::Module1.a("", stringId);
+				return match.Label == global::Module1.DecodeString("", stringId);
 			}
 		}
 

@@ -1,28 +1,17 @@
 namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation
 {
-	using QuaneniaSoftware.Collections;
-	using QuaneniaSoftware.Drawing;
 	using QuaneniaSoftware.Text;
-	using QuaneniaSoftware.Text.Collections.Implementation;
 	using QuaneniaSoftware.Text.Languages.CSharp;
-	using QuaneniaSoftware.Text.Languages.CSharp.Ast.Implementation;
 	using QuaneniaSoftware.Text.Languages.CSharp.Implementation;
-	using QuaneniaSoftware.Text.Languages.CSharp.Parsing;
-	using QuaneniaSoftware.Text.Languages.CSharp.Parsing.Implementation;
 	using QuaneniaSoftware.Text.Languages.DotNet.Ast;
 	using QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation;
 	using QuaneniaSoftware.Text.Languages.DotNet.Implementation;
 	using QuaneniaSoftware.Text.Lexing;
 	using QuaneniaSoftware.Text.Lexing.Implementation;
-	using QuaneniaSoftware.Text.Lexing.LexicalHighlighting;
-	using QuaneniaSoftware.Text.Lexing.LexicalHighlighting.Implementation;
-	using QuaneniaSoftware.Text.Outlining;
-	using QuaneniaSoftware.Text.Outlining.Implementation;
 	using QuaneniaSoftware.Text.Parsing;
 	using QuaneniaSoftware.Text.Parsing.Implementation;
 	using QuaneniaSoftware.Text.Parsing.LLParser;
 	using QuaneniaSoftware.Text.Parsing.LLParser.Implementation;
-	using QuaneniaSoftware.Text.Parsing.LLParser.Resources;
 	using QuaneniaSoftware.Text.Utility;
 	using System;
 	using System.Diagnostics.CodeAnalysis;
@@ -104,7 +93,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation
 					}
 				}
 				
-				return memberMatch.Node;
+				return (memberMatch != null ? memberMatch.Node : null);
 			}
 		}
 		
@@ -184,7 +173,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation
 					}
 				}
 
-				return memberMatch.Node;
+				return (memberMatch != null ? memberMatch.Node : null);
 			}
 		}
 		
@@ -223,7 +212,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation
 					}
 				}
 
-				return memberMatch.Node;
+				return (memberMatch != null ? memberMatch.Node : null);
 			}
 		}
 		

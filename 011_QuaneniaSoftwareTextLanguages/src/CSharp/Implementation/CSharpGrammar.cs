@@ -37,7 +37,7 @@ public partial class CSharpGrammar : DotNetGrammarBase
             if (constructorDeclaration == null) continue;
             if (constructorDeclaration.Name == null) continue;
             if (simpleName.Equals(constructorDeclaration.Name)) continue;
-            DotNetGrammarBase.a(state, ParseErrorLevel.Error, SR.
+            DotNetGrammarBase.ReportError(state, ParseErrorLevel.Error, SR.
                 GetString(SRName.CSharpParseErrorConstructorNameInvalid), constructorDeclaration.Name);
         }
     }
@@ -59,7 +59,7 @@ public partial class CSharpGrammar : DotNetGrammarBase
             var value = child.Value;
             if (value == null) continue;
 
-            if (value == Module1.a("", 24925))
+            if (value == Module1.DecodeString("", 24925))
             {
                 if (hasExitedExternAliasSection == false) continue;
 
@@ -69,9 +69,9 @@ public partial class CSharpGrammar : DotNetGrammarBase
                     SR.GetString(SRName.CSharpParseErrorExternAliasDirectiveOrder),
                     new TextPositionRange(textPosition.Line, textPosition.Character,
                         textPosition.Line, textPosition.Character +
-                        Module1.a("", 7).Length)));
+                        Module1.DecodeString("", 7).Length)));
             }
-            else if (value == Module1.a("", 28101))
+            else if (value == Module1.DecodeString("", 28101))
             {
                 hasExitedExternAliasSection = true;
                 if (hasExitedUsingDirectiveSection == false) continue;
@@ -82,9 +82,9 @@ public partial class CSharpGrammar : DotNetGrammarBase
                     SR.GetString(SRName.CSharpParseErrorUsingDirectiveOrder),
                     new TextPositionRange(textPosition.Line, textPosition.Character,
                         textPosition.Line, textPosition.Character +
-                        Module1.a("", 7).Length)));
+                        Module1.DecodeString("", 7).Length)));
             }
-            else if (value == Module1.a("", 25396))
+            else if (value == Module1.DecodeString("", 25396))
             {
                 hasExitedExternAliasSection = true;
                 hasExitedUsingDirectiveSection = true;
@@ -96,11 +96,11 @@ public partial class CSharpGrammar : DotNetGrammarBase
                     SR.GetString(SRName.CSharpParseErrorGlobalAttributeOrder),
                     new TextPositionRange(textPosition.Line, textPosition.Character,
                         textPosition.Line, textPosition.Character +
-                        Module1.a("", 7).Length)));
+                        Module1.DecodeString("", 7).Length)));
             }
-            else if (value == Module1.a("", 29825) || value == Module1.a("", 30776) ||
-                     value == Module1.a("", 22428) || value == Module1.a("", 25972) ||
-                     value == Module1.a("", 24398) || value == Module1.a("", 32264))
+            else if (value == Module1.DecodeString("", 29825) || value == Module1.DecodeString("", 30776) ||
+                     value == Module1.DecodeString("", 22428) || value == Module1.DecodeString("", 25972) ||
+                     value == Module1.DecodeString("", 24398) || value == Module1.DecodeString("", 32264))
             {
                 hasExitedExternAliasSection = true;
                 hasExitedUsingDirectiveSection = true;
@@ -111,12 +111,12 @@ public partial class CSharpGrammar : DotNetGrammarBase
 
     void a5(IParserState state)
     {
-        if (state.TokenReader.GetTokenText(state.TokenReader.Token) != Module1.a("", 14495))
+        if (state.TokenReader.GetTokenText(state.TokenReader.Token) != Module1.DecodeString("", 14495))
         {
             state.ReportError(new ParseError(ParseErrorLevel.Error,
                 QuaneniaSoftware.Products.Text.LLParser.SR.GetString(
                     QuaneniaSoftware.Products.Text.LLParser.SRName.ParseErrorExpectedToken,
-                    Module1.a("", 14495)), state.TokenReader.Token.PositionRange));
+                    Module1.DecodeString("", 14495)), state.TokenReader.Token.PositionRange));
         }
     }
 
@@ -147,13 +147,13 @@ public partial class CSharpGrammar : DotNetGrammarBase
                 ParameterModifiers.Extension)
             {
                 if (parameterDeclaration.Type != null)
-                    DotNetGrammarBase.a(state, ParseErrorLevel.Error,
+                    DotNetGrammarBase.ReportError(state, ParseErrorLevel.Error,
                         SR.GetString(SRName.CSharpParseErrorExtensionParameterModifierOrder),
                         parameterDeclaration.Type);
             }
             else if (parameterArrayDeclaration != null && parameterArrayDeclaration.Type != null)
             {
-                DotNetGrammarBase.a(state, ParseErrorLevel.Error,
+                DotNetGrammarBase.ReportError(state, ParseErrorLevel.Error,
                     SR.GetString(SRName.CSharpParseErrorParameterArrayOrder),
                     parameterArrayDeclaration.Type);
             }
@@ -172,8 +172,8 @@ public partial class CSharpGrammar : DotNetGrammarBase
         var value = astNodeMatch.Node.Value;
         if (value != null)
         {
-            if (value == Module1.a("", 24013)) return;
-            if (value == Module1.a("", 23737)) return;
+            if (value == Module1.DecodeString("", 24013)) return;
+            if (value == Module1.DecodeString("", 23737)) return;
         }
 
         state.ReportError(new ParseError(ParseErrorLevel.Error,
@@ -197,15 +197,15 @@ public partial class CSharpGrammar : DotNetGrammarBase
             {
                 var node = astNodeEnumerator.Current;
                 string value;
-                if ((value = node.Value) != null && value == Module1.a("", 11))
+                if ((value = node.Value) != null && value == Module1.DecodeString("", 11))
                     continue;
                 int? startOffset = node.StartOffset;
                 if (startOffset == null) continue;
                 var endOffset = node.EndOffset;
                 if (endOffset == null) continue;
-                DotNetGrammarBase.a(state, ParseErrorLevel.Error,
+                DotNetGrammarBase.ReportError(state, ParseErrorLevel.Error,
                     SR.GetString(SRName.CSharpParseErrorIncompleteGenericArgument,
-                        u.b(node.Value)), node);
+                        IdentifierTextHelper.Normalize(node.Value)), node);
             }
         }
         finally

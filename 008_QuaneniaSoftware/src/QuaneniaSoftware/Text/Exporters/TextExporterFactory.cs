@@ -10,30 +10,23 @@ namespace QuaneniaSoftware.Text.Exporters {
 
 		private IHighlightingStyleRegistry highlightingStyleRegistry;
 
-		/// <summary>
-		/// Creates the HTML clipboard exporter; set by the exporters' part of the assembly, and left unset while
-		/// the exporters are not in the build (the copy then carries plain text only).
-		/// </summary>
-		internal static Func<IHighlightingStyleRegistry, ITextExporter> HtmlClipboardExporterCreator;
-
-		/// <summary>Creates the RTF exporter; see <see cref="HtmlClipboardExporterCreator"/>.</summary>
-		internal static Func<IHighlightingStyleRegistry, ITextExporter> RtfExporterCreator;
-
 		/// <summary>Initializes the factory for a registry (<see langword="null"/> for the ambient one).</summary>
 		public TextExporterFactory(IHighlightingStyleRegistry highlightingStyleRegistry) {
 			this.highlightingStyleRegistry = highlightingStyleRegistry ?? AmbientHighlightingStyleRegistry.Instance;
 		}
 
-		/// <summary>Returns an exporter of HTML in the clipboard's HTML format, or <see langword="null"/> when none is available.</summary>
+		/// <summary>Returns an exporter of HTML in the clipboard's HTML format.</summary>
 		public ITextExporter CreateHtmlClipboard() {
-			Func<IHighlightingStyleRegistry, ITextExporter> creator = HtmlClipboardExporterCreator;
-			return (creator != null ? creator(highlightingStyleRegistry) : null);
+			HtmlClipboardExporter exporter = new HtmlClipboardExporter();
+			exporter.SetHighlightingStyleRegistry(highlightingStyleRegistry);
+			return exporter;
 		}
 
-		/// <summary>Returns an exporter of RTF, or <see langword="null"/> when none is available.</summary>
+		/// <summary>Returns an exporter of RTF.</summary>
 		public ITextExporter CreateRtf() {
-			Func<IHighlightingStyleRegistry, ITextExporter> creator = RtfExporterCreator;
-			return (creator != null ? creator(highlightingStyleRegistry) : null);
+			SyntaxRtfExporter exporter = new SyntaxRtfExporter();
+			exporter.SetHighlightingStyleRegistry(highlightingStyleRegistry);
+			return exporter;
 		}
 	}
 }

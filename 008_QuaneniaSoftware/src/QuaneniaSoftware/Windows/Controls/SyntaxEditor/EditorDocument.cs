@@ -12,7 +12,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		private WhitespaceTrimModes whitespaceTrimModes;
 
 		/// <summary>Initializes an empty document.</summary>
-		public EditorDocument() {}
+		public EditorDocument() {
+			outliningManager = new QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining.Implementation.OutliningManager(this);
+		}
 
 		public IOutliningManager OutliningManager {
 			get { return outliningManager; }

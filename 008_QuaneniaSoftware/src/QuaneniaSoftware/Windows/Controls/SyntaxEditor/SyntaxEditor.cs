@@ -9,6 +9,7 @@ using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Utility;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives;
 
@@ -34,6 +35,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		private int pasteDepth;
 		private bool isOverwriteMode;
 		private PrintSettings printSettings = new PrintSettings();
+		private SessionManager intelliPrompt;
 
 		/// <summary>The commands of the edit actions, keyed by action type.</summary>
 		private static readonly Dictionary<Type, RoutedUICommand> editActionCommands = new Dictionary<Type, RoutedUICommand>();
@@ -60,6 +62,10 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		public static readonly DependencyProperty HorizontalSplitPercentageProperty = DependencyProperty.Register("HorizontalSplitPercentage", typeof(double), typeof(SyntaxEditor), new FrameworkPropertyMetadata(0.0, OnHorizontalSplitPercentagePropertyChanged));
 		public static readonly DependencyProperty IsBlockSelectionEnabledProperty = DependencyProperty.Register("IsBlockSelectionEnabled", typeof(bool), typeof(SyntaxEditor), new FrameworkPropertyMetadata(true));
 		public static readonly DependencyProperty IsCollapsibleRegionHighlightingEnabledProperty = DependencyProperty.Register("IsCollapsibleRegionHighlightingEnabled", typeof(bool), typeof(SyntaxEditor), new FrameworkPropertyMetadata(true));
+		public static readonly DependencyProperty IsIndicatorMarginVisibleProperty = DependencyProperty.Register("IsIndicatorMarginVisible", typeof(bool), typeof(SyntaxEditor), new FrameworkPropertyMetadata(false, OnMarginVisibilityPropertyChanged));
+		public static readonly DependencyProperty IsLineNumberMarginVisibleProperty = DependencyProperty.Register("IsLineNumberMarginVisible", typeof(bool), typeof(SyntaxEditor), new FrameworkPropertyMetadata(false, OnMarginVisibilityPropertyChanged));
+		public static readonly DependencyProperty IsOutliningMarginVisibleProperty = DependencyProperty.Register("IsOutliningMarginVisible", typeof(bool), typeof(SyntaxEditor), new FrameworkPropertyMetadata(true, OnMarginVisibilityPropertyChanged));
+		public static readonly DependencyProperty IsRulerMarginVisibleProperty = DependencyProperty.Register("IsRulerMarginVisible", typeof(bool), typeof(SyntaxEditor), new FrameworkPropertyMetadata(false, OnMarginVisibilityPropertyChanged));
 		public static readonly DependencyProperty IsVirtualSpaceAtLineEndEnabledProperty = DependencyProperty.Register("IsVirtualSpaceAtLineEndEnabled", typeof(bool), typeof(SyntaxEditor), new FrameworkPropertyMetadata(false));
 		public static readonly DependencyProperty IsWhitespaceVisibleProperty = DependencyProperty.Register("IsWhitespaceVisible", typeof(bool), typeof(SyntaxEditor), new FrameworkPropertyMetadata(false, OnDisplayPropertyChanged));
 		public static readonly DependencyProperty IsWordWrapEnabledProperty = DependencyProperty.Register("IsWordWrapEnabled", typeof(bool), typeof(SyntaxEditor), new FrameworkPropertyMetadata(false, OnDisplayPropertyChanged));
@@ -79,6 +85,35 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 			FontSizeProperty.OverrideMetadata(typeof(SyntaxEditor), new FrameworkPropertyMetadata(13.0, OnFontPropertyChanged));
 			ForegroundProperty.OverrideMetadata(typeof(SyntaxEditor), new FrameworkPropertyMetadata(Brushes.Black, OnFontPropertyChanged));
 			SyntaxEditorKeyBindings.Register();
+			CommandManager.RegisterClassCommandBinding(typeof(SyntaxEditor), new CommandBinding(ApplicationCommands.Print, OnPrintCommandExecuted));
+		}
+
+		private static void OnPrintCommandExecuted(object sender, ExecutedRoutedEventArgs e) {
+			((SyntaxEditor)sender).Print();
+			e.Handled = true;
+		}
+
+		/// <summary>Asks for a printer and prints the document, each page laid out with the printer margins.</summary>
+		public void Print() {
+			System.Windows.Controls.PrintDialog dialog = new System.Windows.Controls.PrintDialog();
+			if (dialog.ShowDialog() != true)
+				return;
+			this.Print(dialog);
+		}
+
+		/// <summary>Prints the document on the printer a dialog chose.</summary>
+		public void Print(System.Windows.Controls.PrintDialog dialog) {
+			if (dialog == null)
+				throw new ArgumentNullException("dialog");
+			if (this.Document == null)
+				return;
+			Size pageSize = new Size(dialog.PrintableAreaWidth, dialog.PrintableAreaHeight);
+			dialog.PrintDocument(this.CreateDocumentPaginator(pageSize), this.PrintSettings.DocumentTitle ?? string.Empty);
+		}
+
+		/// <summary>Returns a paginator that splits the document into pages of a size.</summary>
+		public System.Windows.Documents.DocumentPaginator CreateDocumentPaginator(Size pageSize) {
+			return new EditorDocumentPaginator(this, pageSize, new QuaneniaSoftware.Windows.Controls.SyntaxEditor.Margins.Implementation.DefaultPrinterViewMarginFactory());
 		}
 
 		/// <summary>Initializes the editor with an empty document.</summary>
@@ -102,6 +137,10 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		public bool CanSplitVertically { get { return (bool)GetValue(CanSplitVerticallyProperty); } set { SetValue(CanSplitVerticallyProperty, value); } }
 		public bool IsBlockSelectionEnabled { get { return (bool)GetValue(IsBlockSelectionEnabledProperty); } set { SetValue(IsBlockSelectionEnabledProperty, value); } }
 		public bool IsCollapsibleRegionHighlightingEnabled { get { return (bool)GetValue(IsCollapsibleRegionHighlightingEnabledProperty); } set { SetValue(IsCollapsibleRegionHighlightingEnabledProperty, value); } }
+		public bool IsIndicatorMarginVisible { get { return (bool)GetValue(IsIndicatorMarginVisibleProperty); } set { SetValue(IsIndicatorMarginVisibleProperty, value); } }
+		public bool IsLineNumberMarginVisible { get { return (bool)GetValue(IsLineNumberMarginVisibleProperty); } set { SetValue(IsLineNumberMarginVisibleProperty, value); } }
+		public bool IsOutliningMarginVisible { get { return (bool)GetValue(IsOutliningMarginVisibleProperty); } set { SetValue(IsOutliningMarginVisibleProperty, value); } }
+		public bool IsRulerMarginVisible { get { return (bool)GetValue(IsRulerMarginVisibleProperty); } set { SetValue(IsRulerMarginVisibleProperty, value); } }
 		public bool IsVirtualSpaceAtLineEndEnabled { get { return (bool)GetValue(IsVirtualSpaceAtLineEndEnabledProperty); } set { SetValue(IsVirtualSpaceAtLineEndEnabledProperty, value); } }
 		public bool IsWhitespaceVisible { get { return (bool)GetValue(IsWhitespaceVisibleProperty); } set { SetValue(IsWhitespaceVisibleProperty, value); } }
 		public bool IsWordWrapEnabled { get { return (bool)GetValue(IsWordWrapEnabledProperty); } set { SetValue(IsWordWrapEnabledProperty, value); } }
@@ -109,6 +148,15 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		public bool SelectionCollapsesOnCopy { get { return (bool)GetValue(SelectionCollapsesOnCopyProperty); } set { SetValue(SelectionCollapsesOnCopyProperty, value); } }
 		public bool SelectionCollapsesToAnchor { get { return (bool)GetValue(SelectionCollapsesToAnchorProperty); } set { SetValue(SelectionCollapsesToAnchorProperty, value); } }
 		public Brush VisibleWhitespaceForeground { get { return (Brush)GetValue(VisibleWhitespaceForegroundProperty); } set { SetValue(VisibleWhitespaceForegroundProperty, value); } }
+
+		/// <summary>Gets the manager of the editor's open IntelliPrompt sessions.</summary>
+		public IIntelliPromptManager IntelliPrompt {
+			get {
+				if (intelliPrompt == null)
+					intelliPrompt = new SessionManager();
+				return intelliPrompt;
+			}
+		}
 
 		/// <summary>Gets or sets the document shown.</summary>
 		public IEditorDocument Document { get { return (IEditorDocument)GetValue(DocumentProperty); } set { SetValue(DocumentProperty, value); } }
@@ -442,7 +490,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		}
 
 		private static void OnDisplayPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+			if (e.Property == IsWordWrapEnabledProperty)
+				OnMarginVisibilityPropertyChanged(d, e);
 			((SyntaxEditor)d).viewManager.InvalidateAll();
+		}
+
+		private static void OnMarginVisibilityPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+			foreach (EditorView view in ((SyntaxEditor)d).viewManager.Views)
+				view.UpdateMarginVisibility();
 		}
 
 		private static void OnHighlightingStyleRegistryPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {

@@ -27,6 +27,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		private ContainerVisual textLayer = new ContainerVisual();
 		private TextViewLayerStack layerStack = new TextViewLayerStack();
 		private bool isSuspended;
+		private Rect textAreaRect = Rect.Empty;
+		private List<FrameworkElement>[] margins = new List<FrameworkElement>[] { new List<FrameworkElement>(), new List<FrameworkElement>(), new List<FrameworkElement>(), new List<FrameworkElement>() };
+		private List<UIElement> collapsedRegionAdornments = new List<UIElement>();
 
 		/// <summary>Initializes the view for an editor.</summary>
 		protected TextView(SyntaxEditor syntaxEditor) {
@@ -63,8 +66,16 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			if (collapsedRegionManager != null)
 				collapsedRegionManager.RefreshCollapsedRegions();
 			collapsedRegionManager = (document != null ? new CollapsedRegionManager(this) : null);
+			if (collapsedRegionManager != null)
+				collapsedRegionManager.RegionsChanged += this.OnCollapsedRegionsChanged;
 			firstVisiblePosition = new TextPosition(0, 0);
 			firstVisibleX = 0;
+		}
+
+		private void OnCollapsedRegionsChanged(object sender, TextSnapshotRangeEventArgs e) {
+			// Collapsing joins lines, so every cached layout may change
+			if (!isSuspended)
+				this.InvalidateRendering();
 		}
 
 		private void OnTagsChanged(object sender, TagsChangedEventArgs e) {
@@ -79,7 +90,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			ICodeDocument document = syntaxEditor.Document;
 			if (document == null)
 				throw new InvalidOperationException("The editor has no document.");
-			return new TagAggregator<T>(document);
+			return new EditorTagAggregator<T>(syntaxEditor.Document);
 		}
 
 		public ITextSnapshot CurrentSnapshot {
@@ -125,26 +136,73 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			get { return syntaxEditor; }
 		}
 
+		/// <summary>Gets the text area's bounds in the view, inside the margins.</summary>
 		public Rect TextAreaViewportBounds {
-			get { return new Rect(0, 0, Math.Max(0, this.ActualWidth), Math.Max(0, this.ActualHeight)); }
+			get { return (textAreaRect.IsEmpty ? new Rect(0, 0, Math.Max(0, this.ActualWidth), Math.Max(0, this.ActualHeight)) : textAreaRect); }
 		}
 
 		public Rect TransformFromTextArea(Rect rect) {
-			rect.Offset(-firstVisibleX, 0);
+			Rect area = this.TextAreaViewportBounds;
+			rect.Offset(area.X - firstVisibleX, area.Y);
 			return rect;
 		}
 
 		public Point TransformFromTextArea(Point point) {
-			return new Point(point.X - firstVisibleX, point.Y);
+			Rect area = this.TextAreaViewportBounds;
+			return new Point(point.X + area.X - firstVisibleX, point.Y + area.Y);
 		}
 
 		public Rect TransformToTextArea(Rect rect) {
-			rect.Offset(firstVisibleX, 0);
+			Rect area = this.TextAreaViewportBounds;
+			rect.Offset(firstVisibleX - area.X, -area.Y);
 			return rect;
 		}
 
 		public Point TransformToTextArea(Point point) {
-			return new Point(point.X + firstVisibleX, point.Y);
+			Rect area = this.TextAreaViewportBounds;
+			return new Point(point.X + firstVisibleX - area.X, point.Y - area.Y);
+		}
+
+		/// <summary>Places margin elements around the text area: index 0 left, 1 top, 2 right, 3 bottom, the first of each side outermost.</summary>
+		protected void SetMargins(IList<FrameworkElement>[] placedMargins) {
+			foreach (List<FrameworkElement> list in margins) {
+				foreach (FrameworkElement margin in list)
+					visualChildren.Remove(margin);
+				list.Clear();
+			}
+			if (placedMargins != null) {
+				for (int side = 0; side < margins.Length; side++) {
+					if ((side >= placedMargins.Length) || (placedMargins[side] == null))
+						continue;
+					foreach (FrameworkElement margin in placedMargins[side]) {
+						margins[side].Add(margin);
+						visualChildren.Add(margin);
+					}
+				}
+			}
+			this.InvalidateMeasure();
+		}
+
+		/// <summary>Shows a collapsed region adornment at the spacer of each collapsed region of the visible lines.</summary>
+		private void UpdateCollapsedRegionAdornments(List<IEditorViewLine> lines) {
+			IAdornmentLayer layer = this.GetAdornmentLayer(AdornmentLayerDefinitions.Text);
+			if (layer == null)
+				return;
+			foreach (UIElement adornment in collapsedRegionAdornments)
+				layer.RemoveAdornment(adornment);
+			collapsedRegionAdornments.Clear();
+			foreach (IEditorViewLine line in lines) {
+				foreach (TagSnapshotRange<RegionTag> tagRange in line.GetIntraTextSpacerTags<RegionTag>()) {
+					TextBounds bounds = line.GetIntraTextSpacerBounds(tagRange.Tag.Key);
+					QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives.CollapsedRegionAdornment adornment = new QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives.CollapsedRegionAdornment(tagRange);
+					QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining.OutlineNode node = tagRange.Tag.Key as QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining.OutlineNode;
+					adornment.Content = (((node != null) && (node.Definition != null) && (node.Definition.DefaultCollapsedContent != null)) ? node.Definition.DefaultCollapsedContent : "...");
+					adornment.Width = Math.Max(0, bounds.Width);
+					adornment.Height = Math.Max(0, bounds.Height);
+					layer.AddAdornment(adornment, new Point(bounds.Left, bounds.Top), this, null);
+					collapsedRegionAdornments.Add(adornment);
+				}
+			}
 		}
 
 		public TextViewLineFormattingOptions ViewLineFormattingOptions {
@@ -225,7 +283,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			List<IEditorViewLine> lines = new List<IEditorViewLine>();
 			int fullyVisibleCount = 0;
 			if ((currentSnapshot != null) && (syntaxEditor.RenderingCache != null) && !isSuspended) {
-				double height = Math.Max(this.ActualHeight, 1);
+				double height = Math.Max(this.TextAreaViewportBounds.Height, 1);
 				Rect viewport = this.TransformToTextArea(this.TextAreaViewportBounds);
 				int offset = currentSnapshot.PositionToOffset(firstVisiblePosition);
 				LineLayoutEntry entry = layoutCache.GetEntryAt(this, classificationTagAggregator, spacerTagAggregator, offset);
@@ -261,8 +319,13 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 				}
 				layoutCache.TrimIfLarge();
 			}
-			textLayer.Transform = new TranslateTransform(-firstVisibleX, 0);
+			Rect area = this.TextAreaViewportBounds;
+			textLayer.Transform = new TranslateTransform(area.X - firstVisibleX, area.Y);
+			textLayer.Clip = new RectangleGeometry(new Rect(firstVisibleX, 0, area.Width, area.Height));
+			layerStack.RenderTransform = new TranslateTransform(area.X - firstVisibleX, area.Y);
+			layerStack.Clip = new RectangleGeometry(new Rect(firstVisibleX, 0, area.Width, area.Height));
 			visibleLines = new EditorViewLineCollection(lines, fullyVisibleCount);
+			this.UpdateCollapsedRegionAdornments(lines);
 			this.OnLayoutCompleted();
 			EventHandler<TextViewTextAreaLayoutEventArgs> handler = this.TextAreaLayout;
 			if (handler != null)
@@ -377,14 +440,45 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		}
 
 		protected override Size MeasureOverride(Size availableSize) {
+			Size infinite = new Size(double.PositiveInfinity, double.PositiveInfinity);
+			foreach (List<FrameworkElement> list in margins) {
+				foreach (FrameworkElement margin in list)
+					margin.Measure(infinite);
+			}
 			layerStack.Measure(availableSize);
 			return new Size(double.IsInfinity(availableSize.Width) ? 0 : availableSize.Width, double.IsInfinity(availableSize.Height) ? 0 : availableSize.Height);
 		}
 
 		protected override Size ArrangeOverride(Size finalSize) {
-			layerStack.Arrange(new Rect(finalSize));
-			bool sizeChanged = (finalSize != this.RenderSize);
-			if (sizeChanged)
+			// Left and right margins run the full height inside the top and bottom ones; the first of a side is outermost
+			double left = 0, top = 0, right = 0, bottom = 0;
+			foreach (FrameworkElement margin in margins[1])
+				top += margin.DesiredSize.Height;
+			foreach (FrameworkElement margin in margins[3])
+				bottom += margin.DesiredSize.Height;
+			double middleHeight = Math.Max(0, finalSize.Height - top - bottom);
+			foreach (FrameworkElement margin in margins[0]) {
+				margin.Arrange(new Rect(left, top, margin.DesiredSize.Width, middleHeight));
+				left += margin.DesiredSize.Width;
+			}
+			foreach (FrameworkElement margin in margins[2]) {
+				right += margin.DesiredSize.Width;
+				margin.Arrange(new Rect(Math.Max(0, finalSize.Width - right), top, margin.DesiredSize.Width, middleHeight));
+			}
+			double y = 0;
+			foreach (FrameworkElement margin in margins[1]) {
+				margin.Arrange(new Rect(0, y, finalSize.Width, margin.DesiredSize.Height));
+				y += margin.DesiredSize.Height;
+			}
+			y = finalSize.Height;
+			foreach (FrameworkElement margin in margins[3]) {
+				y -= margin.DesiredSize.Height;
+				margin.Arrange(new Rect(0, Math.Max(0, y), finalSize.Width, margin.DesiredSize.Height));
+			}
+			Rect oldTextArea = textAreaRect;
+			textAreaRect = new Rect(left, top, Math.Max(0, finalSize.Width - left - right), middleHeight);
+			layerStack.Arrange(new Rect(textAreaRect.Size));
+			if (oldTextArea != textAreaRect)
 				this.Dispatcher.BeginInvoke(new Action(this.InvalidateRendering), System.Windows.Threading.DispatcherPriority.Render);
 			return finalSize;
 		}

@@ -5,6 +5,7 @@ using System.Windows.Input;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Searching;
 using QuaneniaSoftware.Text.Tagging;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Outlining;
 

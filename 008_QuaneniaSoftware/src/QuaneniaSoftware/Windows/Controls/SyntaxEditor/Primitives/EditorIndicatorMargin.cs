@@ -52,7 +52,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
         /// <summary>Gets the orderings of the margin.</summary>
         public virtual IEnumerable<Ordering> Orderings {
             get {
-                return new Ordering[] { new Ordering("PhysicalLineStateMarginBase", OrderPlacement.Before), new Ordering("ErrorMarginBase", OrderPlacement.Before), new Ordering("BookmarkMarginBase", OrderPlacement.Before) };
+                return new Ordering[] { new Ordering("QuaneniaSoftware.EditorLineNumberMargin", OrderPlacement.Before), new Ordering("QuaneniaSoftware.EditorOutliningMargin", OrderPlacement.Before) };
             }
         }
 

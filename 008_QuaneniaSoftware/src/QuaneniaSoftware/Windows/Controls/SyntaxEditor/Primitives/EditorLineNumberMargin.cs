@@ -66,7 +66,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
         /// <summary>Gets the orderings of the margin.</summary>
         public virtual IEnumerable<Ordering> Orderings {
             get {
-                return new Ordering[] { new Ordering("LineNumberMargin", OrderPlacement.Before), new Ordering("LineNumberMargin", OrderPlacement.Before) };
+                return new Ordering[] { new Ordering("QuaneniaSoftware.EditorOutliningMargin", OrderPlacement.Before), new Ordering("QuaneniaSoftware.EditorIndicatorMargin", OrderPlacement.After) };
             }
         }
 

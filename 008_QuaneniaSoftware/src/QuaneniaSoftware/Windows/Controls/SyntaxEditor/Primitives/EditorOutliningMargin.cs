@@ -322,7 +322,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 		private void UpdatePathData()
 		{
 			if (this.HighlightSnapshotRange != null)
-				highlightPath.Data = SpanGeometryBuilder.ForTextRanges(editorView, this.HighlightSnapshotRange.Value.TextRange);
+				highlightPath.Data = SpanGeometryBuilder.CreateRangeGeometry(editorView, editorView.CurrentSnapshot.TextRangeToPositionRange(this.HighlightSnapshotRange.Value.TranslateTo(editorView.CurrentSnapshot, TextRangeTrackingModes.Default).TextRange));
 			else
 				highlightPath.Data = null;
 		}
@@ -350,7 +350,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 		// Implementation of: QuaneniaSoftware.Text.Utility.IKeyedObject.Key
 		string IKeyedObject.Key
 		{
-			get { return "EditorOutliningMargin"; }
+			get { return "QuaneniaSoftware.EditorOutliningMargin"; }
 		}
 
 		/// <summary>

@@ -4,6 +4,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 	using QuaneniaSoftware.Text.Utility;
 	using QuaneniaSoftware.Text.Undo;
 	using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting;
+	using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 	using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Margins;
 	using System;
 	using System.Collections.Generic;

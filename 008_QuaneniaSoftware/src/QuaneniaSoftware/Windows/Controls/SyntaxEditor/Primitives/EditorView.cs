@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using QuaneniaSoftware.Text;
+using QuaneniaSoftware.Text.Utility;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Margins;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Margins.Implementation;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 
@@ -26,6 +30,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 		private bool showSelectionWhenInactive;
 		private bool isOverwriteMode;
 		private DrawingVisual caretVisual = new DrawingVisual();
+		private IEditorViewMargin[] margins = new IEditorViewMargin[0];
 
 		/// <summary>Initializes a view of an editor at a placement.</summary>
 		public EditorView(SyntaxEditor syntaxEditor, EditorViewPlacement placement) : base(syntaxEditor) {
@@ -38,6 +43,58 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			this.Cursor = Cursors.IBeam;
 			this.AddOverlayVisual(caretVisual);
 			syntaxEditor.CaretCore.AddVisibilityChangedHandler(this.OnCaretVisibilityChanged);
+			this.CreateMargins(new DefaultEditorViewMarginFactory());
+		}
+
+		/// <summary>Creates the view's margins through a factory and places them around the text area in their order.</summary>
+		private void CreateMargins(IEditorViewMarginFactory factory) {
+			IEditorViewMarginCollection created = factory.CreateMargins(this);
+			IEditorViewMargin[] sorted = new IEditorViewMargin[created.Count];
+			created.CopyTo(sorted, 0);
+			margins = OrderableHelper.Sort(sorted);
+			List<FrameworkElement>[] placed = new List<FrameworkElement>[] { new List<FrameworkElement>(), new List<FrameworkElement>(), new List<FrameworkElement>(), new List<FrameworkElement>() };
+			foreach (IEditorViewMargin margin in margins) {
+				switch (margin.Placement) {
+					case EditorViewMarginPlacement.ScrollableLeft:
+						placed[0].Add(margin.VisualElement);
+						break;
+					case EditorViewMarginPlacement.ScrollableTop:
+						placed[1].Add(margin.VisualElement);
+						break;
+					case EditorViewMarginPlacement.ScrollableRight:
+						placed[2].Insert(0, margin.VisualElement);
+						break;
+					default:
+						placed[3].Insert(0, margin.VisualElement);
+						break;
+				}
+			}
+			this.SetMargins(placed);
+			this.UpdateMarginVisibility();
+		}
+
+		/// <summary>Gets the view's margins, in their order.</summary>
+		public IEnumerable<IEditorViewMargin> Margins {
+			get { return margins; }
+		}
+
+		/// <summary>Shows the margins the editor's settings ask for.</summary>
+		internal void UpdateMarginVisibility() {
+			SyntaxEditor editor = this.SyntaxEditor;
+			foreach (IEditorViewMargin margin in margins) {
+				bool isVisible = true;
+				if (margin is EditorIndicatorMargin)
+					isVisible = editor.IsIndicatorMarginVisible;
+				else if (margin is EditorLineNumberMargin)
+					isVisible = editor.IsLineNumberMarginVisible;
+				else if (margin is EditorOutliningMargin)
+					isVisible = editor.IsOutliningMarginVisible;
+				else if (margin is EditorRulerMargin)
+					isVisible = editor.IsRulerMarginVisible;
+				else if (margin is EditorWordWrapGlyphMargin)
+					isVisible = editor.IsWordWrapEnabled;
+				margin.VisualElement.Visibility = (isVisible ? Visibility.Visible : Visibility.Collapsed);
+			}
 		}
 
 		/// <summary>Gets the view's placement.</summary>
@@ -466,6 +523,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 
 		/// <summary>Returns the view line at a point of the view, or <see langword="null"/>.</summary>
 		internal IEditorViewLine HitTestLine(Point point) {
+			point = this.TransformToTextArea(point);
 			foreach (IEditorViewLine line in this.VisibleLines) {
 				if ((point.Y >= line.Bounds.Top) && (point.Y < line.Bounds.Bottom))
 					return line;

@@ -15,6 +15,7 @@ using System.Windows.Threading;
 using QuaneniaSoftware.Products.SyntaxEditor;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation;
 using QuaneniaSoftware.Windows.Media;
@@ -476,15 +477,15 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 				if (this.itemFilter == null) {
 					this.itemFilter = new ItemFilter();
 				}
-				if (this.itemFilter.Filter(this.Session, completionItem)) return false;
+				if (!this.itemFilter.Filter(this.Session, completionItem)) return false;
 			}
 
-			if (this.Session.Filters == null) return false;
+			if (this.Session.Filters == null) return true;
 
 			// Call each active filter
 			foreach (ICompletionFilter filter in this.Session.Filters) {
 				if (filter.IsActive) {
-					if (filter.Filter(this.Session, completionItem)) return false;
+					if (!filter.Filter(this.Session, completionItem)) return false;
 				}
 			}
 

@@ -109,7 +109,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
           if (viewOrigin == null) {
             // Convert from text area coordinate space to this coordinate space
             viewOrigin = _view.TransformFromTextArea(new Point(0, 0));
-            viewOrigin = _view.VisualElement.TransformToAncestor(_presenter).Transform(viewOrigin.Value);
+            viewOrigin = _view.VisualElement.TransformToDescendant(_presenter).Transform(viewOrigin.Value);
             viewOriginBaseline = formattedText.Baseline;
           }
 

@@ -1,3 +1,4 @@
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 using QuaneniaSoftware.Windows.Media;
 using System;
 using System.Windows;

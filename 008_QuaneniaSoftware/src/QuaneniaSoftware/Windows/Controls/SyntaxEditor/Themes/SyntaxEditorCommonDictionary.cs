@@ -1,10 +1,8 @@
 using System;
-using QuaneniaSoftware.Windows.Controls.Primitives;
 using QuaneniaSoftware.Windows.Themes;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
 using System.Windows;
 using System.Windows.Controls;
-using QuaneniaSoftware.Windows.Controls.Scrolling;
 using System.Reflection;
 
 namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Themes {
@@ -372,7 +370,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Themes {
 		/// <returns>A URI object representing the location of the resource dictionary relative to this assembly.</returns>
 		public override Uri LocationUri {
 			get {
-				return new Uri(string.Format(System.Globalization.CultureInfo.InvariantCulture, "/{0};component/Themes/Office2010Black/SyntaxEditor.Office2010Black.xaml", Assembly.GetExecutingAssembly()), UriKind.Relative);
+				return new Uri(string.Format(System.Globalization.CultureInfo.InvariantCulture, "/{0};component/Themes/Office2010Black/SyntaxEditor.Office2010Black.xaml", Assembly.GetExecutingAssembly().GetName().Name), UriKind.Relative);
 			}
 		}
 

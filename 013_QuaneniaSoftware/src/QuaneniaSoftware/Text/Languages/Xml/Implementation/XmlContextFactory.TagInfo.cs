@@ -2,7 +2,6 @@ using System;
 
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Lexing;
-using QuaneniaSoftware.Text.Parsing;
 
 namespace QuaneniaSoftware.Text.Languages.Xml.Implementation;
 
@@ -18,7 +17,7 @@ public partial class XmlContextFactory
   /// </summary>
   /// <param name="reader">A reader on a token of the start tag.</param>
   /// <returns>The tag information, or <see langword="null"/> when no start tag begins before the reader.</returns>
-  /// <remarks>The reader is left on the <c>&lt;</c> that begins the tag.</remarks>
+  /// <remarks>The reader is left on the <c>&lt;</c> that begins the tag, so that the tag is not among its own ancestors.</remarks>
   private static XmlTagInfo CreateTagInfo(ITextSnapshotReader reader)
   {
     if (reader.Token == null)
@@ -103,20 +102,5 @@ public partial class XmlContextFactory
     {
       AddContextAttribute(tagInfo, attributeName, (attributeValue ?? string.Empty).Trim());
     }
-  }
-
-  /// <summary>
-  /// Returns whether the start tag of an element node ends before the offset, so that the element holds the offset in its content or end tag.
-  /// </summary>
-  private static bool IsStartTagBefore(IAstNode elementNode, int offset)
-  {
-    foreach (IAstNode child in elementNode.Children)
-    {
-      if (child.Value == ChildTagNodeValue || child.Value == TagEndNodeValue)
-      {
-        return child.StartOffset.HasValue && child.StartOffset.Value <= offset;
-      }
-    }
-    return false;
   }
 }

@@ -53,7 +53,7 @@ public partial class XmlContextFactory
     }
 
     bool startIsDefault = astNode.Value == StartTagNodeValue;
-    if (startIsDefault && astNode.HasChildren && astNode.StartOffset.HasValue && IsStartTagBefore(astNode, snapshotOffset.Offset))
+    if (startIsDefault && astNode.HasChildren && astNode.StartOffset.HasValue && astNode.StartOffset < snapshotOffset.Offset)
     {
       IAstNode tagName = astNode.Children[0];
       if (tagName.StartOffset.HasValue && tagName.EndOffset.HasValue)

@@ -169,7 +169,8 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
     /// </returns>
     private XmlSchemaElement ResolveSchemaElement(XmlSchemaElement particle) {
       if (particle != null && particle.RefName != null) {
-        XmlSchemaElement result = GetGlobalSchemaElement(particle.RefName);
+        // Read the set itself: a reference may name an abstract element, which the element listings leave out
+        XmlSchemaElement result = (_schemaSet != null ? _schemaSet.GlobalElements[particle.RefName] as XmlSchemaElement : null);
         if (result != null)
           return result;
       }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using QuaneniaSoftware.Text.Utility;
 
-namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation {
+namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt {
 
 	/// <summary>
 	/// The open IntelliPrompt sessions of an editor.

@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using QuaneniaSoftware.Text.Languages.DotNet.Ast;
+
+namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
+
+	/// <summary>
+	/// The body of an operator.
+	/// </summary>
+	public class OperatorBody : DotNetAstNodeBase {
+
+		private readonly List<Statement> statements = new List<Statement>();
+
+		/// <summary>Gets the statements.</summary>
+		public IList<Statement> Statements {
+			get { return statements; }
+		}
+
+		/// <summary>Gets whether there are statements.</summary>
+		public bool HasStatements {
+			get { return statements.Count > 0; }
+		}
+	}
+}
