@@ -79,7 +79,13 @@ namespace QuaneniaSoftware.Products {
 				isCustom = customStrings.TryGetValue(name, out text);
 			if (!isCustom) {
 				ResourceManager resourceManager = this.ResourceManager;
-				text = (resourceManager != null ? resourceManager.GetString(name, CultureInfo.CurrentUICulture) : null);
+				try {
+					text = (resourceManager != null ? resourceManager.GetString(name, CultureInfo.CurrentUICulture) : null);
+				}
+				catch (MissingManifestResourceException) {
+					// A resource set whose name is hidden can't be found: the lookup stays empty
+					text = null;
+				}
 			}
 			if (text == null)
 				return String.Empty;

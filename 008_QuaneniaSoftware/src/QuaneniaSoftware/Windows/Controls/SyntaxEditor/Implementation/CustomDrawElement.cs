@@ -13,11 +13,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		public event EventHandler<CustomDrawElementCustomDrawEventArgs> CustomDraw;
 
 		protected override Size MeasureOverride(Size availableSize) {
-			CustomDrawElementCustomDrawEventArgs e = new CustomDrawElementCustomDrawEventArgs(null);
-			EventHandler<CustomDrawElementCustomDrawEventArgs> handler = this.CustomDraw;
-			if (handler != null)
-				handler(this, e);
-			return new Size(Math.Max(0, e.MinWidth), 0);
+			// The margins size the element through MinWidth; drawing happens only in OnRender
+			return new Size(0, 0);
 		}
 
 		protected override void OnRender(DrawingContext drawingContext) {
