@@ -59,6 +59,14 @@ internal class CSharpOutliningSource : RangeOutliningSourceBase
 		IsImplementation = true
 	};
 
+	/// <summary>
+	/// Initializes the source with the outlining nodes of a C# AST; the reader, over the AST's snapshot, moves node starts back to their line start.
+	/// </summary>
+	internal CSharpOutliningSource(ITextBufferReader reader, IAstNode ast)
+	{
+		this.ProcessNode(reader, ast);
+	}
+
 	private void ProcessDeclaration(ITextBufferReader reader, AccessorDeclaration declaration)
 	{
 		AccessorBody body = declaration.Body;

@@ -33,20 +33,6 @@ namespace QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.ViewModels {
 		}
 
 		/// <summary>
-		/// Gets the container.
-		/// </summary>
-		public IUnityContainer Container {
-			get { return this.container; }
-		}
-
-		/// <summary>
-		/// Gets the dialog window.
-		/// </summary>
-		public TView View {
-			get { return this.view; }
-		}
-
-		/// <summary>
 		/// Shows the dialog window over the shell and waits until it closes.
 		/// </summary>
 		/// <returns><c>true</c> if the dialog was accepted; otherwise, <c>false</c> or <c>null</c>.</returns>

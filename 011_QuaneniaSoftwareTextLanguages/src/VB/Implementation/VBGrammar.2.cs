@@ -74,9 +74,9 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 				return;
 			
 			var importsStatementIds = new Dictionary<string, int>(9) {
-				{ VBLanguage.AliasKeyword, 0 }, 
-				{ VBLanguage.AttributeKeyword, 1 }, 
-				{ VBLanguage.DeclareKeyword, 2 }, 
+				{ VBLanguage.OptionKeyword, 0 }, 
+				{ VBLanguage.ImportsKeyword, 1 }, 
+				{ VBLanguage.AttributeKeyword, 2 }, 
 				{ VBLanguage.EnumKeyword, 3 }, 
 				{ VBLanguage.InterfaceKeyword, 4 }, 
 				{ VBLanguage.ModuleKeyword, 5 }, 
@@ -152,7 +152,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			if (!qualifiedName.HasIdentifiers) return;
 
 			if ((qualifiedName.Identifiers.Count < 1) || qualifiedName.Identifiers.Last<SimpleName>().HasTypeArguments) {
-				DotNetGrammarBase.AddParseError(parseRequest, ParseErrorLevel.Error, LLParserSR.GetString(LLParserSRName.ParseErrorTypeArgumentsNotAllowed, SR.GetString(SRName.VBInterfaceMemberSpecifierErrorAlias)), qualifiedName);
+				DotNetGrammarBase.ReportError(parseRequest, ParseErrorLevel.Error, LLParserSR.GetString(LLParserSRName.ParseErrorTypeArgumentsNotAllowed, SR.GetString(SRName.VBInterfaceMemberSpecifierErrorAlias)), qualifiedName);
 			}
 		}
 		#endregion

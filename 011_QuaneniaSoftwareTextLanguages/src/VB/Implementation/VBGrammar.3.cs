@@ -59,7 +59,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 
 	    private bool cy(IParserState state) {
 	        if (state.TokenReader.LookAheadToken.Id == 11003) {
-	            int nextId = state.TokenReader.GetLookAheadToken(2).Id;
+	            int nextId = IdOf(state.TokenReader.GetLookAheadToken(2));
 	            return (nextId == 11004) || (nextId == 11009);
 	        }
 	        return false;
@@ -83,15 +83,15 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	    }
 
 	    private bool cw(IParserState state) {
-	        int id = state.TokenReader.LookAheadToken.Id;
+	        int id = IdOf(state.TokenReader.LookAheadToken);
 	        if (id == 11031) {
-	            if (state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken).ToUpperInvariant() != global::Module1.a("", 2))
+	            if (state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken).ToUpperInvariant() != global::Module1.DecodeString("", 2))
 	                return false;
 	        }
 	        else if (id != 11133)
 	            return false;
 
-	        return state.TokenReader.GetLookAheadToken(2).Id == 11011;
+	        return IdOf(state.TokenReader.GetLookAheadToken(2)) == 11011;
 	    }
 
 	    private bool cv(IParserState state) {
@@ -159,7 +159,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 
 	        state.TokenReader.Push();
 	        try {
-	            while ((state.TokenReader.LookAheadToken.Id == 11001) || (state.TokenReader.LookAheadToken.Id == 11011))
+	            while ((IdOf(state.TokenReader.LookAheadToken) == 11001) || (IdOf(state.TokenReader.LookAheadToken) == 11011))
 	                state.TokenReader.Advance();
 	            return ky.CanMatch(state);
 	        }
@@ -170,7 +170,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 
 	    private bool ct(IParserState state) {
 	        if (state.TokenReader.AreNext(11022, 11186))
-	            return state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken) == global::Module1.a("", 19);
+	            return state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken) == global::Module1.DecodeString("", 19);
 	        return false;
 	    }
 
@@ -219,13 +219,13 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	    }
 
 	    private static bool a(IParserState state, int tokenId) {
-	        int id = state.TokenReader.LookAheadToken.Id;
+	        int id = IdOf(state.TokenReader.LookAheadToken);
 	        if ((id != 11001) && (id != 11011))
 	            return state.TokenReader.AreNext(11098, tokenId);
 
 	        state.TokenReader.Push();
 	        try {
-	            while ((state.TokenReader.LookAheadToken.Id == 11001) || (state.TokenReader.LookAheadToken.Id == 11011))
+	            while ((IdOf(state.TokenReader.LookAheadToken) == 11001) || (IdOf(state.TokenReader.LookAheadToken) == 11011))
 	                state.TokenReader.Advance();
 	            return state.TokenReader.AreNext(11098, tokenId);
 	        }
@@ -238,7 +238,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        if (state.TokenReader.LookAheadToken.Id != 11098)
 	            return false;
 
-	        int nextId = state.TokenReader.GetLookAheadToken(2).Id;
+	        int nextId = IdOf(state.TokenReader.GetLookAheadToken(2));
 	        return (nextId == -1) || (nextId == 11001) || (nextId == 11011);
 	    }
 
@@ -246,9 +246,9 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        IToken lookAheadToken = state.TokenReader.LookAheadToken;
 	        int id = lookAheadToken.Id;
 	        if (id == 11022)
-	            return state.TokenReader.GetTokenText(lookAheadToken) == global::Module1.a("", 4);
+	            return state.TokenReader.GetTokenText(lookAheadToken) == global::Module1.DecodeString("", 4);
 	        if (id == 11208)
-	            return state.TokenReader.GetTokenText(state.TokenReader.GetLookAheadToken(2)) == global::Module1.a("", 4);
+	            return state.TokenReader.GetTokenText(state.TokenReader.GetLookAheadToken(2)) == global::Module1.DecodeString("", 4);
 	        return false;
 	    }
 
@@ -260,7 +260,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        reader.Push();
 	        try {
 	            reader.Advance();
-	            int id = reader.LookAheadToken.Id;
+	            int id = IdOf(reader.LookAheadToken);
 	            return (id == 11057) || (id == 11213);
 	        }
 	        finally {
@@ -292,7 +292,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 
 	    private bool cn(IParserState state) {
 	        if (state.TokenReader.AreNext(11031, 11010))
-	            return string.Compare(state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken), global::Module1.a("", 14), StringComparison.OrdinalIgnoreCase) == 0;
+	            return string.Compare(state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken), global::Module1.DecodeString("", 14), StringComparison.OrdinalIgnoreCase) == 0;
 	        return false;
 	    }
 
@@ -314,14 +314,14 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	    private bool cm(IParserState state) {
 	        if ((state.TokenReader.LookAheadToken.Id != 11022) && (!kv.CanMatch(state)))
 	            return false;
-	        return state.TokenReader.GetLookAheadToken(2).Id == 11011;
+	        return IdOf(state.TokenReader.GetLookAheadToken(2)) == 11011;
 	    }
 
 	    private bool cl(IParserState state) {
 	        if (state.TokenReader.LookAheadToken.Id != 11184)
 	            return false;
 
-	        int nextId = state.TokenReader.GetLookAheadToken(2).Id;
+	        int nextId = IdOf(state.TokenReader.GetLookAheadToken(2));
 	        return (nextId != 11001) && (nextId != 11011);
 	    }
 

@@ -31,7 +31,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return MatchIfNextToken(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextToken11130(IParserState state)
@@ -40,7 +40,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = true;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11130;
-			return MatchIfNextToken(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool IsNextToken11097Or11096And11117(IParserState parserState)
@@ -58,17 +58,17 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 
 		private static bool IsCurrentToken11109(IParserState parserState)
 		{
-			return IsCurrentLexicalTokenId(parserState, 11109);
+			return a(parserState, 11109);
 		}
 
 		private static bool IsCurrentToken11160(IParserState parserState)
 		{
-			return IsCurrentLexicalTokenId(parserState, 11160);
+			return a(parserState, 11160);
 		}
 
 		private static bool IsCurrentToken11182(IParserState parserState)
 		{
-			return IsCurrentLexicalTokenId(parserState, 11182);
+			return a(parserState, 11182);
 		}
 
 		private bool MatchIfNextToken11098Second(IParserState state)
@@ -77,7 +77,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return MatchIfNextToken(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextToken11141(IParserState state)
@@ -86,7 +86,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = true;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11141;
-			return MatchIfNextToken(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool IsNotNextToken11034(IParserState parserState)
@@ -109,7 +109,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return MatchIfNextToken(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool CanMatchKv(IParserState parserState)
@@ -132,7 +132,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return MatchIfNextToken(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextToken11098Fifth(IParserState state)
@@ -141,7 +141,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return MatchIfNextToken(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool IsNextToken11029Or11001And11029(IParserState parserState)
@@ -172,7 +172,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return MatchIfNextToken(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextTokens11098Or11064Or11106(IParserState state)
@@ -183,7 +183,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			expectedTokenIds[0] = 11098;
 			expectedTokenIds[1] = 11064;
 			expectedTokenIds[2] = 11106;
-			return MatchIfNextToken(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool AreNextTokens11003And11147First(IParserState parserState)
@@ -208,7 +208,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 		{
 			if (this.kw.CanMatch(parserState))
 			{
-				return (parserState.TokenReader.GetLookAheadToken(2).Id == 11012);
+				return (IdOf(parserState.TokenReader.GetLookAheadToken(2)) == 11012);
 			}
 			return false;
 		}

@@ -15,9 +15,9 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	public partial class VBGrammar : DotNetGrammarBase {
 		private partial class d : ParentTreeConstructionNodeBase {
 			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
-				ParameterDeclaration parameterDeclaration = a.CreateNode(matches) as ParameterDeclaration;
+				ParameterDeclaration parameterDeclaration = childNode.CreateNode(matches) as ParameterDeclaration;
 				if (parameterDeclaration != null) {
-					IAstNode astNode = b.CreateNode(matches);
+					IAstNode astNode = genericListNode.CreateNode(matches);
 					if (astNode != null && astNode.HasChildren && astNode.Children.Count > 0) {
 						parameterDeclaration.Name = (astNode.Children[0] as SimpleName);
 						if (astNode.Children.Count > 1) {

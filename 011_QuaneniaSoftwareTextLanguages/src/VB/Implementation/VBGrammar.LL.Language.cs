@@ -33,7 +33,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
           blockEnds.Insert(0, new Int32[] { endTokenId.Value });
       }
 
-      NonTerminal[] nonTerminals = DotNetGrammarBase.a(state, nonTerminalKeys);
+      NonTerminal[] nonTerminals = DotNetGrammarBase.GetNonTerminals(state, nonTerminalKeys);
 
       while (!state.TokenReader.IsAtEnd)
       {
@@ -46,6 +46,8 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
               blockEnds.RemoveAt(0);
               if (blockEnds.Count == 0)
                 return true;
+              // The End of a nested block is skipped with its keyword, which would otherwise open the block again
+              state.TokenReader.Advance();
             }
             else if (state.TokenReader.LookAheadToken.Id == 11098)
             {
@@ -93,6 +95,13 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
                 break;
             }
           }
+        }
+        else if ((state.TokenReader.LookAheadToken.Id == 11001) || (state.TokenReader.LookAheadToken.Id == 11011))
+        {
+          // Without a block to skip, the statement end stops the skip unless a named non-terminal is to be found
+          waitForStatementEnd = false;
+          if (nonTerminals.Length == 0)
+            return true;
         }
 
         if (!waitForStatementEnd)

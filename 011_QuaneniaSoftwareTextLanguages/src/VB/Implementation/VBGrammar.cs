@@ -21,7 +21,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported10(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11123, false, 19.ToString());
+            SkipToBlockEnd(state, 11098, 11123, false, 19.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -32,7 +32,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported20(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11133, false, 9.ToString());
+            SkipToBlockEnd(state, 11098, 11133, false, 9.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -43,7 +43,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported30(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11138, false, 15.ToString(), 15.ToString());
+            SkipToBlockEnd(state, 11098, 11138, false, 15.ToString(), 15.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -54,7 +54,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported40(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11149, true, 12.ToString());
+            SkipToBlockEnd(state, 11098, 11149, true, 12.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -65,7 +65,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported50(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11160, false, 18.ToString());
+            SkipToBlockEnd(state, 11098, 11160, false, 18.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -76,7 +76,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported60(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11163, true, 5.ToString());
+            SkipToBlockEnd(state, 11098, 11163, true, 5.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -87,7 +87,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported70(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11167, true, 5.ToString());
+            SkipToBlockEnd(state, 11098, 11167, true, 5.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -98,7 +98,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported80(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11171, true, 1.ToString(), 1.ToString());
+            SkipToBlockEnd(state, 11098, 11171, true, 1.ToString(), 1.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -109,7 +109,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported90(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11172, true, 9.ToString());
+            SkipToBlockEnd(state, 11098, 11172, true, 9.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -120,7 +120,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported100(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11181, false, 14.ToString());
+            SkipToBlockEnd(state, 11098, 11181, false, 14.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -131,7 +131,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported110(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11182, true, 9.ToString());
+            SkipToBlockEnd(state, 11098, 11182, true, 9.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -142,7 +142,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported120(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11183, true, 14.ToString());
+            SkipToBlockEnd(state, 11098, 11183, true, 14.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -153,7 +153,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported130(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11188, true, 9.ToString(), 9.ToString(), 9.ToString());
+            SkipToBlockEnd(state, 11098, 11188, true, 9.ToString(), 9.ToString(), 9.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -164,7 +164,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported140(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11195, true, 3.ToString());
+            SkipToBlockEnd(state, 11098, 11195, true, 3.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -175,7 +175,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported150(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11199, true, 7.ToString());
+            SkipToBlockEnd(state, 11098, 11199, true, 7.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -186,7 +186,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported160(IParserState state)
         {
-            this.ReportParseError(state, 11098, 11201, true, 5.ToString());
+            SkipToBlockEnd(state, 11098, 11201, true, 5.ToString());
             return ParserErrorResults.Continue;
         }
 
@@ -197,7 +197,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         /// <returns>An <see cref="IParserErrorResult"/> representing the result.</returns>
         private IParserErrorResult ProcessNoMatchReported170(IParserState state)
         {
-            this.ReportParseError(state, null, null, false, 3.ToString(), 3.ToString(), 3.ToString(), 3.ToString(), 3.ToString());
+            SkipToBlockEnd(state, null, null, false, 3.ToString(), 3.ToString(), 3.ToString(), 3.ToString(), 3.ToString());
             return ParserErrorResults.Continue;
         }
 

@@ -24,6 +24,8 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 		private const int FirstDirectiveTokenId = 11229;
 		private const int LastDirectiveTokenId = 11239;
 
+		private IToken pendingToken;
+
 		/// <summary>
 		/// Initializes a new instance of the <see cref="VBTokenReader"/> class.
 		/// </summary>
@@ -32,36 +34,13 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 		}
 
 		private void ConsumeToLineTerminator() {
-			// Stays int.MinValue unless only spacing precedes a line terminator.
-			int terminatorOffset = int.MinValue;
-			this.Push();
-			try {
-				while (!base.IsAtEnd) {
-					base.Advance();
-					IToken lookAhead = base.LookAheadToken;
-					if (lookAhead == null)
-						return;
-					if (lookAhead.Id == LineTerminatorTokenId) {
-						terminatorOffset = lookAhead.StartOffset;
-						break;
-					}
-					if (lookAhead.Id != WhitespaceTokenId)
-						return;
-				}
-			}
-			finally {
-				// Pop runs on every exit, so an early return leaves the reader where it started
-				// and consumes nothing.
-				this.Pop();
-			}
-
-			if (terminatorOffset != int.MinValue) {
-				// Only the spacing is consumed, so the line terminator becomes the next token;
-				// e.g. with the terminator at offset 40, advance stops once the look-ahead starts
-				// at 40.
-				while (base.LookAheadToken.StartOffset < terminatorOffset)
-					base.Advance();
-			}
+			// Reads on from the lexer, not from the parser's look-ahead buffer: spacing up to a line terminator is
+			// consumed with the terminator (an implicit continuation); any other token is kept for the next read.
+			IToken lookAhead = base.GetNextToken();
+			while ((lookAhead != null) && (lookAhead.Id == WhitespaceTokenId))
+				lookAhead = base.GetNextToken();
+			if ((lookAhead != null) && (lookAhead.Id != LineTerminatorTokenId))
+				pendingToken = lookAhead;
 		}
 
 		private void ConsumeToEndOfLogicalLine() {
@@ -91,7 +70,8 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 		/// </summary>
 		/// <returns>An <see cref="IToken"/> instance representing the token or null if there are no more tokens.</returns>
 		protected override IToken GetNextToken() {
-			IToken token = base.GetNextToken();
+			IToken token = this.pendingToken ?? base.GetNextToken();
+			this.pendingToken = null;
 			while (!base.IsAtEnd) {
 				int id = token.Id;
 

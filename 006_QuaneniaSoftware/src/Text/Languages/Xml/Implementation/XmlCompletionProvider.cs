@@ -202,7 +202,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 				if ((namespacePrefix == null) && 
 					(!string.IsNullOrEmpty(schemaElement.QualifiedName.Namespace)) && 
 					(schemaElement.QualifiedName.Namespace != currentNamespace))
-					postTextCaptureText = @" xmlns:" + schemaElement.QualifiedName.Namespace + "=\"\"";
+					postTextCaptureText = @" xmlns=""" + schemaElement.QualifiedName.Namespace + "\"";
 				else
 					postTextCaptureText = string.Empty;
 
@@ -232,7 +232,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 				new CommonImageSourceProvider(CommonImage.XmlComment),
 				new CommentContentProvider(xmlContext.SchemaResolver),
 				currentTagPrefix + "!-- ",
-				" "
+				" -->"
 			);
 		}
 		
@@ -249,7 +249,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 				new CommonImageSourceProvider(CommonImage.XmlCData),
 				new CDataContentProvider(xmlContext.SchemaResolver),
 				currentTagPrefix + @"![CDATA[",
-				@"]"
+				@"]]>"
 			);
 		}
 
@@ -394,7 +394,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 
 					if (context.Type == XmlContextType.Default) {
 						// Element names in a value need an open tag
-						tagPrefix = "&lt;";
+						tagPrefix = "<";
 						session.AllowedCharacters.Add('<');
 					}
 
@@ -471,7 +471,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 					if ((xmlContext != null) &&
 						(xmlContext.Type == XmlContextType.StartTagAttributeName)) {
 						// Cancel if nothing is fully selected
-						if ((this.Selection == null) || (this.Selection.State != CompletionSelectionState.Selected)) {
+						if ((this.Selection == null) || (this.Selection.State != CompletionSelectionState.Full)) {
 							this.Cancel();
 							return;
 						}

@@ -89,6 +89,12 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		/// <summary>Gets the selection.</summary>
 		IEditorViewSelection Selection { get; }
 
+		/// <summary>Returns a reader of the current snapshot placed at the caret.</summary>
+		ITextSnapshotReader GetReader();
+
+		/// <summary>Gets the view's IntelliPrompt requests.</summary>
+		QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.IEditorViewIntelliPrompt IntelliPrompt { get; }
+
 		/// <summary>Starts a mouse selection from a button press.</summary>
 		void StartMouseSelection(MouseButtonEventArgs e);
 

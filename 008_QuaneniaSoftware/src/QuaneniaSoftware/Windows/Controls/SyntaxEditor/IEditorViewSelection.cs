@@ -88,6 +88,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 		/// <summary>Gets the selection as a snapshot range.</summary>
 		TextSnapshotRange SnapshotRange { get; }
 
+		/// <summary>Gets the caret end of the selection as a snapshot offset.</summary>
+		TextSnapshotOffset EndSnapshotOffset { get; }
+
 		/// <summary>Gets or sets the anchor offset; setting it collapses the selection there.</summary>
 		int StartOffset { get; set; }
 

@@ -13,6 +13,16 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 	public class VBSyntaxLanguage : DotNetSyntaxLanguageBase, IEditorDocumentTextChangeEventSink
 	{
 
+		/// <summary>
+		/// Initializes the language with the VB lexer, parser and example text; the base registers it as its own text change sink.
+		/// </summary>
+		public VBSyntaxLanguage() : base("VB")
+		{
+			this.RegisterService<QuaneniaSoftware.Text.Lexing.ILexer>(new VBLexer());
+			this.RegisterService<QuaneniaSoftware.Text.Parsing.IParser>(new VBParser());
+			this.RegisterService<IExampleTextProvider>(new VBExampleTextProvider());
+		}
+
 		#region IEditorDocumentTextChangeEventSink Implementation
 
 		/// <summary>

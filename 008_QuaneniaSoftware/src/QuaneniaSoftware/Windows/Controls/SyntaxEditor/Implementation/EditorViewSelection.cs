@@ -268,6 +268,10 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			get { return new TextSnapshotRange(this.Snapshot, this.FirstOffset, this.LastOffset); }
 		}
 
+		public TextSnapshotOffset EndSnapshotOffset {
+			get { return new TextSnapshotOffset(this.Snapshot, this.EndOffset); }
+		}
+
 		public int StartOffset {
 			get { return view.PositionToOffset(anchor); }
 			set {

@@ -31,11 +31,13 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 		private bool isOverwriteMode;
 		private DrawingVisual caretVisual = new DrawingVisual();
 		private IEditorViewMargin[] margins = new IEditorViewMargin[0];
+		private QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation.EditorViewIntelliPrompt intelliPrompt;
 
 		/// <summary>Initializes a view of an editor at a placement.</summary>
 		public EditorView(SyntaxEditor syntaxEditor, EditorViewPlacement placement) : base(syntaxEditor) {
 			this.placement = placement;
 			selection = new EditorViewSelection(this);
+			intelliPrompt = new QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation.EditorViewIntelliPrompt(this);
 			selection.SelectionChanged += this.OnSelectionChanged;
 			positionFinder = new EditorViewPositionFinder(this);
 			scroller = new EditorViewScroller(this);
@@ -385,6 +387,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 
 		public IEditorViewSelection Selection {
 			get { return selection; }
+		}
+
+		public ITextSnapshotReader GetReader() {
+			return this.CurrentSnapshot.GetReader(selection.EndOffset);
+		}
+
+		public QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.IEditorViewIntelliPrompt IntelliPrompt {
+			get { return intelliPrompt; }
 		}
 
 		IEditorViewLineCollection IEditorView.VisibleViewLines {
