@@ -557,7 +557,11 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 
 		/// <summary>Restarts the caret blink timer; called by the caret when it is reset.</summary>
 		private void OnCaretBlinkReset(object sender, EventArgs e) {
-			caretTimer.Start(0, caret.BlinkInterval);
+			// A blink interval of 0 keeps the caret shown: no timer then
+			if (caret.BlinkInterval > 0)
+				caretTimer.Start(0, caret.BlinkInterval);
+			else
+				caretTimer.Stop(0);
 		}
 
 		private void OnCaretTimerTick(UniversalTimer timer, int id) {

@@ -282,7 +282,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			textLayer.Children.Clear();
 			List<IEditorViewLine> lines = new List<IEditorViewLine>();
 			int fullyVisibleCount = 0;
-			if ((currentSnapshot != null) && (syntaxEditor.RenderingCache != null) && !isSuspended) {
+			// A detached view (its tag aggregators released) lays out nothing
+			if ((currentSnapshot != null) && (spacerTagAggregator != null) && (syntaxEditor.RenderingCache != null) && !isSuspended) {
 				double height = Math.Max(this.TextAreaViewportBounds.Height, 1);
 				Rect viewport = this.TransformToTextArea(this.TextAreaViewportBounds);
 				int offset = currentSnapshot.PositionToOffset(firstVisiblePosition);
@@ -361,7 +362,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 
 		/// <summary>Moves the view to a new snapshot of its document.</summary>
 		internal void ApplySnapshot(ITextSnapshot snapshot, ITextChange change) {
-			if ((snapshot == null) || (snapshot == currentSnapshot))
+			// A change queued before a later one (or before a document switch) brings an older snapshot: keep the current one
+			if ((snapshot == null) || (snapshot == currentSnapshot) || ((currentSnapshot != null) && ((snapshot.Document != currentSnapshot.Document) || (snapshot.Version < currentSnapshot.Version))))
 				return;
 			ITextSnapshot oldSnapshot = currentSnapshot;
 			int firstOffset = (oldSnapshot != null ? oldSnapshot.PositionToOffset(firstVisiblePosition) : 0);

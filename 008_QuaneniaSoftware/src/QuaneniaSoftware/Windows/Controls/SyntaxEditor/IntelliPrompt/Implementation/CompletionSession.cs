@@ -158,6 +158,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implement
 				manager.CloseSessions(this.SessionType);
 			isOpen = true;
 			manager.Sessions.Add(this);
+			// The manager closes the session at once when the focus is outside the editor
+			if (!isOpen)
+				return;
 
 			// Show the list
 			list = new IntelliPromptCompletionList(this);
