@@ -77,9 +77,9 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid
 			const string errorResources = "";
 
 			int lastIndex = this.Count;
-			if ((oldIndex < 0) || (oldIndex > lastIndex))
+			if ((oldIndex < 0) || (oldIndex >= lastIndex))
 				throw new ArgumentOutOfRangeException(LocalizedStrings.GetString(errorResources, 1));
-			if ((newIndex < 0) || (newIndex > lastIndex))
+			if ((newIndex < 0) || (newIndex >= lastIndex))
 				throw new ArgumentOutOfRangeException(LocalizedStrings.GetString(errorResources, 2));
 
 			// Nothing to move if the indexes are the same

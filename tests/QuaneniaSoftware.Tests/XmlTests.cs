@@ -132,6 +132,17 @@ namespace QuaneniaSoftware.Tests {
 			Assert.Equal(3, content.ElementHierarchy.Count);
 			Assert.NotNull(content.ElementHierarchy[1].AstNode);
 			Assert.Equal("</book>", content.ElementHierarchy[1].EndTagSnapshotRange.Value.Text);
+
+			// As typed in an editor, before any parse (token scan): the caret after a new "<" and after an opening quote
+			CodeDocument typedTag = CreateDocument("<library>\n  <", null);
+			Assert.Null(typedTag.ParseData);
+			IXmlContext newTag = ContextAfter(typedTag, "  <");
+			Assert.Equal(XmlContextType.StartTagName, newTag.Type);
+			Assert.Single(newTag.ElementHierarchy);
+
+			IXmlContext newValue = ContextAfter(CreateDocument("<library>\n  <book isbn=\"", null), "isbn=\"");
+			Assert.Equal(XmlContextType.StartTagAttributeValue, newValue.Type);
+			Assert.Equal("isbn", newValue.TargetAttribute.Name);
 		}
 
 		[Fact]

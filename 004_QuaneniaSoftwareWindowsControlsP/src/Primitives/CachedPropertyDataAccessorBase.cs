@@ -717,7 +717,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
         }
         finally {
           // Fire a property changed event
-          this.OnNotify(new PropertyDataAccessorChangedRoutedEventArgs(PropertyGrid.PropertyChangedEvent, this, e.RawValue, false));
+          this.OnNotify(new PropertyDataAccessorChangedRoutedEventArgs(PropertyGrid.PropertyChangedEvent, this, e.RawValue, true));
         }
       }
     }

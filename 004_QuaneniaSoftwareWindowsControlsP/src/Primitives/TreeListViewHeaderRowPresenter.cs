@@ -71,7 +71,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 
 					header = source as TreeListViewColumnHeader;
 					if (header != null) {
-						Binding isMouseOverSplitterBinding = new Binding("IsMouseOverSplitter");
+						Binding isMouseOverSplitterBinding = new Binding("IsMouseOver");
 						isMouseOverSplitterBinding.Source = splitter;
 						header.SetBinding(TreeListViewColumnHeader.IsMouseOverSplitterProperty, isMouseOverSplitterBinding);
 					}

@@ -85,7 +85,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 				columns.ArrangeColumns(finalSize.Width);
 
 				foreach (UIElement child in this.Children) {
-					TreeListViewColumn column = columns[MathHelper.Range(TreeListViewRowPresenterBase.GetColumn(child), 0, columns.Count)];
+					TreeListViewColumn column = columns[MathHelper.Range(TreeListViewRowPresenterBase.GetColumn(child), 0, columns.Count - 1)];
 					child.Arrange(new Rect(column.ArrangeOffset, 0, column.ArrangeWidth, finalSize.Height));
 				}
 			}
@@ -167,7 +167,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 
 				// Measure all cells for the row
 				foreach (UIElement child in this.Children) {
-					TreeListViewColumn column = columns[MathHelper.Range(TreeListViewRowPresenterBase.GetColumn(child), 0, columns.Count)];
+					TreeListViewColumn column = columns[MathHelper.Range(TreeListViewRowPresenterBase.GetColumn(child), 0, columns.Count - 1)];
 
 					child.Measure(
 						new Size(

@@ -67,8 +67,8 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 				else {
 
 					// restore any changes we made.
-					Data.FirstColumn.SetValue(ColumnDefinition.WidthProperty, Data.FirstColumnWidth);
-					Data.SecondColumn.SetValue(ColumnDefinition.WidthProperty, Data.SecondColumnWidth);
+					Data.FirstColumn.SetValue(TreeListViewColumn.WidthProperty, Data.FirstColumnWidth);
+					Data.SecondColumn.SetValue(TreeListViewColumn.WidthProperty, Data.SecondColumnWidth);
 				}
 
 				Data = null;
@@ -211,7 +211,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 			// for now we don't handle column span
 			if ((int)GetValue(Grid.ColumnSpanProperty) != 1) return false;
 
-			column = (int)GetValue(Grid.ColumnProperty);
+			column = TreeListViewRowPresenterBase.GetColumn(this);
 
 			switch (Data.ResizeBehavior) {
 				case GridResizeBehavior.CurrentAndNext:

@@ -103,7 +103,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives
             if ((valueEditor != null) && (valueEditor.ValueStyles != null) && (frameworkElement != null))
             {
                 foreach (var valueStyle in valueEditor.ValueStyles)
-                    frameworkElement.Resources.Add(valueStyle.Key, valueStyle.Style);
+                    frameworkElement.Resources[valueStyle.Key] = valueStyle.Style;
             }
 
             return template;

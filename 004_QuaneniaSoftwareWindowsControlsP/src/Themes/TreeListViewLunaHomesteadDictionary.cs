@@ -39,7 +39,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Themes
 		/// <value>The URI location of the dictionary.</value>
 		public override Uri LocationUri {
 			get {
-				return new Uri(string.Format(System.Globalization.CultureInfo.InvariantCulture, "/{0};component/Themes/Controls-PropertyGrid-TreeListView/Themes/Luna.Homestead/THEME/Theme.baml", System.Reflection.Assembly.GetExecutingAssembly()), UriKind.Relative);
+				return new Uri(string.Format(System.Globalization.CultureInfo.InvariantCulture, "/{0};component/Themes/Controls-PropertyGrid-TreeListView/Themes/Luna.Homestead/THEME/Theme.baml", System.Reflection.Assembly.GetExecutingAssembly().GetName().Name), UriKind.Relative);
 			}
 		}
 

@@ -52,6 +52,8 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
 
 			// Build a list of programmatic tokens that we want to force to output
 			var programmaticTokenDeclarations = new ProgrammaticTokenDeclaration[] {
+				new ProgrammaticTokenDeclaration() { Key = "MinimumId" },
+				new ProgrammaticTokenDeclaration() { Key = "MaximumId" },
 				new ProgrammaticTokenDeclaration() { Key = "None" },
 				new ProgrammaticTokenDeclaration() { Key = "SyntaxLineHasBraceMatchingContinuation", },
 				new ProgrammaticTokenDeclaration() { Key = "SyntaxLineHasClosingDocumentationTags", },

@@ -181,7 +181,7 @@ namespace QuaneniaSoftware.Text.LanguageGeneration {
     private static bool StartsWithReservedChar(string text) {
       if (string.IsNullOrEmpty(text))
         return false;
-      return ("ABCDEFGHIJKLMNOPQRSTUVWXYZ".IndexOf(char.ToUpper(text[0], CultureInfo.InvariantCulture)) != -1);
+      return ("AEIOU".IndexOf(char.ToUpper(text[0], CultureInfo.InvariantCulture)) != -1);
     }
 
     /// <summary>

@@ -340,7 +340,7 @@ public partial class XmlContextFactory
       case 3:
       case 4:
       case 6:
-        context.Type2 = XmlContextType.Default;
+        context.Type2 = (reader.Token.Id == 6 && context.SnapshotOffset.Offset == reader.Token.EndOffset ? XmlContextType.StartTagName : XmlContextType.Default);
         context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
         return attributeName;
 
@@ -432,6 +432,14 @@ public partial class XmlContextFactory
             break;
         }
         return attributeName;
+
+      case 12:
+        if (context.SnapshotOffset.Offset != reader.Token.EndOffset)
+        {
+          return attributeName;
+        }
+        context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
+        goto case 11;
 
       case 11:
       case 13:
