@@ -37,7 +37,8 @@ internal class DebuggableTokenReader: MarshalByRefObject, ITokenReader
 	
 	public IToken GetLookAheadToken(int count)
 	{
-		return new DebuggableToken(this._reader.GetLookAheadToken(count));
+		var token = this._reader.GetLookAheadToken(count);
+		return (token == null ? null : new DebuggableToken(token));
 	}
 	
 	public string GetTokenText(IToken token)

@@ -244,13 +244,14 @@ namespace QuaneniaSoftware.Tests {
 					+ " matches=" + string.Join(",", state.Matches.Select(match => match.Label + ":" + match.Node.Value))
 					+ " next=" + state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken)
 					+ " terms=" + state.TermStack.Count
-					+ " canMatch=" + state.IsBreakForCanMatch);
+					+ " canMatch=" + state.IsBreakForCanMatch
+					+ " beyondEnd=" + (state.TokenReader.GetLookAheadToken(9) == null));
 			};
 			ILLParseData data = Parse(parser, "x = 1;\ny = 2;");
 
 			Assert.Equal(new string[] {
-				"Expression/Statement/Program matches=name:x,:= next=1 terms=7 canMatch=False",
-				"Expression/Statement/Program matches=name:y,:= next=2 terms=7 canMatch=False",
+				"Expression/Statement/Program matches=name:x,:= next=1 terms=7 canMatch=False beyondEnd=True",
+				"Expression/Statement/Program matches=name:y,:= next=2 terms=7 canMatch=False beyondEnd=True",
 			}, stops);
 			Assert.Empty(data.Errors);
 			Assert.Contains("Statement", debugger.Ebnf);

@@ -115,7 +115,7 @@ namespace QuaneniaSoftware.Tests {
 				"Imports System");
 
 			Assert.Equal(2, data.Errors.Count());
-			Assert.Equal(new TextPosition(2, 0), Error(data, "VBParseErrorOptionStatementOrder").PositionRange.StartPosition);
+			Assert.Equal(new TextPositionRange(2, 0, 2, 6), Error(data, "VBParseErrorOptionStatementOrder").PositionRange);
 			Assert.Equal(new TextPosition(3, 0), Error(data, "VBParseErrorImportsStatementOrder").PositionRange.StartPosition);
 		}
 
