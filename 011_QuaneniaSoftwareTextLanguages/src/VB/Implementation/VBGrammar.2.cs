@@ -108,7 +108,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 					case 0:
 						if (afterOptions) {
 							TextPosition tokenPosition = parseRequest.TokenReader.OffsetToPosition(offset.Value);
-							parseRequest.ReportError(new ParseError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionStatementOrder), new TextPositionRange(tokenPosition.Line, tokenPosition.Character, tokenPosition.Line, tokenPosition.Character + VBLanguage.ImportsKeyword.Length)));
+							parseRequest.ReportError(new ParseError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionStatementOrder), new TextPositionRange(tokenPosition.Line, tokenPosition.Character, tokenPosition.Line, tokenPosition.Character + VBLanguage.OptionKeyword.Length)));
 						}
 						
 						break;
