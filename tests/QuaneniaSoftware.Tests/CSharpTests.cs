@@ -101,6 +101,8 @@ namespace QuaneniaSoftware.Tests {
 			MethodBody statements = ((MethodDeclaration)body.Members[0]).Body;
 			Assert.Equal(2, statements.Statements.Count);
 			Assert.Equal("y", ((AssignmentExpression)((ExpressionStatement)statements.Statements[1]).Expression).LeftExpression.Value);
+			foreach (string text in new string[] { "class C { int x", "using A", "class C { void M() { x", "class C { void M() { int" })
+				Assert.NotEmpty(Parse(text).Errors);
 		}
 
 		[Fact]

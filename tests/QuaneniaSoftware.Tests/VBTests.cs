@@ -104,6 +104,8 @@ namespace QuaneniaSoftware.Tests {
 			Assert.IsType<WhileStatement>(method.Body.Statements[0]);
 			AssignmentExpression assignment = (AssignmentExpression)((ExpressionStatement)method.Body.Statements[1]).Expression;
 			Assert.Equal("y", assignment.LeftExpression.Value);
+			foreach (string text in new string[] { "Option Strict", "Class C\n    Property P" })
+				Assert.NotEmpty(Parse(text).Errors);
 		}
 
 		[Fact]

@@ -30,7 +30,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 		private bool onIsContextualKeywordAsyncAfterNext(IParserState state) {
 		  if (!jh.CanMatch(state)) return false;
-		  if (state.TokenReader.GetLookAheadToken(2).Id != 10010) return false;
+		  if (IdOf(state.TokenReader.GetLookAheadToken(2)) != 10010) return false;
 		  return true;
 		}
 		private bool onIsCppCliObjectReference(IParserState state) {
@@ -68,7 +68,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		    default:
 		      return false;
 		  }
-		  return state.TokenReader.GetLookAheadToken(2).Id == 10010;
+		  return IdOf(state.TokenReader.GetLookAheadToken(2)) == 10010;
 		}
 		private bool onIsCastExpressionNext(IParserState state) {
 		  var reader = state.TokenReader;
@@ -77,7 +77,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		  try {
 		    reader.Advance();
 		    if (!this.g(state)) return false;
-		    if (reader.LookAheadToken.Id != 10007) return false;
+		    if (IdOf(reader.LookAheadToken) != 10007) return false;
 		    reader.Advance();
 		    NonTerminal nonTerminal;
 		    if (!state.Parser.Grammar.NonTerminals.TryGetValue("", out nonTerminal)) return false;
@@ -88,14 +88,14 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		  }
 		}
 		private bool onIsNonTerminalNext(IParserState state) {
-		  if (jh.CanMatch(state) && state.TokenReader.GetLookAheadToken(2).Id == 10060) return false;
+		  if (jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10060) return false;
 		  var nonTerminal = DotNetGrammarBase.GetNonTerminals(state, new string[] { "" }).FirstOrDefault();
 		  if (nonTerminal == null) return false;
 		  return nonTerminal.CanMatch(state);
 		}
 		private bool onIsInvocationAfterNext(IParserState state) {
 		  if (!jh.CanMatch(state)) return false;
-		  return state.TokenReader.GetLookAheadToken(2).Id == 10006;
+		  return IdOf(state.TokenReader.GetLookAheadToken(2)) == 10006;
 		}
 		private bool onIsContextualKeywordAfterNext(IParserState state) {
 		  if (state.TokenReader.LookAheadToken.Id != 10050) return false;
@@ -103,7 +103,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 		private bool onIsCppCliDynamicCastAfterNext(IParserState state) {
 		  if (!jh.CanMatch(state)) return false;
-		  switch (state.TokenReader.GetLookAheadToken(2).Id) {
+		  switch (IdOf(state.TokenReader.GetLookAheadToken(2))) {
 		    case 10003:
 		    case 10009:
 		    case 10011:
@@ -124,7 +124,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		private bool onIsCppCliDynamicCast(IParserState state) => !state.TokenReader.IsAtEnd && state.TokenReader.LookAheadToken.Id != 10003;
 		private bool onIsImplicitLambdaParameterNext(IParserState state) {
 		  if (!jh.CanMatch(state)) return false;
-		  switch (state.TokenReader.GetLookAheadToken(2).Id) {
+		  switch (IdOf(state.TokenReader.GetLookAheadToken(2))) {
 		    case 10007:
 		    case 10009: return true;
 		  }
@@ -132,16 +132,16 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 		private bool onIsLambdaExpressionNext(IParserState state) {
 		  var reader = state.TokenReader;
-		  if (jh.CanMatch(state)) return reader.GetLookAheadToken(2).Id == 10014;
+		  if (jh.CanMatch(state)) return IdOf(reader.GetLookAheadToken(2)) == 10014;
 		  if (reader.LookAheadToken.Id != 10006) return false;
 		  reader.Push();
 		  try {
 		    reader.Advance();
-		    if (reader.LookAheadToken.Id != 10007) {
+		    if (IdOf(reader.LookAheadToken) != 10007) {
 		      if (onIsImplicitLambdaParameterNext(state)) {
 		        if (jh.CanMatch(state)) {
 		          reader.Advance();
-		          while (reader.LookAheadToken.Id == 10009) {
+		          while (IdOf(reader.LookAheadToken) == 10009) {
 		            reader.Advance();
 		            if (!jh.CanMatch(state)) return false;
 		            reader.Advance();
@@ -149,14 +149,14 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		        }
 		      }
 		      else {
-		        var modifierId = reader.LookAheadToken.Id;
+		        var modifierId = IdOf(reader.LookAheadToken);
 		        if (modifierId == 10072 || modifierId == 10079) reader.Advance();
 		        if (!this.g(state)) return false;
 		        if (!jh.CanMatch(state)) return false;
 		        reader.Advance();
-		        while (reader.LookAheadToken.Id == 10009) {
+		        while (IdOf(reader.LookAheadToken) == 10009) {
 		          reader.Advance();
-		          modifierId = reader.LookAheadToken.Id;
+		          modifierId = IdOf(reader.LookAheadToken);
 		          if (modifierId == 10072 || modifierId == 10079) reader.Advance();
 		          if (!this.g(state)) return false;
 		          if (!jh.CanMatch(state)) return false;
@@ -164,9 +164,9 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		        }
 		      }
 		    }
-		    if (reader.LookAheadToken.Id != 10007) return false;
+		    if (IdOf(reader.LookAheadToken) != 10007) return false;
 		    reader.Advance();
-		    return reader.LookAheadToken.Id == 10014;
+		    return IdOf(reader.LookAheadToken) == 10014;
 		  }
 		  finally {
 		    reader.Pop();
@@ -174,7 +174,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 		private bool onIsQualifiedNameAfterNext(IParserState state) {
 		  if (!jh.CanMatch(state)) return false;
-		  return state.TokenReader.GetLookAheadToken(2).Id == 10010;
+		  return IdOf(state.TokenReader.GetLookAheadToken(2)) == 10010;
 		}
 		private bool onIsParameterNext(IParserState state) {
 		  state.TokenReader.Push();

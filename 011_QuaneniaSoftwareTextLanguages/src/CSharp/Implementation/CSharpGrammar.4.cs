@@ -19,7 +19,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 
 			state.TokenReader.Push();
 			try {
-				result = this.TryMatchSimpleName(state) && ((state.TokenReader.Token.Id == 10026 && state.TokenReader.LookAheadToken.Id == 10013) || state.TokenReader.LookAheadToken.Id == 10008);
+				result = this.TryMatchSimpleName(state) && ((state.TokenReader.Token.Id == 10026 && IdOf(state.TokenReader.LookAheadToken) == 10013) || IdOf(state.TokenReader.LookAheadToken) == 10008);
 			} finally {
 				state.TokenReader.Pop();
 			}
@@ -33,7 +33,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				state.TokenReader.Push();
 				try {
 					state.TokenReader.Advance();
-					result = this.TryMatchSimpleName(state) && state.TokenReader.LookAheadToken.Id == 10008;
+					result = this.TryMatchSimpleName(state) && IdOf(state.TokenReader.LookAheadToken) == 10008;
 				} finally {
 					state.TokenReader.Pop();
 				}
@@ -50,11 +50,11 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 
 		private bool IsIdentifierAssignment(IParserState state) {
-			return this.jh.CanMatch(state) && state.TokenReader.GetLookAheadToken(2).Id == 10135;
+			return this.jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10135;
 		}
 
 		private bool IsIdentifierPrefix(IParserState state) {
-			return this.jh.CanMatch(state) && state.TokenReader.GetLookAheadToken(2).Id == 10010;
+			return this.jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10010;
 		}
 
 		private bool IsParenthesizedFollowedByOperand(IParserState state) {
@@ -64,7 +64,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				state.TokenReader.Push();
 				try {
 					state.TokenReader.Advance();
-					int iTokenId = state.TokenReader.LookAheadToken.Id;
+					int iTokenId = IdOf(state.TokenReader.LookAheadToken);
 					switch (iTokenId) {
 					case 10004:
 					case 10007:
@@ -103,11 +103,11 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 
 		private bool IsNamedParameter(IParserState state) {
-			return this.jh.CanMatch(state) && state.TokenReader.GetLookAheadToken(2).Id == 10135;
+			return this.jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10135;
 		}
 
 		private bool IsIdentifierQualifier(IParserState state) {
-			return this.jh.CanMatch(state) && state.TokenReader.GetLookAheadToken(2).Id == 10013;
+			return this.jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10013;
 		}
 
 		private bool IsKeywordFollowedByType(IParserState state) {
@@ -130,7 +130,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 
 		private bool IsEmptyBracketLookahead(IParserState state) {
 			if (state.TokenReader.LookAheadToken.Id == 10004) {
-				int tokenId = state.TokenReader.GetLookAheadToken(2).Id;
+				int tokenId = IdOf(state.TokenReader.GetLookAheadToken(2));
 				if (tokenId == 10005 || tokenId == 10009) {
 					return true;
 				}
@@ -140,7 +140,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 
 		private bool IsIdentifierWithSeparator(IParserState state) {
 			if (this.jh.CanMatch(state)) {
-				switch (state.TokenReader.GetLookAheadToken(2).Id) {
+				switch (IdOf(state.TokenReader.GetLookAheadToken(2))) {
 				case 10009:
 				case 10011:
 				case 10135:
@@ -153,7 +153,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		private bool IsConstraintLookahead(IParserState state) {
 			bool result = default;
 
-			if (this.jh.CanMatch(state) && state.TokenReader.GetLookAheadToken(2).Id == 10006) {
+			if (this.jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10006) {
 				IAstNodeMatch match = state.AstNodeBuilder.Matches.LastOrDefault();
 				if (match != null && match.Node != null && match.Node.HasChildren && match.Label == "constraint") {
 					foreach (IAstNode iAstNode in match.Node.Children) {
@@ -181,8 +181,8 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 					tokenReader.Advance();
 					if (this.g(state)) {
 						for (;;) {
-							if (tokenReader.LookAheadToken.Id != 10009) {
-								if (tokenReader.LookAheadToken.Id == 10137) {
+							if (IdOf(tokenReader.LookAheadToken) != 10009) {
+								if (IdOf(tokenReader.LookAheadToken) == 10137) {
 									tokenReader.Advance();
 									result = true;
 								}
@@ -210,27 +210,27 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				if (this.jh.CanMatch(state)) {
 					tokenReader.Advance();
 					bool matched = true;
-					if (tokenReader.LookAheadToken.Id == 10013) {
+					if (IdOf(tokenReader.LookAheadToken) == 10013) {
 						tokenReader.Advance();
 						matched = this.jh.CanMatch(state);
 						if (matched) {
 							tokenReader.Advance();
 						}
 					}
-					if (matched && tokenReader.LookAheadToken.Id == 10136) {
+					if (matched && IdOf(tokenReader.LookAheadToken) == 10136) {
 						matched = TryMatchGenericDimension(state);
 					}
-					while (matched && tokenReader.LookAheadToken.Id == 10008) {
+					while (matched && IdOf(tokenReader.LookAheadToken) == 10008) {
 						tokenReader.Advance();
 						matched = this.jh.CanMatch(state);
 						if (matched) {
 							tokenReader.Advance();
-							if (tokenReader.LookAheadToken.Id == 10136) {
+							if (IdOf(tokenReader.LookAheadToken) == 10136) {
 								matched = TryMatchGenericDimension(state);
 							}
 						}
 					}
-					result = matched && tokenReader.LookAheadToken.Id == 10007;
+					result = matched && IdOf(tokenReader.LookAheadToken) == 10007;
 				}
 			} finally {
 				tokenReader.Pop();
@@ -239,7 +239,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 
 		private bool IsIdentifierQualifierLookahead(IParserState state) {
-			return this.jh.CanMatch(state) && state.TokenReader.GetLookAheadToken(2).Id == 10013;
+			return this.jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10013;
 		}
 
 		private bool IsKeywordIdentifierLookahead(IParserState state) {
@@ -251,7 +251,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 					state.TokenReader.Advance();
 					if (this.jh.CanMatch(state)) {
 						state.TokenReader.Advance();
-						result = state.TokenReader.LookAheadToken.Id == 10135;
+						result = IdOf(state.TokenReader.LookAheadToken) == 10135;
 					}
 					else {
 						result = false;
@@ -282,14 +282,14 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 
 		private static bool TryMatchGenericDimension(IParserState state) {
 			ITokenReader tokenReader = state.TokenReader;
-			if (tokenReader.LookAheadToken.Id != 10136) {
+			if (IdOf(tokenReader.LookAheadToken) != 10136) {
 				return false;
 			}
 			tokenReader.Advance();
-			while (tokenReader.LookAheadToken.Id == 10009) {
+			while (IdOf(tokenReader.LookAheadToken) == 10009) {
 				tokenReader.Advance();
 			}
-			if (tokenReader.LookAheadToken.Id == 10137) {
+			if (IdOf(tokenReader.LookAheadToken) == 10137) {
 				tokenReader.Advance();
 				return true;
 			}
@@ -302,18 +302,18 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				return false;
 			}
 			tokenReader.Advance();
-			if (tokenReader.LookAheadToken.Id == 10136) {
+			if (IdOf(tokenReader.LookAheadToken) == 10136) {
 				tokenReader.Advance();
 				if (!this.g(state)) {
 					return false;
 				}
-				while (tokenReader.LookAheadToken.Id == 10009) {
+				while (IdOf(tokenReader.LookAheadToken) == 10009) {
 					tokenReader.Advance();
 					if (!this.g(state)) {
 						return false;
 					}
 				}
-				if (tokenReader.LookAheadToken.Id != 10137) {
+				if (IdOf(tokenReader.LookAheadToken) != 10137) {
 					return false;
 				}
 				tokenReader.Advance();

@@ -9,7 +9,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
 		private bool g(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
 			QuaneniaSoftware.Text.Parsing.LLParser.ITokenReader reader = state.TokenReader;
-			int tokenId = reader.LookAheadToken.Id;
+			int tokenId = IdOf(reader.LookAheadToken);
 			switch (tokenId) {
 			case 10030:
 			case 10032:
@@ -31,10 +31,10 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				break;
 			case 10102:
 				reader.Advance();
-				if (reader.LookAheadToken.Id != 10127) {
+				if (IdOf(reader.LookAheadToken) != 10127) {
 					return false;
 				}
-				while (reader.LookAheadToken.Id == 10127) {
+				while (IdOf(reader.LookAheadToken) == 10127) {
 					reader.Advance();
 				}
 				return true;
@@ -43,13 +43,13 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 					return false;
 				}
 				if (this.TryMatchSimpleName(state)) {
-					if (reader.LookAheadToken.Id == 10013) {
+					if (IdOf(reader.LookAheadToken) == 10013) {
 						reader.Advance();
 						if (!this.TryMatchSimpleName(state)) {
 							return false;
 						}
 					}
-					while (reader.LookAheadToken.Id == 10008) {
+					while (IdOf(reader.LookAheadToken) == 10008) {
 						reader.Advance();
 						if (!this.TryMatchSimpleName(state)) {
 							return false;
@@ -59,18 +59,18 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				break;
 			}
 
-			while (reader.LookAheadToken.Id == 10012) {
+			while (IdOf(reader.LookAheadToken) == 10012) {
 				reader.Advance();
 			}
-			while (reader.LookAheadToken.Id == 10127) {
+			while (IdOf(reader.LookAheadToken) == 10127) {
 				reader.Advance();
 			}
-			while (reader.LookAheadToken.Id == 10004) {
+			while (IdOf(reader.LookAheadToken) == 10004) {
 				reader.Advance();
-				while (reader.LookAheadToken.Id == 10009) {
+				while (IdOf(reader.LookAheadToken) == 10009) {
 					reader.Advance();
 				}
-				if (reader.LookAheadToken.Id != 10005) {
+				if (IdOf(reader.LookAheadToken) != 10005) {
 					return false;
 				}
 				reader.Advance();

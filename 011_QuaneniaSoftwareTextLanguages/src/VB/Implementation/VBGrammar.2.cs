@@ -28,28 +28,28 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			string tokenText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.Token).ToUpperInvariant();
 
 			if (tokenText == VBLanguage.CompareValue) {
-				string valueText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.LookAheadToken).ToUpperInvariant();
+				string valueText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.LookAheadToken)?.ToUpperInvariant();
 				if (valueText == VBLanguage.BinaryValue) return;
 				if (valueText == VBLanguage.TextValue) return;
 				parseRequest.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionValueInvalid, VBLanguage.CompareValue, VBLanguage.BinaryValue, VBLanguage.TextValue), parseRequest.TokenReader.Token);
 				return;
 			}
 			else if (tokenText == VBLanguage.ExplicitValue) {
-				string valueText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.LookAheadToken).ToUpperInvariant();
+				string valueText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.LookAheadToken)?.ToUpperInvariant();
 				if (valueText == VBLanguage.OnValue) return;
 				if (valueText == VBLanguage.OffValue) return;
 				parseRequest.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionValueInvalid, VBLanguage.ExplicitValue, VBLanguage.OnValue, VBLanguage.OffValue), parseRequest.TokenReader.Token);
 				return;
 			}
 			else if (tokenText == VBLanguage.InferValue) {
-				string valueText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.LookAheadToken).ToUpperInvariant();
+				string valueText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.LookAheadToken)?.ToUpperInvariant();
 				if (valueText == VBLanguage.OnValue) return;
 				if (valueText == VBLanguage.OffValue) return;
 				parseRequest.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionValueInvalid, VBLanguage.InferValue, VBLanguage.OnValue, VBLanguage.OffValue), parseRequest.TokenReader.Token);
 				return;
 			}
 			else if (tokenText == VBLanguage.StrictValue) {
-				string valueText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.LookAheadToken).ToUpperInvariant();
+				string valueText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.LookAheadToken)?.ToUpperInvariant();
 				if (valueText == VBLanguage.OnValue) return;
 				if (valueText == VBLanguage.OffValue) return;
 				parseRequest.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionValueInvalid, VBLanguage.StrictValue, VBLanguage.OnValue, VBLanguage.OffValue), parseRequest.TokenReader.Token);

@@ -31,7 +31,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	                        if (--depth > 0)
 	                            break;
 	                        reader.Advance();
-	                        switch (reader.LookAheadToken.Id) {
+	                        switch (IdOf(reader.LookAheadToken)) {
 	                            case 11003:
 	                                continue;
 	                            case 11005:
@@ -106,7 +106,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	                return false;
 
 	            reader.Advance();
-	            if (reader.LookAheadToken.Id == 11003) {
+	            if (IdOf(reader.LookAheadToken) == 11003) {
 	                int parenDepth = 0;
 	                while (!reader.IsAtEnd) {
 	                    int id = reader.LookAheadToken.Id;
@@ -122,11 +122,11 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	                }
 	            }
 
-	            if (reader.LookAheadToken.Id != 11057)
+	            if (IdOf(reader.LookAheadToken) != 11057)
 	                return false;
 
 	            reader.Advance();
-	            if (reader.LookAheadToken.Id == 11212) {
+	            if (IdOf(reader.LookAheadToken) == 11212) {
 	                int braceDepth = 0;
 	                while (!reader.IsAtEnd) {
 	                    int id = reader.LookAheadToken.Id;
@@ -142,7 +142,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	                }
 	            }
 
-	            return reader.LookAheadToken.Id == 11140;
+	            return IdOf(reader.LookAheadToken) == 11140;
 	        }
 	        finally {
 	            reader.Pop();
@@ -182,7 +182,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        reader.Push();
 	        try {
 	            reader.Advance();
-	            if (reader.LookAheadToken.Id != 11003)
+	            if (IdOf(reader.LookAheadToken) != 11003)
 	                return false;
 
 	            reader.Advance();
@@ -283,7 +283,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	                return false;
 
 	            reader.Advance();
-	            return reader.LookAheadToken.Id == 11213;
+	            return IdOf(reader.LookAheadToken) == 11213;
 	        }
 	        finally {
 	            reader.Pop();

@@ -41,7 +41,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         {
           if (state.TokenReader.LookAheadToken.Id == blockEnds[0][0])
           {
-            if (blockEnds[0].Length == 1 || state.TokenReader.GetLookAheadToken(2).Id == blockEnds[0][1])
+            if (blockEnds[0].Length == 1 || IdOf(state.TokenReader.GetLookAheadToken(2)) == blockEnds[0][1])
             {
               blockEnds.RemoveAt(0);
               if (blockEnds.Count == 0)

@@ -862,11 +862,6 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 
 		#region Look-ahead
 
-		/// <summary>Returns the id of a token, or the document end id (-1) for no token, past the end of the text.</summary>
-		private static int IdOf(QuaneniaSoftware.Text.Lexing.IToken token) {
-			return (token != null ? token.Id : -1);
-		}
-
 		/// <summary>Returns whether, after line terminators, the accessors of an expanded property follow.</summary>
 		private bool IsPropertyAccessorNext(IParserState state) {
 			ITokenReader reader = state.TokenReader;

@@ -52,6 +52,13 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Implementation {
 			return nonTerminals.ToArray();
 		}
 
+		/// <summary>Returns the id of a token, or the document end id (-1) for no token, past the end of the text.</summary>
+		/// <param name="token">The token, or <see langword="null"/>.</param>
+		/// <returns>The token id.</returns>
+		protected static int IdOf(QuaneniaSoftware.Text.Lexing.IToken token) {
+			return (token != null ? token.Id : -1);
+		}
+
 		/// <summary>Reports a parse error over the range of an AST node.</summary>
 		/// <param name="state">The parser state.</param>
 		/// <param name="level">The error level.</param>
