@@ -74,7 +74,7 @@ namespace QuaneniaSoftware.Tests {
 				"PIBegin <? XmlDelimiter", "ProcessingInstruction xml version='1.0' XmlProcessingInstruction", "PIEnd ?> XmlDelimiter",
 				"TagBegin < XmlDelimiter", "ElementName a XmlName", "TagWhiteSpace  ",
 				"AttributeName x XmlAttribute", "AttributeAssignment = XmlDelimiter", "AttributeValueBegin \" XmlDelimiter",
-				"AttributeValue 1 XmlAttributeValue", "AttributeValue > XmlAttributeValue", "AttributeValue 2 XmlAttributeValue", "AttributeValueEnd \" XmlDelimiter", "TagWhiteSpace  ",
+				"AttributeValue 1>2 XmlAttributeValue", "AttributeValueEnd \" XmlDelimiter", "TagWhiteSpace  ",
 				"AttributeName p:y XmlAttribute", "AttributeAssignment = XmlDelimiter", "AttributeValueBegin ' XmlDelimiter",
 				"AttributeValue v XmlAttributeValue", "AttributeValueEnd ' XmlDelimiter", "TagEnd > XmlDelimiter",
 				"TagCommentBegin <!-- XmlDelimiter", "Comment  c  XmlComment", "TagCommentEnd --> XmlDelimiter",
@@ -149,9 +149,12 @@ namespace QuaneniaSoftware.Tests {
 		public void ParserBuildsTheElementTreeAndReportsAMismatchedEndTag() {
 			CodeDocument wellFormed = CreateDocument("<a x=\"1\"><b/><c></c></a>", null);
 			CodeDocument mismatched = CreateDocument("<a><b></c></a>", null);
+			// A prefixed end-tag name is one token (the lexer's nameless group matching ':' is default text)
+			CodeDocument prefixed = CreateDocument("<p:a xmlns:p='u'><p:b-c></p:b-c ></p:a>", null);
 
 			IXmlParseData data = (IXmlParseData)wellFormed.Parse();
 			Assert.True(data.IsWellFormed);
+			Assert.True(((IXmlParseData)prefixed.Parse()).IsWellFormed);
 			IAstNode element = data.Ast.Children.Single();
 			Assert.Equal("a", element.Children[0].Value);
 			Assert.Equal("x", element.Children[1].Children.Single().Value);

@@ -146,6 +146,11 @@ namespace QuaneniaSoftware.Text.Lexing.Implementation {
 			return bestLength;
 		}
 
+		/// <summary>Returns whether a match is one of the state's own groups that gives no token id, key or classification.</summary>
+		private static bool IsDefaultText(DynamicLexicalPatternGroup group, DynamicLexicalState groupState, ILexicalScopeStateNode nextScopeState, DynamicLexicalState state, ILexicalScopeStateNode scopeState) {
+			return (groupState == state) && (nextScopeState == scopeState) && !group.TokenId.HasValue && (group.TokenKey == null) && (group.ClassificationType == null);
+		}
+
 		/// <summary>Reads the token at the reader's offset; see <see cref="IMergableLexer.GetNextToken"/>.</summary>
 		public IToken GetNextToken(ITextBufferReader reader, ref ILexicalScopeStateNode scopeState) {
 			if (reader == null)
@@ -166,23 +171,24 @@ namespace QuaneniaSoftware.Text.Lexing.Implementation {
 			string tokenKey;
 			IClassificationType classificationType;
 			DynamicLexicalState state = (scopeState.LexicalState as DynamicLexicalState) ?? defaultLexicalState;
-			if (length > 0) {
+			if (length > 0 && !IsDefaultText(group, tokenState, nextScopeState, state, scopeState)) {
 				id = (group.TokenId.HasValue ? group.TokenId.Value : tokenState.DefaultTokenId);
 				tokenKey = group.TokenKey ?? tokenState.DefaultTokenKey;
 				classificationType = group.ClassificationType ?? tokenState.DefaultClassificationType;
 			}
 			else {
-				// Default text runs until something matches
+				// Default text runs until something matches (what a group with no token id, key or classification matches is default text too)
 				tokenState = state;
 				nextScopeState = scopeState;
-				length = 1;
+				length = Math.Max(length, 1);
 				while (start + length < text.Length) {
-					DynamicLexicalPatternGroup ignoredGroup;
-					DynamicLexicalState ignoredState;
-					ILexicalScopeStateNode ignoredNode;
-					if (this.MatchAt(text, start + length, scopeState, out ignoredGroup, out ignoredState, out ignoredNode) > 0)
+					DynamicLexicalPatternGroup nextGroup;
+					DynamicLexicalState nextState;
+					ILexicalScopeStateNode nextNode;
+					int nextLength = this.MatchAt(text, start + length, scopeState, out nextGroup, out nextState, out nextNode);
+					if (nextLength > 0 && !IsDefaultText(nextGroup, nextState, nextNode, state, scopeState))
 						break;
-					length++;
+					length += Math.Max(nextLength, 1);
 				}
 				id = state.DefaultTokenId;
 				tokenKey = state.DefaultTokenKey;
