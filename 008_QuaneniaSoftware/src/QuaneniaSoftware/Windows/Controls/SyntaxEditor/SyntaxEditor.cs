@@ -388,8 +388,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 
 		#region Services
 
-		/// <summary>Returns the IntelliPrompt providers (language services) of a type, ordered, optionally only the first.</summary>
-		public IList<T> GetIntelliPromptProviders<T>(bool firstOnly) where T : class {
+		/// <summary>Returns the IntelliPrompt providers (language services) of a type, sorted by their orderings when asked.</summary>
+		public IList<T> GetIntelliPromptProviders<T>(bool ordered) where T : class {
 			List<T> services = new List<T>();
 			IEditorDocument current = this.Document;
 			if ((current != null) && (current.Language != null)) {
@@ -398,10 +398,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 						services.Add(service);
 				}
 			}
-			if (services.Count > 1)
+			if (ordered && (services.Count > 1))
 				services = new List<T>(OrderableHelper.Sort<T>(services.ToArray()));
-			if (firstOnly && (services.Count > 1))
-				services.RemoveRange(1, services.Count - 1);
 			return services;
 		}
 

@@ -40,7 +40,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			// Replace the selection when it is a match, then go on to the next one
 			if (!view.Selection.IsZeroLength) {
 				TextRange selected = new TextRange(view.Selection.FirstOffset, view.Selection.LastOffset);
-				ISearchResultSet current = view.CurrentSnapshot.FindNext(options, selected.StartOffset, false, selected);
+				ISearchResultSet current = view.CurrentSnapshot.FindNext(options, (options.SearchUp ? selected.EndOffset : selected.StartOffset), false, selected);
 				if ((current != null) && (current.Results.Count > 0) && (current.Results[0].TextRange == selected)) {
 					EditorViewTextChangeOptions changeOptions = new EditorViewTextChangeOptions(view);
 					changeOptions.CheckReadOnly = true;

@@ -10,6 +10,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 	public class SimpleDataStore : IDataStore {
 
 		private Dictionary<string, object> data = new Dictionary<string, object>(StringComparer.Ordinal);
+		private HashSet<string> convertibleFormats = new HashSet<string>(StringComparer.Ordinal);
 
 		public object GetData(string format) {
 			if (format == null)
@@ -17,10 +18,10 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			object value;
 			if (data.TryGetValue(format, out value))
 				return value;
-			// Text formats stand for each other
-			if ((format == DataFormats.Text) && data.TryGetValue(DataFormats.UnicodeText, out value))
+			// Text formats set with auto-conversion stand for each other
+			if ((format == DataFormats.Text) && convertibleFormats.Contains(DataFormats.UnicodeText) && data.TryGetValue(DataFormats.UnicodeText, out value))
 				return value;
-			if ((format == DataFormats.UnicodeText) && data.TryGetValue(DataFormats.Text, out value))
+			if ((format == DataFormats.UnicodeText) && convertibleFormats.Contains(DataFormats.Text) && data.TryGetValue(DataFormats.Text, out value))
 				return value;
 			return null;
 		}
@@ -33,6 +34,10 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			if (format == null)
 				throw new ArgumentNullException("format");
 			data[format] = value;
+			if (autoConvert)
+				convertibleFormats.Add(format);
+			else
+				convertibleFormats.Remove(format);
 		}
 
 		/// <summary>Copies the data into a WPF data object.</summary>
@@ -40,7 +45,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			DataObject dataObject = new DataObject();
 			foreach (KeyValuePair<string, object> pair in data) {
 				if (pair.Value != null)
-					dataObject.SetData(pair.Key, pair.Value, true);
+					dataObject.SetData(pair.Key, pair.Value, convertibleFormats.Contains(pair.Key));
 			}
 			return dataObject;
 		}
