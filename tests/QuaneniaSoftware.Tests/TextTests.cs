@@ -158,6 +158,19 @@ namespace QuaneniaSoftware.Tests {
 		}
 
 		[Fact]
+		public void LineCommenterCommentsTheTouchedLinesAtTheirCommonIndentation() {
+			TextDocument document = new TextDocument();
+			document.SetText("  a\n\n    b\nc");
+			ILineCommenter commenter = new LineBasedLineCommenter("//");
+
+			// The range ends at the start of the last line, which stays as it is
+			Assert.True(commenter.Comment(new TextSnapshotRange(document.CurrentSnapshot, 1, 11), null));
+			Assert.Equal("  //a\n\n  //  b\nc", document.CurrentSnapshot.Text);
+			Assert.True(document.UndoHistory.Undo());
+			Assert.Equal("  a\n\n    b\nc", document.CurrentSnapshot.Text);
+		}
+
+		[Fact]
 		public void LineChangeMarksFollowTheSavePoint() {
 			TextDocument document = new TextDocument();
 			document.SetText("a\nb\nc");

@@ -16,6 +16,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			this.RegisterService<ILexer>(new CSharpLexer());
 			this.RegisterService<IParser>(new CSharpParser());
 			this.RegisterService<IOutliner>(new CSharpOutliner());
+			this.RegisterService<ILineCommenter>(new QuaneniaSoftware.Text.Implementation.LineBasedLineCommenter("//"));
 		}
 	}
 }

@@ -21,6 +21,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			this.RegisterService<QuaneniaSoftware.Text.Lexing.ILexer>(new VBLexer());
 			this.RegisterService<QuaneniaSoftware.Text.Parsing.IParser>(new VBParser());
 			this.RegisterService<IExampleTextProvider>(new VBExampleTextProvider());
+			this.RegisterService<ILineCommenter>(new LineBasedLineCommenter("'"));
 		}
 
 		#region IEditorDocumentTextChangeEventSink Implementation
