@@ -24,6 +24,5 @@ namespace QuaneniaSoftware.Text {
 		public static readonly ITextChangeType TextReplacement = new TextChangeType("TextReplacement", "Text replacement");
 		public static readonly ITextChangeType Typing = new TextChangeType("Typing", "Typing", true);
 		public static readonly ITextChangeType Undo = new TextChangeType("Undo", "Undo");
-		public static readonly ITextChangeType UncommentLines = new TextChangeType("UncommentLines", "Uncomment lines");
 	}
 }

@@ -48,13 +48,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 
 		/// <summary>Hooks the view to the editor's current document.</summary>
 		internal void AttachDocument() {
-			if (classificationTagAggregator != null)
-				classificationTagAggregator.Dispose();
-			if (spacerTagAggregator != null)
-				spacerTagAggregator.Dispose();
-			classificationTagAggregator = null;
-			spacerTagAggregator = null;
-			layoutCache.Clear();
+			this.ReleaseDocumentResources();
 			IEditorDocument document = syntaxEditor.Document;
 			currentSnapshot = (document != null ? document.CurrentSnapshot : null);
 			if (document != null) {
@@ -414,8 +408,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 				this.AttachDocument();
 		}
 
-		/// <summary>Releases the view's document resources before it is removed.</summary>
-		public virtual void Detaching() {
+		/// <summary>Disposes the tag aggregators and clears the layout cache.</summary>
+		private void ReleaseDocumentResources() {
 			if (classificationTagAggregator != null)
 				classificationTagAggregator.Dispose();
 			if (spacerTagAggregator != null)
@@ -423,6 +417,11 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			classificationTagAggregator = null;
 			spacerTagAggregator = null;
 			layoutCache.Clear();
+		}
+
+		/// <summary>Releases the view's document resources before it is removed.</summary>
+		public virtual void Detaching() {
+			this.ReleaseDocumentResources();
 			EventHandler handler = this.MarginsDestroyed;
 			if (handler != null)
 				handler(this, EventArgs.Empty);
