@@ -165,6 +165,25 @@ namespace QuaneniaSoftware.Tests {
 			Assert.Equal(new TextPositionRange(0, 8, 0, 9), error.Errors.Single().PositionRange);
 		}
 
+		/// <summary>Reports each element named "b" as not allowed.</summary>
+		private class NoBValidator : IXmlValidator {
+			public IEnumerable<IParseError> Validate(IParseRequest request) {
+				int offset = request.Snapshot.Text.IndexOf("<b");
+				if (offset >= 0)
+					yield return new QuaneniaSoftware.Text.Parsing.Implementation.ParseError(ParseErrorLevel.Warning, "b is not allowed", request.Snapshot.TextRangeToPositionRange(new TextRange(offset, offset + 2)));
+			}
+		}
+
+		[Fact]
+		public void RegisteredValidatorErrorsJoinTheParseData() {
+			CodeDocument document = CreateDocument("<a><b/></a>", null);
+			document.Language.RegisterService<IXmlValidator>(new NoBValidator());
+
+			IXmlParseData data = (IXmlParseData)document.Parse();
+			Assert.Equal("b is not allowed", data.Errors.Single().Description);
+			Assert.Equal(new TextPositionRange(0, 3, 0, 5), data.Errors.Single().PositionRange);
+		}
+
 		[Fact]
 		public void SchemaResolverListsChildElementsAndAttributes() {
 			XmlSchemaResolver resolver = CreateResolver(ShopSchema);

@@ -52,7 +52,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 			System.Windows.FrameworkElement element = container as System.Windows.FrameworkElement;
 			if (editor != null && editor.NameStyles != null && element != null) {
 				foreach (PropertyEditorStyle style in editor.NameStyles)
-					element.Resources.Add(style.Key, style.Style);
+					element.Resources[style.Key] = style.Style;
 			}
 			
 			return template;

@@ -16,11 +16,11 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 		}
 
 		/// <summary>
-		/// Returns the characters that can be encoded but not typed: the ASCII control characters, NUL to US.
+		/// Returns the characters that can be encoded but not typed: the ASCII control characters, NUL to US and DEL.
 		/// </summary>
 		/// <returns>The characters.</returns>
 		public static String GetNonKeyboardCharacters() {
-			return Code128Symbology.GetRange('\u0000', '\u001F');
+			return Code128Symbology.GetRange('\u0000', '\u001F') + '\u007F';
 		}
 
 		private static String GetRange(Char first, Char last) {

@@ -11,11 +11,11 @@ namespace QuaneniaSoftware.Text.LanguageGeneration {
 	public static partial class LanguageGenerator {
 
 		/// <summary>
-		/// Runs every generator that applies to a project and writes the generated source files to the project's output path.
+		/// Runs every generator that applies to a project and writes the generated source files, and the language definition if the project asks for one, to the project's output path.
 		/// </summary>
 		/// <param name="project">The <see cref="LanguageProject"/> to generate.</param>
 		/// <param name="outputLanguage">The <see cref="IOutputLanguage"/> in which the files are written.</param>
-		/// <returns>The paths of the files that were written, one per generated type name.</returns>
+		/// <returns>The paths of the files that were written, one per generated type name, and the language definition's if the project asks for one.</returns>
 		public static IList<string> GenerateFiles(LanguageProject project, IOutputLanguage outputLanguage) {
 			if (project == null)
 				throw new ArgumentNullException("project");
@@ -51,6 +51,13 @@ namespace QuaneniaSoftware.Text.LanguageGeneration {
 				string fileName = new string(group.Key.Select(c => ((Array.IndexOf(invalidChars, c) != -1) || char.IsControl(c) || char.IsSurrogate(c) ? '_' : c)).ToArray());
 				string path = Path.Combine(project.OutputPath, fileName + outputLanguage.FileExtension);
 				File.WriteAllText(path, GenerateCodeForTypeDeclarations(project, outputLanguage.CodeDomProvider, group.ToArray()), Encoding.UTF8);
+				paths.Add(path);
+			}
+
+			// A project that asks for one also gets its full language definition
+			if (project.OutputLanguageDefinition) {
+				string path = Path.Combine(project.OutputPath, project.LanguageKey + ".xml");
+				new LanguageProjectSerializer().SaveToFile(project, path, true);
 				paths.Add(path);
 			}
 			return paths;

@@ -6,7 +6,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 	using QuaneniaSoftware.Text.Parsing.LLParser;
 	using QuaneniaSoftware.Text.Parsing.LLParser.Implementation;
 
-	/// <summary>Parses XML documents with the <see cref="XmlGrammar"/>, giving <see cref="IXmlParseData"/>.</summary>
+	/// <summary>Parses XML documents with the <see cref="XmlGrammar"/>, giving <see cref="IXmlParseData"/> with the errors of the language's <see cref="IXmlValidator"/>, if any.</summary>
 	public class XmlParser : LLParserBase {
 
 		private readonly XmlLexer lexer;
@@ -41,6 +41,12 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 			}
 			if (rootCount == 0)
 				errors.Add(new ParseError(ParseErrorLevel.Error, Resources.ParseErrorNoRootElement, new TextPositionRange(0, 0, 0, 0)));
+
+			// A validator registered with the document's language adds its errors
+			ICodeDocument document = (snapshot != null) ? snapshot.Document as ICodeDocument : null;
+			IXmlValidator validator = ((document != null) && (document.Language != null)) ? document.Language.GetService<IXmlValidator>() : null;
+			if (validator != null)
+				errors.AddRange(validator.Validate(request));
 
 			return new XmlParseData(data.Ast, errors, snapshot);
 		}
