@@ -1,5 +1,6 @@
 namespace QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.ViewModels {
 	using System;
+	using System.Collections.ObjectModel;
 	using System.Windows;
 	using QuaneniaSoftware.Shared;
 	using QuaneniaSoftware.Text.LanguageSerialization;
@@ -15,16 +16,21 @@ namespace QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.ViewModels {
 
 		private readonly DocumentWindowInitializer initializer;
 		private readonly LanguageProject project;
+		private readonly PropertiesViewModel propertiesViewModel;
 		private QuaneniaSoftware.Text.LanguageSerialization.ValidationError selectedError;
+		private DynamicLexicalState selectedLexicalState;
 		private LanguageGeneralView view;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="LanguageGeneralViewModel"/> class.
 		/// </summary>
 		/// <param name="project">The language project.</param>
-		public LanguageGeneralViewModel(LanguageProject project) {
+		/// <param name="propertiesViewModel">The view model of the properties view, which shows the selected lexical state.</param>
+		public LanguageGeneralViewModel(LanguageProject project, PropertiesViewModel propertiesViewModel) {
 			if (project == null) throw new ArgumentNullException("project");
+			if (propertiesViewModel == null) throw new ArgumentNullException("propertiesViewModel");
 			this.project = project;
+			this.propertiesViewModel = propertiesViewModel;
 			this.initializer = new DocumentWindowInitializer() { Title = "General", FileName = project.Filename };
 		}
 
@@ -33,6 +39,32 @@ namespace QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.ViewModels {
 		/// </summary>
 		public LanguageProject Project {
 			get { return this.project; }
+		}
+
+		/// <summary>
+		/// Gets the lexical states of the project's lexer when it is a dynamic lexer; otherwise, <c>null</c>.
+		/// </summary>
+		public ObservableCollection<DynamicLexicalState> LexicalStates {
+			get {
+				DynamicLexer lexer = this.project.Lexer as DynamicLexer;
+				return (lexer != null ? lexer.LexicalStates : null);
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets the selected lexical state, which the properties view shows; with none selected, it shows the
+		/// project.
+		/// </summary>
+		public DynamicLexicalState SelectedLexicalState {
+			get { return this.selectedLexicalState; }
+			set {
+				if (this.selectedLexicalState == value)
+					return;
+
+				this.selectedLexicalState = value;
+				this.OnPropertyChanged("SelectedLexicalState");
+				this.propertiesViewModel.SelectedObject = (value != null ? (object)value : this.project);
+			}
 		}
 
 		/// <summary>

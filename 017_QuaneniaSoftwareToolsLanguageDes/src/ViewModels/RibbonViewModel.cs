@@ -119,8 +119,8 @@ namespace QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.ViewModels {
 			}
 
 			this.project = newProject;
-			this.generalViewModel = new LanguageGeneralViewModel(newProject);
 			this.propertiesViewModel = new PropertiesViewModel(this.container) { SelectedObject = newProject };
+			this.generalViewModel = new LanguageGeneralViewModel(newProject, this.propertiesViewModel);
 			region.Add(this.generalViewModel);
 			region.Add(this.propertiesViewModel);
 			region.Activate(this.generalViewModel);
