@@ -4,7 +4,7 @@ using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Highlighting;
 namespace QuaneniaSoftware.Text.Exporters {
 
 	/// <summary>
-	/// Creates the text exporters the editor's clipboard actions use, coloured through a highlighting style registry.
+	/// Creates the text exporters (the editor's copy actions use <see cref="CreateHtmlClipboard"/> and <see cref="CreateRtf"/>), coloured through a highlighting style registry.
 	/// </summary>
 	public class TextExporterFactory {
 
@@ -18,6 +18,27 @@ namespace QuaneniaSoftware.Text.Exporters {
 		/// <summary>Returns an exporter of HTML in the clipboard's HTML format.</summary>
 		public ITextExporter CreateHtmlClipboard() {
 			HtmlClipboardExporter exporter = new HtmlClipboardExporter();
+			exporter.SetHighlightingStyleRegistry(highlightingStyleRegistry);
+			return exporter;
+		}
+
+		/// <summary>Returns an exporter of HTML (the "Html" format) that writes a whole HTML document around the code.</summary>
+		public ITextExporter CreateClipboardHtml() {
+			ClipboardHtmlExporter exporter = new ClipboardHtmlExporter();
+			exporter.SetHighlightingStyleRegistry(highlightingStyleRegistry);
+			return exporter;
+		}
+
+		/// <summary>Returns an exporter of HTML (the "XHtml" format) that writes the code without the surrounding document markup.</summary>
+		public ITextExporter CreateDocumentHtml() {
+			DocumentHtmlExporter exporter = new DocumentHtmlExporter();
+			exporter.SetHighlightingStyleRegistry(highlightingStyleRegistry);
+			return exporter;
+		}
+
+		/// <summary>Returns the plain text exporter: an HTML document whose header block holds the styles as classes.</summary>
+		public ITextExporter CreatePlainText() {
+			PlainTextExporter exporter = new PlainTextExporter();
 			exporter.SetHighlightingStyleRegistry(highlightingStyleRegistry);
 			return exporter;
 		}

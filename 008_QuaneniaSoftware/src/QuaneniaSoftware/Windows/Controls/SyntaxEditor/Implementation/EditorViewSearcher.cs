@@ -10,6 +10,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 	internal class EditorViewSearcher : IEditorViewSearcher {
 
 		private IEditorView view;
+		private TextSnapshotRange selectionRange = TextSnapshotRange.Deleted;
+		private object selectionRangeOptions;
 
 		/// <summary>Initializes the searcher of a view.</summary>
 		public EditorViewSearcher(IEditorView view) {
@@ -17,9 +19,22 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		}
 
 		private TextRange GetSearchRange(IEditorSearchOptions options) {
-			if (options.SearchInSelection && !view.Selection.IsZeroLength)
-				return new TextRange(view.Selection.FirstOffset, view.Selection.LastOffset);
-			return view.CurrentSnapshot.SnapshotRange.TextRange;
+			ITextSnapshot snapshot = view.CurrentSnapshot;
+			if (!options.SearchInSelection) {
+				selectionRangeOptions = null;
+				return snapshot.SnapshotRange.TextRange;
+			}
+			// The selection when the search began stays the range while the options that decide the matches stay the same (the selection is a match after that)
+			object rangeOptions = Tuple.Create(options.FindText, options.MatchCase, options.MatchWholeWord, options.PatternProvider);
+			TextSnapshotRange range = TextSnapshotRange.Deleted;
+			if (rangeOptions.Equals(selectionRangeOptions) && !selectionRange.IsDeleted && (selectionRange.Snapshot.Document == snapshot.Document))
+				range = selectionRange.TranslateTo(snapshot, TextRangeTrackingModes.ExpandBothEdges);
+			if (range.IsDeleted) {
+				range = (view.Selection.IsZeroLength ? snapshot.SnapshotRange : new TextSnapshotRange(snapshot, view.Selection.FirstOffset, view.Selection.LastOffset));
+				selectionRangeOptions = rangeOptions;
+			}
+			selectionRange = range;
+			return range.TextRange;
 		}
 
 		public ISearchResultSet FindNext(IEditorSearchOptions options) {

@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Utility;
+using QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Margins;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Margins.Implementation;
@@ -31,6 +34,13 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 		private bool isOverwriteMode;
 		private DrawingVisual caretVisual = new DrawingVisual();
 		private IEditorViewMargin[] margins = new IEditorViewMargin[0];
+		private ScrollBar verticalScrollBar = new ScrollBar();
+		private ScrollBar horizontalScrollBar = new ScrollBar();
+		private ScrollBarSplitter horizontalSplitter = new ScrollBarSplitter();
+		private ScrollBarSplitter verticalSplitter = new ScrollBarSplitter();
+		private ScrollBarTray verticalTray = new ScrollBarTray();
+		private ScrollBarTray horizontalTray = new ScrollBarTray();
+		private ScrollBarBlock scrollBarBlock = new ScrollBarBlock();
 		private QuaneniaSoftware.Windows.Controls.SyntaxEditor.IntelliPrompt.Implementation.EditorViewIntelliPrompt intelliPrompt;
 
 		/// <summary>Initializes a view of an editor at a placement.</summary>
@@ -46,6 +56,102 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			this.AddOverlayVisual(caretVisual);
 			syntaxEditor.CaretCore.AddVisibilityChangedHandler(this.OnCaretVisibilityChanged);
 			this.CreateMargins(new DefaultEditorViewMarginFactory());
+			this.CreateScrollBars();
+		}
+
+		/// <summary>Adds a vertical and a horizontal scroll bar, each in a tray with the splitter that splits the editor that way, and a block in their corner.</summary>
+		private void CreateScrollBars() {
+			horizontalScrollBar.Orientation = Orientation.Horizontal;
+			verticalScrollBar.Scroll += this.OnVerticalScroll;
+			horizontalScrollBar.Scroll += this.OnHorizontalScroll;
+			verticalSplitter.Orientation = Orientation.Vertical;
+			horizontalSplitter.Visibility = Visibility.Collapsed;
+			verticalSplitter.Visibility = Visibility.Collapsed;
+			verticalTray.Orientation = Orientation.Vertical;
+			horizontalTray.Orientation = Orientation.Horizontal;
+			verticalTray.Content = CreateTrayPanel(Dock.Top, horizontalSplitter, verticalScrollBar);
+			horizontalTray.Content = CreateTrayPanel(Dock.Left, verticalSplitter, horizontalScrollBar);
+			foreach (FrameworkElement element in new FrameworkElement[] { verticalTray, horizontalTray, scrollBarBlock }) {
+				element.Cursor = Cursors.Arrow;
+				this.AddOverlayVisual(element);
+			}
+		}
+
+		/// <summary>Returns a panel with a splitter docked before a scroll bar.</summary>
+		private static DockPanel CreateTrayPanel(Dock dock, ScrollBarSplitter splitter, ScrollBar scrollBar) {
+			DockPanel panel = new DockPanel();
+			DockPanel.SetDock(splitter, dock);
+			panel.Children.Add(splitter);
+			panel.Children.Add(scrollBar);
+			return panel;
+		}
+
+		/// <summary>Scrolls the view as the vertical scroll bar is moved: by view lines, by pages, or to the line of the thumb.</summary>
+		private void OnVerticalScroll(object sender, ScrollEventArgs e) {
+			switch (e.ScrollEventType) {
+				case ScrollEventType.SmallDecrement:
+					scroller.ScrollVerticallyByLine(-1);
+					break;
+				case ScrollEventType.SmallIncrement:
+					scroller.ScrollVerticallyByLine(1);
+					break;
+				case ScrollEventType.LargeDecrement:
+					new ScrollPageUpAction().Execute(this);
+					break;
+				case ScrollEventType.LargeIncrement:
+					new ScrollPageDownAction().Execute(this);
+					break;
+				default:
+					this.FirstVisiblePosition = new TextPosition((int)Math.Round(e.NewValue), 0);
+					break;
+			}
+		}
+
+		/// <summary>Scrolls the view as the horizontal scroll bar is moved: by a character or to the pixel of the scroll bar.</summary>
+		private void OnHorizontalScroll(object sender, ScrollEventArgs e) {
+			if (e.ScrollEventType == ScrollEventType.SmallDecrement)
+				new ScrollLeftAction().Execute(this);
+			else if (e.ScrollEventType == ScrollEventType.SmallIncrement)
+				new ScrollRightAction().Execute(this);
+			else
+				this.FirstVisibleX = e.NewValue;
+		}
+
+		/// <summary>Sets the scroll bars to the view's scroll position: document lines vertically, pixels of the widest visible line horizontally.</summary>
+		private void UpdateScrollBars() {
+			ITextSnapshot snapshot = this.CurrentSnapshot;
+			verticalScrollBar.Maximum = (snapshot != null ? Math.Max(0, snapshot.Lines.Count - 1) : 0);
+			verticalScrollBar.ViewportSize = Math.Max(1, this.VisibleLines.FullyVisibleCount);
+			verticalScrollBar.LargeChange = verticalScrollBar.ViewportSize;
+			verticalScrollBar.Value = this.FirstVisiblePosition.Line;
+			double width = 0;
+			foreach (IEditorViewLine line in this.VisibleLines)
+				width = Math.Max(width, line.Bounds.Width);
+			double viewportWidth = this.TextAreaViewportBounds.Width;
+			horizontalScrollBar.Maximum = Math.Max(this.FirstVisibleX, width - viewportWidth);
+			horizontalScrollBar.ViewportSize = viewportWidth;
+			horizontalScrollBar.LargeChange = viewportWidth;
+			horizontalScrollBar.Value = this.FirstVisibleX;
+		}
+
+		protected override Size MeasureOverride(Size availableSize) {
+			Size infinite = new Size(double.PositiveInfinity, double.PositiveInfinity);
+			verticalTray.Measure(infinite);
+			horizontalTray.Measure(infinite);
+			scrollBarBlock.Measure(infinite);
+			return base.MeasureOverride(availableSize);
+		}
+
+		/// <summary>Places the vertical scroll bar on the right, the horizontal one at the bottom and the block in their corner; the margins and the text area take the rest.</summary>
+		protected override Size ArrangeOverride(Size finalSize) {
+			double width = verticalTray.DesiredSize.Width;
+			double height = horizontalTray.DesiredSize.Height;
+			Size textSize = new Size(Math.Max(0, finalSize.Width - width), Math.Max(0, finalSize.Height - height));
+			base.ArrangeOverride(textSize);
+			verticalTray.Arrange(new Rect(textSize.Width, 0, width, textSize.Height));
+			horizontalTray.Arrange(new Rect(0, textSize.Height, textSize.Width, height));
+			scrollBarBlock.Arrange(new Rect(textSize.Width, textSize.Height, width, height));
+			return finalSize;
 		}
 
 		/// <summary>Creates the view's margins through a factory and places them around the text area in their order.</summary>
@@ -114,16 +220,22 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			}
 		}
 
-		/// <summary>Sets whether the view offers a horizontal split.</summary>
+		/// <summary>Sets whether the view offers a horizontal split: the splitter atop its vertical scroll bar shows then.</summary>
 		public bool CanSplitHorizontally {
 			get { return canSplitHorizontally; }
-			set { canSplitHorizontally = value; }
+			set {
+				canSplitHorizontally = value;
+				horizontalSplitter.Visibility = (value ? Visibility.Visible : Visibility.Collapsed);
+			}
 		}
 
-		/// <summary>Sets whether the view offers a vertical split.</summary>
+		/// <summary>Sets whether the view offers a vertical split: the splitter before its horizontal scroll bar shows then.</summary>
 		public bool CanSplitVertically {
 			get { return canSplitVertically; }
-			set { canSplitVertically = value; }
+			set {
+				canSplitVertically = value;
+				verticalSplitter.Visibility = (value ? Visibility.Visible : Visibility.Collapsed);
+			}
 		}
 
 		/// <summary>Applies the editor's display flags: whether the selection shows while inactive and whether typing overwrites.</summary>
@@ -447,6 +559,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 
 		protected override void OnLayoutCompleted() {
 			this.RenderCaret();
+			this.UpdateScrollBars();
 		}
 
 		/// <summary>Draws the caret of the active view.</summary>
