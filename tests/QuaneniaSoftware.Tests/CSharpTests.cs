@@ -140,7 +140,7 @@ namespace QuaneniaSoftware.Tests {
 		public void StatementInSwitchWithoutCaseLabelIsReported() {
 			ILLParseData data = Parse("class C { void M() { switch (x) { f(); case 1: break; default: return; } } }");
 
-			Assert.Equal(new string[] { "0:37 " + SR.GetString(SRName.CSharpParseErrorCaseLabelExpected) }, Errors(data));
+			Assert.Equal(new string[] { "0:37 " + SR.GetString(SRName.CSharpParseErrorCaseLabelExpected, string.Empty) }, Errors(data));
 			SwitchStatement switchStatement = (SwitchStatement)((MethodDeclaration)((ClassDeclaration)((CompilationUnit)data.Ast).Members[0]).Body.Members[0]).Body.Statements[0];
 			Assert.Equal(2, switchStatement.Sections.Count);
 		}

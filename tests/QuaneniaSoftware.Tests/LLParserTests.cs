@@ -139,6 +139,12 @@ namespace QuaneniaSoftware.Tests {
 		}
 
 		[Fact]
+		public void ParseErrorNamesTheExpectedToken() {
+			IParseError error = Assert.Single(Parse(new AssignmentParser(new AssignmentGrammar()), "a 1;").Errors);
+			Assert.Equal("Expected Equals.", error.Description);
+		}
+
+		[Fact]
 		public void MissingTermIsReportedOnceAndTokensOutsideTheListAreSkipped() {
 			// The expression is missing before ";" and "+" cannot start a statement
 			ILLParseData data = Parse(new AssignmentParser(new AssignmentGrammar()), "a = ;\n+ b = 3;");
@@ -217,7 +223,7 @@ namespace QuaneniaSoftware.Tests {
 				"",
 				"Expression",
 				"\tleft= Operand {Plus right= Operand} ?",
-				"\t\t   AddASTVaryingTreeConstructionNodeEBNFSuffixleftASTCompoundTreeConstructionNodeEBNFSeparatorrightASTVaryingTreeConstructionNodeEBNFPrefix",
+				"\t\t   Add(left, right)",
 				"\t",
 				"",
 				"Operand",

@@ -125,7 +125,7 @@ namespace QuaneniaSoftware.Tests {
 		public void InvalidOptionValueIsReported() {
 			ILLParseData data = Parse("Option Explicit Maybe");
 
-			Assert.Equal(new TextPositionRange(0, 7, 0, 15), Error(data, "VBParseErrorOptionValueInvalid").PositionRange);
+			Assert.Equal(new TextPositionRange(0, 7, 0, 15), Error(data, "The value of Option EXPLICIT is not valid: ON or OFF expected.").PositionRange);
 		}
 
 		[Fact]
@@ -181,7 +181,7 @@ namespace QuaneniaSoftware.Tests {
 				"    End Sub",
 				"End Class");
 
-			Assert.Equal(new TextPosition(1, 23), Error(data, "ParseErrorTypeArgumentsNotAllowed").PositionRange.StartPosition);
+			Assert.Equal(new TextPosition(1, 23), Error(data, "Type arguments are not allowed in VBInterfaceMemberSpecifierErrorAlias.").PositionRange.StartPosition);
 		}
 	}
 }
