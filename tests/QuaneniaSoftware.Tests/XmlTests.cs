@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using System.Xml;
 using System.Xml.Schema;
 using QuaneniaSoftware.Text;
@@ -9,6 +10,7 @@ using QuaneniaSoftware.Text.Languages.Xml.Implementation;
 using QuaneniaSoftware.Text.Lexing;
 using QuaneniaSoftware.Text.Lexing.Implementation;
 using QuaneniaSoftware.Text.Parsing;
+using QuaneniaSoftware.Text.Parsing.Implementation;
 using Xunit;
 
 namespace QuaneniaSoftware.Tests {
@@ -133,9 +135,8 @@ namespace QuaneniaSoftware.Tests {
 			Assert.NotNull(content.ElementHierarchy[1].AstNode);
 			Assert.Equal("</book>", content.ElementHierarchy[1].EndTagSnapshotRange.Value.Text);
 
-			// As typed in an editor, before any parse (token scan): the caret after a new "<" and after an opening quote
+			// As typed in an editor, parsed after each change: the caret after a new "<" and after an opening quote
 			CodeDocument typedTag = CreateDocument("<library>\n  <", null);
-			Assert.Null(typedTag.ParseData);
 			IXmlContext newTag = ContextAfter(typedTag, "  <");
 			Assert.Equal(XmlContextType.StartTagName, newTag.Type);
 			Assert.Single(newTag.ElementHierarchy);
@@ -183,6 +184,22 @@ namespace QuaneniaSoftware.Tests {
 
 			Assert.Throws<XmlSchemaException>(() => resolver.LoadSchemaFromString("<library><book/></library>"));
 			Assert.ThrowsAny<XmlException>(() => resolver.LoadSchemaFromString("<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'>"));
+		}
+
+		[Fact]
+		public void DocumentWithADispatcherParsesAfterAChange() {
+			CodeDocument document = CreateDocument("<a>", null);
+			AmbientParseRequestDispatcherProvider.Dispatcher = new ThreadedParseRequestDispatcher();
+			try {
+				ManualResetEventSlim parsed = new ManualResetEventSlim();
+				document.ParseDataChanged += delegate { parsed.Set(); };
+				document.InsertText(TextChangeTypes.Typing, 3, "</a>");
+				Assert.True(parsed.Wait(10000));
+				Assert.True(((IXmlParseData)document.ParseData).IsWellFormed);
+			}
+			finally {
+				AmbientParseRequestDispatcherProvider.Dispatcher = null;
+			}
 		}
 	}
 }

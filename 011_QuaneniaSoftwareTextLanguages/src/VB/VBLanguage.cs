@@ -6,14 +6,10 @@ namespace QuaneniaSoftware.Text.Languages.VB {
 	/// <remarks>The option names and values are upper case: the grammar compares them with upper-cased token text.</remarks>
 	public static class VBLanguage {
 
-		/// <summary>The <c>Alias</c> keyword.</summary>
-		public const string AliasKeyword = "Alias";
 		/// <summary>The <c>Attribute</c> text, the value of a global attribute statement.</summary>
 		public const string AttributeKeyword = "Attribute";
 		/// <summary>The <c>Class</c> keyword.</summary>
 		public const string ClassKeyword = "Class";
-		/// <summary>The <c>Declare</c> keyword.</summary>
-		public const string DeclareKeyword = "Declare";
 		/// <summary>The <c>Delegate</c> keyword.</summary>
 		public const string DelegateKeyword = "Delegate";
 		/// <summary>The <c>Enum</c> keyword.</summary>

@@ -15,8 +15,5 @@ namespace QuaneniaSoftware.Text {
 
 		/// <summary>Adds a classification type, or returns the one already registered with its key.</summary>
 		IClassificationType Register(IClassificationType classificationType);
-
-		/// <summary>Removes a classification type; returns whether it was registered.</summary>
-		bool Unregister(IClassificationType classificationType);
 	}
 }

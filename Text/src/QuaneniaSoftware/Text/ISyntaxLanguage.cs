@@ -28,8 +28,5 @@ namespace QuaneniaSoftware.Text {
 
 		/// <summary>Removes the service registered under a key.</summary>
 		void UnregisterService(object key);
-
-		/// <summary>Gets the keys of every registered service.</summary>
-		IEnumerable<object> ServiceKeys { get; }
 	}
 }

@@ -22,9 +22,6 @@ namespace QuaneniaSoftware.Text {
 		/// <summary>Gets the snapshot the change made, once applied.</summary>
 		ITextSnapshot NewSnapshot { get; }
 
-		/// <summary>Gets whether the change was applied.</summary>
-		bool IsApplied { get; }
-
 		/// <summary>Gets the operations, in the order they run.</summary>
 		IList<ITextChangeOperation> Operations { get; }
 

@@ -19,11 +19,5 @@ namespace QuaneniaSoftware.Text {
 
 		/// <summary>Gets the text inserted.</summary>
 		string InsertedText { get; }
-
-		/// <summary>Gets the range deleted, before the operation.</summary>
-		TextRange DeletedTextRange { get; }
-
-		/// <summary>Gets the range inserted, after the operation.</summary>
-		TextRange InsertedTextRange { get; }
 	}
 }

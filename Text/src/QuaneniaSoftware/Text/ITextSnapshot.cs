@@ -67,9 +67,6 @@ namespace QuaneniaSoftware.Text {
 		/// <summary>Converts an offset range to a position range.</summary>
 		TextPositionRange TextRangeToPositionRange(TextRange textRange);
 
-		/// <summary>Converts a position range to an offset range.</summary>
-		TextRange PositionRangeToTextRange(TextPositionRange positionRange);
-
 		/// <summary>Finds the next match of the search options, starting at an offset.</summary>
 		ISearchResultSet FindNext(ISearchOptions options, int startOffset, bool canWrap, TextRange searchRange);
 

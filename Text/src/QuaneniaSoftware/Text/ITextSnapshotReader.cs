@@ -31,9 +31,6 @@ namespace QuaneniaSoftware.Text {
 		/// <summary>Gets the text of <see cref="Token"/>.</summary>
 		string TokenText { get; }
 
-		/// <summary>Gets whether the offset is zero.</summary>
-		bool IsAtSnapshotStart { get; }
-
 		/// <summary>Gets whether the offset is at the end.</summary>
 		bool IsAtSnapshotEnd { get; }
 
@@ -57,9 +54,6 @@ namespace QuaneniaSoftware.Text {
 
 		/// <summary>Moves back one character and returns it, or '\0'.</summary>
 		char ReadCharacterReverse();
-
-		/// <summary>Reads up to <paramref name="length"/> characters.</summary>
-		string ReadText(int length);
 
 		/// <summary>Returns the token after the current one without moving, or <see langword="null"/>.</summary>
 		IToken PeekToken();
@@ -93,11 +87,5 @@ namespace QuaneniaSoftware.Text {
 
 		/// <summary>Moves backwards to the previous token with one of the ids; stays put if none is found.</summary>
 		bool GoToPreviousTokenWithId(params int[] ids);
-
-		/// <summary>Moves to the start of the snapshot.</summary>
-		void GoToSnapshotStart();
-
-		/// <summary>Moves to the end of the snapshot.</summary>
-		void GoToSnapshotEnd();
 	}
 }

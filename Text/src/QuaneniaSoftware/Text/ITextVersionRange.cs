@@ -5,9 +5,6 @@ namespace QuaneniaSoftware.Text {
 	/// </summary>
 	public interface ITextVersionRange {
 
-		/// <summary>Gets the tracking modes.</summary>
-		TextRangeTrackingModes TrackingModes { get; }
-
 		/// <summary>Gets the range as it was created.</summary>
 		TextSnapshotRange SnapshotRange { get; }
 

@@ -22,15 +22,5 @@ namespace QuaneniaSoftware.Text {
 		public static ITextFormatter GetTextFormatter(this ISyntaxLanguage language) {
 			return (language != null ? language.GetService<ITextFormatter>() : null);
 		}
-
-		/// <summary>Returns the line commenter, or <see langword="null"/>.</summary>
-		public static ILineCommenter GetLineCommenter(this ISyntaxLanguage language) {
-			return (language != null ? language.GetService<ILineCommenter>() : null);
-		}
-
-		/// <summary>Returns the example text provider, or <see langword="null"/>.</summary>
-		public static IExampleTextProvider GetExampleTextProvider(this ISyntaxLanguage language) {
-			return (language != null ? language.GetService<IExampleTextProvider>() : null);
-		}
 	}
 }

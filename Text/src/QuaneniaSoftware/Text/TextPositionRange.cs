@@ -56,11 +56,6 @@ namespace QuaneniaSoftware.Text {
 			get { return startPosition == endPosition; }
 		}
 
-		/// <summary>Gets whether both positions are on one line.</summary>
-		public bool IsSingleLine {
-			get { return startPosition.Line == endPosition.Line; }
-		}
-
 		/// <summary>Gets the number of lines the range touches.</summary>
 		public int Lines {
 			get { return Math.Abs(endPosition.Line - startPosition.Line) + 1; }

@@ -121,13 +121,6 @@ namespace QuaneniaSoftware.Text {
 			return new TextRange(Math.Min(range1.FirstOffset, range2.FirstOffset), Math.Max(range1.LastOffset, range2.LastOffset));
 		}
 
-		/// <summary>Returns the overlap of both ranges, or <see cref="Deleted"/> if they do not touch.</summary>
-		public static TextRange Intersect(TextRange range1, TextRange range2) {
-			int first = Math.Max(range1.FirstOffset, range2.FirstOffset);
-			int last = Math.Min(range1.LastOffset, range2.LastOffset);
-			return (first <= last ? new TextRange(first, last) : TextRange.Deleted);
-		}
-
 		/// <summary>Translates this range, taken in one snapshot, to another snapshot of the same document.</summary>
 		public TextRange Translate(ITextSnapshot fromSnapshot, ITextSnapshot toSnapshot, TextRangeTrackingModes trackingModes) {
 			return new TextSnapshotRange(fromSnapshot, this).TranslateTo(toSnapshot, trackingModes).TextRange;

@@ -15,10 +15,6 @@ namespace QuaneniaSoftware.Text {
 			this.trackingModes = trackingModes;
 		}
 
-		public TextRangeTrackingModes TrackingModes {
-			get { return trackingModes; }
-		}
-
 		public TextSnapshotRange SnapshotRange {
 			get { return snapshotRange; }
 		}

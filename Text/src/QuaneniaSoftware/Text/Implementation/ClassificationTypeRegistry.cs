@@ -34,16 +34,5 @@ namespace QuaneniaSoftware.Text.Implementation {
 			order.Add(classificationType);
 			return classificationType;
 		}
-
-		public bool Unregister(IClassificationType classificationType) {
-			if (classificationType == null)
-				throw new ArgumentNullException("classificationType");
-			IClassificationType existing;
-			if (!types.TryGetValue(classificationType.Key, out existing) || existing != classificationType)
-				return false;
-			types.Remove(classificationType.Key);
-			order.Remove(classificationType);
-			return true;
-		}
 	}
 }

@@ -25,11 +25,6 @@ namespace QuaneniaSoftware.Text.Implementation {
 			get { return key; }
 		}
 
-		/// <summary>Gets the keys of the registered services, in registration order.</summary>
-		public IEnumerable<object> ServiceKeys {
-			get { return serviceKeys.ToArray(); }
-		}
-
 		/// <summary>Returns the service registered under the type <typeparamref name="T"/>, or <see langword="null"/>.</summary>
 		public T GetService<T>() where T : class {
 			return this.GetService(typeof(T)) as T;

@@ -48,10 +48,6 @@ namespace QuaneniaSoftware.Text.Implementation {
 			get { return newSnapshot; }
 		}
 
-		public bool IsApplied {
-			get { return isApplied; }
-		}
-
 		public IList<ITextChangeOperation> Operations {
 			get {
 				// Once applied the operations no longer change, so the list is kept

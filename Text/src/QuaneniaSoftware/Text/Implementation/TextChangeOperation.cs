@@ -47,14 +47,6 @@ namespace QuaneniaSoftware.Text.Implementation {
 			internal set { insertedText = value ?? String.Empty; }
 		}
 
-		public TextRange DeletedTextRange {
-			get { return TextRange.FromSpan(startOffset, deletionLength); }
-		}
-
-		public TextRange InsertedTextRange {
-			get { return TextRange.FromSpan(startOffset, this.InsertionLength); }
-		}
-
 		/// <summary>Returns the offset, deletion length and inserted text.</summary>
 		public override string ToString() {
 			return String.Format(System.Globalization.CultureInfo.InvariantCulture, "@{0} -{1} +\"{2}\"", startOffset, deletionLength, insertedText);

@@ -169,10 +169,6 @@ namespace QuaneniaSoftware.Text.Implementation {
 			return new TextPositionRange(this.OffsetToPosition(textRange.StartOffset), this.OffsetToPosition(textRange.EndOffset));
 		}
 
-		public TextRange PositionRangeToTextRange(TextPositionRange positionRange) {
-			return new TextRange(this.PositionToOffset(positionRange.StartPosition), this.PositionToOffset(positionRange.EndPosition));
-		}
-
 		public ISearchResultSet FindNext(ISearchOptions options, int startOffset, bool canWrap, TextRange searchRange) {
 			return TextSearcher.FindNext(this, options, startOffset, canWrap, searchRange);
 		}

@@ -111,10 +111,6 @@ namespace QuaneniaSoftware.Text.Implementation {
 			}
 		}
 
-		public bool IsAtSnapshotStart {
-			get { return this.Offset == 0; }
-		}
-
 		public bool IsAtSnapshotEnd {
 			get { return this.Offset >= snapshot.Length; }
 		}
@@ -148,13 +144,6 @@ namespace QuaneniaSoftware.Text.Implementation {
 
 		public char ReadCharacterReverse() {
 			return bufferReader.ReadReverse();
-		}
-
-		public string ReadText(int length) {
-			int start = this.Offset;
-			int count = Math.Max(0, Math.Min(length, snapshot.Length - start));
-			this.Offset = start + count;
-			return snapshot.GetSubstring(start, count);
 		}
 
 		public IToken PeekToken() {
@@ -252,14 +241,6 @@ namespace QuaneniaSoftware.Text.Implementation {
 			}
 			this.Offset = start;
 			return false;
-		}
-
-		public void GoToSnapshotStart() {
-			this.Offset = 0;
-		}
-
-		public void GoToSnapshotEnd() {
-			this.Offset = snapshot.Length;
 		}
 	}
 }

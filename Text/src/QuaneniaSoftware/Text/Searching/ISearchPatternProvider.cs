@@ -10,9 +10,6 @@ namespace QuaneniaSoftware.Text.Searching {
 		/// <summary>Gets the description shown in search views.</summary>
 		string Description { get; }
 
-		/// <summary>Gets whether replace text may hold group references such as $1.</summary>
-		bool HasReplaceGroups { get; }
-
 		/// <summary>Returns the regular expression pattern for the find text.</summary>
 		string GetFindPattern(string findText);
 

@@ -16,9 +16,6 @@ namespace QuaneniaSoftware.Text.Undo {
 		/// <summary>Gets the number of changes that can be undone.</summary>
 		int UndoCount { get; }
 
-		/// <summary>Gets the number of changes that can be redone.</summary>
-		int RedoCount { get; }
-
 		/// <summary>Gets whether an undo or redo is running.</summary>
 		bool IsUndoingOrRedoing { get; }
 

@@ -39,10 +39,6 @@ namespace QuaneniaSoftware.Text.Undo {
 			get { return undoStack.Count; }
 		}
 
-		public int RedoCount {
-			get { return redoStack.Count; }
-		}
-
 		public bool IsUndoingOrRedoing {
 			get { return isUndoing || isRedoing; }
 		}
@@ -119,19 +115,6 @@ namespace QuaneniaSoftware.Text.Undo {
 				for (int index = operations.Count - 1; index >= 0; index--)
 					inverse.ReplaceText(operations[index].StartOffset, operations[index].InsertionLength, operations[index].DeletedText);
 				inverse.Apply();
-			}
-		}
-
-		/// <summary>Applies each change of an entry again, first first.</summary>
-		private static void ApplyAgain(List<ITextChange> entry, ITextDocument document) {
-			foreach (ITextChange original in entry) {
-				TextChangeOptions options = new TextChangeOptions();
-				options.OffsetDelta = TextChangeOffsetDelta.None;
-				options.CheckReadOnly = false;
-				ITextChange redo = document.CreateTextChange(TextChangeTypes.Redo, options);
-				foreach (ITextChangeOperation operation in original.Operations)
-					redo.ReplaceText(operation.StartOffset, operation.DeletionLength, operation.InsertedText);
-				redo.Apply();
 			}
 		}
 

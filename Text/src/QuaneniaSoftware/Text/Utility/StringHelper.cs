@@ -17,20 +17,6 @@ namespace QuaneniaSoftware.Text.Utility {
 			return new string('\t', columns / tabSize) + new string(' ', columns % tabSize);
 		}
 
-		/// <summary>Returns the number of columns the text takes, with tabs reaching the next tab stop.</summary>
-		public static int GetColumnCount(string text, int tabSize) {
-			if (text == null)
-				return 0;
-			int column = 0;
-			foreach (char ch in text) {
-				if (ch == '\t' && tabSize > 0)
-					column += tabSize - (column % tabSize);
-				else
-					column++;
-			}
-			return column;
-		}
-
 		/// <summary>Removes spaces and tabs that end each line; returns whether the text changed.</summary>
 		public static bool TrimTrailingWhitespace(ref string text) {
 			if (String.IsNullOrEmpty(text))

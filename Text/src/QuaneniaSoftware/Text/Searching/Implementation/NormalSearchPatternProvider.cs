@@ -15,10 +15,6 @@ namespace QuaneniaSoftware.Text.Searching.Implementation {
 			get { return "Normal"; }
 		}
 
-		public bool HasReplaceGroups {
-			get { return false; }
-		}
-
 		public string GetFindPattern(string findText) {
 			return Regex.Escape(findText ?? string.Empty);
 		}

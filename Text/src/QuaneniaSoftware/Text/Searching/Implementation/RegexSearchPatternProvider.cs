@@ -13,10 +13,6 @@ namespace QuaneniaSoftware.Text.Searching.Implementation {
 			get { return "Regular expression"; }
 		}
 
-		public bool HasReplaceGroups {
-			get { return true; }
-		}
-
 		public string GetFindPattern(string findText) {
 			return findText ?? string.Empty;
 		}

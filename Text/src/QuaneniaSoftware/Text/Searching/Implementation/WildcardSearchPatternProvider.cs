@@ -16,10 +16,6 @@ namespace QuaneniaSoftware.Text.Searching.Implementation {
 			get { return "Wildcard"; }
 		}
 
-		public bool HasReplaceGroups {
-			get { return false; }
-		}
-
 		public string GetFindPattern(string findText) {
 			StringBuilder pattern = new StringBuilder();
 			foreach (char ch in findText ?? string.Empty) {

@@ -18,13 +18,6 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Implementation {
 		protected DotNetGrammarBase(string key) : base(key) {
 		}
 
-		/// <summary>Returns a tree construction giving the children of the match with the label, used in place of a node.</summary>
-		/// <param name="label">The label of a term that matched a group.</param>
-		/// <returns>The tree construction, a list.</returns>
-		protected static ITreeConstructionNode AstListFrom(string label) {
-			return new ListTreeConstructionNode(label);
-		}
-
 		/// <summary>Returns a tree construction giving a node of type <typeparamref name="T"/>, filled by the builders added to it.</summary>
 		/// <typeparam name="T">The node type.</typeparam>
 		/// <returns>The tree construction.</returns>
@@ -172,45 +165,6 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Implementation {
 				public void InitializeNode(T node, IAstNodeMatchCollection matches) {
 					action(node, matches);
 				}
-			}
-		}
-
-		/// <summary>
-		/// A tree construction giving a node whose children are those of the match with a label; as a list, the children
-		/// are used in its place.
-		/// </summary>
-		private class ListTreeConstructionNode : TreeConstructionNodeBase {
-
-			private readonly string label;
-
-			public ListTreeConstructionNode(string label) {
-				if (string.IsNullOrEmpty(label))
-					throw new ArgumentNullException("label");
-				this.label = label;
-			}
-
-			public override bool IsList {
-				get { return true; }
-			}
-
-			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
-				DefaultAstNode node = new DefaultAstNode(label);
-				if (matches != null) {
-					foreach (IAstNodeMatch match in matches) {
-						if ((match.Label != label) || (match.Node == null))
-							continue;
-						node.StartOffset = match.Node.StartOffset;
-						node.EndOffset = match.Node.EndOffset;
-						foreach (IAstNode child in new List<IAstNode>(match.Node.Children))
-							node.Children.Add(child);
-						break;
-					}
-				}
-				return node;
-			}
-
-			public override string ToEbnfString() {
-				return label + "*";
 			}
 		}
 	}

@@ -19,19 +19,9 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return arrayRankSpecifiers; }
 		}
 
-		/// <summary>Gets whether there are array rank specifiers.</summary>
-		public bool HasArrayRankSpecifiers {
-			get { return arrayRankSpecifiers.Count > 0; }
-		}
-
 		/// <summary>Gets the arguments.</summary>
 		public IList<Expression> Arguments {
 			get { return arguments; }
-		}
-
-		/// <summary>Gets whether there are arguments.</summary>
-		public bool HasArguments {
-			get { return arguments.Count > 0; }
 		}
 	}
 }

@@ -17,10 +17,5 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 		public IList<Attribute> Attributes {
 			get { return attributes; }
 		}
-
-		/// <summary>Gets whether there are attributes.</summary>
-		public bool HasAttributes {
-			get { return attributes.Count > 0; }
-		}
 	}
 }

@@ -21,11 +21,6 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return parameters; }
 		}
 
-		/// <summary>Gets whether there are parameters.</summary>
-		public bool HasParameters {
-			get { return parameters.Count > 0; }
-		}
-
 		/// <summary>Gets or sets the <c>base</c> or <c>this</c> call.</summary>
 		public InvocationExpression Initializer { get; set; }
 

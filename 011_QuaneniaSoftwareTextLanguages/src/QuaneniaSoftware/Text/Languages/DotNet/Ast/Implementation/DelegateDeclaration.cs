@@ -18,11 +18,6 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return parameters; }
 		}
 
-		/// <summary>Gets whether there are parameters.</summary>
-		public bool HasParameters {
-			get { return parameters.Count > 0; }
-		}
-
 		/// <summary>Gets the kind: <see cref="TypeDeclarationKind.Delegate"/>.</summary>
 		public override TypeDeclarationKind Kind {
 			get { return TypeDeclarationKind.Delegate; }

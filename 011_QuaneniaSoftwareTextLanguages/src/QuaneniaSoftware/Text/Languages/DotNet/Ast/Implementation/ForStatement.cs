@@ -16,22 +16,12 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return initializers; }
 		}
 
-		/// <summary>Gets whether there are initializers.</summary>
-		public bool HasInitializers {
-			get { return initializers.Count > 0; }
-		}
-
 		/// <summary>Gets or sets the condition.</summary>
 		public Expression ConditionExpression { get; set; }
 
 		/// <summary>Gets the iterators.</summary>
 		public IList<Expression> Iterators {
 			get { return iterators; }
-		}
-
-		/// <summary>Gets whether there are iterators.</summary>
-		public bool HasIterators {
-			get { return iterators.Count > 0; }
 		}
 
 		/// <summary>Gets or sets the body.</summary>

@@ -14,10 +14,5 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 		public IList<DotNetAstNodeBase> Members {
 			get { return members; }
 		}
-
-		/// <summary>Gets whether there are members.</summary>
-		public bool HasMembers {
-			get { return members.Count > 0; }
-		}
 	}
 }

@@ -22,19 +22,9 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return typeParameters; }
 		}
 
-		/// <summary>Gets whether there are type parameters.</summary>
-		public bool HasTypeParameters {
-			get { return typeParameters.Count > 0; }
-		}
-
 		/// <summary>Gets the parameters.</summary>
 		public IList<ParameterDeclaration> Parameters {
 			get { return parameters; }
-		}
-
-		/// <summary>Gets whether there are parameters.</summary>
-		public bool HasParameters {
-			get { return parameters.Count > 0; }
 		}
 
 		/// <summary>Gets the kind: <see cref="TypeMemberDeclarationKind.InterfaceMethod"/>.</summary>

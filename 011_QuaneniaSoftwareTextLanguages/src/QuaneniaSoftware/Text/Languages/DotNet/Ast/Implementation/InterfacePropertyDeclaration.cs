@@ -22,11 +22,6 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return parameters; }
 		}
 
-		/// <summary>Gets whether there are parameters.</summary>
-		public bool HasParameters {
-			get { return parameters.Count > 0; }
-		}
-
 		/// <summary>Gets the accessors.</summary>
 		public IList<InterfaceAccessorDeclaration> Accessors {
 			get { return accessors; }

@@ -17,10 +17,5 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 		public IList<Argument> Arguments {
 			get { return arguments; }
 		}
-
-		/// <summary>Gets whether there are arguments.</summary>
-		public bool HasArguments {
-			get { return arguments.Count > 0; }
-		}
 	}
 }

@@ -15,11 +15,6 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return parameters; }
 		}
 
-		/// <summary>Gets whether there are parameters.</summary>
-		public bool HasParameters {
-			get { return parameters.Count > 0; }
-		}
-
 		/// <summary>Gets or sets the body: an expression or a block.</summary>
 		public DotNetAstNodeBase Body { get; set; }
 	}

@@ -24,19 +24,9 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return typeParameters; }
 		}
 
-		/// <summary>Gets whether there are type parameters.</summary>
-		public bool HasTypeParameters {
-			get { return typeParameters.Count > 0; }
-		}
-
 		/// <summary>Gets the parameters.</summary>
 		public IList<ParameterDeclaration> Parameters {
 			get { return parameters; }
-		}
-
-		/// <summary>Gets whether there are parameters.</summary>
-		public bool HasParameters {
-			get { return parameters.Count > 0; }
 		}
 
 		/// <summary>Gets the implements.</summary>
@@ -44,19 +34,9 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return implements; }
 		}
 
-		/// <summary>Gets whether there are implements.</summary>
-		public bool HasImplements {
-			get { return implements.Count > 0; }
-		}
-
 		/// <summary>Gets the handles.</summary>
 		public IList<QualifiedName> Handles {
 			get { return handles; }
-		}
-
-		/// <summary>Gets whether there are handles.</summary>
-		public bool HasHandles {
-			get { return handles.Count > 0; }
 		}
 
 		/// <summary>Gets or sets the body.</summary>

@@ -14,10 +14,5 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 		public IList<Statement> Statements {
 			get { return statements; }
 		}
-
-		/// <summary>Gets whether there are statements.</summary>
-		public bool HasStatements {
-			get { return statements.Count > 0; }
-		}
 	}
 }

@@ -15,11 +15,6 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return attributeSections; }
 		}
 
-		/// <summary>Gets whether there are attribute sections.</summary>
-		public bool HasAttributeSections {
-			get { return attributeSections.Count > 0; }
-		}
-
 		/// <summary>Gets or sets the modifiers.</summary>
 		public ParameterModifiers Modifiers { get; set; }
 

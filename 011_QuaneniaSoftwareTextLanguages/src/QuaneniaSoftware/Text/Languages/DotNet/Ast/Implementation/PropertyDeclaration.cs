@@ -22,19 +22,9 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return parameters; }
 		}
 
-		/// <summary>Gets whether there are parameters.</summary>
-		public bool HasParameters {
-			get { return parameters.Count > 0; }
-		}
-
 		/// <summary>Gets the implements.</summary>
 		public IList<QualifiedName> Implements {
 			get { return implements; }
-		}
-
-		/// <summary>Gets whether there are implements.</summary>
-		public bool HasImplements {
-			get { return implements.Count > 0; }
 		}
 
 		/// <summary>Gets or sets the accessors.</summary>

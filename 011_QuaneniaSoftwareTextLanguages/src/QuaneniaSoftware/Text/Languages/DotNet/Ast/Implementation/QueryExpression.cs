@@ -14,10 +14,5 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 		public IList<DotNetAstNodeBase> QueryOperators {
 			get { return queryOperators; }
 		}
-
-		/// <summary>Gets whether there are query operators.</summary>
-		public bool HasQueryOperators {
-			get { return queryOperators.Count > 0; }
-		}
 	}
 }

@@ -16,19 +16,9 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return labels; }
 		}
 
-		/// <summary>Gets whether there are labels.</summary>
-		public bool HasLabels {
-			get { return labels.Count > 0; }
-		}
-
 		/// <summary>Gets the statements.</summary>
 		public IList<Statement> Statements {
 			get { return statements; }
-		}
-
-		/// <summary>Gets whether there are statements.</summary>
-		public bool HasStatements {
-			get { return statements.Count > 0; }
 		}
 	}
 }

@@ -17,10 +17,5 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 		public IList<SwitchSection> Sections {
 			get { return sections; }
 		}
-
-		/// <summary>Gets whether there are sections.</summary>
-		public bool HasSections {
-			get { return sections.Count > 0; }
-		}
 	}
 }

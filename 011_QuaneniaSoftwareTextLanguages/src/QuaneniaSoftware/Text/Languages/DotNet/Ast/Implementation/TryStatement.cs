@@ -18,11 +18,6 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return catchClauses; }
 		}
 
-		/// <summary>Gets whether there are catch clauses.</summary>
-		public bool HasCatchClauses {
-			get { return catchClauses.Count > 0; }
-		}
-
 		/// <summary>Gets or sets the <c>finally</c> block.</summary>
 		public BlockStatement FinallyStatement { get; set; }
 	}

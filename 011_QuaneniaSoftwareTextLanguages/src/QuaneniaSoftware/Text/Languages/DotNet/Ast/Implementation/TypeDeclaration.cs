@@ -20,11 +20,6 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return attributeSections; }
 		}
 
-		/// <summary>Gets whether there are attribute sections.</summary>
-		public bool HasAttributeSections {
-			get { return attributeSections.Count > 0; }
-		}
-
 		/// <summary>Gets or sets the name.</summary>
 		public SimpleName Name { get; set; }
 
@@ -33,19 +28,9 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return typeParameters; }
 		}
 
-		/// <summary>Gets whether there are type parameters.</summary>
-		public bool HasTypeParameters {
-			get { return typeParameters.Count > 0; }
-		}
-
 		/// <summary>Gets the base types.</summary>
 		public IList<QualifiedName> BaseTypes {
 			get { return baseTypes; }
-		}
-
-		/// <summary>Gets whether there are base types.</summary>
-		public bool HasBaseTypes {
-			get { return baseTypes.Count > 0; }
 		}
 
 		/// <summary>Gets the kind of the type.</summary>

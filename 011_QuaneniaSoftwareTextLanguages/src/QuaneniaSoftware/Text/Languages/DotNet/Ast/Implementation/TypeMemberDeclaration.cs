@@ -18,11 +18,6 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return attributeSections; }
 		}
 
-		/// <summary>Gets whether there are attribute sections.</summary>
-		public bool HasAttributeSections {
-			get { return attributeSections.Count > 0; }
-		}
-
 		/// <summary>Gets the kind of the member.</summary>
 		public abstract TypeMemberDeclarationKind Kind { get; }
 	}

@@ -18,11 +18,6 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 			get { return typeConstraints; }
 		}
 
-		/// <summary>Gets whether there are type constraints.</summary>
-		public bool HasTypeConstraints {
-			get { return typeConstraints.Count > 0; }
-		}
-
 		/// <summary>Gets or sets whether the type must be a reference type.</summary>
 		public bool HasReferenceTypeConstraint { get; set; }
 

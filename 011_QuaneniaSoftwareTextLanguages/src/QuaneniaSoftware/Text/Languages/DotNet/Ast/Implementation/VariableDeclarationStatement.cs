@@ -17,10 +17,5 @@ namespace QuaneniaSoftware.Text.Languages.DotNet.Ast.Implementation {
 		public IList<VariableDeclarator> Declarators {
 			get { return declarators; }
 		}
-
-		/// <summary>Gets whether there are declarators.</summary>
-		public bool HasDeclarators {
-			get { return declarators.Count > 0; }
-		}
 	}
 }
