@@ -15,6 +15,11 @@ using Xunit;
 
 namespace QuaneniaSoftware.Tests {
 
+	/// <summary>A test here sets the ambient parse dispatcher, which every document reads: the class runs alone.</summary>
+	[CollectionDefinition("AmbientDispatcher", DisableParallelization = true)]
+	public class AmbientDispatcherCollection {}
+
+	[Collection("AmbientDispatcher")]
 	public class XmlTests {
 
 		private const string LibrarySchema = "<xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'>"

@@ -15,39 +15,34 @@ namespace QuaneniaSoftware.Text.Exporters {
 			this.highlightingStyleRegistry = highlightingStyleRegistry ?? AmbientHighlightingStyleRegistry.Instance;
 		}
 
-		/// <summary>Returns an exporter of HTML in the clipboard's HTML format.</summary>
-		public ITextExporter CreateHtmlClipboard() {
-			HtmlClipboardExporter exporter = new HtmlClipboardExporter();
+		private ITextExporter WithRegistry(TextExporterBase exporter) {
 			exporter.SetHighlightingStyleRegistry(highlightingStyleRegistry);
 			return exporter;
+		}
+
+		/// <summary>Returns an exporter of HTML in the clipboard's HTML format.</summary>
+		public ITextExporter CreateHtmlClipboard() {
+			return this.WithRegistry(new HtmlClipboardExporter());
 		}
 
 		/// <summary>Returns an exporter of HTML (the "Html" format) that writes a whole HTML document around the code.</summary>
 		public ITextExporter CreateClipboardHtml() {
-			ClipboardHtmlExporter exporter = new ClipboardHtmlExporter();
-			exporter.SetHighlightingStyleRegistry(highlightingStyleRegistry);
-			return exporter;
+			return this.WithRegistry(new ClipboardHtmlExporter());
 		}
 
 		/// <summary>Returns an exporter of HTML (the "XHtml" format) that writes the code without the surrounding document markup.</summary>
 		public ITextExporter CreateDocumentHtml() {
-			DocumentHtmlExporter exporter = new DocumentHtmlExporter();
-			exporter.SetHighlightingStyleRegistry(highlightingStyleRegistry);
-			return exporter;
+			return this.WithRegistry(new DocumentHtmlExporter());
 		}
 
 		/// <summary>Returns the plain text exporter: an HTML document whose header block holds the styles as classes.</summary>
 		public ITextExporter CreatePlainText() {
-			PlainTextExporter exporter = new PlainTextExporter();
-			exporter.SetHighlightingStyleRegistry(highlightingStyleRegistry);
-			return exporter;
+			return this.WithRegistry(new PlainTextExporter());
 		}
 
 		/// <summary>Returns an exporter of RTF.</summary>
 		public ITextExporter CreateRtf() {
-			SyntaxRtfExporter exporter = new SyntaxRtfExporter();
-			exporter.SetHighlightingStyleRegistry(highlightingStyleRegistry);
-			return exporter;
+			return this.WithRegistry(new SyntaxRtfExporter());
 		}
 	}
 }
