@@ -58,9 +58,8 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 		[SuppressMessage("Microsoft.Maintainability", "CA1505:AvoidUnmaintainableCode")]
 		[SuppressMessage("Microsoft.Performance", "CA1814:PreferJaggedArraysOverMultidimensional", MessageId = "Body")]
 		private void Generate() {
-			// Input is upper-cased before mode detection and encoding, so lower-case text is
-			// encoded as its upper-case form and a null value as an empty string.
-			String value = (this.Value ?? String.Empty).ToUpperInvariant();
+			// A null value is encoded as an empty string.
+			String value = (this.Value ?? String.Empty);
 			QrErrorCorrectionLevel errorCorrectionLevel = this.ErrorCorrectionLevel;
 			QrEncodingMode? queryEncodingMode = this.EncodingMode;
 			QrEncodingMode encodingMode = (queryEncodingMode == null ? this.GetEncodingMode(value) : this.EncodingMode.Value);
