@@ -14,6 +14,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
             // rules.
             var majorIntervalValues = this.GetIntervalValues(minimumValue, maximumValue, exclusions, TickVisibility.Never, TickVisibility.Never);
             var minorIntervalValues = this.GetIntervalValues(this.MinorInterval, this.MinorIntervalType, minimumValue, maximumValue, exclusions, TickVisibility.Never, TickVisibility.Never);
+            if (null == minorIntervalValues)
+                return majorIntervalValues;
             // The minor values are returned with the major values appended to them.
             DoubleHelper.AppendCollections(minorIntervalValues, majorIntervalValues);
             return minorIntervalValues;
