@@ -15,7 +15,7 @@ internal class TreeWalker
         }
 
         // The dictionary records every node reached from the starting node. It is never cleared,
-        // so it also holds nodes whose visit has already finished.
+        // so it also holds nodes whose visit has already finished; those map to null.
         if (!nodes.ContainsKey(node))
         {
             nodes.Add(node, node);
@@ -35,12 +35,13 @@ internal class TreeWalker
             }
 
             this.OnNodeLeft(node);
+            nodes[node] = null;
             return;
         }
 
-        // A node reached a second time is accepted only if it allows revisiting; otherwise the
-        // grammar is rejected as circular.
-        if (node.CanRevisit())
+        // A node reached a second time is accepted if its visit has finished or it allows
+        // revisiting; otherwise the grammar is rejected as circular.
+        if (nodes[node] == null || node.CanRevisit())
         {
             return;
         }

@@ -203,6 +203,11 @@ namespace QuaneniaSoftware.Tests {
 
 			new TreeWalker().Traverse(sum);
 			Assert.Single(new Grammar("Sums") { Root = sum }.Compile().GetNonTerminals());
+
+			// A term used twice without a cycle is not circular either
+			EbnfQuantifier pluses = plus.ZeroOrMore();
+			NonTerminal pair = new NonTerminal("Pair") { Production = (pluses + number + pluses + number).ToProduction() };
+			Assert.Single(new Grammar("Pairs") { Root = pair }.Compile().GetNonTerminals());
 		}
 
 		[Fact]
