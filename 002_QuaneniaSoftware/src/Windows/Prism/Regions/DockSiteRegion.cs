@@ -114,12 +114,12 @@ namespace QuaneniaSoftware.Windows.Prism.Regions {
 					this.ItemMetadataCollection.Remove(itemMetadata);
 			}
 
-			DependencyObject delegateRegionLifetimeView = view as DependencyObject;
+			DependencyObject dependencyObject = view as DependencyObject;
 
-			if (delegateRegionLifetimeView != null) {
-				if (Microsoft.Practices.Composite.Presentation.Regions.RegionManager.GetRegionManager(delegateRegionLifetimeView) == this.RegionManager) {
+			if (dependencyObject != null) {
+				if (Microsoft.Practices.Composite.Presentation.Regions.RegionManager.GetRegionManager(dependencyObject) == this.RegionManager) {
 					DependencyProperty regionManagerProperty = Microsoft.Practices.Composite.Presentation.Regions.RegionManager.RegionManagerProperty;
-					delegateRegionLifetimeView.ClearValue(regionManagerProperty);
+					dependencyObject.ClearValue(regionManagerProperty);
 				}
 			}
 		}
@@ -176,13 +176,13 @@ namespace QuaneniaSoftware.Windows.Prism.Regions {
 			}
 		}
 
-		private ItemMetadata GetItemMetadata(object view, bool traceIfNotFound) {
+		private ItemMetadata GetItemMetadata(object view, bool throwIfNotFound) {
 			if (view == null)
 				throw new ArgumentNullException("view");
 
 			ItemMetadata itemMetadata = this.ItemMetadataCollection.FirstOrDefault(p => p.Item == view);
 
-			if ((itemMetadata == null) && (traceIfNotFound))
+			if ((itemMetadata == null) && (throwIfNotFound))
 				throw new ArgumentException(SR.GetString(SRName.ExRegionViewNotFound), "view");
 
 			return itemMetadata;

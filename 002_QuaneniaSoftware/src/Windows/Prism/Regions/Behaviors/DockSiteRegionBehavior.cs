@@ -67,12 +67,12 @@ namespace QuaneniaSoftware.Windows.Prism.Regions.Behaviors
 					dataContext = source;
 				}
 
-				IDockingWindowInitializer friend = DockSiteRegionAdapter.ResolveInitializer(dataContext);
+				IDockingWindowInitializer initializer = DockSiteRegionAdapter.ResolveInitializer(dataContext);
 
-				if (friend != null)
+				if (initializer != null)
 				{
-					friend.Initialize(source, dataContext);
-					friend.Open(source, dataContext);
+					initializer.Initialize(source, dataContext);
+					initializer.Open(source, dataContext);
 				}
 			}
 		}
@@ -137,21 +137,21 @@ namespace QuaneniaSoftware.Windows.Prism.Regions.Behaviors
 				return;
 			}
 
-			IEnumerator item = region.ActiveViews.GetEnumerator();
-			using (item as IDisposable)
+			IEnumerator activeViews = region.ActiveViews.GetEnumerator();
+			using (activeViews as IDisposable)
 			{
-				while (item.MoveNext())
+				while (activeViews.MoveNext())
 				{
-					object obj = item.Current;
-					if (obj == dockingWindow)
+					object view = activeViews.Current;
+					if (view == dockingWindow)
 					{
 						continue;
 					}
-					if (obj == dockingWindow.DataContext)
+					if (view == dockingWindow.DataContext)
 					{
 						continue;
 					}
-					region.Deactivate(obj);
+					region.Deactivate(view);
 				}
 			}
 
