@@ -17,8 +17,8 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 		public static readonly DependencyProperty OperationProperty = DependencyProperty.Register("Operation", typeof(DataFilterGroupOperation), typeof(DataFilterGroup), new FrameworkPropertyMetadata(DataFilterGroupOperation.And, OperationProperty_Changed));
 
 		private static void OperationProperty_Changed(DependencyObject d, DependencyPropertyChangedEventArgs e) {
-			DataFilterGroup dataFilterGroupBase = (DataFilterGroup)d;
-			dataFilterGroupBase.OnFilterChanged();
+			DataFilterGroup dataFilterGroup = (DataFilterGroup)d;
+			dataFilterGroup.OnFilterChanged();
 		}
 
 		/// <summary>

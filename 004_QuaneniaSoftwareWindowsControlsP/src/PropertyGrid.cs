@@ -746,13 +746,13 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 				throw new ArgumentNullException("item");
 
 			// Raise the ItemContextMenuOpening event
-			ContextMenuItemRoutedEventArgs e2 = new ContextMenuItemRoutedEventArgs(item.ContextMenu, ItemContextMenuOpeningEvent, item);
-			this.RaiseEvent(e2);
-			e.Handled = e2.Handled;
+			ContextMenuItemRoutedEventArgs itemArgs = new ContextMenuItemRoutedEventArgs(item.ContextMenu, ItemContextMenuOpeningEvent, item);
+			this.RaiseEvent(itemArgs);
+			e.Handled = itemArgs.Handled;
 
-			if (item.ContextMenu == e2.Item)
+			if (item.ContextMenu == itemArgs.Item)
 				return;
-			item.ContextMenu = e2.Item;
+			item.ContextMenu = itemArgs.Item;
 		}
 
 		private void OnLoaded(object sender, RoutedEventArgs e) {

@@ -79,41 +79,41 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Editors {
 		}
 
 		/// <summary>Returns an <see cref="Int32"/> indicating the match weight.</summary>
-		/// <param name="xm">The <see cref="Type"/> of the editor to compare.</param>
-		/// <param name="ym">The <see cref="Type"/> being tested.</param>
+		/// <param name="editorType">The <see cref="Type"/> of the editor to compare.</param>
+		/// <param name="testedType">The <see cref="Type"/> being tested.</param>
 		/// <returns>
 		/// An <see cref="Int32"/> indicating the match weight, or a <see langword="null"/> reference (<b>Nothing</b> in Visual Basic) if there is no match.
 		/// <list><item>
 		/// Value 0 - An exact type match was found.
 		/// </item><item>
-		/// Value 1 - <paramref name="ym"/> inherits from <paramref name="xm"/>.
+		/// Value 1 - <paramref name="testedType"/> inherits from <paramref name="editorType"/>.
 		/// </item><item>
-		/// Value 2 - <paramref name="xm"/> is an interface that is implemented by <paramref name="ym"/>.
+		/// Value 2 - <paramref name="editorType"/> is an interface that is implemented by <paramref name="testedType"/>.
 		/// </item><item>
-		/// Value 3 - <paramref name="ym"/> is a generic interface with the same generic type definition as <paramref name="xm"/>.
+		/// Value 3 - <paramref name="testedType"/> is a generic interface with the same generic type definition as <paramref name="editorType"/>.
 		/// </item><item>
-		/// Value 4 - <paramref name="ym"/> implements a generic interface with the same generic type definition as <paramref name="xm"/>.
+		/// Value 4 - <paramref name="testedType"/> implements a generic interface with the same generic type definition as <paramref name="editorType"/>.
 		/// </item></list>
 		/// </returns>
-		private static Int32? GetMatchWeight(Type xm, Type ym) {
-			if (xm == ym) return 0;
-			if (ym == null) return null;
+		private static Int32? GetMatchWeight(Type editorType, Type testedType) {
+			if (editorType == testedType) return 0;
+			if (testedType == null) return null;
 
 			// Handle inheritance
-			if (ym.IsSubclassOf(xm)) return 1;
+			if (testedType.IsSubclassOf(editorType)) return 1;
 
 			// Handle interfaces
-			if (!xm.IsInterface) return null;
-			if (xm.IsAssignableFrom(ym)) return 2;
+			if (!editorType.IsInterface) return null;
+			if (editorType.IsAssignableFrom(testedType)) return 2;
 
 			// Handle generic matches
-			if ((!xm.IsGenericType) || (!xm.ContainsGenericParameters)) return null;
-			var genericTypeDef1 = xm.GetGenericTypeDefinition();
-			if ((ym.IsInterface) && (ym.IsGenericType) && (ym.GetGenericTypeDefinition() == genericTypeDef1))
+			if ((!editorType.IsGenericType) || (!editorType.ContainsGenericParameters)) return null;
+			var genericTypeDefinition = editorType.GetGenericTypeDefinition();
+			if ((testedType.IsInterface) && (testedType.IsGenericType) && (testedType.GetGenericTypeDefinition() == genericTypeDefinition))
 				return 3;
-			foreach (Type interfaceType in ym.GetInterfaces()) {
+			foreach (Type interfaceType in testedType.GetInterfaces()) {
 				if (interfaceType.IsGenericType) {
-					if (interfaceType.GetGenericTypeDefinition() == genericTypeDef1)
+					if (interfaceType.GetGenericTypeDefinition() == genericTypeDefinition)
 						return 4;
 				}
 			}

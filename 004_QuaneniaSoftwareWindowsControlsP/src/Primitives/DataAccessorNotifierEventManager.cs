@@ -15,13 +15,13 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 
 		private static DataAccessorNotifierEventManager CurrentManager {
 			get {
-				Type virtualType = typeof(DataAccessorNotifierEventManager);
-				DataAccessorNotifierEventManager virtualEventManager = WeakEventManager.GetCurrentManager(virtualType) as DataAccessorNotifierEventManager;
-				if (virtualEventManager == null) {
-					virtualEventManager = new DataAccessorNotifierEventManager();
-					WeakEventManager.SetCurrentManager(virtualType, virtualEventManager);
+				Type managerType = typeof(DataAccessorNotifierEventManager);
+				DataAccessorNotifierEventManager manager = WeakEventManager.GetCurrentManager(managerType) as DataAccessorNotifierEventManager;
+				if (manager == null) {
+					manager = new DataAccessorNotifierEventManager();
+					WeakEventManager.SetCurrentManager(managerType, manager);
 				}
-				return virtualEventManager;
+				return manager;
 			}
 		}
 
@@ -52,8 +52,8 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 		/// </summary>
 		/// <param name="source">The source.</param>
 		protected override void StartListening(object source) {
-			IDataAccessorNotifier virtualSource = (IDataAccessorNotifier)source;
-			virtualSource.Notify += new RoutedEventHandler(this.OnNotify);
+			IDataAccessorNotifier notifier = (IDataAccessorNotifier)source;
+			notifier.Notify += new RoutedEventHandler(this.OnNotify);
 		}
 
 		/// <summary>
@@ -61,8 +61,8 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 		/// </summary>
 		/// <param name="source">The source.</param>
 		protected override void StopListening(object source) {
-			IDataAccessorNotifier virtualSource = (IDataAccessorNotifier)source;
-			virtualSource.Notify -= new RoutedEventHandler(this.OnNotify);
+			IDataAccessorNotifier notifier = (IDataAccessorNotifier)source;
+			notifier.Notify -= new RoutedEventHandler(this.OnNotify);
 		}
 	}
 }
