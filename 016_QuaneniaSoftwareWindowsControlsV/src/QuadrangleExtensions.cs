@@ -9,11 +9,11 @@ namespace QuaneniaSoftware.Windows.Controls.Views.Primitives
         public static Quadrangle GetNormalized(this Quadrangle quadrangle)
         {
             Rect bounds = quadrangle.Bounds;
-            Point point = new Point((quadrangle.Point1.X - bounds.Left) / bounds.Width, (quadrangle.Point1.Y - bounds.Top) / bounds.Height);
+            Point point1 = new Point((quadrangle.Point1.X - bounds.Left) / bounds.Width, (quadrangle.Point1.Y - bounds.Top) / bounds.Height);
             Point point2 = new Point((quadrangle.Point2.X - bounds.Left) / bounds.Width, (quadrangle.Point2.Y - bounds.Top) / bounds.Height);
             Point point3 = new Point((quadrangle.Point3.X - bounds.Left) / bounds.Width, (quadrangle.Point3.Y - bounds.Top) / bounds.Height);
             Point point4 = new Point((quadrangle.Point4.X - bounds.Left) / bounds.Width, (quadrangle.Point4.Y - bounds.Top) / bounds.Height);
-            return new Quadrangle(point, point2, point3, point4);
+            return new Quadrangle(point1, point2, point3, point4);
         }
         public static PathGeometry ToGeometry(this Quadrangle quadrangle)
         {
