@@ -170,8 +170,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 			foreach (Type type in types) {
 				if (IsGenericCollectionType(type)) {
 					PropertyInfo lengthProperty = type.GetProperty("Count");
-					var count = (int)lengthProperty.GetValue(item, null);
-					return count;
+					return (int)lengthProperty.GetValue(item, null);
 				}
 			}
 

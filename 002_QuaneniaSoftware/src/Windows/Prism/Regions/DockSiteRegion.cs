@@ -118,8 +118,7 @@ namespace QuaneniaSoftware.Windows.Prism.Regions {
 
 			if (dependencyObject != null) {
 				if (Microsoft.Practices.Composite.Presentation.Regions.RegionManager.GetRegionManager(dependencyObject) == this.RegionManager) {
-					DependencyProperty regionManagerProperty = Microsoft.Practices.Composite.Presentation.Regions.RegionManager.RegionManagerProperty;
-					dependencyObject.ClearValue(regionManagerProperty);
+					dependencyObject.ClearValue(Microsoft.Practices.Composite.Presentation.Regions.RegionManager.RegionManagerProperty);
 				}
 			}
 		}
