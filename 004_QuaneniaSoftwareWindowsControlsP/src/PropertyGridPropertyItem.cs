@@ -61,7 +61,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid
 			DefaultValueProperty = DependencyProperty.Register("DefaultValue", typeof(object), typeof(PropertyGridPropertyItem), new FrameworkPropertyMetadata((object)null, OnDefaultValueChanged));
 			IsLimitedToStandardValuesProperty = DependencyProperty.Register("IsLimitedToStandardValues", typeof(bool?), typeof(PropertyGridPropertyItem), new FrameworkPropertyMetadata((bool?)null, OnIsLimitedToStandardValuesChanged, CoerceIsLimitedToStandardValues));
 			IsModifiedProperty = DependencyProperty.Register("IsModified", typeof(bool?), typeof(PropertyGridPropertyItem), new FrameworkPropertyMetadata((bool?)null, OnIsModifiedChanged, CoerceIsModifiedValue));
-			IsReadOnlyProperty = DependencyProperty.Register("IsReadOnly", typeof(bool), typeof(PropertyGridPropertyItem), new FrameworkPropertyMetadata((bool)false, OnIsReadOnlyChanged));
+			IsReadOnlyProperty = DependencyProperty.Register("IsReadOnly", typeof(bool), typeof(PropertyGridPropertyItem), new FrameworkPropertyMetadata(false, OnIsReadOnlyChanged));
 			NameTemplateProperty = DependencyProperty.Register("NameTemplate", typeof(DataTemplate), typeof(PropertyGridPropertyItem), new FrameworkPropertyMetadata((DataTemplate)null));
 			NameTemplateSelectorProperty = DependencyProperty.Register("NameTemplateSelector", typeof(DataTemplateSelector), typeof(PropertyGridPropertyItem), new FrameworkPropertyMetadata((DataTemplateSelector)null));
 			StandardValuesProperty = DependencyProperty.Register("StandardValues", typeof(IEnumerable), typeof(PropertyGridPropertyItem), new FrameworkPropertyMetadata((IEnumerable)null, OnStandardValuesChanged, CoerceStandardValues));

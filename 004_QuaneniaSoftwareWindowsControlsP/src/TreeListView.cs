@@ -48,7 +48,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 		/// <summary>
 		/// Identifies the <see cref="SplitterStyle"/> dependency property.
 		/// </summary>
-		public static readonly DependencyProperty SplitterStyleProperty = DependencyProperty.Register("SplitterStyle", typeof(Style), typeof(TreeListView), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+		public static readonly DependencyProperty SplitterStyleProperty = DependencyProperty.Register("SplitterStyle", typeof(Style), typeof(TreeListView), new FrameworkPropertyMetadata(null));
 
 		/// <summary>
 		/// Initializes the <see cref="TreeListView"/> class.

@@ -285,8 +285,8 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 		/// <value>The content for the column header.</value>
 		/// <seealso cref="HeaderProperty"/>
 		public object Header {
-			get { return (object)this.GetValue(HeaderProperty); }
-			set { this.SetValue(HeaderProperty, (object)value); }
+			get { return this.GetValue(HeaderProperty); }
+			set { this.SetValue(HeaderProperty, value); }
 		}
 
 		/// <summary>

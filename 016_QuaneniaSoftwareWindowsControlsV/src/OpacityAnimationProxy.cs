@@ -19,7 +19,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views.Primitives
         /// <summary>
         /// Identifies the backed opacity value dependency property.
         /// </summary>
-        private static readonly DependencyProperty BackedOpacityValueProperty = DependencyProperty.RegisterAttached("BackedOpacityValue", typeof(double?), typeof(OpacityAnimationProxy), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        private static readonly DependencyProperty BackedOpacityValueProperty = DependencyProperty.RegisterAttached("BackedOpacityValue", typeof(double?), typeof(OpacityAnimationProxy), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Occurs when the Opacity attached dependency property has changed.

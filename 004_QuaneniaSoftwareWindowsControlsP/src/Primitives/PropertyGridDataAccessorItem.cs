@@ -36,7 +36,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 		private UIElement? headerContainer;
 
 		/// <summary>Identifies the <see cref="CategoryDepth"/> dependency property key.</summary>
-		private static readonly DependencyPropertyKey categoryDepthPropertyKey = DependencyProperty.RegisterReadOnly("CategoryDepth", typeof(Int32), typeof(PropertyGridDataAccessorItem), new FrameworkPropertyMetadata((Int32)0));
+		private static readonly DependencyPropertyKey categoryDepthPropertyKey = DependencyProperty.RegisterReadOnly("CategoryDepth", typeof(Int32), typeof(PropertyGridDataAccessorItem), new FrameworkPropertyMetadata(0));
 
 		/// <summary>Identifies the <see cref="DataAccessorType"/> dependency property key.</summary>
 		private static readonly DependencyPropertyKey dataAccessorTypePropertyKey = DependencyProperty.RegisterReadOnly("DataAccessorType", typeof(DataAccessorType), typeof(PropertyGridDataAccessorItem), new FrameworkPropertyMetadata(DataAccessorType.None));
@@ -45,7 +45,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 		private static readonly DependencyPropertyKey isKeyboardFocusWithinHeaderPropertyKey = DependencyProperty.RegisterReadOnly("IsKeyboardFocusWithinHeader", typeof(Boolean), typeof(PropertyGridDataAccessorItem), new FrameworkPropertyMetadata(false));
 
 		/// <summary>Identifies the <see cref="SubPropertyDepth"/> dependency property key.</summary>
-		private static readonly DependencyPropertyKey subPropertyDepthPropertyKey = DependencyProperty.RegisterReadOnly("SubPropertyDepth", typeof(Int32), typeof(PropertyGridDataAccessorItem), new FrameworkPropertyMetadata((Int32)0));
+		private static readonly DependencyPropertyKey subPropertyDepthPropertyKey = DependencyProperty.RegisterReadOnly("SubPropertyDepth", typeof(Int32), typeof(PropertyGridDataAccessorItem), new FrameworkPropertyMetadata(0));
 
 
 		/// <summary>Identifies the <see cref="AreSortDescriptionsInherited"/> dependency property.</summary>

@@ -14,102 +14,102 @@ namespace QuaneniaSoftware.Windows.Prism.Regions {
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.CanAttach"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty CanAttachProperty = DependencyProperty.Register("CanAttach", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CanAttachProperty = DependencyProperty.Register("CanAttach", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.CanClose"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty CanCloseProperty = DependencyProperty.Register("CanClose", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CanCloseProperty = DependencyProperty.Register("CanClose", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.CanDockBottom"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty CanDockBottomProperty = DependencyProperty.Register("CanDockBottom", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CanDockBottomProperty = DependencyProperty.Register("CanDockBottom", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.CanDockLeft"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty CanDockLeftProperty = DependencyProperty.Register("CanDockLeft", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CanDockLeftProperty = DependencyProperty.Register("CanDockLeft", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.CanDockRight"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty CanDockRightProperty = DependencyProperty.Register("CanDockRight", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CanDockRightProperty = DependencyProperty.Register("CanDockRight", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.CanDockTop"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty CanDockTopProperty = DependencyProperty.Register("CanDockTop", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CanDockTopProperty = DependencyProperty.Register("CanDockTop", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.CanDrag"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty CanDragProperty = DependencyProperty.Register("CanDrag", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CanDragProperty = DependencyProperty.Register("CanDrag", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.CanMaximize"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty CanMaximizeProperty = DependencyProperty.Register("CanMaximize", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CanMaximizeProperty = DependencyProperty.Register("CanMaximize", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.CanRaft"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty CanRaftProperty = DependencyProperty.Register("CanRaft", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CanRaftProperty = DependencyProperty.Register("CanRaft", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.CanStandardMdiMaximize"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty CanStandardMdiMaximizeProperty = DependencyProperty.Register("CanStandardMdiMaximize", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CanStandardMdiMaximizeProperty = DependencyProperty.Register("CanStandardMdiMaximize", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.CanStandardMdiMinimize"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty CanStandardMdiMinimizeProperty = DependencyProperty.Register("CanStandardMdiMinimize", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty CanStandardMdiMinimizeProperty = DependencyProperty.Register("CanStandardMdiMinimize", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.ContextImageSource"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty ContextImageSourceProperty = DependencyProperty.Register("ContextImageSource", typeof(ImageSource), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty ContextImageSourceProperty = DependencyProperty.Register("ContextImageSource", typeof(ImageSource), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.DefaultDockDirection"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty DefaultDockDirectionProperty = DependencyProperty.Register("DefaultDockDirection", typeof(Dock?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty DefaultDockDirectionProperty = DependencyProperty.Register("DefaultDockDirection", typeof(Dock?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.DefaultDockGroup"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty DefaultDockGroupProperty = DependencyProperty.Register("DefaultDockGroup", typeof(string), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty DefaultDockGroupProperty = DependencyProperty.Register("DefaultDockGroup", typeof(string), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.DefaultDockRelativeGroup"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty DefaultDockRelativeGroupProperty = DependencyProperty.Register("DefaultDockRelativeGroup", typeof(string), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty DefaultDockRelativeGroupProperty = DependencyProperty.Register("DefaultDockRelativeGroup", typeof(string), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.Description"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty DescriptionProperty = DependencyProperty.Register("Description",typeof(string), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty DescriptionProperty = DependencyProperty.Register("Description",typeof(string), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.HasOptions"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty HasOptionsProperty = DependencyProperty.Register("HasOptions", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty HasOptionsProperty = DependencyProperty.Register("HasOptions", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.HasTitleBar"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty HasTitleBarProperty = DependencyProperty.Register("HasTitleBar", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty HasTitleBarProperty = DependencyProperty.Register("HasTitleBar", typeof(bool?), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.ImageSource"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty ImageSourceProperty = DependencyProperty.Register("ImageSource", typeof(ImageSource), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty ImageSourceProperty = DependencyProperty.Register("ImageSource", typeof(ImageSource), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.Initializer"/> attached dependency property.
         /// </summary>
-        public static readonly DependencyProperty InitializerProperty = DependencyProperty.RegisterAttached("Initializer", typeof(IDockingWindowInitializer), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty InitializerProperty = DependencyProperty.RegisterAttached("Initializer", typeof(IDockingWindowInitializer), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Identifies the <see cref="IDockingWindowInitializer.Name"/> dependency property.
@@ -124,7 +124,7 @@ namespace QuaneniaSoftware.Windows.Prism.Regions {
         /// <summary>
         /// Identifies the <see cref="DockingWindowInitializer.Title"/> dependency property.
         /// </summary>
-        public static readonly DependencyProperty TitleProperty = DependencyProperty.Register("Title", typeof(string), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+        public static readonly DependencyProperty TitleProperty = DependencyProperty.Register("Title", typeof(string), typeof(DockingWindowInitializer), new FrameworkPropertyMetadata(null));
 
         /// <summary>
         /// Gets or sets the <see cref="DockingWindow.CanAttach"/> property value.

@@ -16,7 +16,7 @@ namespace QuaneniaSoftware.Windows.Prism.Regions
 			DependencyProperty.RegisterAttached("ItemType", 
 				typeof(DockingWindowItemType),
 				typeof(DockingWindowItemTypeProvider),
-				new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+				new FrameworkPropertyMetadata(null));
 
 		/// <summary>
 		/// Identifies the Provider dependency property.
@@ -25,7 +25,7 @@ namespace QuaneniaSoftware.Windows.Prism.Regions
 			DependencyProperty.RegisterAttached("Provider", 
 				typeof(IDockingWindowItemTypeProvider),
 				typeof(DockingWindowItemTypeProvider),
-				new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+				new FrameworkPropertyMetadata(null));
 
 		#region IDockingWindowItemTypeProvider Members
 		
