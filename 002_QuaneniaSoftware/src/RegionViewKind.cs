@@ -6,7 +6,7 @@
 /// <remarks>Specifies a value from 0 to 2, inclusively.</remarks>
 internal enum RegionViewKind
 {
-	None,
 	Document,
 	Tool,
+	Mixed,
 }

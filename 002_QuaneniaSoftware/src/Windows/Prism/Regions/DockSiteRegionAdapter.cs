@@ -21,7 +21,7 @@ namespace QuaneniaSoftware.Windows.Prism.Regions
 		/// </summary>
 		/// <param name="regionBehaviorFactory">The region behavior factory.</param>
 		public DockSiteRegionAdapter(IRegionBehaviorFactory regionBehaviorFactory)
-			: this(regionBehaviorFactory, RegionViewKind.Tool)
+			: this(regionBehaviorFactory, RegionViewKind.Mixed)
 		{ }
 
 		/// <summary>
@@ -94,23 +94,23 @@ namespace QuaneniaSoftware.Windows.Prism.Regions
 			if (region == null) throw new ArgumentNullException("region");
 			if (regionTarget == null) throw new ArgumentNullException("regionTarget");
 
-			if (SupportedViewType != RegionViewKind.Document)
+			if (SupportedViewType != RegionViewKind.Tool)
 			{
 				if (regionTarget.DocumentItemsSource != null) throw new InvalidOperationException(SR.GetString(SRName.ExDockSiteHasDocumentItemsSource));
 				if (BindingOperations.GetBinding(regionTarget, DockSite.DocumentItemsSourceProperty) != null) throw new InvalidOperationException(SR.GetString(SRName.ExDockSiteHasDocumentItemsSource));
 			}
 
-			if (SupportedViewType != RegionViewKind.None)
+			if (SupportedViewType != RegionViewKind.Document)
 			{
 				if (regionTarget.ToolItemsSource != null) throw new InvalidOperationException(SR.GetString(SRName.ExDockSiteHasToolItemsSource));
 				if (BindingOperations.GetBinding(regionTarget, DockSite.ToolItemsSourceProperty) != null) throw new InvalidOperationException(SR.GetString(SRName.ExDockSiteHasToolItemsSource));
 			}
 
-			if (SupportedViewType == RegionViewKind.None)
+			if (SupportedViewType == RegionViewKind.Document)
 			{
 				regionTarget.DocumentItemsSource = region.Views;
 			}
-			else if (SupportedViewType == RegionViewKind.Document)
+			else if (SupportedViewType == RegionViewKind.Tool)
 			{
 				regionTarget.ToolItemsSource = region.Views;
 			}
