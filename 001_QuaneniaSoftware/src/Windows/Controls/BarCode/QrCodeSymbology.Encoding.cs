@@ -41,20 +41,20 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 		public static readonly DependencyProperty VersionProperty = DependencyProperty.Register("Version", typeof(QrVersion?), typeof(QrCodeSymbology), new PropertyMetadata(null, new PropertyChangedCallback(QrCodeSymbology.OnGenerationPropertyChanged)));
 
 		// Version number of each version.
-		private static readonly Dictionary<QrVersion, Int32> t = QrCodeSymbology.CreateVersionNumberTable();
+		private static readonly Dictionary<QrVersion, Int32> versionNumbers = QrCodeSymbology.CreateVersionNumberTable();
 
 		// 18-bit version information of the versions 7 to 40: the version number in the upper 6 bits and
 		// its BCH (18, 6) code in the lower 12.
-		private static readonly Dictionary<QrVersion, Int32> s = QrCodeSymbology.CreateVersionInformationTable();
+		private static readonly Dictionary<QrVersion, Int32> versionInformationCodes = QrCodeSymbology.CreateVersionInformationTable();
 
 		// 15-bit format information, indexed by (error correction bits << 3) | mask: the 5 data bits, their
 		// BCH (15, 5) code, XORed with 101010000010010.
-		private static readonly Int32[] r = QrCodeSymbology.CreateFormatInformationTable();
+		private static readonly Int32[] formatInformationCodes = QrCodeSymbology.CreateFormatInformationTable();
 
 		// Alignment pattern centre coordinates of each version (index = version number - 1); a row ends at
 		// its first null entry.
 		[SuppressMessage("Microsoft.Performance", "CA1814:PreferJaggedArraysOverMultidimensional", MessageId = "Member")]
-		private static readonly Int32?[,] m = QrCodeSymbology.CreateAlignmentTable();
+		private static readonly Int32?[,] alignmentCentres = QrCodeSymbology.CreateAlignmentTable();
 
 		// Error correction codewords per block, by error correction level (L, M, Q, H) and version number - 1.
 		[SuppressMessage("Microsoft.Performance", "CA1814:PreferJaggedArraysOverMultidimensional", MessageId = "Member")]
@@ -296,7 +296,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 		/// <returns>The chunks, in stream order.</returns>
 		/// <exception cref="ArgumentException">The value does not fit in the version.</exception>
 		private List<Tuple<UInt32, Int32>> GetSourceChunkList(String value, QrEncodingMode encodingMode, QrErrorCorrectionLevel level, QrVersion version) {
-			Int32 versionNumber = t[version];
+			Int32 versionNumber = versionNumbers[version];
 			List<Tuple<UInt32, Int32>> chunkList = new List<Tuple<UInt32, Int32>>();
 
 			// Mode indicator: 0001 numeric, 0010 alphanumeric, 0100 byte, 1000 kanji
@@ -399,7 +399,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 		/// <param name="level">The error correction level.</param>
 		/// <param name="version">The version.</param>
 		private static void AddPadding(List<Byte> sourceList, QrErrorCorrectionLevel level, QrVersion version) {
-			Int32 dataCodewordCount = QrCodeSymbology.GetDataCodewordCount(level, t[version]);
+			Int32 dataCodewordCount = QrCodeSymbology.GetDataCodewordCount(level, versionNumbers[version]);
 			for (Int32 i = 0; sourceList.Count < dataCodewordCount; i++)
 				sourceList.Add((i % 2) == 0 ? (Byte)0xEC : (Byte)0x11);
 		}
@@ -413,7 +413,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 		/// <param name="version">The version.</param>
 		/// <returns>The blocks, each with its number of error correction codewords.</returns>
 		private List<Tuple<List<Byte>, Int32>> GetBlockTupleList(List<Byte> sourceList, QrErrorCorrectionLevel level, QrVersion version) {
-			Int32 versionNumber = t[version];
+			Int32 versionNumber = versionNumbers[version];
 			Int32 blockCount = errorCorrectionBlockCounts[(Int32)level, versionNumber - 1];
 			Int32 errorCorrectionLength = errorCorrectionCodewordsPerBlock[(Int32)level, versionNumber - 1];
 			Int32 totalCodewordCount = QrCodeSymbology.GetTotalCodewordCount(versionNumber);

@@ -74,8 +74,8 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 
 			// Side length grows by 4 modules per version step, so it is always odd; version 1
 			// gives 21 and version 7 gives 45.
-			Int32 dimension = ((4 * t[version]) + 17);
-			Int32 versionIndex = (t[version] - 1);
+			Int32 dimension = ((4 * versionNumbers[version]) + 17);
+			Int32 versionIndex = (versionNumbers[version] - 1);
 
 			// Set the base result
 			this.QuietZoneThickness = new Thickness(4 * this.CellSize);
@@ -93,7 +93,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 			Int32 alignmentCount = 0;
 			// A version's row of alignment centres ends at the first null entry; that count sets
 			// the size of the alignment grid.
-			while ((alignmentCount < m.GetLength(1)) && m[versionIndex, alignmentCount].HasValue)
+			while ((alignmentCount < alignmentCentres.GetLength(1)) && alignmentCentres[versionIndex, alignmentCount].HasValue)
 				alignmentCount++;
 			for (Int32 i = 0; i < alignmentCount; i++) {
 				for (Int32 k = 0; k < alignmentCount; k++) {
@@ -101,7 +101,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 					// is drawn there.
 					if ((i == 0 && k == 0) || (i == 0 && k == alignmentCount - 1) || (i == alignmentCount - 1 && k == 0))
 						continue;
-					QrCodeSymbology.InsertAlignmentPattern(resultData, m[versionIndex, i].Value - 2, m[versionIndex, k].Value - 2);
+					QrCodeSymbology.InsertAlignmentPattern(resultData, alignmentCentres[versionIndex, i].Value - 2, alignmentCentres[versionIndex, k].Value - 2);
 				}
 			}
 
@@ -159,7 +159,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 					for (Int32 k = 0; k < alignmentCount && isAvailable; k++) {
 						if ((i == 0 && k == 0) || (i == 0 && k == alignmentCount - 1) || (i == alignmentCount - 1 && k == 0))
 							continue;
-						if (Math.Abs(column - m[versionIndex, i].Value) <= 2 && Math.Abs(row - m[versionIndex, k].Value) <= 2)
+						if (Math.Abs(column - alignmentCentres[versionIndex, i].Value) <= 2 && Math.Abs(row - alignmentCentres[versionIndex, k].Value) <= 2)
 							isAvailable = false;
 					}
 				}
@@ -196,7 +196,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 
 			Int32 errorCorrectionBits = 0;
 			// These are the two level bits shifted above the three mask bits, so that they form
-			// the index into r. Level M keeps the default 0.
+			// the index into formatInformationCodes. Level M keeps the default 0.
 			switch (errorCorrectionLevel) {
 				case QrErrorCorrectionLevel.L:
 					errorCorrectionBits = 8;
@@ -217,7 +217,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 				// This fixed dark module is set in every masked copy before scoring.
 				maskedResultData[dimension - 8, 8] = true;
 
-				Int32 formatInformation = r[errorCorrectionBits | i];
+				Int32 formatInformation = formatInformationCodes[errorCorrectionBits | i];
 				for (Int32 k = 0; k < 8; k++) {
 					Boolean lowBit = ((formatInformation & (1 << k)) > 0);
 					maskedResultData[8, dimension - 1 - k] = lowBit;
@@ -237,7 +237,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 
 				// Version Information
 				if (version >= QrVersion.Version7) {
-					Int32 versionInformation = s[version];
+					Int32 versionInformation = versionInformationCodes[version];
 					for (Int32 k = 0; k < 18; k++) {
 						Int32 block = (k / 3);
 						Int32 module = (k % 3);
