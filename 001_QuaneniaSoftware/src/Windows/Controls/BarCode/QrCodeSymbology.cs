@@ -61,8 +61,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 			// A null value is encoded as an empty string.
 			String value = (this.Value ?? String.Empty);
 			QrErrorCorrectionLevel errorCorrectionLevel = this.ErrorCorrectionLevel;
-			QrEncodingMode? queryEncodingMode = this.EncodingMode;
-			QrEncodingMode encodingMode = (queryEncodingMode == null ? this.GetEncodingMode(value) : this.EncodingMode.Value);
+			QrEncodingMode encodingMode = (this.EncodingMode == null ? this.GetEncodingMode(value) : this.EncodingMode.Value);
 			QrVersion version = (this.Version == null ? this.GetVersion(value, errorCorrectionLevel, encodingMode) : this.Version.Value);
 			List<Tuple<UInt32, Int32>> sourceTupleList = this.GetSourceChunkList(value, encodingMode, errorCorrectionLevel, version);
 			List<Byte> sourceList = QrCodeSymbology.GetSourceList(sourceTupleList);
@@ -258,8 +257,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode {
 
 			// A chosen mask overrides the scored choice. All eight copies are still built and
 			// scored.
-			Int32? query = this.MaskIndex;
-			if (query != null)
+			if (this.MaskIndex != null)
 				maskIndex = this.MaskIndex.Value;
 			this.GridData = maskedResultDataList[maskIndex];
 		}
