@@ -12,28 +12,24 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode.ValidationRules {
 		public override ValidationResult Validate(object value, CultureInfo cultureInfo) {
 			if (value is string valueString) {
 				if (valueString.Length <= 2) {
-					bool isValid = false;
-					return new ValidationResult(isValid, Translate("Codabar_StartStopRequired"));
+					return new ValidationResult(false, Translate("Codabar_StartStopRequired"));
 				}
 				else {
 					var startStopChars = CodabarSymbology.StartStopCharacters;
 					// Verify the start of the barcode
 					if (startStopChars.IndexOf(valueString[0]) == -1) {
-						bool isValid = false;
-						return new ValidationResult(isValid, string.Format(CultureInfo.CurrentCulture, Translate("Codabar_StartStopInvalid"), valueString));
+						return new ValidationResult(false, string.Format(CultureInfo.CurrentCulture, Translate("Codabar_StartStopInvalid"), valueString));
 					}
 					// Validate the stop character
 					else if (startStopChars.IndexOf(valueString[valueString.Length - 1]) == -1) {
-						bool isValid = false;
-						return new ValidationResult(isValid, string.Format(CultureInfo.CurrentCulture, Translate("Codabar_StartStopInvalid"), valueString));
+						return new ValidationResult(false, string.Format(CultureInfo.CurrentCulture, Translate("Codabar_StartStopInvalid"), valueString));
 					}
 					else {
 						var symbols = CodabarSymbology.FullCharacterSet;
 						for (int charIndex = 1; charIndex < valueString.Length - 1; charIndex++) {
 							char c = valueString[charIndex];
 							if (symbols.IndexOf(c) == -1) {
-								bool isValid = false;
-								return new ValidationResult(isValid, string.Format(CultureInfo.CurrentCulture, Translate("Codabar_InvalidSymbol"), valueString, c));
+								return new ValidationResult(false, string.Format(CultureInfo.CurrentCulture, Translate("Codabar_InvalidSymbol"), valueString, c));
 							}
 						}
 					}

@@ -17,8 +17,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode.ValidationRules {
 				var nonKeyboardSymbols = Code128Symbology.GetNonKeyboardCharacters();
 				foreach (char c in valueString) {
 					if ((c < 128) && (symbols.IndexOf(c) == -1) && (nonKeyboardSymbols.IndexOf(c) == -1)) {
-						bool isValid = false;
-						return new ValidationResult(isValid, string.Format(CultureInfo.CurrentCulture, Translate("Code128_InvalidSymbol"), valueString, c));
+						return new ValidationResult(false, string.Format(CultureInfo.CurrentCulture, Translate("Code128_InvalidSymbol"), valueString, c));
 					}
 				}
 			}

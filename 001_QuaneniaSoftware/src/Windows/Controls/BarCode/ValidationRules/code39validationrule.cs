@@ -16,8 +16,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode.ValidationRules {
 				var symbols = Code39Symbology.FullCharacterSet;
 				foreach (char c in valueString) {
 					if (symbols.IndexOf(c) == -1) {
-						bool isValid = false;
-						return new ValidationResult(isValid, string.Format(CultureInfo.CurrentCulture, Translate("Code39_InvalidSymbol"), valueString, c));
+						return new ValidationResult(false, string.Format(CultureInfo.CurrentCulture, Translate("Code39_InvalidSymbol"), valueString, c));
 					}
 				}
 			}
@@ -35,8 +34,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode.ValidationRules {
 			if (value is string valueString) {
 				foreach (char c in valueString) {
 					if (c >= 128) {
-						bool isValid = false;
-						return new ValidationResult(isValid, string.Format(CultureInfo.CurrentCulture, Translate("Code39_InvalidSymbol_Extended"), valueString, c));
+						return new ValidationResult(false, string.Format(CultureInfo.CurrentCulture, Translate("Code39_InvalidSymbol_Extended"), valueString, c));
 					}
 				}
 			}

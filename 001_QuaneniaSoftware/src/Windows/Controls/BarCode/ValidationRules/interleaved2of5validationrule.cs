@@ -17,8 +17,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode.ValidationRules {
 				var symbols = Interleaved2of5Symbology.FullCharacterSet;
 				foreach (char c in valueString) {
 					if (symbols.IndexOf(c) == -1) {
-						bool isValid = false;
-						return new ValidationResult(isValid, string.Format(CultureInfo.CurrentCulture, Translate("Interleaved2of5_InvalidSymbol"), valueString, c));
+						return new ValidationResult(false, string.Format(CultureInfo.CurrentCulture, Translate("Interleaved2of5_InvalidSymbol"), valueString, c));
 					}
 				}
 			}

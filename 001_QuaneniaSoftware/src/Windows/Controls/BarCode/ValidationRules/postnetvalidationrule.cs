@@ -17,15 +17,13 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode.ValidationRules {
 
 				// Verify string length
 				if ((valueString.Length != 5) && (valueString.Length != 9) && (valueString.Length != 11)) {
-					bool isValid = false;
-					return new ValidationResult(isValid, string.Format(CultureInfo.CurrentCulture, Translate("Postnet_Length"), valueString));
+					return new ValidationResult(false, string.Format(CultureInfo.CurrentCulture, Translate("Postnet_Length"), valueString));
 				}
 
 				var symbols = PostnetSymbology.FullCharacterSet;
 				foreach (char c in valueString) {
 					if (symbols.IndexOf(c) == -1) {
-						bool isValid = false;
-						return new ValidationResult(isValid, string.Format(CultureInfo.CurrentCulture, Translate("Postnet_InvalidSymbol"), valueString, c));
+						return new ValidationResult(false, string.Format(CultureInfo.CurrentCulture, Translate("Postnet_InvalidSymbol"), valueString, c));
 					}
 				}
 			}
