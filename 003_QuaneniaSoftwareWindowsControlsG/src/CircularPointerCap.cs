@@ -141,13 +141,13 @@ public class CircularPointerCap : CircularPointerBase {
                     var geometry = new EllipseGeometry(rect);
                     if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
-                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 2f), backgroundColor, (LinearGradientType)5);
+                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 2f), backgroundColor, LinearGradientType.BottomToTop);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
                         drawingContext.DrawGeometry(pointerBrush, pen, geometry);
 
                         rect.Inflate(rect.Width * -0.15, rect.Height * -0.15);
                         var geometry2 = new EllipseGeometry(rect);
-                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 2f), backgroundColor, (LinearGradientType)8);
+                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 2f), backgroundColor, LinearGradientType.TopToBottom);
                         if (pointerBrush2.CanFreeze) pointerBrush2.Freeze();
                         drawingContext.DrawGeometry(pointerBrush2, null, geometry2);
                     }
@@ -194,13 +194,13 @@ public class CircularPointerCap : CircularPointerBase {
                     var geometry = new EllipseGeometry(rect);
                     if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
-                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 5f), backgroundColor, (LinearGradientType)5);
+                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 5f), backgroundColor, LinearGradientType.BottomToTop);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
                         drawingContext.DrawGeometry(pointerBrush, pen, geometry);
 
                         rect.Inflate(rect.Width * -0.05, rect.Height * -0.05);
                         var geometry2 = new EllipseGeometry(rect);
-                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 1f), backgroundColor, (LinearGradientType)1);
+                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 1f), backgroundColor, LinearGradientType.Vertical);
                         if (pointerBrush2.CanFreeze) pointerBrush2.Freeze();
                         drawingContext.DrawGeometry(pointerBrush2, null, geometry2);
                     }
@@ -215,7 +215,7 @@ public class CircularPointerCap : CircularPointerBase {
                     var geometry = new EllipseGeometry(rect);
                     if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
-                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(Colors.White, ColorHelper.Colorize(backgroundColor, 5f), (LinearGradientType)3, 1);
+                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(Colors.White, ColorHelper.Colorize(backgroundColor, 5f), LinearGradientType.BackwardDiagonal, (int)GradientSpreadMethod.Reflect);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
                         drawingContext.DrawGeometry(pointerBrush, pen, geometry);
 
@@ -247,13 +247,13 @@ public class CircularPointerCap : CircularPointerBase {
                     var geometry = GeometryHelper.CreateGeometry(new GearShape(rect, rect.Width * 0.05, 20));
                     if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
-                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 2f), backgroundColor, (LinearGradientType)5);
+                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 2f), backgroundColor, LinearGradientType.BottomToTop);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
                         drawingContext.DrawGeometry(pointerBrush, pen, geometry);
 
                         rect.Inflate(rect.Width * -0.15, rect.Height * -0.15);
                         var geometry2 = GeometryHelper.CreateGeometry(new GearShape(rect, rect.Width * 0.05, 20));
-                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 2f), backgroundColor, (LinearGradientType)8);
+                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 2f), backgroundColor, LinearGradientType.TopToBottom);
                         if (pointerBrush2.CanFreeze) pointerBrush2.Freeze();
                         drawingContext.DrawGeometry(pointerBrush2, null, geometry2);
                     }
@@ -300,13 +300,13 @@ public class CircularPointerCap : CircularPointerBase {
                     var geometry = GeometryHelper.CreateGeometry(new GearShape(rect, rect.Width * 0.05, 20));
                     if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
-                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 5f), backgroundColor, (LinearGradientType)5);
+                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 5f), backgroundColor, LinearGradientType.BottomToTop);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
                         drawingContext.DrawGeometry(pointerBrush, pen, geometry);
 
                         rect.Inflate(rect.Width * -0.05, rect.Height * -0.05);
                         var geometry2 = GeometryHelper.CreateGeometry(new GearShape(rect, rect.Width * 0.05, 20));
-                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 1f), backgroundColor, (LinearGradientType)1);
+                        var pointerBrush2 = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(backgroundColor, 1f), backgroundColor, LinearGradientType.Vertical);
                         if (pointerBrush2.CanFreeze) pointerBrush2.Freeze();
                         drawingContext.DrawGeometry(pointerBrush2, null, geometry2);
                     }
@@ -321,7 +321,7 @@ public class CircularPointerCap : CircularPointerBase {
                     var geometry = GeometryHelper.CreateGeometry(new GearShape(rect, rect.Width * 0.05, 20));
                     if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
                     if (enhanceColor) {
-                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(Colors.White, ColorHelper.Colorize(backgroundColor, 5f), (LinearGradientType)3, 1);
+                        var pointerBrush = LinearGradientBrushExtension.CreateBrush(Colors.White, ColorHelper.Colorize(backgroundColor, 5f), LinearGradientType.BackwardDiagonal, (int)GradientSpreadMethod.Reflect);
                         if (pointerBrush.CanFreeze) pointerBrush.Freeze();
                         drawingContext.DrawGeometry(pointerBrush, pen, geometry);
 

@@ -14,10 +14,10 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
         // Variables
         private CircularGlassEffect glassEffect;
 
-        private const LinearGradientType PrimaryGradientType = (LinearGradientType)5;
-        private const LinearGradientType SecondaryGradientType = (LinearGradientType)8;
-        private const LinearGradientType AccentGradientType = (LinearGradientType)3;
-        private const LinearGradientType CustomGradientType = (LinearGradientType)6;
+        private const LinearGradientType PrimaryGradientType = LinearGradientType.BottomToTop;
+        private const LinearGradientType SecondaryGradientType = LinearGradientType.TopToBottom;
+        private const LinearGradientType AccentGradientType = LinearGradientType.BackwardDiagonal;
+        private const LinearGradientType CustomGradientType = LinearGradientType.RightToLeft;
 
         /// <summary>
         /// Identifies the <see cref="BackgroundGeometry"/> dependency property.
@@ -638,7 +638,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                         drawingContext.DrawGeometry(this.RimBrush, null, geometry);
                         break;
                     }
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 5f), ColorHelper.Desaturate(gaugeColor, 2f), AccentGradientType, 1);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 5f), ColorHelper.Desaturate(gaugeColor, 2f), AccentGradientType, (int)GradientSpreadMethod.Reflect);
                     if (rimBrush.CanFreeze)
                         rimBrush.Freeze();
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
@@ -687,7 +687,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 0.4;
                     geometry = new EllipseGeometry(center, innerRadius, innerRadius);
-                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 2f), ColorHelper.Desaturate(gaugeColor, 1f), AccentGradientType, 1);
+                    rimBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Colorize(gaugeColor, 2f), ColorHelper.Desaturate(gaugeColor, 1f), AccentGradientType, (int)GradientSpreadMethod.Reflect);
                     drawingContext.DrawGeometry(rimBrush, null, geometry);
                     innerRadius = radius - hubRadius * 1.2;
                     geometry = new EllipseGeometry(center, innerRadius, innerRadius);
