@@ -73,15 +73,15 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 
 			if (this.IsLogarithmic)
 			{
-				double b = this.LogarithmicBase;
+				double logBase = this.LogarithmicBase;
 				double angle = 0;
 
 				if (0 != value)
 				{
 					if (0 != minimum)
-						angle = sweepAngle * (Math.Log(value, b) - Math.Log(minimum, b)) / (Math.Log(maximum, b) - Math.Log(minimum, b));
+						angle = sweepAngle * (Math.Log(value, logBase) - Math.Log(minimum, logBase)) / (Math.Log(maximum, logBase) - Math.Log(minimum, logBase));
 					else
-						angle = sweepAngle * Math.Log(value, b) / Math.Log(maximum, b);
+						angle = sweepAngle * Math.Log(value, logBase) / Math.Log(maximum, logBase);
 				}
 
 				return (this.IsReversed ? sweepAngle - angle : angle);
@@ -140,15 +140,15 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			double result;
 			if (this.IsLogarithmic)
 			{
-				double b = this.LogarithmicBase;
+				double logBase = this.LogarithmicBase;
 
 				if (minimum < 1)
 					minimum = 1;
 
-				double logarithmicCoefficient = (Math.Log(maximum, b) - Math.Log(minimum, b)) / sweepAngle;
-				double value = this.IsReversed ? Math.Log(maximum, b) - (pointerAngle * logarithmicCoefficient) : (pointerAngle * logarithmicCoefficient) + Math.Log(minimum, b);
+				double logarithmicCoefficient = (Math.Log(maximum, logBase) - Math.Log(minimum, logBase)) / sweepAngle;
+				double value = this.IsReversed ? Math.Log(maximum, logBase) - (pointerAngle * logarithmicCoefficient) : (pointerAngle * logarithmicCoefficient) + Math.Log(minimum, logBase);
 
-				result = Math.Pow(b, value);
+				result = Math.Pow(logBase, value);
 			}
 			else
 			{
@@ -223,23 +223,23 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 
 			if (this.IsInitialized && (!this.IsDragging || this.IsDraggingAnimated))
 			{
-				var duration = this.DampeningMaximumDuration;
+				var maximumDuration = this.DampeningMaximumDuration;
 
-				var fromMilliseconds = 0d;
-				if (duration.HasTimeSpan)
-					fromMilliseconds = duration.TimeSpan.TotalMilliseconds;
+				var maximumMilliseconds = 0d;
+				if (maximumDuration.HasTimeSpan)
+					maximumMilliseconds = maximumDuration.TimeSpan.TotalMilliseconds;
 
-				var duration2 = this.DampeningMinimumDuration;
-				var toMilliseconds = 0d;
-				if (duration2.HasTimeSpan)
-					toMilliseconds = duration2.TimeSpan.TotalMilliseconds;
+				var minimumDuration = this.DampeningMinimumDuration;
+				var minimumMilliseconds = 0d;
+				if (minimumDuration.HasTimeSpan)
+					minimumMilliseconds = minimumDuration.TimeSpan.TotalMilliseconds;
 
-				if (toMilliseconds > fromMilliseconds)
-					toMilliseconds = fromMilliseconds;
+				if (minimumMilliseconds > maximumMilliseconds)
+					minimumMilliseconds = maximumMilliseconds;
 
 				var sweepAngle = this.SweepAngle;
 
-				if (0d != fromMilliseconds && 0d != sweepAngle)
+				if (0d != maximumMilliseconds && 0d != sweepAngle)
 				{
 					if (360d == sweepAngle)
 					{
@@ -262,7 +262,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 						}
 					}
 
-					var actualDurationMilliseconds = toMilliseconds + ((fromMilliseconds - toMilliseconds) * (Math.Abs(to - from) / sweepAngle));
+					var actualDurationMilliseconds = minimumMilliseconds + ((maximumMilliseconds - minimumMilliseconds) * (Math.Abs(to - from) / sweepAngle));
 					var actualDuration = new Duration(TimeSpan.FromMilliseconds(actualDurationMilliseconds));
 					var animation = new DoubleAnimation(from, to, actualDuration, FillBehavior.HoldEnd);
 					Storyboard.SetTargetProperty(animation, new PropertyPath(ValueAngleProperty));

@@ -20,7 +20,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 	{
 
 		// The storyboard used when animating
-		private Storyboard du = null;
+		private Storyboard dampeningStoryboard = null;
 
 		/// <summary>
 		/// Identifies the ValueExtent dependency property.
@@ -309,10 +309,10 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 		/// Updates the value extent.
 		/// </summary>
 		protected virtual void UpdateValueExtent() {
-			if (this.du != null)
-				this.du.Children.Clear();
+			if (this.dampeningStoryboard != null)
+				this.dampeningStoryboard.Children.Clear();
 			else
-				this.du = new Storyboard();
+				this.dampeningStoryboard = new Storyboard();
 
 			// Animate on value change
 			double startExtent = this.ValueExtent;
@@ -335,13 +335,13 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 					// Create the moveAnimation
 					DoubleAnimation moveAnimation = new DoubleAnimation(startExtent, endExtent, duration, FillBehavior.HoldEnd);
 					Storyboard.SetTargetProperty(moveAnimation, new PropertyPath(ValueExtentProperty));
-					this.du.Children.Add(moveAnimation);
+					this.dampeningStoryboard.Children.Add(moveAnimation);
 				}
 			}
 
 			// Set value and update display
-			if (this.du.Children.Count > 0) {
-				this.du.Begin(this, HandoffBehavior.SnapshotAndReplace, false);
+			if (this.dampeningStoryboard.Children.Count > 0) {
+				this.dampeningStoryboard.Begin(this, HandoffBehavior.SnapshotAndReplace, false);
 			}
 			else {
 				this.BeginAnimation(ValueExtentProperty, null);
