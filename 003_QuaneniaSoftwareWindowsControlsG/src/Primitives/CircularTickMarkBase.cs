@@ -202,12 +202,12 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
             if ((needle != null) && (TickMarkType == TickMarkType.CustomGeometry))
             {
                 var needleBounds = needle.Bounds;
-                var cachedQuantity = center.X - (needleBounds.Left + (needleBounds.Width / 2.0));
-                var cachedPercentage = center.Y - (needleBounds.Top + (needleBounds.Height / 2.0));
+                var translateX = center.X - (needleBounds.Left + (needleBounds.Width / 2.0));
+                var translateY = center.Y - (needleBounds.Top + (needleBounds.Height / 2.0));
                 var scaleX = bounds.Width / needleBounds.Width;
                 var scaleY = bounds.Height / needleBounds.Height;
                 var group = new TransformGroup();
-                group.Children.Add(new TranslateTransform(cachedQuantity, cachedPercentage));
+                group.Children.Add(new TranslateTransform(translateX, translateY));
                 group.Children.Add(new ScaleTransform(scaleX, scaleY, center.X, center.Y));
                 transform = group;
             }
