@@ -24,9 +24,9 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 				return false;
 			}
 
-			foreach (double num in doubles)
+			foreach (double item in doubles)
 			{
-				if (AreClose(num, value))
+				if (AreClose(item, value))
 				{
 					return true;
 				}
@@ -35,26 +35,26 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 			return false;
 		}
 
-		public static bool ContainsAll(System.Windows.Media.DoubleCollection doubles, System.Windows.Media.DoubleCollection values)
+		public static bool RemoveAll(System.Windows.Media.DoubleCollection doubles, System.Windows.Media.DoubleCollection values)
 		{
-			bool flag = false;
+			bool isRemoved = false;
 			if ((doubles == null) || (values == null) || (values.Count == 0))
 			{
-				return flag;
+				return isRemoved;
 			}
 
 			// Walking backwards keeps the indices still to be visited valid after RemoveAt. Every
 			// close match is removed, duplicates included. Returns true if anything was removed.
-			for (int num = doubles.Count - 1; num >= 0; num--)
+			for (int index = doubles.Count - 1; index >= 0; index--)
 			{
-				if (Contains(values, doubles[num]))
+				if (Contains(values, doubles[index]))
 				{
-					doubles.RemoveAt(num);
-					flag = true;
+					doubles.RemoveAt(index);
+					isRemoved = true;
 				}
 			}
 
-			return flag;
+			return isRemoved;
 		}
 
 		// Appends the values to the collection; a null collection stays null.

@@ -36,7 +36,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 			DoubleCollection minorIntervalValues = this.CalculateLayoutValues(this.MinorInterval, this.MinorIntervalType, startValue, endValue, additionalValues, TickVisibility.Never, TickVisibility.Never);
 
 			// Remove major interval values from the minor interval and return the array
-			DoubleHelper.ContainsAll(minorIntervalValues, majorIntervalValues);
+			DoubleHelper.RemoveAll(minorIntervalValues, majorIntervalValues);
 			// This can be null when either interval is zero or otherwise yields no layout.
 			return minorIntervalValues;
 		}
