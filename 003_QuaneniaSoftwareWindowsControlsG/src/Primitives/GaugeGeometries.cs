@@ -225,53 +225,53 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			{
 				case ArrowDirection.Up:
 					{
-						double num = bounds.Height * 0.4;
+						double headLength = bounds.Height * 0.4;
 						pathFigure.StartPoint = new Point(bounds.Left + bounds.Width / 2.0, bounds.Top);
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right, bounds.Top + num), true));
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - bounds.Width / 4.0, bounds.Top + num), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right, bounds.Top + headLength), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - bounds.Width / 4.0, bounds.Top + headLength), true));
 						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - bounds.Width / 4.0, bounds.Bottom), true));
 						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + bounds.Width / 4.0, bounds.Bottom), true));
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + bounds.Width / 4.0, bounds.Top + num), true));
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left, bounds.Top + num), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + bounds.Width / 4.0, bounds.Top + headLength), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left, bounds.Top + headLength), true));
 						pathFigure.Segments.Add(new LineSegment(pathFigure.StartPoint, true));
 						break;
 					}
 				case ArrowDirection.Left:
 					{
-						double num2 = bounds.Width * 0.4;
+						double headLength = bounds.Width * 0.4;
 						pathFigure.StartPoint = new Point(bounds.Left, bounds.Top + bounds.Height / 2.0);
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + num2, bounds.Top), true));
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + num2, bounds.Top + bounds.Height / 4.0), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + headLength, bounds.Top), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + headLength, bounds.Top + bounds.Height / 4.0), true));
 						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right, bounds.Top + bounds.Height / 4.0), true));
 						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right, bounds.Bottom - bounds.Height / 4.0), true));
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + num2, bounds.Bottom - bounds.Height / 4.0), true));
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + num2, bounds.Bottom), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + headLength, bounds.Bottom - bounds.Height / 4.0), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + headLength, bounds.Bottom), true));
 						pathFigure.Segments.Add(new LineSegment(pathFigure.StartPoint, true));
 						break;
 					}
 				case ArrowDirection.Right:
 					{
-						double num3 = bounds.Width * 0.4;
+						double headLength = bounds.Width * 0.4;
 						pathFigure.StartPoint = new Point(bounds.Right, bounds.Top + bounds.Height / 2.0);
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - num3, bounds.Top), true));
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - num3, bounds.Top + bounds.Height / 4.0), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - headLength, bounds.Top), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - headLength, bounds.Top + bounds.Height / 4.0), true));
 						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left, bounds.Top + bounds.Height / 4.0), true));
 						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left, bounds.Bottom - bounds.Height / 4.0), true));
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - num3, bounds.Bottom - bounds.Height / 4.0), true));
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - num3, bounds.Bottom), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - headLength, bounds.Bottom - bounds.Height / 4.0), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - headLength, bounds.Bottom), true));
 						pathFigure.Segments.Add(new LineSegment(pathFigure.StartPoint, true));
 						break;
 					}
 				case ArrowDirection.Down:
 					{
-						double num4 = bounds.Height * 0.4;
+						double headLength = bounds.Height * 0.4;
 						pathFigure.StartPoint = new Point(bounds.Left + bounds.Width / 2.0, bounds.Bottom);
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left, bounds.Bottom - num4), true));
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + bounds.Width / 4.0, bounds.Bottom - num4), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left, bounds.Bottom - headLength), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + bounds.Width / 4.0, bounds.Bottom - headLength), true));
 						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Left + bounds.Width / 4.0, bounds.Top), true));
 						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - bounds.Width / 4.0, bounds.Top), true));
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - bounds.Width / 4.0, bounds.Bottom - num4), true));
-						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right, bounds.Bottom - num4), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right - bounds.Width / 4.0, bounds.Bottom - headLength), true));
+						pathFigure.Segments.Add(new LineSegment(new Point(bounds.Right, bounds.Bottom - headLength), true));
 						pathFigure.Segments.Add(new LineSegment(pathFigure.StartPoint, true));
 						break;
 					}
