@@ -22,64 +22,64 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 		// Properties (DependencyProperty)
 
 		/// <summary>Identifies the BlinkInterval dependency property.</summary>
-		public static readonly DependencyProperty BlinkIntervalProperty = DigitalLabelBase.eb.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty BlinkIntervalProperty = DigitalLabelBase.BlinkIntervalProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the CharacterCasing dependency property.</summary>
-		public static readonly DependencyProperty CharacterCasingProperty = DigitalLabelBase.aa.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty CharacterCasingProperty = DigitalLabelBase.CharacterCasingProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the CharacterCount dependency property.</summary>
-		public static readonly DependencyProperty CharacterCountProperty = DigitalLabelBase.ec.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty CharacterCountProperty = DigitalLabelBase.CharacterCountProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the CharacterHeight dependency property.</summary>
-		public static readonly DependencyProperty CharacterHeightProperty = DigitalLabelBase.ed.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty CharacterHeightProperty = DigitalLabelBase.CharacterHeightProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the CharacterPadding dependency property.</summary>
 		public static readonly DependencyProperty CharacterPaddingProperty = DependencyProperty.Register("CharacterPadding", typeof(Thickness), typeof(DigitalGauge), new FrameworkPropertyMetadata(new Thickness(), FrameworkPropertyMetadataOptions.AffectsMeasure | FrameworkPropertyMetadataOptions.AffectsArrange));
 
 		/// <summary>Identifies the CharacterOverflowAlignment dependency property.</summary>
-		public static readonly DependencyProperty CharacterOverflowAlignmentProperty = DigitalLabelBase.ee.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty CharacterOverflowAlignmentProperty = DigitalLabelBase.CharacterOverflowAlignmentProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the CharacterSpacing dependency property.</summary>
-		public static readonly DependencyProperty CharacterSpacingProperty = DigitalLabelBase.ef.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty CharacterSpacingProperty = DigitalLabelBase.CharacterSpacingProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the CharacterType dependency property.</summary>
 		public static readonly DependencyProperty CharacterTypeProperty = DependencyProperty.Register("CharacterType", typeof(DigitalCharacterType), typeof(DigitalGauge), new FrameworkPropertyMetadata(DigitalCharacterType.Segment14Normal, FrameworkPropertyMetadataOptions.AffectsRender, new PropertyChangedCallback(DigitalGauge.OnCharacterTypeChanged)));
 
 		/// <summary>Identifies the CharacterWidthRatio dependency property.</summary>
-		public static readonly DependencyProperty CharacterWidthRatioProperty = DigitalLabelBase.eg.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty CharacterWidthRatioProperty = DigitalLabelBase.CharacterWidthRatioProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the DimmedBrush dependency property.</summary>
-		public static readonly DependencyProperty DimmedBrushProperty = DigitalLabelBase.eh.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty DimmedBrushProperty = DigitalLabelBase.DimmedBrushProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the Foreground dependency property.</summary>
-		public static readonly DependencyProperty ForegroundProperty = DigitalLabelBase.ei.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty ForegroundProperty = DigitalLabelBase.ForegroundProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the LedOffOpacity dependency property.</summary>
-		public static readonly DependencyProperty LedOffOpacityProperty = DigitalLabelBase.ej.AddOwner(typeof(DigitalGauge), new FrameworkPropertyMetadata(0d));
+		public static readonly DependencyProperty LedOffOpacityProperty = DigitalLabelBase.LedOffOpacityProperty.AddOwner(typeof(DigitalGauge), new FrameworkPropertyMetadata(0d));
 
 		/// <summary>Identifies the LedOnOpacity dependency property.</summary>
-		public static readonly DependencyProperty LedOnOpacityProperty = DigitalLabelBase.ek.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty LedOnOpacityProperty = DigitalLabelBase.LedOnOpacityProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the LedState dependency property.</summary>
-		public static readonly DependencyProperty LedStateProperty = DigitalLabelBase.en.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty LedStateProperty = DigitalLabelBase.LedStateProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the RefreshRate dependency property.</summary>
-		public static readonly DependencyProperty RefreshRateProperty = DigitalLabelBase.eo.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty RefreshRateProperty = DigitalLabelBase.RefreshRateProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the ScrollInterval dependency property.</summary>
-		public static readonly DependencyProperty ScrollIntervalProperty = DigitalLabelBase.ep.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty ScrollIntervalProperty = DigitalLabelBase.ScrollIntervalProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the ScrollState dependency property.</summary>
-		public static readonly DependencyProperty ScrollStateProperty = DigitalLabelBase.eq.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty ScrollStateProperty = DigitalLabelBase.ScrollStateProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the SkewAngleX dependency property.</summary>
-		public static readonly DependencyProperty SkewAngleXProperty = DigitalLabelBase.er.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty SkewAngleXProperty = DigitalLabelBase.SkewAngleXProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the SkewAngleY dependency property.</summary>
-		public static readonly DependencyProperty SkewAngleYProperty = DigitalLabelBase.es.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty SkewAngleYProperty = DigitalLabelBase.SkewAngleYProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Identifies the Value dependency property.</summary>
-		public static readonly DependencyProperty ValueProperty = DigitalLabelBase.y.AddOwner(typeof(DigitalGauge));
+		public static readonly DependencyProperty ValueProperty = DigitalLabelBase.ValueProperty.AddOwner(typeof(DigitalGauge));
 
 		/// <summary>Initializes a new instance of the <see cref="DigitalGauge"/> class.</summary>
 		public DigitalGauge() : base() {
@@ -132,25 +132,25 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 				return;
 
 			// Bind the new label
-			this.digitalLabel.SetBinding(DigitalLabelBase.eb, new Binding("BlinkInterval") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.ee, new Binding("CharacterOverflowAlignment") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.aa, new Binding("CharacterCasing") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.ec, new Binding("CharacterCount") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.ed, new Binding("CharacterHeight") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.ef, new Binding("CharacterSpacing") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.eg, new Binding("CharacterWidthRatio") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.eh, new Binding("DimmedBrush") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.ei, new Binding("Foreground") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.ej, new Binding("LedOffOpacity") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.ek, new Binding("LedOnOpacity") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.en, new Binding("LedState") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.eo, new Binding("RefreshRate") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.ep, new Binding("ScrollInterval") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.eq, new Binding("ScrollState") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.er, new Binding("SkewAngleX") { Source = this });
-			this.digitalLabel.SetBinding(DigitalLabelBase.es, new Binding("SkewAngleY") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.BlinkIntervalProperty, new Binding("BlinkInterval") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.CharacterOverflowAlignmentProperty, new Binding("CharacterOverflowAlignment") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.CharacterCasingProperty, new Binding("CharacterCasing") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.CharacterCountProperty, new Binding("CharacterCount") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.CharacterHeightProperty, new Binding("CharacterHeight") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.CharacterSpacingProperty, new Binding("CharacterSpacing") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.CharacterWidthRatioProperty, new Binding("CharacterWidthRatio") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.DimmedBrushProperty, new Binding("DimmedBrush") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.ForegroundProperty, new Binding("Foreground") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.LedOffOpacityProperty, new Binding("LedOffOpacity") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.LedOnOpacityProperty, new Binding("LedOnOpacity") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.LedStateProperty, new Binding("LedState") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.RefreshRateProperty, new Binding("RefreshRate") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.ScrollIntervalProperty, new Binding("ScrollInterval") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.ScrollStateProperty, new Binding("ScrollState") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.SkewAngleXProperty, new Binding("SkewAngleX") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.SkewAngleYProperty, new Binding("SkewAngleY") { Source = this });
 
-			this.digitalLabel.SetBinding(DigitalLabelBase.y, new Binding("Value") { Source = this });
+			this.digitalLabel.SetBinding(DigitalLabelBase.ValueProperty, new Binding("Value") { Source = this });
 
 			((ILogicalParent)this).AddLogicalChild(this.digitalLabel);
 			((IVisualParent)this).AddVisualChild(this.digitalLabel);
@@ -253,8 +253,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 		/// <see cref="DigitalCharacterType.Segment7Normal"/>.  A dimmed item is an unlit segment or LED.
 		/// </remarks>
 		public Brush DimmedBrush {
-			get { return (Brush)base.GetValue(DigitalLabelBase.eh); }
-			set { base.SetValue(DigitalLabelBase.eh, value); }
+			get { return (Brush)base.GetValue(DigitalLabelBase.DimmedBrushProperty); }
+			set { base.SetValue(DigitalLabelBase.DimmedBrushProperty, value); }
 		}
 
 		/// <summary>Gets or sets a brush that describes the foreground color.</summary>
