@@ -369,7 +369,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 		/// <value>An instance of <see cref="Object"/> that is the value to display.</value>
 		[SuppressMessage("Microsoft.Naming", "CA1721:PropertyNamesShouldNotMatchGetMethods")]
 		public object Value {
-			get { return (object)base.GetValue(ValueProperty); }
+			get { return base.GetValue(ValueProperty); }
 			set { base.SetValue(ValueProperty, value); }
 		}
 

@@ -79,7 +79,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 			double total = 0;
 			using (Queue<double>.Enumerator enumerator = queue.GetEnumerator())
 				while (enumerator.MoveNext())
-					total += (double)enumerator.Current;
+					total += enumerator.Current;
 
 			if (queue.Count == 0)
 				return 0d;

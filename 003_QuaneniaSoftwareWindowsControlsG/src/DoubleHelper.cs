@@ -14,7 +14,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 
 			// The fixed absolute tolerance of 1E-11 does not scale with magnitude, so two large
 			// values that differ only in their last bits can still compare as not close.
-			return (Math.Abs((double) (value1 - value2)) < 1E-11);
+			return (Math.Abs(value1 - value2) < 1E-11);
 		}
 
 		public static bool Contains(System.Windows.Media.DoubleCollection doubles, double value)

@@ -74,7 +74,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 			double newResult = double.MinValue;
 			using (Queue<double>.Enumerator enumerator = queue.GetEnumerator())
 				while (enumerator.MoveNext()) {
-					double queueValue = (double)enumerator.Current;
+					double queueValue = enumerator.Current;
 					newResult = Math.Max(queueValue, newResult);
 				}
 

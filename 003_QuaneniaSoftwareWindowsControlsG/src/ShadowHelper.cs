@@ -25,8 +25,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 			if (angle != 0)
 			{
 				var point = AlgorithmHelper.GetPointOnCircle(new System.Windows.Point(), 1, angle + 45);
-				offsetX *= (double)point.Y;
-				offsetY *= (double)point.X;
+				offsetX *= point.Y;
+				offsetY *= point.X;
 			}
 
 			// The offset translate is pushed first, so it is popped last and the optional
@@ -39,7 +39,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 
 			try
 			{
-				Brush brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Desaturate(System.Windows.Media.Colors.Black, 2f, (byte)150), ColorHelper.Desaturate(System.Windows.Media.Colors.Black, 3f, (byte)150), LinearGradientType.BottomToTop);
+				Brush brush = LinearGradientBrushExtension.CreateBrush(ColorHelper.Desaturate(System.Windows.Media.Colors.Black, 2f, 150), ColorHelper.Desaturate(System.Windows.Media.Colors.Black, 3f, 150), LinearGradientType.BottomToTop);
 				if (brush.CanFreeze)
 				{
 					brush.Freeze();

@@ -31,8 +31,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 			var radius = this.Radius.GetPixels(Math.Min(this.ActualWidth / 2, this.ActualHeight / 2));
 			var brush = new RadialGradientBrush();
 			brush.GradientOrigin = new Point(0.704, 0.2);
-			brush.GradientStops.Add(new GradientStop(Color.FromArgb((byte)255, (byte)0, (byte)0, (byte)0), 0.942));
-			brush.GradientStops.Add(new GradientStop(Color.FromArgb((byte)255, (byte)255, (byte)248, (byte)248), 0));
+			brush.GradientStops.Add(new GradientStop(Color.FromArgb(255, 0, 0, 0), 0.942));
+			brush.GradientStops.Add(new GradientStop(Color.FromArgb(255, 255, 248, 248), 0));
 			brush.Opacity = 0.3;
 			if (brush.CanFreeze)
 				brush.Freeze();

@@ -220,8 +220,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
                 foreach (var value in values)
                 {
                     // Draw rotated markers
-                    var roundedValue = (double)value;
-                    var rotateAngle = CalculateAngle(roundedValue);
+                    var rotateAngle = CalculateAngle(value);
 
                     // Rotate to proper value
                     drawingContext.PushTransform(new RotateTransform(rotateAngle, scaleCenter.X, scaleCenter.Y));

@@ -26,7 +26,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 		/// Identifies the ValueExtent dependency property.
 		/// </summary>
 		protected static readonly DependencyProperty ValueExtentProperty = DependencyProperty.Register("ValueExtent", typeof(double), typeof(LinearPointerBase),
-			new FrameworkPropertyMetadata((double)0.0, FrameworkPropertyMetadataOptions.AffectsRender, new PropertyChangedCallback(OnValueExtentChanged)),
+			new FrameworkPropertyMetadata(0.0, FrameworkPropertyMetadataOptions.AffectsRender, new PropertyChangedCallback(OnValueExtentChanged)),
 			new ValidateValueCallback(QuaneniaSoftware.Windows.Data.ValidationHelper.ValidateDoubleIsPositive));
 
 		/// <summary>
