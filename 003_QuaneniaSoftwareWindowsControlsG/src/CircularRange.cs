@@ -175,7 +175,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
                 if (barStart < 0)
                     barStart = 0;
 
-                geometry = GeometryHelper.BuildArcSector2(
+                geometry = GeometryHelper.BuildArcSector(
                     new ArcSectorGeometryArgs(
                         radiusCenter,
                         extentEnd,

@@ -17,7 +17,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 
 		public static Geometry ToGeometry(GaugeGeometry shape) => shape;
 
-		public static Geometry BuildArcSector2(ArcSectorGeometryArgs sector) => sector;
+		public static Geometry BuildArcSector(ArcSectorGeometryArgs sector) => sector;
 	}
 
 	/// <summary>
