@@ -7,18 +7,17 @@ using QuaneniaSoftware.Windows.Controls.BarCode.ValidationRules;
 
 namespace QuaneniaSoftware.Windows.Controls.BarCode.ValidationRules {
 	/// <summary>
-	/// Provides a validation rule for Interleaved 2 of 5 barcodes.
+	/// Provides a validation rule for Code 128 barcodes.
 	/// </summary>
-	[SuppressMessage("Microsoft.Naming", "CA1709:IdentifiersShouldBeCasedCorrectly", MessageId = "of")]
-	public partial class Interleaved2of5ValidationRule : ValidationRule {
+	public partial class Code128ValidationRule : ValidationRule {
 		/// <inheritdoc />
 		public override ValidationResult Validate(object value, CultureInfo cultureInfo) {
 			if (value is string valueString) {
-				var symbols = Interleaved2of5Symbology.FullCharacterSet;
+				var symbols = Code128Symbology.GetFullCharacterSet();
+				var nonKeyboardSymbols = Code128Symbology.GetNonKeyboardCharacters();
 				foreach (char c in valueString) {
-					if (symbols.IndexOf(c) == -1) {
-						bool isValid = false;
-						return new ValidationResult(isValid, string.Format(CultureInfo.CurrentCulture, Translate("Interleaved2of5_InvalidSymbol"), valueString, c));
+					if ((c < 128) && (symbols.IndexOf(c) == -1) && (nonKeyboardSymbols.IndexOf(c) == -1)) {
+						return new ValidationResult(false, string.Format(CultureInfo.CurrentCulture, Translate("Code128_InvalidSymbol"), valueString, c));
 					}
 				}
 			}
