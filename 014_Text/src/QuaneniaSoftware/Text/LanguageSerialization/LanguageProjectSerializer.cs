@@ -70,7 +70,7 @@ namespace QuaneniaSoftware.Text.LanguageSerialization {
 				return context.Project;
 
 			if (context.SourceElement.Name == XName.Get(Module.LanguageProject_NamespaceName, string.Empty))
-				return new LanguageProjectReader2().LoadLanguageProject(context.SourceElement);
+				return new ProgrammaticLanguageProjectReader().LoadLanguageProject(context.SourceElement);
 
 			if (context.SourceElement.Name != XName.Get(context.GetElementPrefix(), context.GetXmlNamespace())) {
 				context.HasNamespace = true;

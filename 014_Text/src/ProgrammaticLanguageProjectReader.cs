@@ -3,7 +3,7 @@ using System.Xml.Linq;
 using QuaneniaSoftware.Text.LanguageSerialization;
 
 /// <summary>Reads language projects from XML definitions.</summary>
-internal class LanguageProjectReader2 {
+internal class ProgrammaticLanguageProjectReader {
     private const string NamespaceText = "";
 
     /// <summary>Deserialize an XML file to a LanguageProject object</summary>
