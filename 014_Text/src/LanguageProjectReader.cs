@@ -12,7 +12,7 @@ using DynamicLexicalScope = QuaneniaSoftware.Text.LanguageSerialization.DynamicL
 using DynamicLexicalState = QuaneniaSoftware.Text.LanguageSerialization.DynamicLexicalState;
 
 internal class LanguageProjectReader {
-    private string nsString;
+    private string nsNamespace;
 
     private string nsTruncate(string nsText, string nsSuffix) {
         if (!((string.IsNullOrEmpty(nsText)) || (!nsText.EndsWith(nsSuffix)))) {
@@ -20,20 +20,20 @@ internal class LanguageProjectReader {
         }
         return nsText;
     }
-    private string nsEscape(string nsText) {
+    private string nsTrimBackslash(string nsText) {
         return nsTruncate(nsText, "\\");
     }
     private string nsVerbatim(string nsText) {
         if (nsText != null) nsText = nsText.Replace("\r\n", "\n");
         return nsText;
     }
-    private string nsQuote(string nsText) {
+    private string nsTrimQuote(string nsText) {
         return nsTruncate(nsText, "\"");
     }
-    private string nsParse(string nsText) {
+    private string nsTrimAngleBracket(string nsText) {
         return nsTruncate(nsText, ">");
     }
-    private string nsTrim(string nsText) {
+    private string nsTrimComma(string nsText) {
         return nsTruncate(nsText, ",");
     }
 
@@ -48,7 +48,7 @@ internal class LanguageProjectReader {
         nsContext.Project.LanguageKey = XmlReadHelper.ImportAttributeAsString(nsContext.RootElement, "LanguageKey");
         nsContext.Project.Lexer = new DynamicLexer();
         if (string.IsNullOrEmpty(nsContext.RootElement.Name.NamespaceName)) {
-            nsString = string.Empty;
+            nsNamespace = string.Empty;
         }
         nsParseProject(nsContext);
         nsParseTokenColors(nsContext);
@@ -59,31 +59,31 @@ internal class LanguageProjectReader {
     }
 
     private void nsParseExample(ProjectContext nsContext) {
-        XElement nsPane;
-        nsPane = nsContext.RootElement.Element(XName.Get("Example", nsString));
-        if (nsPane == null) return;
-        nsContext.Project.ExampleText = nsPane.Value;
+        XElement nsExample;
+        nsExample = nsContext.RootElement.Element(XName.Get("Example", nsNamespace));
+        if (nsExample == null) return;
+        nsContext.Project.ExampleText = nsExample.Value;
     }
 
     private void nsParseJumps(ProjectContext nsContext) {
-        DynamicLexer nsNitro = nsContext.Project.Lexer as DynamicLexer;
-        if (nsNitro == null) {
+        DynamicLexer nsLexer = nsContext.Project.Lexer as DynamicLexer;
+        if (nsLexer == null) {
             return;
         }
-        XElement nsRoot = nsContext.RootElement.Element(XName.Get("Jumps", nsString));
+        XElement nsRoot = nsContext.RootElement.Element(XName.Get("Jumps", nsNamespace));
         if (nsRoot == null) {
             return;
         }
-        foreach (XElement nsPane in nsRoot.Elements(XName.Get("Jump-Macro", nsString))) {
-            string nsNam = nsEscape(XmlReadHelper.ImportAttributeAsString(nsPane, "Name"));
-            string nsRef = XmlReadHelper.ImportAttributeAsString(nsPane, "Pattern");
-            if (string.IsNullOrEmpty(nsNam) || string.IsNullOrEmpty(nsRef)) {
+        foreach (XElement nsEntry in nsRoot.Elements(XName.Get("Jump-Macro", nsNamespace))) {
+            string nsName = nsTrimBackslash(XmlReadHelper.ImportAttributeAsString(nsEntry, "Name"));
+            string nsPattern = XmlReadHelper.ImportAttributeAsString(nsEntry, "Pattern");
+            if (string.IsNullOrEmpty(nsName) || string.IsNullOrEmpty(nsPattern)) {
                 continue;
             }
-            DynamicLexicalMacro nsData = new DynamicLexicalMacro();
-            nsData.Key = nsNam;
-            nsData.Pattern = nsRef;
-            nsNitro.LexicalMacros.Add(nsData);
+            DynamicLexicalMacro nsMacro = new DynamicLexicalMacro();
+            nsMacro.Key = nsName;
+            nsMacro.Pattern = nsPattern;
+            nsLexer.LexicalMacros.Add(nsMacro);
         }
     }
 
@@ -102,8 +102,8 @@ internal class LanguageProjectReader {
 
         nsResult.Key = XmlReadHelper.ImportAttributeAsString(nsNode, "Key");
         nsResult.TokenId = XmlReadHelper.ImportAttributeAsNullableInt(nsNode, "Id");
-        nsResult.TokenKey = nsParse(XmlReadHelper.ImportAttributeAsString(nsNode, "Token"));
-        nsResult.ClassificationTypeKey = nsTrim(XmlReadHelper.ImportAttributeAsString(nsNode, "Type"));
+        nsResult.TokenKey = nsTrimAngleBracket(XmlReadHelper.ImportAttributeAsString(nsNode, "Token"));
+        nsResult.ClassificationTypeKey = nsTrimComma(XmlReadHelper.ImportAttributeAsString(nsNode, "Type"));
         nsResult.LookBehindPattern = nsVerbatim(XmlReadHelper.ImportAttributeAsString(nsNode, "Behind"));
         nsResult.LookAheadPattern = nsVerbatim(XmlReadHelper.ImportAttributeAsString(nsNode, "Ahead"));
         CaseSensitivity nsCase = XmlReadHelper.ImportAttribute<CaseSensitivity>(nsNode, "Case", CaseSensitivity.Sensitive);
@@ -111,34 +111,34 @@ internal class LanguageProjectReader {
             nsResult.CaseSensitivity = nsCase;
         }
 
-        string nsClas = XmlReadHelper.ImportAttributeAsString(nsNode, "Pattern");
+        string nsPattern = XmlReadHelper.ImportAttributeAsString(nsNode, "Pattern");
         if (nsResult.PatternType == DynamicLexicalPatternType.Regex) {
-            nsClas = nsVerbatim(nsClas);
+            nsPattern = nsVerbatim(nsPattern);
         }
-        if (nsClas != null) {
-            nsResult.Patterns.Add(nsClas);
+        if (nsPattern != null) {
+            nsResult.Patterns.Add(nsPattern);
         }
 
         foreach (XElement nsElem in nsNode.Elements()) {
             string nsText = nsElem.Name.LocalName;
             if (nsText == "Pattern") {
-                nsClas = XmlReadHelper.ImportAttributeAsString(nsElem, "Key");
-                if (nsClas != null) {
-                    nsResult.Patterns.Add(nsClas);
+                nsPattern = XmlReadHelper.ImportAttributeAsString(nsElem, "Key");
+                if (nsPattern != null) {
+                    nsResult.Patterns.Add(nsPattern);
                 }
             }
             else if (nsText == "Keyword") {
-                string[] nsKids = LanguageProjectSerializer.SplitWords(nsElem.Value);
-                if (nsKids != null && nsKids.Length > 0) {
-                    foreach (string nsCopy in nsKids) {
-                        nsResult.Patterns.Add(nsCopy);
+                string[] nsWords = LanguageProjectSerializer.SplitWords(nsElem.Value);
+                if (nsWords != null && nsWords.Length > 0) {
+                    foreach (string nsWord in nsWords) {
+                        nsResult.Patterns.Add(nsWord);
                     }
                 }
             }
             else if (nsText == "Regex") {
-                nsClas = nsVerbatim(XmlReadHelper.ImportAttributeAsString(nsElem, "Match"));
-                if (nsClas != null) {
-                    nsResult.Patterns.Add(nsClas);
+                nsPattern = nsVerbatim(XmlReadHelper.ImportAttributeAsString(nsElem, "Match"));
+                if (nsPattern != null) {
+                    nsResult.Patterns.Add(nsPattern);
                 }
             }
         }
@@ -146,30 +146,30 @@ internal class LanguageProjectReader {
     }
 
     private void nsParseScopes(ProjectContext nsContext) {
-        DynamicLexer nsNitro = nsContext.Project.Lexer as DynamicLexer;
-        if (nsNitro == null) {
+        DynamicLexer nsLexer = nsContext.Project.Lexer as DynamicLexer;
+        if (nsLexer == null) {
             return;
         }
-        XElement nsRoot = nsContext.RootElement.Element(XName.Get("ActiveTokenDefs", nsString));
+        XElement nsRoot = nsContext.RootElement.Element(XName.Get("ActiveTokenDefs", nsNamespace));
         if (nsRoot == null) {
             return;
         }
-        foreach (XElement nsNode in nsRoot.Elements(XName.Get("Location", nsString))) {
-            int? nsSpirit = XmlReadHelper.ImportAttributeAsNullableInt(nsNode, "Id");
-            string nsClass = nsQuote(XmlReadHelper.ImportAttributeAsString(nsNode, "Key"));
-            int? nsGrade = XmlReadHelper.ImportAttributeAsNullableInt(nsNode, "Id");
-            string nsNam = nsParse(XmlReadHelper.ImportAttributeAsString(nsNode, "Id"));
-            string nsLattice = nsTrim(XmlReadHelper.ImportAttributeAsString(nsNode, "Type"));
-            DynamicLexicalState nsData = new DynamicLexicalState();
-            nsData.Id = nsSpirit;
-            nsData.Key = nsClass;
-            nsData.DefaultTokenId = nsGrade;
-            nsData.DefaultTokenKey = nsNam;
-            nsData.DefaultClassificationTypeKey = nsLattice;
+        foreach (XElement nsNode in nsRoot.Elements(XName.Get("Location", nsNamespace))) {
+            int? nsId = XmlReadHelper.ImportAttributeAsNullableInt(nsNode, "Id");
+            string nsKey = nsTrimQuote(XmlReadHelper.ImportAttributeAsString(nsNode, "Key"));
+            int? nsTokenId = XmlReadHelper.ImportAttributeAsNullableInt(nsNode, "Id");
+            string nsTokenKey = nsTrimAngleBracket(XmlReadHelper.ImportAttributeAsString(nsNode, "Id"));
+            string nsTypeKey = nsTrimComma(XmlReadHelper.ImportAttributeAsString(nsNode, "Type"));
+            DynamicLexicalState nsState = new DynamicLexicalState();
+            nsState.Id = nsId;
+            nsState.Key = nsKey;
+            nsState.DefaultTokenId = nsTokenId;
+            nsState.DefaultTokenKey = nsTokenKey;
+            nsState.DefaultClassificationTypeKey = nsTypeKey;
 
-            XElement nsAttr = nsNode.Element(XName.Get("Default", nsString));
-            if (nsAttr != null) {
-                foreach (XElement nsScopeNode in nsAttr.Elements(XName.Get("Default", nsString))) {
+            XElement nsScopes = nsNode.Element(XName.Get("Default", nsNamespace));
+            if (nsScopes != null) {
+                foreach (XElement nsScopeNode in nsScopes.Elements(XName.Get("Default", nsNamespace))) {
                     DynamicLexicalScope nsScope = new DynamicLexicalScope();
                     bool? nsDepth = XmlReadHelper.ImportAttributeAsNullableBool(nsScopeNode, "Depth");
                     if (nsDepth.HasValue) {
@@ -178,49 +178,49 @@ internal class LanguageProjectReader {
                     foreach (XElement nsElem in nsScopeNode.Elements()) {
                         string nsLocName = nsElem.Name.LocalName;
                         if (nsLocName == "Match" || nsLocName == "Regex") {
-                            DynamicLexicalPatternGroup nsKid = nsParsePattern(nsContext, nsElem);
+                            DynamicLexicalPatternGroup nsGroup = nsParsePattern(nsContext, nsElem);
                             if (XmlReadHelper.ImportAttributeAsString(nsElem, "Key") == "StartLexicalPatternGroup") {
-                                nsScope.StartLexicalPatternGroup = nsKid;
+                                nsScope.StartLexicalPatternGroup = nsGroup;
                             }
                             else {
-                                nsScope.EndLexicalPatternGroup = nsKid;
+                                nsScope.EndLexicalPatternGroup = nsGroup;
                             }
                         }
                     }
-                    nsData.LexicalScopes.Add(nsScope);
+                    nsState.LexicalScopes.Add(nsScope);
                 }
             }
 
-            XElement nsList = nsNode.Element(XName.Get("Ends", nsString));
-            if (nsList != null) {
-                foreach (XElement nsElem in nsList.Elements()) {
-                    DynamicLexicalPatternGroup nsKid = nsParsePattern(nsContext, nsElem);
-                    if (nsKid != null) {
-                        nsData.LexicalPatternGroups.Add(nsKid);
+            XElement nsGroups = nsNode.Element(XName.Get("Ends", nsNamespace));
+            if (nsGroups != null) {
+                foreach (XElement nsElem in nsGroups.Elements()) {
+                    DynamicLexicalPatternGroup nsGroup = nsParsePattern(nsContext, nsElem);
+                    if (nsGroup != null) {
+                        nsState.LexicalPatternGroups.Add(nsGroup);
                     }
                 }
             }
 
-            XElement nsOrgs = nsNode.Element(XName.Get("State", nsString));
-            if (nsOrgs != null) {
-                foreach (XElement nsElem in nsOrgs.Elements(XName.Get("State", nsString))) {
-                    string nsText = nsQuote(XmlReadHelper.ImportAttributeAsString(nsElem, "Key"));
+            XElement nsStates = nsNode.Element(XName.Get("State", nsNamespace));
+            if (nsStates != null) {
+                foreach (XElement nsElem in nsStates.Elements(XName.Get("State", nsNamespace))) {
+                    string nsText = nsTrimQuote(XmlReadHelper.ImportAttributeAsString(nsElem, "Key"));
                     if (!string.IsNullOrEmpty(nsText)) {
-                        nsData.ChildLexicalStates.Add(new DynamicLexicalStateRef { Key = nsText });
+                        nsState.ChildLexicalStates.Add(new DynamicLexicalStateRef { Key = nsText });
                     }
                 }
             }
 
-            nsNitro.LexicalStates.Add(nsData);
+            nsLexer.LexicalStates.Add(nsState);
         }
     }
 
     private void nsParseProject(ProjectContext nsContext) {
-        XElement nsParent = nsContext.RootElement.Element(XName.Get("Project", nsString));
+        XElement nsParent = nsContext.RootElement.Element(XName.Get("Project", nsNamespace));
         if (nsParent == null) {
             return;
         }
-        foreach (XElement nsNode in nsParent.Elements(XName.Get("Property", nsString))) {
+        foreach (XElement nsNode in nsParent.Elements(XName.Get("Property", nsNamespace))) {
             string nsValue = XmlReadHelper.ImportAttributeAsString(nsNode, "Name");
             if (nsValue == "File-Creator") {
                 nsContext.Project.Creator = XmlReadHelper.ImportAttributeAsString(nsNode, "Value");
@@ -232,27 +232,27 @@ internal class LanguageProjectReader {
     }
 
     private void nsParseTokenColors(ProjectContext nsContext) {
-        XElement nsRoot = nsContext.RootElement.Element(XName.Get("TokenColors", nsString));
+        XElement nsRoot = nsContext.RootElement.Element(XName.Get("TokenColors", nsNamespace));
         if (nsRoot == null) {
             return;
         }
-        foreach (XElement nsPane in nsRoot.Elements(XName.Get("Entry", nsString))) {
-            ClassificationType nsInfo = new ClassificationType();
-            nsInfo.Key = nsTrim((string) nsPane.Attribute("Type"));
-            nsInfo.Description = (string) nsPane.Attribute("Type");
+        foreach (XElement nsEntry in nsRoot.Elements(XName.Get("Entry", nsNamespace))) {
+            ClassificationType nsType = new ClassificationType();
+            nsType.Key = nsTrimComma((string) nsEntry.Attribute("Type"));
+            nsType.Description = (string) nsEntry.Attribute("Type");
             HighlightingStyle nsStyle = new HighlightingStyle();
-            nsInfo.DefaultStyle = nsStyle;
-            nsStyle.Foreground = XmlReadHelper.ImportAttributeAsNullableColor(nsPane, "Foregr");
-            nsStyle.Background = XmlReadHelper.ImportAttributeAsNullableColor(nsPane, "Backgr");
-            nsStyle.Bold = XmlReadHelper.ImportAttributeAsNullableBool(nsPane, "Bold");
+            nsType.DefaultStyle = nsStyle;
+            nsStyle.Foreground = XmlReadHelper.ImportAttributeAsNullableColor(nsEntry, "Foregr");
+            nsStyle.Background = XmlReadHelper.ImportAttributeAsNullableColor(nsEntry, "Backgr");
+            nsStyle.Bold = XmlReadHelper.ImportAttributeAsNullableBool(nsEntry, "Bold");
             if (nsStyle.Bold == false) {
                 nsStyle.Bold = null;
             }
-            nsStyle.Italic = XmlReadHelper.ImportAttributeAsNullableBool(nsPane, "Italic");
+            nsStyle.Italic = XmlReadHelper.ImportAttributeAsNullableBool(nsEntry, "Italic");
             if (nsStyle.Italic == false) {
                 nsStyle.Italic = null;
             }
-            nsContext.Project.ClassificationTypes.Add(nsInfo);
+            nsContext.Project.ClassificationTypes.Add(nsType);
         }
     }
 
@@ -271,7 +271,7 @@ internal class LanguageProjectReader {
     }
 
     public LanguageProjectReader() {
-        nsString = Module.Decrypt("", 13);
+        nsNamespace = Module.Decrypt("", 13);
     }
 
     private class ProjectContext {
