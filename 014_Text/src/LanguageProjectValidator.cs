@@ -137,8 +137,6 @@ internal static class LanguageProjectValidator
 
 	private static void ValidateGeneral(LanguageProject project)
 	{
-		string c = "General";
-
 		// General
 		ValidateKey(project, ValidationErrorCode.GeneralPropertiesLanguageKeyInvalid, null, "Language definition language key", project.LanguageKey);
 		ValidateStringOneOf(project, ValidationErrorCode.CodeGenerationOutputLanguageKeyInvalid, null, "Output language key", project.OutputLanguageKey, Module.Decrypt("", 14), Module.Decrypt("", 14));
@@ -148,8 +146,6 @@ internal static class LanguageProjectValidator
 
 	private static void ValidateClassificationTypes(LanguageProject project)
 	{
-		string code = "ClassificationTypes";
-
 		// Classification types
 		foreach (ClassificationType classificationType in project.ClassificationTypes)
 			ValidateKey(project, ValidationErrorCode.ClassificationTypesClassificationTypeKeyInvalid, classificationType, "Classification type key", classificationType.Key);
@@ -158,8 +154,6 @@ internal static class LanguageProjectValidator
 
 	private static void ValidateLanguageMetadata(LanguageProject project)
 	{
-		string code = "LanguageMetadata";
-
 		// Language Metadata
 		foreach (AstNode astNode in project.AstNodes)
 		{
@@ -173,8 +167,6 @@ internal static class LanguageProjectValidator
 
 	private static void ValidateLexer(LanguageProject project)
 	{
-		string code = "Lexer";
-
 		// Lexer
 		var dynamicLexer = project.Lexer as DynamicLexer;
 		if (dynamicLexer != null)
@@ -199,8 +191,6 @@ internal static class LanguageProjectValidator
 
 	private static void ValidateProgrammaticLexer(LanguageProject project, ProgrammaticLexer l)
 	{
-		string lP = "Lexer.ProgrammaticLexer.LexicalStates.";
-
 		// Lexical States
 		foreach (ProgrammaticLexicalState lexicalState in l.LexicalStates)
 		{
@@ -210,8 +200,6 @@ internal static class LanguageProjectValidator
 				ValidateNonNegative(project, ValidationErrorCode.ProgrammaticLexerStateIdInvalid, lexicalState, string.Format("'{0}' lexical state Id", lexicalState.Key), lexicalState.Id);
 		}
 		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticLexerStateKeyDuplicated, null, "Lexical states", (IList)l.LexicalStates);
-
-		string tD = "Lexer.ProgrammaticLexer.TokenDeclarations.";
 
 		// Token declarations
 		foreach (ProgrammaticTokenDeclaration tokenDeclaration in l.TokenDeclarations)
@@ -233,8 +221,6 @@ internal static class LanguageProjectValidator
 
 	private static void ValidateDataflowLexer(LanguageProject project, DataflowLexer lexer)
 	{
-		string context = "Lexer";
-
 		// Lexer
 		if (lexer.ImageFile == null || (string.IsNullOrEmpty(lexer.ImageFile.ManifestResourceStreamName) && string.IsNullOrEmpty(lexer.ImageFile.FilePath)))
 			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DataflowLexerImageFileInvalid, Context = lexer, Description = "Image file" });
@@ -243,7 +229,7 @@ internal static class LanguageProjectValidator
 
 	private static void ValidateDynamicLexer(LanguageProject project, DynamicLexer lexer)
 	{
-		string g = "'{0}'", A = "Lexer.", z = "Lexer.LexicalStates.", z1 = "Lexer.LexicalStates.LexicalPatternGroups.", z3 = "Lexer.LexicalStates.ChildLexicalStates.", z6 = "Lexer.LexicalMacros.";
+		string g = "'{0}'";
 
 		if (lexer.LexicalStates.Count == 0)
 			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerNoStates, Context = lexer, Description = Module.Decrypt("", 0) });
@@ -370,8 +356,6 @@ internal static class LanguageProjectValidator
 
 	private static void ValidateDynamicLexicalPatternGroup(LanguageProject project, HashSet<string> macroNames, object[] contexts, string descriptionPrefix, DynamicLexicalPatternGroup patternGroup)
 	{
-		const string code = "Lexer.";
-
 		// Build description
 		descriptionPrefix += Module.Decrypt("", 4);
 		if (!string.IsNullOrEmpty(patternGroup.TokenKey))
