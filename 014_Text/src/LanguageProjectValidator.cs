@@ -189,20 +189,20 @@ internal static class LanguageProjectValidator
 		project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Warning, Code = ValidationErrorCode.LexerNone, Description = "An unknown lexer type is specified." });
 	}
 
-	private static void ValidateProgrammaticLexer(LanguageProject project, ProgrammaticLexer l)
+	private static void ValidateProgrammaticLexer(LanguageProject project, ProgrammaticLexer lexer)
 	{
 		// Lexical States
-		foreach (ProgrammaticLexicalState lexicalState in l.LexicalStates)
+		foreach (ProgrammaticLexicalState lexicalState in lexer.LexicalStates)
 		{
 			if (!ValidateKey(project, ValidationErrorCode.ProgrammaticLexerStateKeyInvalid, lexicalState, "Lexical state key", lexicalState.Key))
 				continue;
 			if (lexicalState.Id.HasValue)
 				ValidateNonNegative(project, ValidationErrorCode.ProgrammaticLexerStateIdInvalid, lexicalState, string.Format("'{0}' lexical state Id", lexicalState.Key), lexicalState.Id);
 		}
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticLexerStateKeyDuplicated, null, "Lexical states", (IList)l.LexicalStates);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticLexerStateKeyDuplicated, null, "Lexical states", (IList)lexer.LexicalStates);
 
 		// Token declarations
-		foreach (ProgrammaticTokenDeclaration tokenDeclaration in l.TokenDeclarations)
+		foreach (ProgrammaticTokenDeclaration tokenDeclaration in lexer.TokenDeclarations)
 		{
 			// Validate key
 			if (!ValidateKey(project, ValidationErrorCode.ProgrammaticTokenDeclarationKeyInvalid, tokenDeclaration, "Token key", tokenDeclaration.Key))
@@ -216,7 +216,7 @@ internal static class LanguageProjectValidator
 			if (!string.IsNullOrEmpty(tokenDeclaration.ClassificationTypeKey) && !ValidateKeyedObjectCollectionContains<ClassificationType>(project.ClassificationTypes, tokenDeclaration.ClassificationTypeKey))
 				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.ProgrammaticTokenDeclarationClassificationTypeNotFound, Context = tokenDeclaration, Description = string.Format("Classification type key ({1}) for '{0}' is unknown.", tokenDeclaration.Key, tokenDeclaration.ClassificationTypeKey) });
 		}
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticTokenDeclarationKeyDuplicated, null, "Token declarations", (IList)l.TokenDeclarations);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticTokenDeclarationKeyDuplicated, null, "Token declarations", (IList)lexer.TokenDeclarations);
 	}
 
 	private static void ValidateDataflowLexer(LanguageProject project, DataflowLexer lexer)
@@ -229,8 +229,6 @@ internal static class LanguageProjectValidator
 
 	private static void ValidateDynamicLexer(LanguageProject project, DynamicLexer lexer)
 	{
-		string g = "'{0}'";
-
 		if (lexer.LexicalStates.Count == 0)
 			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerNoStates, Context = lexer, Description = Module.Decrypt("", 0) });
 
@@ -250,8 +248,8 @@ internal static class LanguageProjectValidator
 				continue;
 
 			// Validate Pattern
-			string s = string.Format(g, lexicalMacro.Key);
-			ValidateRequiredString(project, ValidationErrorCode.DynamicLexerMacroPatternInvalid, lexicalMacro, s, lexicalMacro.Pattern);
+			string description = string.Format("'{0}'", lexicalMacro.Key);
+			ValidateRequiredString(project, ValidationErrorCode.DynamicLexerMacroPatternInvalid, lexicalMacro, description, lexicalMacro.Pattern);
 			if (string.IsNullOrEmpty(lexicalMacro.Pattern))
 				continue;
 			try
@@ -260,7 +258,7 @@ internal static class LanguageProjectValidator
 			}
 			catch (InvalidRegexPatternException ex)
 			{
-				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerMacroPatternInvalid, Context = lexicalMacro, Description = string.Format("'{0}' has the following error with the regular expression: {1}", s, ex.Message) });
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerMacroPatternInvalid, Context = lexicalMacro, Description = string.Format("'{0}' has the following error with the regular expression: {1}", description, ex.Message) });
 			}
 		}
 		// Validate unique keys
