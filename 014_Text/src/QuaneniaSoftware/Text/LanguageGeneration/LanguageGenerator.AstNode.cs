@@ -26,8 +26,7 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
             codeNamespace.CreateTypeReference(typeof(string));
             codeNamespace.CreateTypeReference(typeof(QuaneniaSoftware.Text.Parsing.IAstNode));
 
-            string s = astNode.Key;
-            var @class = new CommentedTypeDeclaration(s);
+            var @class = new CommentedTypeDeclaration(astNode.Key);
             if (string.IsNullOrEmpty(astNode.Inherits))
             {
                 @class.AddBaseType(codeNamespace.CreateTypeReference(typeof(QuaneniaSoftware.Text.Parsing.Implementation.AstNodeBase)));
@@ -41,14 +40,12 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
             @class.AddProjectHeaderComment(project);
             @class.IsPartial = true;
 
-            bool flag = astNode.Properties.Any(IsAstNodeReference);
-            if (flag)
+            if (astNode.Properties.Any(IsAstNodeReference))
             {
-                CodeMemberMethod codeMemberMethod = new CodeMemberMethod();
-                codeMemberMethod.Attributes = MemberAttributes.Family | MemberAttributes.Override;
-                codeMemberMethod.Name = "OnGetChildren";
-                codeMemberMethod.ReturnType = codeNamespace.CreateTypeReference(typeof(IEnumerator<QuaneniaSoftware.Text.Parsing.IAstNode>));
-                CodeMemberMethod method = codeMemberMethod;
+                CodeMemberMethod method = new CodeMemberMethod();
+                method.Attributes = MemberAttributes.Family | MemberAttributes.Override;
+                method.Name = "OnGetChildren";
+                method.ReturnType = codeNamespace.CreateTypeReference(typeof(IEnumerator<QuaneniaSoftware.Text.Parsing.IAstNode>));
                 method.Comments.Add(CommentFormatter.CreateCommentStatement(new string[] { CommentFormatter.FormatCommentLine("<inheritdoc/>"), CommentFormatter.FormatIndentedText("Language Element Generator Code Snippet") }));
 
                 if (IsOutputLanguage(project))

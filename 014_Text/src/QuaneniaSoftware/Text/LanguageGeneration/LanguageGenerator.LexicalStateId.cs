@@ -28,10 +28,9 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
             if (project == null)
                 throw new System.ArgumentNullException("project");
             var typeBuilder = new global::TypeReferenceBuilder(project.OutputFullyQualifiedTypeNames);
-            var states = project.Lexer.LexicalStates;
-            if (states == null)
-                states = (new System.Collections.Generic.List<QuaneniaSoftware.Text.LanguageSerialization.LexicalStateBase>());
-            var lexicalStates = states;
+            var lexicalStates = project.Lexer.LexicalStates;
+            if (lexicalStates == null)
+                lexicalStates = (new System.Collections.Generic.List<QuaneniaSoftware.Text.LanguageSerialization.LexicalStateBase>());
             var minId = int.MaxValue;
             var maxId = 0;
             foreach (QuaneniaSoftware.Text.LanguageSerialization.LexicalStateBase lexicalState in lexicalStates) {
