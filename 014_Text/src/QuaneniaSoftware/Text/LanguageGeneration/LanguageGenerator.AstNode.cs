@@ -21,19 +21,19 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
             if (project == null)
                 throw new ArgumentNullException("project");
 
-            var codeNamespace = new TypeReferenceBuilder(project.OutputFullyQualifiedTypeNames);
+            var typeBuilder = new TypeReferenceBuilder(project.OutputFullyQualifiedTypeNames);
 
-            codeNamespace.CreateTypeReference(typeof(string));
-            codeNamespace.CreateTypeReference(typeof(QuaneniaSoftware.Text.Parsing.IAstNode));
+            typeBuilder.CreateTypeReference(typeof(string));
+            typeBuilder.CreateTypeReference(typeof(QuaneniaSoftware.Text.Parsing.IAstNode));
 
             var @class = new CommentedTypeDeclaration(astNode.Key);
             if (string.IsNullOrEmpty(astNode.Inherits))
             {
-                @class.AddBaseType(codeNamespace.CreateTypeReference(typeof(QuaneniaSoftware.Text.Parsing.Implementation.AstNodeBase)));
+                @class.AddBaseType(typeBuilder.CreateTypeReference(typeof(QuaneniaSoftware.Text.Parsing.Implementation.AstNodeBase)));
             }
             else
             {
-                @class.AddBaseType(codeNamespace.CreateNamedTypeReference(astNode.Inherits, new string[0]));
+                @class.AddBaseType(typeBuilder.CreateNamedTypeReference(astNode.Inherits, new string[0]));
             }
 
             @class.AddFormattedComment("Represents {0}.", new object[] { string.IsNullOrEmpty(astNode.Description) ? "an AST node" : string.Concat(StartsWithReservedChar(astNode.Description) ? "an " : "a ", CamelCase(astNode.Description)) });
@@ -45,12 +45,12 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
                 CodeMemberMethod method = new CodeMemberMethod();
                 method.Attributes = MemberAttributes.Family | MemberAttributes.Override;
                 method.Name = "OnGetChildren";
-                method.ReturnType = codeNamespace.CreateTypeReference(typeof(IEnumerator<QuaneniaSoftware.Text.Parsing.IAstNode>));
+                method.ReturnType = typeBuilder.CreateTypeReference(typeof(IEnumerator<QuaneniaSoftware.Text.Parsing.IAstNode>));
                 method.Comments.Add(CommentFormatter.CreateCommentStatement(new string[] { CommentFormatter.FormatCommentLine("<inheritdoc/>"), CommentFormatter.FormatIndentedText("Language Element Generator Code Snippet") }));
 
                 if (IsOutputLanguage(project))
                 {
-                    method.Statements.Add(CodeStatementFactory.VariableDeclaration(codeNamespace.CreateTypeReference(typeof(List<QuaneniaSoftware.Text.Parsing.IAstNode>)), "result", new CodeObjectCreateExpression(typeof(List<QuaneniaSoftware.Text.Parsing.IAstNode>), new CodeExpression[0])));
+                    method.Statements.Add(CodeStatementFactory.VariableDeclaration(typeBuilder.CreateTypeReference(typeof(List<QuaneniaSoftware.Text.Parsing.IAstNode>)), "result", new CodeObjectCreateExpression(typeof(List<QuaneniaSoftware.Text.Parsing.IAstNode>), new CodeExpression[0])));
                     var resultVariable = CodeExpressionFactory.VariableReference("result");
                     method.Statements.Add(CodeStatementFactory.VariableDeclaration(method.ReturnType, "baseChildren", CodeExpressionFactory.InvokeMethod(CodeExpressionFactory.BaseReference(), "OnGetChildren", new CodeExpression[0])));
 
@@ -145,10 +145,10 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
                 {
                     case AstNodePropertyType.SimpleList:
                     case AstNodePropertyType.AstNodeList:
-                        dataTypeReference = codeNamespace.CreateNamedTypeReference("List", new string[] { dataType });
+                        dataTypeReference = typeBuilder.CreateNamedTypeReference("List", new string[] { dataType });
                         break;
                     default:
-                        dataTypeReference = codeNamespace.CreateNamedTypeReference(dataType, new string[0]);
+                        dataTypeReference = typeBuilder.CreateNamedTypeReference(dataType, new string[0]);
                         break;
                 }
 
@@ -178,26 +178,26 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
                     case AstNodePropertyType.AstNodeList:
                         CodeMemberProperty codeMemberProperty = @class.AddProperty(string.Concat(CamelCase(string.IsNullOrEmpty(property.Description) ? "Gets the value" : property.Description), "."), null, memberAttributes, dataTypeReference, Capitalize(property.Key), propertyVarName, false);
                         codeMemberProperty.GetStatements.Insert(0, new CodeConditionStatement(CodeExpressionFactory.IsNull(CodeExpressionFactory.ThisFieldReference(propertyVarName)),
-                            new CodeAssignStatement(CodeExpressionFactory.ThisFieldReference(propertyVarName), new CodeObjectCreateExpression(codeNamespace.CreateNamedTypeReference("List", new string[] { dataType }), new CodeExpression[0]))
+                            new CodeAssignStatement(CodeExpressionFactory.ThisFieldReference(propertyVarName), new CodeObjectCreateExpression(typeBuilder.CreateNamedTypeReference("List", new string[] { dataType }), new CodeExpression[0]))
                             )
                         );
-                        CodeMemberProperty method = new CodeMemberProperty();
-                        method.Attributes = MemberAttributes.Public | MemberAttributes.Final;
-                        method.Name = "Has" + Capitalize(property.Key);
-                        method.Type = codeNamespace.CreateTypeReference(typeof(bool));
-                        method.Comments.Add(CommentFormatter.CreateCommentStatement(new string[]
+                        CodeMemberProperty hasItemsProperty = new CodeMemberProperty();
+                        hasItemsProperty.Attributes = MemberAttributes.Public | MemberAttributes.Final;
+                        hasItemsProperty.Name = "Has" + Capitalize(property.Key);
+                        hasItemsProperty.Type = typeBuilder.CreateTypeReference(typeof(bool));
+                        hasItemsProperty.Comments.Add(CommentFormatter.CreateCommentStatement(new string[]
                         {
                             CommentFormatter.FormatCommentLine("Gets a value indicating whether the {0} collection contains any elements.", new object[] { Capitalize(property.Key) }),
                             CommentFormatter.FormatLabel("<returns>")
                         }));
-                        method.GetStatements.Add(new CodeConditionStatement(
+                        hasItemsProperty.GetStatements.Add(new CodeConditionStatement(
                             CodeExpressionFactory.BinaryOperation(CodeExpressionFactory.IsNotNull(CodeExpressionFactory.ThisFieldReference(propertyVarName)), CodeBinaryOperatorType.BooleanAnd, CodeExpressionFactory.BinaryOperation(CodeExpressionFactory.PropertyReference(CodeExpressionFactory.ThisFieldReference(propertyVarName), "Count"), CodeBinaryOperatorType.GreaterThan, CodeExpressionFactory.ZeroLiteral())),
                             new CodeStatement[] { CodeStatementFactory.ReturnStatement(CodeExpressionFactory.TrueLiteral()) },
                             new CodeStatement[] { CodeStatementFactory.ReturnStatement(CodeExpressionFactory.FalseLiteral()) }
                             )
                         );
 
-                        @class.Members.Add(method);
+                        @class.Members.Add(hasItemsProperty);
                         break;
                     default:
                         @class.AddProperty(string.Concat(CamelCase(string.IsNullOrEmpty(property.Description) ? "Gets the value" : property.Description), "."), null, memberAttributes, dataTypeReference, Capitalize(property.Key), propertyVarName, true);
@@ -205,7 +205,7 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
                 }
             }
 
-            @class.UserData[typeof(TypeReferenceBuilder)] = codeNamespace;
+            @class.UserData[typeof(TypeReferenceBuilder)] = typeBuilder;
 
             return @class;
         }

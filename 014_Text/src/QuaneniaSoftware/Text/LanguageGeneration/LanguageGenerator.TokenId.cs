@@ -60,12 +60,12 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
 				new ProgrammaticTokenDeclaration() { Key = "SyntaxLineHasOpeningDocumentationTags", }
 			};
 			// Remove any that are also declared in the lexer
-			var tokenIdAttributes = from tokenIdAttribute in programmaticTokenDeclarations
-									join tokenDeclaration in tokenDeclarations on tokenIdAttribute.Key equals tokenDeclaration.Key
+			var redeclaredTokens = from programmaticToken in programmaticTokenDeclarations
+									join tokenDeclaration in tokenDeclarations on programmaticToken.Key equals tokenDeclaration.Key
 									select tokenDeclaration;
-			if (tokenIdAttributes != null)
-				foreach (var tokenIdAttribute in tokenIdAttributes)
-					tokenDeclarations.Remove(tokenIdAttribute);
+			if (redeclaredTokens != null)
+				foreach (var redeclaredToken in redeclaredTokens)
+					tokenDeclarations.Remove(redeclaredToken);
 
 			// Add properties for the programmatic tokens
 			foreach (var programmaticTokenDeclaration in programmaticTokenDeclarations)
