@@ -5,14 +5,14 @@ using System.Text;
 
 internal static class CommentFormatter
 {
-    internal static string FormatBlock(string value) => FormatDocumentation(value, (object[])null);
+    internal static string FormatBlock(string value) => FormatDocumentation(value, null);
 
     internal static string FormatDocComment(string value, params object[] args)
     {
         return FormatCommentLine(Module.Decrypt("", 18) + value, args) + Environment.NewLine + Module.Decrypt("", 18) + FormatLabel(Module.Decrypt("", 18) + value, args);
     }
 
-    internal static string FormatTemplatePair(string key, string value) => FormatTemplatePair(key, value, (object[])null);
+    internal static string FormatTemplatePair(string key, string value) => FormatTemplatePair(key, value, null);
 
     internal static string FormatTemplatePair(string key, string value, params object[] args)
     {
@@ -22,7 +22,7 @@ internal static class CommentFormatter
         return string.Format(CultureInfo.InvariantCulture, Module.Decrypt("", 10), key, value);
     }
 
-    internal static string FormatSingle(string value) => FormatWithNewline(value, (object[])null);
+    internal static string FormatSingle(string value) => FormatWithNewline(value, null);
 
     internal static string FormatWithNewline(string value, params object[] args)
     {
@@ -32,7 +32,7 @@ internal static class CommentFormatter
         return string.Format(CultureInfo.InvariantCulture, Module.Decrypt("", 8), Environment.NewLine, value);
     }
 
-    internal static string FormatIndentedText(string value) => FormatSingle(value, (object[])null);
+    internal static string FormatIndentedText(string value) => FormatSingle(value, null);
 
     internal static string FormatSingle(string value, params object[] args)
     {
@@ -47,7 +47,7 @@ internal static class CommentFormatter
         return FormatCommentLine(Module.Decrypt("", 14) + value, args);
     }
 
-    internal static string FormatDocumentation(string value) => FormatDocumentation(value, (object[])null);
+    internal static string FormatDocumentation(string value) => FormatDocumentation(value, null);
 
     internal static string FormatDocumentation(string value, params object[] args)
     {
@@ -69,7 +69,7 @@ internal static class CommentFormatter
         return new CodeCommentStatement(stringBuilder.ToString(), true);
     }
 
-    internal static string FormatCommentLine(string value) => FormatCommentLine(value, (object[])null);
+    internal static string FormatCommentLine(string value) => FormatCommentLine(value, null);
 
     internal static string FormatCommentLine(string value, params object[] args)
     {
@@ -79,7 +79,7 @@ internal static class CommentFormatter
         return string.Format(CultureInfo.InvariantCulture, Module.Decrypt("", 13), Environment.NewLine, value);
     }
 
-    internal static string FormatKeyValue(string key, string value) => FormatKeyValue(key, value, (object[])null);
+    internal static string FormatKeyValue(string key, string value) => FormatKeyValue(key, value, null);
 
     internal static string FormatKeyValue(string key, string value, params object[] args)
     {
@@ -89,7 +89,7 @@ internal static class CommentFormatter
         return string.Format(CultureInfo.InvariantCulture, Module.Decrypt("", 13), key, value);
     }
 
-    internal static string FormatLabel(string value) => FormatLabel(value, (object[])null);
+    internal static string FormatLabel(string value) => FormatLabel(value, null);
 
     internal static string FormatLabel(string value, params object[] args)
     {

@@ -149,7 +149,7 @@ internal static class LanguageProjectValidator
 		// Classification types
 		foreach (ClassificationType classificationType in project.ClassificationTypes)
 			ValidateKey(project, ValidationErrorCode.ClassificationTypesClassificationTypeKeyInvalid, classificationType, "Classification type key", classificationType.Key);
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ClassificationTypesClassificationTypeKeyDuplicated, null, "Classification types", (IList)project.ClassificationTypes);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ClassificationTypesClassificationTypeKeyDuplicated, null, "Classification types", project.ClassificationTypes);
 	}
 
 	private static void ValidateLanguageMetadata(LanguageProject project)
@@ -160,9 +160,9 @@ internal static class LanguageProjectValidator
 			ValidateKey(project, ValidationErrorCode.AstNodesAstNodeKeyInvalid, astNode, "AST node key", astNode.Key);
 			foreach (AstNodeProperty astNodeProperty in astNode.Properties)
 				ValidateKey(project, ValidationErrorCode.AstNodesAstNodePropertyKeyInvalid, astNode, "AST node property key", astNodeProperty.Key);
-			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.AstNodesAstNodePropertyKeyDuplicated, astNode, "AST node properties", (IList)astNode.Properties);
+			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.AstNodesAstNodePropertyKeyDuplicated, astNode, "AST node properties", astNode.Properties);
 		}
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.AstNodesAstNodeKeyDuplicated, null, "AST nodes", (IList)project.AstNodes);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.AstNodesAstNodeKeyDuplicated, null, "AST nodes", project.AstNodes);
 	}
 
 	private static void ValidateLexer(LanguageProject project)
@@ -199,7 +199,7 @@ internal static class LanguageProjectValidator
 			if (lexicalState.Id.HasValue)
 				ValidateNonNegative(project, ValidationErrorCode.ProgrammaticLexerStateIdInvalid, lexicalState, string.Format("'{0}' lexical state Id", lexicalState.Key), lexicalState.Id);
 		}
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticLexerStateKeyDuplicated, null, "Lexical states", (IList)lexer.LexicalStates);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticLexerStateKeyDuplicated, null, "Lexical states", lexer.LexicalStates);
 
 		// Token declarations
 		foreach (ProgrammaticTokenDeclaration tokenDeclaration in lexer.TokenDeclarations)
@@ -216,7 +216,7 @@ internal static class LanguageProjectValidator
 			if (!string.IsNullOrEmpty(tokenDeclaration.ClassificationTypeKey) && !ValidateKeyedObjectCollectionContains<ClassificationType>(project.ClassificationTypes, tokenDeclaration.ClassificationTypeKey))
 				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.ProgrammaticTokenDeclarationClassificationTypeNotFound, Context = tokenDeclaration, Description = string.Format("Classification type key ({1}) for '{0}' is unknown.", tokenDeclaration.Key, tokenDeclaration.ClassificationTypeKey) });
 		}
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticTokenDeclarationKeyDuplicated, null, "Token declarations", (IList)lexer.TokenDeclarations);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticTokenDeclarationKeyDuplicated, null, "Token declarations", lexer.TokenDeclarations);
 	}
 
 	private static void ValidateDataflowLexer(LanguageProject project, DataflowLexer lexer)
@@ -262,7 +262,7 @@ internal static class LanguageProjectValidator
 			}
 		}
 		// Validate unique keys
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerMacroKeyDuplicated, null, "Lexical macros", (IList)lexer.LexicalMacros);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerMacroKeyDuplicated, null, "Lexical macros", lexer.LexicalMacros);
 		#endregion
 
 		// Lexical States
@@ -312,18 +312,18 @@ internal static class LanguageProjectValidator
 				if (!ValidateKeyedObjectCollectionContains<DynamicLexicalState>(lexer.LexicalStates, childLexicalStateRef.Key))
 					project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerChildStateNotFound, Context = new object[] { lexicalState, childLexicalStateRef }, Description = string.Format("'{0}' references unknown child lexical state '{1}'", lexicalState.Key, childLexicalStateRef.Key) });
 			}
-			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerChildStateKeyDuplicated, lexicalState, string.Format(Module.Decrypt("", 0), lexicalState.Key), (IList)lexicalState.ChildLexicalStates);
+			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerChildStateKeyDuplicated, lexicalState, string.Format(Module.Decrypt("", 0), lexicalState.Key), lexicalState.ChildLexicalStates);
 
 			// Validate LexicalPatternGroups
 			foreach (DynamicLexicalPatternGroup lexicalPatternGroup in lexicalState.LexicalPatternGroups)
 				ValidateDynamicLexicalPatternGroup(project, macroNames, new object[] { lexicalState, lexicalPatternGroup }, string.Format("'{0}' lexical pattern group", lexicalState.Key), lexicalPatternGroup);
-			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerPatternGroupKeyDuplicated, lexicalState, string.Format("'{0}' lexical pattern groups", lexicalState.Key), (IList)lexicalState.LexicalPatternGroups);
+			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerPatternGroupKeyDuplicated, lexicalState, string.Format("'{0}' lexical pattern groups", lexicalState.Key), lexicalState.LexicalPatternGroups);
 
 			// Validate Transition
 			if (lexicalState.Transition != null)
 				ValidateStateTransition(project, lexicalState, string.Format(Module.Decrypt("", 0), lexicalState.Key), lexicalState.Transition);
 		}
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerStateKeyDuplicated, null, "Lexical states", (IList)lexer.LexicalStates);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerStateKeyDuplicated, null, "Lexical states", lexer.LexicalStates);
 	}
 
 	private static void ValidateStateTransition(LanguageProject project, object context, string descriptionPrefix, LexicalStateTransition transition)

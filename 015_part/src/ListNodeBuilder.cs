@@ -20,8 +20,8 @@ where TAstNode: class, IAstNode, new()
 		{
 			// Create the node
 			result = new TAstNode();
-			result.EndOffset = new int?(matches.EndOffset);
-			result.StartOffset = new int?(matches.StartOffset);
+			result.EndOffset = matches.EndOffset;
+			result.StartOffset = matches.StartOffset;
 			
 			if (onCreateNodeHandlers != null) 
 			{

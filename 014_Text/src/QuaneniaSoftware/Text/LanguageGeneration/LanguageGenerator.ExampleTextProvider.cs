@@ -32,7 +32,7 @@ namespace QuaneniaSoftware.Text.LanguageGeneration {
 				MemberAttributes.Public | MemberAttributes.Final,
 				typeReferenceBuilder.CreateTypeReference(typeof(string)),
 				"ExampleText",
-				(object)project.ExampleText
+				project.ExampleText
 			);
 			property.ImplementationTypes.Add(typeReferenceBuilder.CreateTypeReference(typeof(IExampleTextProvider)));
 
