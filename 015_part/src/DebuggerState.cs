@@ -57,7 +57,7 @@ class DebuggerState : InfiniteLifetimeObjectBase, IDebuggerState {
 
 	/// <summary>Returns the parser interpreter.</summary>
 	/// <returns>The parser interpreter.</returns>
-	internal ParserInterpreter GetCurrentPosition() { return parserInterpreter; }
+	internal ParserInterpreter GetParserInterpreter() { return parserInterpreter; }
 	
 	/// <summary>Sets the parser interpreter.</summary>
 	/// <param name="value">The new parser interpreter.</param>
@@ -110,12 +110,12 @@ class DebuggerState : InfiniteLifetimeObjectBase, IDebuggerState {
 	/// <summary>Attaches the state.</summary>
 	internal void Continue() {
 		this.Reset();
-		GetCurrentPosition().AttachDebugContext(this);
+		GetParserInterpreter().AttachDebugContext(this);
 	}
 
 	/// <summary>Detaches the state.</summary>
 	internal void Step() {
-		GetCurrentPosition().Reset();
+		GetParserInterpreter().Reset();
 		this.Reset();
 	}
 	

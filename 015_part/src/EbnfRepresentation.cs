@@ -222,22 +222,22 @@ internal class EbnfRepresentation : Dictionary<IGrammarNode, TextPositionRange>
 		if (term.Label != null)
 			Append(term.Label + "= ");
 
-		string text1 = string.Empty;
+		string text = string.Empty;
 		if (term.Terminal != null)
 		{
 			if (!string.IsNullOrEmpty(term.Terminal.Key))
 			{
-				text1 = term.Terminal.Key;
+				text = term.Terminal.Key;
 			}
 			else
 			{
 				int? terminalId = term.Terminal.Id;
 				if (terminalId.HasValue)
-					text1 = "<" + terminalId.GetValueOrDefault() + ">";
+					text = "<" + terminalId.GetValueOrDefault() + ">";
 			}
 		}
 
-		Append(text1);
+		Append(text);
 	}
 
 	private void Append(int depth, IGrammarNode term, bool isRoot = true)

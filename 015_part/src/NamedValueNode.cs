@@ -60,10 +60,10 @@ internal class NamedValueNode : TreeConstructionNodeBase
 					
 					if (!first) {
 						// Wrap the existing node in a new node...
-						IAstNode compare = result;
+						IAstNode firstNode = result;
 						result = new DefaultAstNode(){EndOffset = matches.EndOffset, StartOffset = matches.StartOffset, Value = this.label};
 						first = true;
-						if (compare != null) result.Children.Add(compare);
+						if (firstNode != null) result.Children.Add(firstNode);
 					}
 					
 					// If the node is a list node...

@@ -2,7 +2,7 @@ internal class ParseContext : ParseContextBase {
 
 	private bool canRecover;
 	private bool canResume;
-	private ParseScope context;
+	private ParseScope scope;
 
 	/// <summary>
 	/// Gets whether recovery is allowed.
@@ -35,15 +35,15 @@ internal class ParseContext : ParseContextBase {
 	/// <summary>
 	/// Gets the current scope.
 	/// </summary>
-	public ParseScope Context() {
-		return this.context;
+	public ParseScope Scope() {
+		return this.scope;
 	}
 
 	/// <summary>
 	/// Sets the current scope.
 	/// </summary>
-	public void SetContext(ParseScope value) {
-		this.context = value;
+	public void SetScope(ParseScope value) {
+		this.scope = value;
 	}
 
 	/// <summary>

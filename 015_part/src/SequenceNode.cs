@@ -63,11 +63,11 @@ internal class SequenceNode : TreeConstructionNodeBase
 					
 					if (!first) {
 						// Wrap the existing node in a new node...
-						IAstNode compare = result;
+						IAstNode firstNode = result;
 						IAstNode elementNode = this.element.CreateNode(matches);
 						result = new DefaultAstNode(){EndOffset = matches.EndOffset, StartOffset = matches.StartOffset, Value = (elementNode != null ? elementNode.Value : null)};
 						first = true;
-						if (compare != null) result.Children.Add(compare);
+						if (firstNode != null) result.Children.Add(firstNode);
 					}
 					
 					// If the node is a list node...

@@ -143,11 +143,11 @@ namespace QuaneniaSoftware.Text.Parsing.LLParser.Implementation {
 			ITokenReader reader = state.TokenReader;
 			AstBuilder builder = state.Builder;
 			ParseContext context = state.Context;
-			ParseScope scope = context.Context();
+			ParseScope scope = context.Scope();
 			int startOffset = reader.Offset;
 
 			this.EnterNonTerminal(nonTerminal, state);
-			context.SetContext(new ParseScope(nonTerminal, scope, startOffset));
+			context.SetScope(new ParseScope(nonTerminal, scope, startOffset));
 			try {
 				EbnfProduction production = nonTerminal.Production;
 				builder.BeginGroup(startOffset);
@@ -164,7 +164,7 @@ namespace QuaneniaSoftware.Text.Parsing.LLParser.Implementation {
 					builder.SetLabel(label);
 			}
 			finally {
-				context.SetContext(scope);
+				context.SetScope(scope);
 				this.LeaveNonTerminal();
 			}
 
@@ -264,8 +264,8 @@ namespace QuaneniaSoftware.Text.Parsing.LLParser.Implementation {
 
 			// A handler of the term, or else of the non-terminal being parsed, decides first
 			Func<IParserState, IParserErrorResult> handler = term.ErrorHandler;
-			if ((handler == null) && (context.Context() != null))
-				handler = context.Context().NonTerminal.ErrorHandler;
+			if ((handler == null) && (context.Scope() != null))
+				handler = context.Scope().NonTerminal.ErrorHandler;
 			if (handler != null) {
 				IParserErrorResult result = handler(state);
 				context.SetCanResume((result != null) && result.CanContinue);
