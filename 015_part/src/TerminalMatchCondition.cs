@@ -40,7 +40,7 @@ internal class TerminalMatchCondition : IMatchCondition
     {
         if (tokenReader.IsAtEnd)
         {
-            return this.m_terminalIds.Contains(-1);
+            return this.m_terminalIds.Contains(GrammarCompiler.DocumentEndTokenId);
         }
         return this.m_terminalIds.Contains(tokenReader.LookAheadToken.Id);
     }
@@ -49,7 +49,7 @@ internal class TerminalMatchCondition : IMatchCondition
     {
         if (parserState.TokenReader.IsAtEnd)
         {
-            return this.m_terminalIds.Contains(-1);
+            return this.m_terminalIds.Contains(GrammarCompiler.DocumentEndTokenId);
         }
         if (this.m_terminalIds.Contains(parserState.TokenReader.LookAheadToken.Id))
         {
