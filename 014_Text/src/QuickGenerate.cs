@@ -236,9 +236,9 @@ internal static class CodeExpressionFactory
   /// <returns>
   /// The new <see cref="CodePropertyReferenceExpression"/>.
   /// </returns>
-  public static CodePropertyReferenceExpression StaticPropertyReference(string property1)
+  public static CodePropertyReferenceExpression StaticPropertyReference(string property)
   {
-    return PropertyReference(null, property1);
+    return PropertyReference(null, property);
   }
 
   /// <summary>
