@@ -57,8 +57,8 @@ namespace QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.Views {
 						}
 						break;
 					case "ChildLexicalScope":
-						var transition2 = descriptorContext.Instance as LexicalStateTransition;
-						if (transition2 != null) {
+						var childScopeTransition = descriptorContext.Instance as LexicalStateTransition;
+						if (childScopeTransition != null) {
 							// A Yes here always replaces the existing child scope without a
 							// further prompt, even when one is already set.
 							if (MessageBox.Show("Would you like to create a new child lexical scope?  Child lexical scopes are only used in transitions that occur within a lexical scope, not transitions directly in a lexical state.", "Lexical State Transition", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.No)
@@ -66,7 +66,7 @@ namespace QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.Views {
 
 							// A new child scope starts with an empty end pattern group so the
 							// scope has an end from the start.
-							transition2.ChildLexicalScope = new DynamicLexicalScope() {
+							childScopeTransition.ChildLexicalScope = new DynamicLexicalScope() {
 								EndLexicalPatternGroup = new DynamicLexicalPatternGroup()
 							};
 						}
@@ -94,17 +94,17 @@ namespace QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.Views {
 						if (patternGroup == null)
 							break;
 
-						var lexicalStateWindow = new DynamicLexicalPatternWindow(state, patternGroup);
-						lexicalStateWindow.Owner = ViewModel.Container.Resolve<Shell>();
-						lexicalStateWindow.ShowDialog();
+						var patternWindow = new DynamicLexicalPatternWindow(state, patternGroup);
+						patternWindow.Owner = ViewModel.Container.Resolve<Shell>();
+						patternWindow.ShowDialog();
 						break;
 					case "StartLexicalPatternGroup":
-						var lexicalScope2 = descriptorContext.Instance as DynamicLexicalScope;
-						if (lexicalScope2 != null) {
-							if ((lexicalScope2.StartLexicalPatternGroup != null) && (MessageBox.Show("Would you like to create a new start lexical pattern group?", "Lexical Scope", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.No))
+						var startGroupScope = descriptorContext.Instance as DynamicLexicalScope;
+						if (startGroupScope != null) {
+							if ((startGroupScope.StartLexicalPatternGroup != null) && (MessageBox.Show("Would you like to create a new start lexical pattern group?", "Lexical Scope", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.No))
 								break;
 
-							lexicalScope2.StartLexicalPatternGroup = new DynamicLexicalPatternGroup();
+							startGroupScope.StartLexicalPatternGroup = new DynamicLexicalPatternGroup();
 						}
 						break;
 					case "Transition":
@@ -118,15 +118,15 @@ namespace QuaneniaSoftware.Tools.LanguageDesigner.Modules.Primary.Views {
 							lexicalState.Transition = new LexicalStateTransition();
 						}
 						else {
-							var lexicalScope3 = descriptorContext.Instance as DynamicLexicalScope;
-							if (lexicalScope3 != null) {
-								if ((lexicalScope3.Transition != null) && (MessageBox.Show("Would you like to create a new lexical state transition?", "Lexical State Transition", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.No))
+							var transitionScope = descriptorContext.Instance as DynamicLexicalScope;
+							if (transitionScope != null) {
+								if ((transitionScope.Transition != null) && (MessageBox.Show("Would you like to create a new lexical state transition?", "Lexical State Transition", MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.No))
 									break;
 
 								// A transition created inside a scope gets a child scope with an
 								// end group, since child scopes apply only to transitions within a
 								// scope.
-								lexicalScope3.Transition = new LexicalStateTransition() {
+								transitionScope.Transition = new LexicalStateTransition() {
 									ChildLexicalScope = new DynamicLexicalScope() {
 										EndLexicalPatternGroup = new DynamicLexicalPatternGroup()
 									}
