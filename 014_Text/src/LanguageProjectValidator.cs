@@ -137,8 +137,6 @@ internal static class LanguageProjectValidator
 
 	private static void ValidateGeneral(LanguageProject project)
 	{
-		string c = "General";
-
 		// General
 		ValidateKey(project, ValidationErrorCode.GeneralPropertiesLanguageKeyInvalid, null, "Language definition language key", project.LanguageKey);
 		ValidateStringOneOf(project, ValidationErrorCode.CodeGenerationOutputLanguageKeyInvalid, null, "Output language key", project.OutputLanguageKey, Module.Decrypt("", 14), Module.Decrypt("", 14));
@@ -148,33 +146,27 @@ internal static class LanguageProjectValidator
 
 	private static void ValidateClassificationTypes(LanguageProject project)
 	{
-		string code = "ClassificationTypes";
-
 		// Classification types
 		foreach (ClassificationType classificationType in project.ClassificationTypes)
 			ValidateKey(project, ValidationErrorCode.ClassificationTypesClassificationTypeKeyInvalid, classificationType, "Classification type key", classificationType.Key);
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ClassificationTypesClassificationTypeKeyDuplicated, null, "Classification types", (IList)project.ClassificationTypes);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ClassificationTypesClassificationTypeKeyDuplicated, null, "Classification types", project.ClassificationTypes);
 	}
 
 	private static void ValidateLanguageMetadata(LanguageProject project)
 	{
-		string code = "LanguageMetadata";
-
 		// Language Metadata
 		foreach (AstNode astNode in project.AstNodes)
 		{
 			ValidateKey(project, ValidationErrorCode.AstNodesAstNodeKeyInvalid, astNode, "AST node key", astNode.Key);
 			foreach (AstNodeProperty astNodeProperty in astNode.Properties)
 				ValidateKey(project, ValidationErrorCode.AstNodesAstNodePropertyKeyInvalid, astNode, "AST node property key", astNodeProperty.Key);
-			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.AstNodesAstNodePropertyKeyDuplicated, astNode, "AST node properties", (IList)astNode.Properties);
+			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.AstNodesAstNodePropertyKeyDuplicated, astNode, "AST node properties", astNode.Properties);
 		}
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.AstNodesAstNodeKeyDuplicated, null, "AST nodes", (IList)project.AstNodes);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.AstNodesAstNodeKeyDuplicated, null, "AST nodes", project.AstNodes);
 	}
 
 	private static void ValidateLexer(LanguageProject project)
 	{
-		string code = "Lexer";
-
 		// Lexer
 		var dynamicLexer = project.Lexer as DynamicLexer;
 		if (dynamicLexer != null)
@@ -197,24 +189,20 @@ internal static class LanguageProjectValidator
 		project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Warning, Code = ValidationErrorCode.LexerNone, Description = "An unknown lexer type is specified." });
 	}
 
-	private static void ValidateProgrammaticLexer(LanguageProject project, ProgrammaticLexer l)
+	private static void ValidateProgrammaticLexer(LanguageProject project, ProgrammaticLexer lexer)
 	{
-		string lP = "Lexer.ProgrammaticLexer.LexicalStates.";
-
 		// Lexical States
-		foreach (ProgrammaticLexicalState lexicalState in l.LexicalStates)
+		foreach (ProgrammaticLexicalState lexicalState in lexer.LexicalStates)
 		{
 			if (!ValidateKey(project, ValidationErrorCode.ProgrammaticLexerStateKeyInvalid, lexicalState, "Lexical state key", lexicalState.Key))
 				continue;
 			if (lexicalState.Id.HasValue)
 				ValidateNonNegative(project, ValidationErrorCode.ProgrammaticLexerStateIdInvalid, lexicalState, string.Format("'{0}' lexical state Id", lexicalState.Key), lexicalState.Id);
 		}
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticLexerStateKeyDuplicated, null, "Lexical states", (IList)l.LexicalStates);
-
-		string tD = "Lexer.ProgrammaticLexer.TokenDeclarations.";
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticLexerStateKeyDuplicated, null, "Lexical states", lexer.LexicalStates);
 
 		// Token declarations
-		foreach (ProgrammaticTokenDeclaration tokenDeclaration in l.TokenDeclarations)
+		foreach (ProgrammaticTokenDeclaration tokenDeclaration in lexer.TokenDeclarations)
 		{
 			// Validate key
 			if (!ValidateKey(project, ValidationErrorCode.ProgrammaticTokenDeclarationKeyInvalid, tokenDeclaration, "Token key", tokenDeclaration.Key))
@@ -228,13 +216,11 @@ internal static class LanguageProjectValidator
 			if (!string.IsNullOrEmpty(tokenDeclaration.ClassificationTypeKey) && !ValidateKeyedObjectCollectionContains<ClassificationType>(project.ClassificationTypes, tokenDeclaration.ClassificationTypeKey))
 				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.ProgrammaticTokenDeclarationClassificationTypeNotFound, Context = tokenDeclaration, Description = string.Format("Classification type key ({1}) for '{0}' is unknown.", tokenDeclaration.Key, tokenDeclaration.ClassificationTypeKey) });
 		}
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticTokenDeclarationKeyDuplicated, null, "Token declarations", (IList)l.TokenDeclarations);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.ProgrammaticTokenDeclarationKeyDuplicated, null, "Token declarations", lexer.TokenDeclarations);
 	}
 
 	private static void ValidateDataflowLexer(LanguageProject project, DataflowLexer lexer)
 	{
-		string context = "Lexer";
-
 		// Lexer
 		if (lexer.ImageFile == null || (string.IsNullOrEmpty(lexer.ImageFile.ManifestResourceStreamName) && string.IsNullOrEmpty(lexer.ImageFile.FilePath)))
 			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DataflowLexerImageFileInvalid, Context = lexer, Description = "Image file" });
@@ -243,8 +229,6 @@ internal static class LanguageProjectValidator
 
 	private static void ValidateDynamicLexer(LanguageProject project, DynamicLexer lexer)
 	{
-		string g = "'{0}'", A = "Lexer.", z = "Lexer.LexicalStates.", z1 = "Lexer.LexicalStates.LexicalPatternGroups.", z3 = "Lexer.LexicalStates.ChildLexicalStates.", z6 = "Lexer.LexicalMacros.";
-
 		if (lexer.LexicalStates.Count == 0)
 			project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerNoStates, Context = lexer, Description = Module.Decrypt("", 0) });
 
@@ -264,8 +248,8 @@ internal static class LanguageProjectValidator
 				continue;
 
 			// Validate Pattern
-			string s = string.Format(g, lexicalMacro.Key);
-			ValidateRequiredString(project, ValidationErrorCode.DynamicLexerMacroPatternInvalid, lexicalMacro, s, lexicalMacro.Pattern);
+			string description = string.Format("'{0}'", lexicalMacro.Key);
+			ValidateRequiredString(project, ValidationErrorCode.DynamicLexerMacroPatternInvalid, lexicalMacro, description, lexicalMacro.Pattern);
 			if (string.IsNullOrEmpty(lexicalMacro.Pattern))
 				continue;
 			try
@@ -274,11 +258,11 @@ internal static class LanguageProjectValidator
 			}
 			catch (InvalidRegexPatternException ex)
 			{
-				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerMacroPatternInvalid, Context = lexicalMacro, Description = string.Format("'{0}' has the following error with the regular expression: {1}", s, ex.Message) });
+				project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerMacroPatternInvalid, Context = lexicalMacro, Description = string.Format("'{0}' has the following error with the regular expression: {1}", description, ex.Message) });
 			}
 		}
 		// Validate unique keys
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerMacroKeyDuplicated, null, "Lexical macros", (IList)lexer.LexicalMacros);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerMacroKeyDuplicated, null, "Lexical macros", lexer.LexicalMacros);
 		#endregion
 
 		// Lexical States
@@ -328,18 +312,18 @@ internal static class LanguageProjectValidator
 				if (!ValidateKeyedObjectCollectionContains<DynamicLexicalState>(lexer.LexicalStates, childLexicalStateRef.Key))
 					project.ValidationErrors.Add(new ValidationError() { Level = ParseErrorLevel.Error, Code = ValidationErrorCode.DynamicLexerChildStateNotFound, Context = new object[] { lexicalState, childLexicalStateRef }, Description = string.Format("'{0}' references unknown child lexical state '{1}'", lexicalState.Key, childLexicalStateRef.Key) });
 			}
-			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerChildStateKeyDuplicated, lexicalState, string.Format(Module.Decrypt("", 0), lexicalState.Key), (IList)lexicalState.ChildLexicalStates);
+			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerChildStateKeyDuplicated, lexicalState, string.Format(Module.Decrypt("", 0), lexicalState.Key), lexicalState.ChildLexicalStates);
 
 			// Validate LexicalPatternGroups
 			foreach (DynamicLexicalPatternGroup lexicalPatternGroup in lexicalState.LexicalPatternGroups)
 				ValidateDynamicLexicalPatternGroup(project, macroNames, new object[] { lexicalState, lexicalPatternGroup }, string.Format("'{0}' lexical pattern group", lexicalState.Key), lexicalPatternGroup);
-			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerPatternGroupKeyDuplicated, lexicalState, string.Format("'{0}' lexical pattern groups", lexicalState.Key), (IList)lexicalState.LexicalPatternGroups);
+			ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerPatternGroupKeyDuplicated, lexicalState, string.Format("'{0}' lexical pattern groups", lexicalState.Key), lexicalState.LexicalPatternGroups);
 
 			// Validate Transition
 			if (lexicalState.Transition != null)
 				ValidateStateTransition(project, lexicalState, string.Format(Module.Decrypt("", 0), lexicalState.Key), lexicalState.Transition);
 		}
-		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerStateKeyDuplicated, null, "Lexical states", (IList)lexer.LexicalStates);
+		ValidateUniqueKeyedObjectCollection(project, ValidationErrorCode.DynamicLexerStateKeyDuplicated, null, "Lexical states", lexer.LexicalStates);
 	}
 
 	private static void ValidateStateTransition(LanguageProject project, object context, string descriptionPrefix, LexicalStateTransition transition)
@@ -370,8 +354,6 @@ internal static class LanguageProjectValidator
 
 	private static void ValidateDynamicLexicalPatternGroup(LanguageProject project, HashSet<string> macroNames, object[] contexts, string descriptionPrefix, DynamicLexicalPatternGroup patternGroup)
 	{
-		const string code = "Lexer.";
-
 		// Build description
 		descriptionPrefix += Module.Decrypt("", 4);
 		if (!string.IsNullOrEmpty(patternGroup.TokenKey))
