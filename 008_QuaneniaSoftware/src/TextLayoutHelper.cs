@@ -16,9 +16,9 @@ using QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation;
 internal static class TextLayoutHelper {
 	
 	// Variables
-	private static TextFormatter char_formatterForClassification = FormattedTextHelper.CreateTextFormatter(true);
-	private static TextFormatter char_formatterForHighlighting = FormattedTextHelper.CreateTextFormatter(false);
-	private static Comparison<TagSnapshotRange<IIntraTextSpacerTag>> char_sortComparison;
+	private static TextFormatter displayModeFormatter = FormattedTextHelper.CreateTextFormatter(true);
+	private static TextFormatter idealModeFormatter = FormattedTextHelper.CreateTextFormatter(false);
+	private static Comparison<TagSnapshotRange<IIntraTextSpacerTag>> sortComparison;
 
 	/// <summary>
 	/// Formats the lines for a specific document range into a <see cref="LineLayoutEntry"/>.
@@ -90,17 +90,17 @@ internal static class TextLayoutHelper {
 				if (sortedIntraTextSpacerTags != null) {
 					// The comparison delegate is created lazily and cached in a static field; null
 					// tags sort before any non-null tag, and the rest order by start offset.
-					if (TextLayoutHelper.char_sortComparison == null) TextLayoutHelper.char_sortComparison = new Comparison<TagSnapshotRange<IIntraTextSpacerTag>>(
-						delegate (TagSnapshotRange<IIntraTextSpacerTag> ar, TagSnapshotRange<IIntraTextSpacerTag> br) {
-							if (ar == null) {
-								if (br == null) return 0;
+					if (TextLayoutHelper.sortComparison == null) TextLayoutHelper.sortComparison = new Comparison<TagSnapshotRange<IIntraTextSpacerTag>>(
+						delegate (TagSnapshotRange<IIntraTextSpacerTag> first, TagSnapshotRange<IIntraTextSpacerTag> second) {
+							if (first == null) {
+								if (second == null) return 0;
 								return -1;
 							}
-							else if (br == null) return 1;
-							else return ar.SnapshotRange.StartOffset.CompareTo(br.SnapshotRange.StartOffset);
+							else if (second == null) return 1;
+							else return first.SnapshotRange.StartOffset.CompareTo(second.SnapshotRange.StartOffset);
 						}
 					);
-					sortedIntraTextSpacerTags.Sort(char_sortComparison);
+					sortedIntraTextSpacerTags.Sort(sortComparison);
 				}
 			}
 		}
@@ -140,9 +140,9 @@ internal static class TextLayoutHelper {
 		// Create the collection of TextLine instances to return, formatting each line on-demand
 		IList<TextLine> lines = new List<TextLine>();
 		int				currentDocumentOffset = 0;
-		// The formatter created for highlighting is used when the editor has default formatting;
-		// otherwise the one created for classification is used.
-		TextFormatter	formatter = (FormattedTextHelper.HasDefaultFormatting(textView.SyntaxEditor)) ? char_formatterForHighlighting : char_formatterForClassification;
+		// The ideal-mode formatter is used when the editor has default formatting;
+		// otherwise the display-mode one is used.
+		TextFormatter	formatter = (FormattedTextHelper.HasDefaultFormatting(textView.SyntaxEditor)) ? idealModeFormatter : displayModeFormatter;
 		TextLineBreak	breakBefore = null;
 		// The loop bound subtracts the total spacer length from the range length, so the offsets
 		// it walks are in the text source's own coordinates rather than raw document offsets.
