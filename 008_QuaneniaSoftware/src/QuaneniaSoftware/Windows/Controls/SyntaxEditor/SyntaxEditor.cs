@@ -271,11 +271,6 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor {
 			return Cursors.Arrow;
 		}
 
-		/// <summary>Same as <see cref="GetSelectionReverseCursor"/>.</summary>
-		internal static Cursor a() {
-			return GetSelectionReverseCursor();
-		}
-
 		#endregion
 
 		#region Views

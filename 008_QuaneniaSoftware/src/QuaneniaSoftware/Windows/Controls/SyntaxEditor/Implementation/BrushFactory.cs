@@ -81,34 +81,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			return Type.GetType(assemblyQualifiedName, false);
 		}
 
-		/// <summary>Returns the smallest rectangle that holds two rectangles.</summary>
-		public static Rect a(Rect rect1, Rect rect2) {
-			return Rect.Union(rect1, rect2);
-		}
-
-		/// <summary>Same as <see cref="CreateSolidColorBrush"/>.</summary>
-		public static SolidColorBrush a(Color color) {
-			return CreateSolidColorBrush(color);
-		}
-
-		/// <summary>Same as <see cref="GetTransform"/>.</summary>
-		public static GeneralTransform a(FrameworkElement element, Visual visual) {
-			return GetTransform(element, visual);
-		}
-
 		/// <summary>Returns a binding to a property of a source object.</summary>
-		public static Binding a(object source, DependencyProperty property, BindingMode mode, IValueConverter converter) {
+		public static Binding CreateBinding(object source, DependencyProperty property, BindingMode mode, IValueConverter converter) {
 			Binding binding = new Binding();
 			binding.Source = source;
 			binding.Path = new PropertyPath(property);
 			binding.Mode = mode;
 			binding.Converter = converter;
 			return binding;
-		}
-
-		/// <summary>Same as <see cref="HasKeyboardFocusWithin"/>.</summary>
-		public static bool a(UIElement element) {
-			return HasKeyboardFocusWithin(element);
 		}
 
 		private static class NativeMethods {

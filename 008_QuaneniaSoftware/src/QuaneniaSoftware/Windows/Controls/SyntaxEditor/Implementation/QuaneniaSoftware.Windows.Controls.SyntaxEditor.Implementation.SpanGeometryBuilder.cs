@@ -237,7 +237,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 					Rect previousRect = previousBounds[previousIndex].Rect;
 					if (previousRect.IntersectsWith(currentBounds[currentIndex].Rect))
 					{
-						Rect rect = BrushFactory.a(previousRect, currentBounds[currentIndex].Rect);
+						Rect rect = Rect.Union(previousRect, currentBounds[currentIndex].Rect);
 						rect.Width = Math.Max(0.0, Math.Round(rect.Right) - Math.Round(rect.Left) - 1.0);
 						rect.Height += 2.0;
 						rect.X = Math.Round(rect.X) + 0.5;

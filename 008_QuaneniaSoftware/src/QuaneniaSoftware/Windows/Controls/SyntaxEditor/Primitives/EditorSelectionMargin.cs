@@ -42,11 +42,11 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			#region Register Dependency Properties
 
 			SavedChangesMarkBrushProperty = DependencyProperty.Register(Module.a("", uniqueStringId), typeof(Brush), typeof(EditorSelectionMargin),
-				new FrameworkPropertyMetadata(BrushFactory.a(Color.FromArgb(255, 108, 226, 108)))
+				new FrameworkPropertyMetadata(BrushFactory.CreateSolidColorBrush(Color.FromArgb(255, 108, 226, 108)))
 			);
 
 			UnsavedChangesMarkBrushProperty = DependencyProperty.Register(Module.a("", uniqueStringId), typeof(Brush), typeof(EditorSelectionMargin),
-				new FrameworkPropertyMetadata(BrushFactory.a(Color.FromArgb(255, 255, 238, 98)))
+				new FrameworkPropertyMetadata(BrushFactory.CreateSolidColorBrush(Color.FromArgb(255, 255, 238, 98)))
 			);
 
 			#endregion
@@ -180,7 +180,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 				if (brush != null) {
 					// Calculate offset
 					if (!offset.HasValue)
-						offset = BrushFactory.a(view.VisualElement, visual).Transform(view.TransformFromTextArea(new Point()));
+						offset = BrushFactory.GetTransform(view.VisualElement, visual).Transform(view.TransformFromTextArea(new Point()));
 
 					Rect viewRect = viewLine.Bounds;
 					drawingContext.DrawRectangle(brush, null, new Rect(1, offset.Value.Y + viewRect.Top, Math.Max(1, visual.RenderSize.Width - 2), viewRect.Height));
@@ -266,7 +266,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 			this.view = view;
 
 			// Set properties
-			this.Cursor = SyntaxEditor.a();
+			this.Cursor = SyntaxEditor.GetSelectionReverseCursor();
 
 			// Wire events
 			view.MarginsDestroyed += new EventHandler(this.OnViewMarginsDestroyed);

@@ -350,7 +350,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 					// Add a separator if the group name has changed
 					if ((stackPanel.Children.Count > 0) && (filter.GroupName != lastGroupName)) {
 						Separator separator = new Separator();
-						separator.SetBinding(FrameworkElement.StyleProperty, BrushFactory.a(this, IntelliPromptCompletionList.FilterSeparatorStyleProperty, BindingMode.OneWay, null));
+						separator.SetBinding(FrameworkElement.StyleProperty, BrushFactory.CreateBinding(this, IntelliPromptCompletionList.FilterSeparatorStyleProperty, BindingMode.OneWay, null));
 						stackPanel.Children.Add(separator);
 					}
 					lastGroupName = filter.GroupName;
@@ -366,7 +366,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 					filterToggleButton.CommandTarget = this;
 					filterToggleButton.Focusable = false;
 					filterToggleButton.ToolTip = filter.ToolTip;
-					filterToggleButton.SetBinding(FrameworkElement.StyleProperty, BrushFactory.a(this, IntelliPromptCompletionList.FilterToggleButtonStyleProperty, BindingMode.OneWay, null));
+					filterToggleButton.SetBinding(FrameworkElement.StyleProperty, BrushFactory.CreateBinding(this, IntelliPromptCompletionList.FilterToggleButtonStyleProperty, BindingMode.OneWay, null));
 					stackPanel.Children.Add(filterToggleButton);
 
 					// Fix margin of the last button
@@ -380,7 +380,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 				borderPanel.BorderThickness = new Thickness(0, 1, 0, 0);
 				borderPanel.Child = stackPanel;
 				borderPanel.Padding = new Thickness(1);
-				borderPanel.SetBinding(Border.BorderBrushProperty, BrushFactory.a(this, IntelliPromptCompletionList.FilterSeparatorStyleProperty, BindingMode.OneWay, null));
+				borderPanel.SetBinding(Border.BorderBrushProperty, BrushFactory.CreateBinding(this, IntelliPromptCompletionList.FilterSeparatorStyleProperty, BindingMode.OneWay, null));
 				panel = borderPanel;
 			}
 
@@ -393,7 +393,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 				TabPanelListBox tabPanelListBox = new TabPanelListBox();
 				tabPanelListBox.Focusable = false;
 				tabPanelListBox.IsTabStop = false;
-				tabPanelListBox.SetBinding(FrameworkElement.StyleProperty, BrushFactory.a(this, IntelliPromptCompletionList.FilterTabPanelStyleProperty, BindingMode.OneWay, null));
+				tabPanelListBox.SetBinding(FrameworkElement.StyleProperty, BrushFactory.CreateBinding(this, IntelliPromptCompletionList.FilterTabPanelStyleProperty, BindingMode.OneWay, null));
 
 				// Hook loaded event
 				if (IntelliPromptCompletionList.tabPanelListBoxLoaded == null) 
@@ -415,7 +415,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 				Border borderTabListBox = new Border();
 				borderTabListBox.BorderThickness = new Thickness(0, 1, 0, 0);
 				borderTabListBox.Child = tabPanelListBox;
-				borderTabListBox.SetBinding(Border.BorderBrushProperty, BrushFactory.a(this, IntelliPromptCompletionList.FilterSeparatorStyleProperty, BindingMode.OneWay, null));
+				borderTabListBox.SetBinding(Border.BorderBrushProperty, BrushFactory.CreateBinding(this, IntelliPromptCompletionList.FilterSeparatorStyleProperty, BindingMode.OneWay, null));
 				separatorControl = borderTabListBox;
 			}
 
@@ -559,7 +559,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 		/// <param name="e">A SelectionChangedEventArgs that contains the event data.</param>
 		private void OnItemListBoxSelectionChanged(object sender, SelectionChangedEventArgs e) {
 			// Return focus to the view
-			if (BrushFactory.a(this)) {
+			if (BrushFactory.HasKeyboardFocusWithin(this)) {
 				if (this.Session.View != null) this.Session.View.Focus();
 			}
 
