@@ -1,5 +1,5 @@
 // The members of EditorTextRangeProvider that the UI Automation interface asks for and that the
-// other part of the class (QuaneniaSoftware.SyntaxEditor.Wpf351.rn.cs) does not have.
+// other part of the class (SpacersTextRangeProviderAndExporterBase.cs) does not have.
 internal partial class EditorTextRangeProvider {
 
 	/// <summary>Widens the range to the whole character, word, line or document that holds its start.</summary>
