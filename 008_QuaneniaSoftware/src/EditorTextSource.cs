@@ -62,8 +62,8 @@ internal class EditorTextSource : TextSource
         if (this.spacers == null)
           this.spacers = new List<SpacerEntry>();
         SpacerEntry entry = new SpacerEntry();
-        entry.Id = spacerLength;
-        entry.Spacers = adornment.TagRange;
+        entry.Length = spacerLength;
+        entry.TagRange = adornment.TagRange;
         entry.Offset = offset + shift - this.startOffset;
         this.spacers.Add(entry);
 
@@ -109,7 +109,7 @@ internal class EditorTextSource : TextSource
       if (this.spacers != null)
       {
         foreach (SpacerEntry entry in this.spacers)
-          total += entry.PreviousIndex;
+          total += entry.LengthDifference;
       }
       return total;
     }

@@ -13,19 +13,19 @@ internal class LineLayoutEntry : DisposableObject, ITextRangeProvider
 
 	private TextViewLineLayoutCollection layouts = new TextViewLineLayoutCollection();
 
-	internal LineLayoutEntry(double fontSize, double width, TextRange range, IList<TextLine> textLines, LayoutOptions options, IList<SpacerEntry> spacers)
+	internal LineLayoutEntry(double fontSize, double lineHeight, TextRange range, IList<TextLine> textLines, LayoutOptions options, IList<SpacerEntry> spacers)
 	{
 		textRange = new TextRange(range.StartOffset, range.EndOffset + 1);
 		int characterOffset = 0;
 		for (int index = 0; index < textLines.Count; index++)
 		{
-			TextViewLineLayout layout = new TextViewLineLayout(index, characterOffset, index == textLines.Count - 1, width, range, textLines[index], options, spacers);
+			TextViewLineLayout layout = new TextViewLineLayout(index, characterOffset, index == textLines.Count - 1, lineHeight, range, textLines[index], options, spacers);
 			layouts.Add(layout);
 			characterOffset += layout.TextSourceCharacterRange.Length;
 		}
 		if (textLines.Count == 0)
 		{
-			TextViewLineLayout layout = new TextViewLineLayout(0, characterOffset, true, width, range, null, options, spacers);
+			TextViewLineLayout layout = new TextViewLineLayout(0, characterOffset, true, lineHeight, range, null, options, spacers);
 			layouts.Add(layout);
 		}
 		ApplyTransform(fontSize);

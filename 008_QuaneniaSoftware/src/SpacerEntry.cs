@@ -2,22 +2,22 @@ using QuaneniaSoftware.Text.Tagging;
 
 internal class SpacerEntry
 {
-  private int id;
-  private TagSnapshotRange<IIntraTextSpacerTag> spacers;
+  private int length;
+  private TagSnapshotRange<IIntraTextSpacerTag> tagRange;
   private int offset;
 
-  public int Id
+  public int Length
   {
-    get { return this.id; }
-    set { this.id = value; }
+    get { return this.length; }
+    set { this.length = value; }
   }
 
-  public int PreviousIndex => this.Id - 1;
+  public int LengthDifference => this.Length - 1;
 
-  public TagSnapshotRange<IIntraTextSpacerTag> Spacers
+  public TagSnapshotRange<IIntraTextSpacerTag> TagRange
   {
-    get { return this.spacers; }
-    set { this.spacers = value; }
+    get { return this.tagRange; }
+    set { this.tagRange = value; }
   }
 
   public int Offset

@@ -24,10 +24,10 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 		private bool hasHardLineBreak;
 		private QuaneniaSoftware.Text.TextRange lineTextRange;
 		private Size mySize;
-		private LayoutOptions mySourceTextTabExpander;
+		private LayoutOptions myLayoutOptions;
 		private double myTextBaseline;
 		private Range mySourceTextRange;
-		private IList<SpacerEntry> myUnderlinings;
+		private IList<SpacerEntry> mySpacers;
 		private int myWordWrapIndex;
 		private TextViewLineTransform transform;
 		private Dictionary<int, SpacerEntry> intraLineSpacerOffsetMap;
@@ -35,12 +35,12 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 
 
 		internal TextViewLineLayout(int wordWrapIndex, int startOffset, bool hasHardLineBreak, double lineHeight, QuaneniaSoftware.Text.TextRange providerLineRange
-			, TextLine formattedTextLine, LayoutOptions sourceTextTabExpander, IList<SpacerEntry> underlinings)
+			, TextLine formattedTextLine, LayoutOptions layoutOptions, IList<SpacerEntry> spacers)
 		{
 			this.myWordWrapIndex = wordWrapIndex;
 			this.hasHardLineBreak = hasHardLineBreak;
 			this.formattedTextLine = formattedTextLine;
-			this.mySourceTextTabExpander = sourceTextTabExpander;
+			this.myLayoutOptions = layoutOptions;
 			this.mySize = new Size(0, lineHeight);
 
 			int length = 0;
@@ -52,33 +52,33 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 			}
 			this.mySourceTextRange = new Range(startOffset, startOffset + length);
 
-			if (underlinings != null)
+			if (spacers != null)
 			{
 				// Create a local collection of the spacers within this line
-				this.myUnderlinings = new List<SpacerEntry>();
-				foreach (SpacerEntry textOffsetIndicator in underlinings)
+				this.mySpacers = new List<SpacerEntry>();
+				foreach (SpacerEntry spacer in spacers)
 				{
-					if (this.mySourceTextRange.Contains(textOffsetIndicator.Offset))
+					if (this.mySourceTextRange.Contains(spacer.Offset))
 					{
-						this.myUnderlinings.Add(textOffsetIndicator);
+						this.mySpacers.Add(spacer);
 					}
 				}
 
-				if (this.myUnderlinings.Count > 0)
+				if (this.mySpacers.Count > 0)
 				{
 					// Create intra-line spacer maps
-					foreach (SpacerEntry spacer in this.myUnderlinings) {
+					foreach (SpacerEntry spacer in this.mySpacers) {
 						if (this.intraLineSpacerOffsetMap == null) {
 							this.intraLineSpacerOffsetMap = new Dictionary<int, SpacerEntry>();
 						}
 						this.intraLineSpacerOffsetMap.Add(spacer.Offset, spacer);
-						if (spacer.Spacers != null) {
-							if (spacer.Spacers.Tag != null) {
-								if (spacer.Spacers.Tag.Key != null) {
+						if (spacer.TagRange != null) {
+							if (spacer.TagRange.Tag != null) {
+								if (spacer.TagRange.Tag.Key != null) {
 									if (this.keySpacerMap == null) {
 										this.keySpacerMap = new Dictionary<object, SpacerEntry>();
 									}
-									this.keySpacerMap.Add(spacer.Spacers.Tag.Key, spacer);
+									this.keySpacerMap.Add(spacer.TagRange.Tag.Key, spacer);
 								}
 							}
 						}
@@ -87,7 +87,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 				else
 				{
 					// Clear the property
-					this.myUnderlinings = null;
+					this.mySpacers = null;
 				}
 			}
 
@@ -145,9 +145,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 
 			// Determine the width of the line end
 			double spaceWidth = 8;
-			IList<TextSpan<TextRun>> sourceCodePositions = this.formattedTextLine.GetTextRunSpans();
-			if ((sourceCodePositions != null) && (sourceCodePositions.Count > 0)) {
-				TextSpan<TextRun> lastSpan = sourceCodePositions[sourceCodePositions.Count - 1];
+			IList<TextSpan<TextRun>> textRunSpans = this.formattedTextLine.GetTextRunSpans();
+			if ((textRunSpans != null) && (textRunSpans.Count > 0)) {
+				TextSpan<TextRun> lastSpan = textRunSpans[textRunSpans.Count - 1];
 				if (lastSpan != null) {
 					TextEndOfLine endOfLine = lastSpan.Value as TextEndOfLine;
 					if (endOfLine != null) {
@@ -182,8 +182,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 		/// </summary>
 		/// <param name="offset">The offset value.</param>
 		public void ShiftOffsets(int offset) {
-			// It doesn't matter that underlinings are affected, because we rely on the calling code to maintain the absolute
-			// range of the owning view line and use the underlinings relative to it
+			// It doesn't matter that spacers are affected, because we rely on the calling code to maintain the absolute
+			// range of the owning view line and use the spacers relative to it
 			this.lineTextRange = new QuaneniaSoftware.Text.TextRange(this.lineTextRange.StartOffset + offset, this.lineTextRange.EndOffset + offset);
 		}
 
@@ -316,8 +316,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 			if (this.intraLineSpacerOffsetMap != null)
 			{
 				if (this.intraLineSpacerOffsetMap.TryGetValue(offset, out spacerInfo)) {
-					if ((spacerInfo.Spacers != null) && (spacerInfo.Spacers.Tag != null)) {
-						return spacerInfo.Spacers;
+					if ((spacerInfo.TagRange != null) && (spacerInfo.TagRange.Tag != null)) {
+						return spacerInfo.TagRange;
 					}
 				}
 			}
@@ -330,11 +330,11 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 		/// <typeparam name="T">The type of tag.</typeparam>
 		/// <returns>The intra-line spacers whose tag is exactly of type <typeparamref name="T"/>.</returns>
 		public IEnumerable<TagSnapshotRange<T>> GetSpacerTags<T>() where T : IIntraTextSpacerTag {
-			if (this.myUnderlinings == null)
+			if (this.mySpacers == null)
 				yield break;
 
-			foreach (SpacerEntry spacer in this.myUnderlinings) {
-				TagSnapshotRange<IIntraTextSpacerTag> range = spacer.Spacers;
+			foreach (SpacerEntry spacer in this.mySpacers) {
+				TagSnapshotRange<IIntraTextSpacerTag> range = spacer.TagRange;
 				if ((range != null) && (range.Tag != null) && (range.Tag.GetType() == typeof(T))) {
 					yield return new TagSnapshotRange<T>(range.SnapshotRange, (T)(object)range.Tag);
 				}
@@ -506,14 +506,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 		/// <param name="offset">The text offset to map.</param>
 		/// <returns>The mapped text offset.</returns>
 		public int GetRelativeOffset(int offset) {
-			// Map to underlinings
+			// Map to spacers
 			int relativeOffset = this.mySourceTextRange.Min + offset - this.lineTextRange.StartOffset;
 
-			if (this.myUnderlinings != null) {
-				foreach (SpacerEntry textOffsetIndicator in this.myUnderlinings) {
-					int indicatorEndOffset = textOffsetIndicator.Offset + ((textOffsetIndicator.Id > 0) ? 1 : 0);
-					if (indicatorEndOffset <= relativeOffset) {
-						relativeOffset -= textOffsetIndicator.PreviousIndex;
+			if (this.mySpacers != null) {
+				foreach (SpacerEntry spacer in this.mySpacers) {
+					int spacerEndOffset = spacer.Offset + ((spacer.Length > 0) ? 1 : 0);
+					if (spacerEndOffset <= relativeOffset) {
+						relativeOffset -= spacer.LengthDifference;
 					}
 					else break;
 				}
@@ -581,14 +581,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 		/// <param name="offset">The text offset to map.</param>
 		/// <returns>The mapped text offset.</returns>
 		public int GetDocumentOffset(int offset) {
-			// Map to underlinings
+			// Map to spacers
 			int relativeOffset = this.lineTextRange.StartOffset + (offset - this.mySourceTextRange.Min);
 
-			if (this.myUnderlinings != null) {
-				foreach (SpacerEntry textOffsetIndicator in this.myUnderlinings) {
-					int indicatorEndOffset = textOffsetIndicator.Offset + ((textOffsetIndicator.Id > 0) ? 1 : 0);
-					if (indicatorEndOffset <= offset) {
-						relativeOffset += textOffsetIndicator.PreviousIndex;
+			if (this.mySpacers != null) {
+				foreach (SpacerEntry spacer in this.mySpacers) {
+					int spacerEndOffset = spacer.Offset + ((spacer.Length > 0) ? 1 : 0);
+					if (spacerEndOffset <= offset) {
+						relativeOffset += spacer.LengthDifference;
 					}
 					else break;
 				}
@@ -641,7 +641,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 			get {
 				if (this.backgroundVisual == null)
 				{
-					if (this.mySourceTextTabExpander.Count > 0) {
+					if (this.myLayoutOptions.Count > 0) {
 						this.backgroundVisual = new TextViewLineLayout.TextBackgroundVisual(this);
 					}
 				}
@@ -756,7 +756,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 				if ((this.OwnerLayout.formattedTextLine == null) || (this.hasRendered)) return;
 				if (this.OwnerLayout.formattedTextLine.WidthIncludingTrailingWhitespace < viewBounds.Left) return;
 
-				LayoutOptions highlights = this.OwnerLayout.mySourceTextTabExpander;
+				LayoutOptions highlights = this.OwnerLayout.myLayoutOptions;
 				if (highlights != null) {
 					// Find the first range that may touch this line
 					int index = highlights.FindIndex(this.OwnerLayout.StartOffset);
@@ -816,7 +816,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 			/// <param name="textLine">The <see cref="TextLine"/> being rendered.</param>
 			/// <param name="index">The index of the char that starts the line.</param>
 			/// <param name="left">The x-position of the left edge of the line.</param>
-			private static void drawIntraLineSpacers(DrawingContext context, ITextView view, Rect viewBounds, TextLine textLine, int index, double left) {
+			private static void drawVisibleWhitespace(DrawingContext context, ITextView view, Rect viewBounds, TextLine textLine, int index, double left) {
 				int runTextOffset = 0;
 
 				// Get all spans (each text run)
@@ -894,7 +894,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 				textLine.Draw(drawingContext, new Point(0, this.OwnerLayout.Baseline - textLine.Baseline), InvertAxes.None);
 
 				if (view.ViewLineFormattingOptions.IsWhitespaceVisible) {
-					drawIntraLineSpacers(drawingContext, view, new Rect(new Point(0, 0), this.OwnerLayout.Size), textLine, this.OwnerLayout.TextSourceCharacterRange.Min, 0);
+					drawVisibleWhitespace(drawingContext, view, new Rect(new Point(0, 0), this.OwnerLayout.Size), textLine, this.OwnerLayout.TextSourceCharacterRange.Min, 0);
 				}
 
 				drawingContext.Close();
