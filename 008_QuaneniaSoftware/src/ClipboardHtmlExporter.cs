@@ -8,7 +8,7 @@ internal class ClipboardHtmlExporter : HtmlExporterBase
 	///<summary>
 	///Gets whether the surrounding HTML document markup is left out of the export.
 	///</summary>
-	protected override bool HasBodyWrapper => false;
+	protected override bool IsFragment => false;
 
 	/// <summary>
 	/// Gets a description of the format exported by the exporter.

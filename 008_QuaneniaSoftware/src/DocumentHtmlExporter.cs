@@ -8,7 +8,7 @@ internal class DocumentHtmlExporter : HtmlExporterBase
 	///<summary>
 	///Gets whether the surrounding HTML document markup is left out of the export.
 	///</summary>
-	protected override bool HasBodyWrapper => true;
+	protected override bool IsFragment => true;
 
 	/// <summary>
 	/// Gets a description of the format exported by the exporter.

@@ -20,7 +20,7 @@ internal abstract class HtmlExporterBase : TextExporterBase, IHtmlTextExporter {
 	/// <summary>
 	/// Gets whether the surrounding HTML document markup is left out of the export.
 	/// </summary>
-	protected abstract bool HasBodyWrapper { get; }
+	protected abstract bool IsFragment { get; }
 
 	/// <summary>
 	/// Gets whether class names are used for styles and a style block is written to the document header.
@@ -32,7 +32,7 @@ internal abstract class HtmlExporterBase : TextExporterBase, IHtmlTextExporter {
 	/// </summary>
 	/// <param name="builder">A <see cref="StringBuilder"/>.</param>
 	/// <param name="style">An <see cref="IHighlightingStyle"/> to use.</param>
-	private static void AppendIndentFont(StringBuilder builder, IHighlightingStyle style) {
+	private static void AppendStyle(StringBuilder builder, IHighlightingStyle style) {
 		// Background
 		var solBackBrush = style.Background as System.Windows.Media.SolidColorBrush;
 		if ((solBackBrush != null) && (solBackBrush.Color.A > 0))
@@ -96,7 +96,7 @@ internal abstract class HtmlExporterBase : TextExporterBase, IHtmlTextExporter {
 			buffer.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, @"<span class=""{0}"">", className);
 		} else {
 			buffer.Append(@"<span style=""");
-			AppendIndentFont(buffer, tagStyle);
+			AppendStyle(buffer, tagStyle);
 			buffer.Append(@""">");
 		}
 
@@ -113,25 +113,25 @@ internal abstract class HtmlExporterBase : TextExporterBase, IHtmlTextExporter {
 		if (string.IsNullOrEmpty(parentName))
 			return null;
 
-		var buffer1 = new StringBuilder();
-		var buffer2 = new StringBuilder();
+		var selectorBuilder = new StringBuilder();
+		var classNameBuilder = new StringBuilder();
 
 		for (int i = 0; i < parentName.Length; i++) {
 			char c = parentName[i];
 			if (((c >= 'a') && (c <= 'z')) || ((c >= 'A') && (c <= 'Z')) || ((c >= '0') && (c <= '9')) || (c == '-')) {
-				buffer1.Append(c);
-				buffer2.Append(c);
+				selectorBuilder.Append(c);
+				classNameBuilder.Append(c);
 			}
 			else {
 				int code = c;
-				buffer1.Append(@"_" + code.ToString(@"x2", System.Globalization.CultureInfo.InvariantCulture));
-				buffer2.Append(@"_" + code.ToString(@"x2", System.Globalization.CultureInfo.InvariantCulture) + @"_");
+				selectorBuilder.Append(@"_" + code.ToString(@"x2", System.Globalization.CultureInfo.InvariantCulture));
+				classNameBuilder.Append(@"_" + code.ToString(@"x2", System.Globalization.CultureInfo.InvariantCulture) + @"_");
 			}
 		}
 
-		styleDictionary[style] = new string[] { buffer1.ToString(), buffer2.ToString() };
+		styleDictionary[style] = new string[] { selectorBuilder.ToString(), classNameBuilder.ToString() };
 
-		return buffer2.ToString();
+		return classNameBuilder.ToString();
 	}
 
 	/// <summary>
@@ -216,34 +216,34 @@ internal abstract class HtmlExporterBase : TextExporterBase, IHtmlTextExporter {
 		}
 
 		// Wrap the exported text in an Html document
-		if (!this.HasBodyWrapper) {
-			var indentHtml = new StringBuilder();
+		if (!this.IsFragment) {
+			var documentHead = new StringBuilder();
 
-			indentHtml.Append("<!DOCTYPE html PUBLIC \"-//W3C//DTD HTML 4.0 Transitional//EN\">\n");
-			indentHtml.Append("<HTML>\n<HEAD>\n");
+			documentHead.Append("<!DOCTYPE html PUBLIC \"-//W3C//DTD HTML 4.0 Transitional//EN\">\n");
+			documentHead.Append("<HTML>\n<HEAD>\n");
 
 			if (!string.IsNullOrEmpty(Title)) {
-				indentHtml.Append("<TITLE>");
-				AppendString(indentHtml, Title);
-				indentHtml.Append("</TITLE>\n");
+				documentHead.Append("<TITLE>");
+				AppendString(documentHead, Title);
+				documentHead.Append("</TITLE>\n");
 			}
 
 			if (this.HasHeaderBlock) {
-				indentHtml.Append("<STYLE type=\"text/css\">\n");
+				documentHead.Append("<STYLE type=\"text/css\">\n");
 				foreach (var item in classNameCache) {
-					indentHtml.Append("." + item.Value[0] + " { ");
-					AppendIndentFont(indentHtml, item.Key);
-					indentHtml.Append("}\n");
+					documentHead.Append("." + item.Value[0] + " { ");
+					AppendStyle(documentHead, item.Key);
+					documentHead.Append("}\n");
 				}
-				indentHtml.Append("</STYLE>\n");
+				documentHead.Append("</STYLE>\n");
 			}
 
-			indentHtml.Append("<META content=\"text/html; charset=UTF-8\" http-equiv=Content-Type>\n");
-			indentHtml.Append("</HEAD>\n");
-			indentHtml.Append("<BODY>\n");
-			indentHtml.Append("<PRE>");
+			documentHead.Append("<META content=\"text/html; charset=UTF-8\" http-equiv=Content-Type>\n");
+			documentHead.Append("</HEAD>\n");
+			documentHead.Append("<BODY>\n");
+			documentHead.Append("<PRE>");
 
-			result.Insert(0, indentHtml.ToString());
+			result.Insert(0, documentHead.ToString());
 			result.Append("</PRE>\n");
 			result.Append("</BODY>\n</HTML>\n");
 		}

@@ -13,7 +13,7 @@ internal class PlainTextExporter : HtmlExporterBase
 		}
 	}
 
-	protected override bool HasBodyWrapper
+	protected override bool IsFragment
 	{
 		get { return false; }
 	}
