@@ -32,31 +32,31 @@ internal class HtmlClipboardExporter : DocumentHtmlExporter
 		string arg = "?瞿瘡暣眥矧瞩瞫瞭藣俣健儧圩唫呭唯唱唳ム堵唻";
 		StringBuilder stringBuilder = new StringBuilder();
 		stringBuilder.Append(str);
-		int length = stringBuilder.Length;
+		int startHtml = stringBuilder.Length;
 		stringBuilder.Append(str2 + item + item2);
-		int length2 = stringBuilder.Length;
+		int startFragment = stringBuilder.Length;
 		stringBuilder.Append(string.Format(CultureInfo.InvariantCulture, arg, new object[]
 		{
 			base.Export(snapshot, textRanges)
 		}));
-		int length3 = stringBuilder.Length;
+		int endFragment = stringBuilder.Length;
 		stringBuilder.Append(item2);
-		int length4 = stringBuilder.Length;
+		int endHtml = stringBuilder.Length;
 		stringBuilder.Replace("ÿÿÿÿ", string.Format(CultureInfo.InvariantCulture, "Ù堛堍堙垻烝Հ塤＝萟", new object[]
 		{
-			length
+			startHtml
 		}));
 		stringBuilder.Replace("ÚÿÚÿ", string.Format(CultureInfo.InvariantCulture, "Ù堛堍堙垻烝Ձ塤＝萟", new object[]
 		{
-			length4
+			endHtml
 		}));
 		stringBuilder.Replace("ÛÿÛÿ", string.Format(CultureInfo.InvariantCulture, "Ù堛堍堙垻烝Â塤＝萟", new object[]
 		{
-			length2
+			startFragment
 		}));
 		stringBuilder.Replace("ÜÿÜÿ", string.Format(CultureInfo.InvariantCulture, "Ù堛堍堙垻烝Ã塤＝萟", new object[]
 		{
-			length3
+			endFragment
 		}));
 		return stringBuilder.ToString();
 	}
