@@ -22,14 +22,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		/// </summary>
 		/// <param name="value">The handler to add.</param>
 		internal void AddVisibilityChangedHandler(EventHandler value) {
-			EventHandler new2;
-			EventHandler value2;
+			EventHandler newHandler;
+			EventHandler oldHandler;
 			EventHandler visibilityChanged = VisibilityChanged;
 			do {
-				value2 = visibilityChanged;
-				new2 = (EventHandler)Delegate.Combine(value2, value);
-				visibilityChanged = System.Threading.Interlocked.CompareExchange(ref VisibilityChanged, new2, value2);
-			} while ((object)visibilityChanged != (object)value2);
+				oldHandler = visibilityChanged;
+				newHandler = (EventHandler)Delegate.Combine(oldHandler, value);
+				visibilityChanged = System.Threading.Interlocked.CompareExchange(ref VisibilityChanged, newHandler, oldHandler);
+			} while ((object)visibilityChanged != (object)oldHandler);
 		}
 
 		/// <summary>
@@ -37,14 +37,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		/// </summary>
 		/// <param name="value">The handler to remove.</param>
 		internal void RemoveVisibilityChangedHandler(EventHandler value) {
-			EventHandler new2;
-			EventHandler value2;
+			EventHandler newHandler;
+			EventHandler oldHandler;
 			EventHandler visibilityChanged = VisibilityChanged;
 			do {
-				value2 = visibilityChanged;
-				new2 = (EventHandler)Delegate.Remove(value2, value);
-				visibilityChanged = System.Threading.Interlocked.CompareExchange(ref VisibilityChanged, new2, value2);
-			} while ((object)visibilityChanged != (object)value2);
+				oldHandler = visibilityChanged;
+				newHandler = (EventHandler)Delegate.Remove(oldHandler, value);
+				visibilityChanged = System.Threading.Interlocked.CompareExchange(ref VisibilityChanged, newHandler, oldHandler);
+			} while ((object)visibilityChanged != (object)oldHandler);
 		}
 
 		/// <summary>
@@ -52,14 +52,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		/// </summary>
 		/// <param name="value">The handler to add.</param>
 		internal void AddBlinkResetHandler(EventHandler value) {
-			EventHandler new2;
-			EventHandler value2;
+			EventHandler newHandler;
+			EventHandler oldHandler;
 			EventHandler blinkReset = BlinkReset;
 			do {
-				value2 = blinkReset;
-				new2 = (EventHandler)Delegate.Combine(value2, value);
-				blinkReset = System.Threading.Interlocked.CompareExchange(ref BlinkReset, new2, value2);
-			} while ((object)blinkReset != (object)value2);
+				oldHandler = blinkReset;
+				newHandler = (EventHandler)Delegate.Combine(oldHandler, value);
+				blinkReset = System.Threading.Interlocked.CompareExchange(ref BlinkReset, newHandler, oldHandler);
+			} while ((object)blinkReset != (object)oldHandler);
 		}
 
 		/// <summary>
@@ -67,14 +67,14 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		/// </summary>
 		/// <param name="value">The handler to remove.</param>
 		internal void RemoveBlinkResetHandler(EventHandler value) {
-			EventHandler new2;
-			EventHandler value2;
+			EventHandler newHandler;
+			EventHandler oldHandler;
 			EventHandler blinkReset = BlinkReset;
 			do {
-				value2 = blinkReset;
-				new2 = (EventHandler)Delegate.Remove(value2, value);
-				blinkReset = System.Threading.Interlocked.CompareExchange(ref BlinkReset, new2, value2);
-			} while ((object)blinkReset != (object)value2);
+				oldHandler = blinkReset;
+				newHandler = (EventHandler)Delegate.Remove(oldHandler, value);
+				blinkReset = System.Threading.Interlocked.CompareExchange(ref BlinkReset, newHandler, oldHandler);
+			} while ((object)blinkReset != (object)oldHandler);
 		}
 
 		private int blinkInterval = 500;

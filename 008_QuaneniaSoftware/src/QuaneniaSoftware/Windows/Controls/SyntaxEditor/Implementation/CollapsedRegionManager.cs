@@ -309,10 +309,10 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 				if (index < 0) index = ~index;
 
 				// Add or update entries in the list based on the latest tagger results
-				var index2 = 0;
-				while ((index < this.list.Count) && (index2 < normalizedRanges.Count)) {
+				var newIndex = 0;
+				while ((index < this.list.Count) && (newIndex < normalizedRanges.Count)) {
 					var item = this.list[index].Translate(snapshotRange.Snapshot);
-					var newItem = normalizedRanges[index2];
+					var newItem = normalizedRanges[newIndex];
 
 					if (item.IsDeleted) {
 						// Remove deleted entries
@@ -326,7 +326,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 						if (item.EndOffset == newItem.EndOffset) {
 							// Matching ranges, so just advance
 							++index;
-							++index2;
+							++newIndex;
 						}
 						else if (item.EndOffset >= newItem.EndOffset) {
 							// Remove the old item
@@ -345,7 +345,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 						// Insert the new one before the old item
 						startOffset = Math.Min(startOffset, newItem.StartOffset);
 						endOffset = Math.Max(endOffset, newItem.EndOffset);
-						++index2;
+						++newIndex;
 						this.list.Insert(index++, newItem.ToVersionRange(TextRangeTrackingModes.DeleteWhenZeroLength | TextRangeTrackingModes.LineBased));
 					}
 					else {
@@ -368,8 +368,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 				}
 
 				// Insert the remaining new entries
-				while (index2 < normalizedRanges.Count) {
-					var newItem = normalizedRanges[index2++];
+				while (newIndex < normalizedRanges.Count) {
+					var newItem = normalizedRanges[newIndex++];
 					startOffset = Math.Min(startOffset, newItem.StartOffset);
 					endOffset = Math.Max(endOffset, newItem.EndOffset);
 					this.list.Insert(index++, newItem.ToVersionRange(TextRangeTrackingModes.DeleteWhenZeroLength | TextRangeTrackingModes.LineBased));
