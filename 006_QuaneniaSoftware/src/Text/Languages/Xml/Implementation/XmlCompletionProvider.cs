@@ -354,7 +354,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 					bool appendValueText = true;
 					ITextSnapshotReader reader = view.GetReader();
 					IToken lastToken = reader.Token;
-					if ((lastToken != null) && ((lastToken.Id == 9) || (lastToken.Id == 12)))
+					if ((lastToken != null) && ((lastToken.Id == (int)XmlTokenId.AttributeName) || (lastToken.Id == (int)XmlTokenId.AttributeValueBegin)))
 						appendValueText = false;
 
 					AddAttributeSchemaAttributes(completionItems, context, appendValueText);
