@@ -2,7 +2,6 @@ using QuaneniaSoftware.Text;
 using QuaneniaSoftware.Text.Tagging;
 using QuaneniaSoftware.Windows.Controls.SyntaxEditor;
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
@@ -125,7 +124,7 @@ internal class LayoutCache
 		ICollapsedRegionManager collapsedRegionManager = view.CollapsedRegionManager;
 		int line = view.OffsetToPosition(offset).Line;
 		ITextSnapshotLineCollection lines = view.CurrentSnapshot.Lines;
-		while (count-- > 0 && line < ((ICollection)lines).Count)
+		while (count-- > 0 && line < lines.Count)
 		{
 			TextRange range = lines.GetLineTextRange(line++);
 			if (collapsedRegionManager != null)

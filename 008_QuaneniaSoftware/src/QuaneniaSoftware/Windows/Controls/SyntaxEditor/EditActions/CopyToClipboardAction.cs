@@ -95,7 +95,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
 				{
 					// A blank line is removed when cutting but never placed on the clipboard
 					if (isCutting)
-						((ITextDocument)view.SyntaxEditor.Document).DeleteText(TextChangeTypes.Cut, new TextRange(viewLine.StartOffset, viewLine.EndOffsetIncludingLineTerminator), new EditorViewTextChangeOptions(view) { CheckReadOnly = true });
+						view.SyntaxEditor.Document.DeleteText(TextChangeTypes.Cut, new TextRange(viewLine.StartOffset, viewLine.EndOffsetIncludingLineTerminator), new EditorViewTextChangeOptions(view) { CheckReadOnly = true });
 					return;
 				}
 
@@ -157,7 +157,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
 				if ((wholeLine) || (view.Selection.IsZeroLength))
 				{
 					if (viewLine.StartOffset < viewLine.EndOffsetIncludingLineTerminator)
-						((ITextDocument)view.SyntaxEditor.Document).DeleteText(TextChangeTypes.Cut, new TextRange(viewLine.StartOffset, viewLine.EndOffsetIncludingLineTerminator), new EditorViewTextChangeOptions(view) { CheckReadOnly = true });
+						view.SyntaxEditor.Document.DeleteText(TextChangeTypes.Cut, new TextRange(viewLine.StartOffset, viewLine.EndOffsetIncludingLineTerminator), new EditorViewTextChangeOptions(view) { CheckReadOnly = true });
 				}
 				else
 				{

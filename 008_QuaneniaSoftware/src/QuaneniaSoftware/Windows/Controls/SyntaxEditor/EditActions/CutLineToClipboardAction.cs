@@ -16,7 +16,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 		/// <exception cref="ArgumentNullException"><paramref name="view" /> is a <c>null</c> reference (<c>Nothing</c> in Visual Basic).</exception>
 		public override bool CanExecute(IEditorView view) {
 			if (view == null) throw new ArgumentNullException("view");
-			return (!((ITextDocument)view.SyntaxEditor.Document).IsReadOnly);
+			return (!view.SyntaxEditor.Document.IsReadOnly);
 		}
 
 		/// <summary>

@@ -21,16 +21,16 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
 			if (view == null)
 				return "\t";
 
-			if (((ITextDocument)view.SyntaxEditor.Document).AutoConvertTabsToSpaces)
+			if (view.SyntaxEditor.Document.AutoConvertTabsToSpaces)
 			{
 				if (offset == -1)
 				{
-					return new string(' ', ((ITextDocument)view.SyntaxEditor.Document).TabSize);
+					return new string(' ', view.SyntaxEditor.Document.TabSize);
 				}
 				else
 				{
 					TextPosition position = view.OffsetToPosition(offset);
-					return new string(' ', ((ITextDocument)view.SyntaxEditor.Document).TabSize - (view.GetCharacterColumn(position) % ((ITextDocument)view.SyntaxEditor.Document).TabSize));
+					return new string(' ', view.SyntaxEditor.Document.TabSize - (view.GetCharacterColumn(position) % view.SyntaxEditor.Document.TabSize));
 				}
 			}
 

@@ -15,7 +15,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 		private List<IEditAction> _innerList = new List<IEditAction>();
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() {
-			return _innerList.GetEnumerator() as System.Collections.IEnumerator;
+			return _innerList.GetEnumerator();
 		}
 
 		/// <summary>
@@ -64,7 +64,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 		/// </summary>
 		/// <returns>An enumerator used to enumerate this collection.</returns>
 		public IEnumerator<IEditAction> GetEnumerator() {
-			return _innerList.GetEnumerator() as IEnumerator<IEditAction>;
+			return _innerList.GetEnumerator();
 		}
 
 		/// <summary>

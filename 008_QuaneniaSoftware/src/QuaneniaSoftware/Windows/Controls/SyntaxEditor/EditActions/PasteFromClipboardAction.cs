@@ -33,7 +33,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 		/// <exception cref="ArgumentNullException"><paramref name="view" /> is a null reference (<c>Nothing</c> in Visual Basic).</exception>
 		public override bool CanExecute(IEditorView view) {
 			if (view == null) throw new ArgumentNullException("view");
-			return (!((ITextDocument)view.SyntaxEditor.Document).IsReadOnly);
+			return (!view.SyntaxEditor.Document.IsReadOnly);
 		}
 		
 		/// <summary>
@@ -90,7 +90,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 							EditorViewTextChangeOptions options = new EditorViewTextChangeOptions(view);
 							options.CheckReadOnly = true;
 							options.OffsetDelta = TextChangeOffsetDelta.SequentialOnly;
-							ITextChange textChange = ((ITextDocument)view.SyntaxEditor.Document).CreateTextChange(TextChangeTypes.Paste, options);
+							ITextChange textChange = view.SyntaxEditor.Document.CreateTextChange(TextChangeTypes.Paste, options);
 
 							textChange.InsertText(view.PositionToOffset(new TextPosition(view.Selection.FirstPosition.Line, 0)), eventArgs.Text);
 							

@@ -15,7 +15,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 		/// <exception cref="ArgumentNullException"><paramref name="view" /> is a null reference (<c>Nothing</c> in Visual Basic).</exception>
 		public override bool CanExecute(IEditorView view) {
 			if (view == null) throw new ArgumentNullException("view");
-			return (((ITextDocument)view.SyntaxEditor.Document).UndoHistory.CanRedo && !((ITextDocument)view.SyntaxEditor.Document).IsReadOnly);
+			return (view.SyntaxEditor.Document.UndoHistory.CanRedo && !view.SyntaxEditor.Document.IsReadOnly);
 		}
 
 		/// <summary>
@@ -25,8 +25,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 		/// <exception cref="ArgumentNullException"><paramref name="view" /> is a null reference (<c>Nothing</c> in Visual Basic).</exception>
 		public override void Execute(IEditorView view) {
 			if (view == null) throw new ArgumentNullException("view");
-			if (((ITextDocument)view.SyntaxEditor.Document).IsReadOnly) return;
-			((ITextDocument)view.SyntaxEditor.Document).UndoHistory.Redo();
+			if (view.SyntaxEditor.Document.IsReadOnly) return;
+			view.SyntaxEditor.Document.UndoHistory.Redo();
 		}
 	}
 }

@@ -187,7 +187,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			this.View.SyntaxEditor.DocumentTextChanged -= this.View_DocumentTextChanged;
 			this.View.SyntaxEditor.DocumentChanged -= this.View_DocumentChanged;
 			this.tagAggregator.TagsChanged -= this.tagAggregator_TagsChanged;
-			((IDisposable)this.tagAggregator).Dispose();
+			this.tagAggregator.Dispose();
 		}
 
 		/// <summary>

@@ -39,8 +39,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 			TextPosition lastPosition = positionRange.LastPosition;
 			IEditorViewLine firstViewLine = view.GetViewLine(firstPosition);
 			IEditorViewLine lastViewLine = view.GetViewLine(lastPosition);
-			TextBounds firstBounds = ((ITextViewLine)firstViewLine).GetCharacterBounds(firstPosition);
-			TextBounds lastBounds = ((ITextViewLine)lastViewLine).GetCharacterBounds(lastPosition);
+			TextBounds firstBounds = firstViewLine.GetCharacterBounds(firstPosition);
+			TextBounds lastBounds = lastViewLine.GetCharacterBounds(lastPosition);
 			int firstX = (int)Math.Round(firstBounds.IsLeftToRight ? firstBounds.Left : firstBounds.Right);
 			int lastX = (int)Math.Round(lastBounds.IsLeftToRight ? lastBounds.Left : lastBounds.Right);
 			Range horizontalRange = new Range(firstX, lastX);
@@ -65,9 +65,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 					continue;
 				}
 				TextPositionRange lineRange = new TextPositionRange(
-					viewLine.LocationToPosition((double)horizontalRange.Min, LocationToPositionAlgorithm.BestFit, true),
-					viewLine.LocationToPosition((double)horizontalRange.Max, LocationToPositionAlgorithm.BestFit, true));
-				IList<TextBounds> lineBounds = ((ITextViewLine)viewLine).GetTextBounds(lineRange);
+					viewLine.LocationToPosition(horizontalRange.Min, LocationToPositionAlgorithm.BestFit, true),
+					viewLine.LocationToPosition(horizontalRange.Max, LocationToPositionAlgorithm.BestFit, true));
+				IList<TextBounds> lineBounds = viewLine.GetTextBounds(lineRange);
 				if (lineBounds.Count <= 0)
 				{
 					continue;
@@ -125,7 +125,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 				{
 					continue;
 				}
-				IList<TextBounds> lineBounds = ((ITextViewLine)viewLine).GetTextBounds(textRange);
+				IList<TextBounds> lineBounds = viewLine.GetTextBounds(textRange);
 				if (lineBounds.Count <= 0)
 				{
 					continue;
@@ -146,7 +146,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 						}
 						else
 						{
-							TextBounds endBounds = ((ITextViewLine)viewLine).GetCharacterBounds(viewLine.EndOffset);
+							TextBounds endBounds = viewLine.GetCharacterBounds(viewLine.EndOffset);
 							lineBounds.Add(new TextBounds(endBounds.Left, endBounds.Top, 1000000.0 - endBounds.Left, endBounds.Height, endBounds.FlowDirection));
 						}
 					}

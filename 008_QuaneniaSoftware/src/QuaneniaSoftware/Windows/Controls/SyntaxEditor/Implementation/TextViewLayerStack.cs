@@ -19,7 +19,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 		/// </summary>
 		public TextViewLayerStack() :
 			base() {
-			this.Background = (Brush)BrushFactory.CreateSolidColorBrush(Colors.Transparent);
+			this.Background = BrushFactory.CreateSolidColorBrush(Colors.Transparent);
 		}
 
 		/// <summary>
@@ -65,7 +65,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 		/// </returns>
 		public ITextViewLayer FindLayerByKey(string key) {
 			foreach (ITextViewLayer layer in this.layers) {
-				if (((IKeyedObject)layer).Key == key) {
+				if (layer.Key == key) {
 					return layer;
 				}
 			}

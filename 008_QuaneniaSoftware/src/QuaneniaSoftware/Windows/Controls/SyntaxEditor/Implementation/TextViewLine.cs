@@ -255,7 +255,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 		/// <returns>A zero-based column.</returns>
 		public int GetCharacterColumn(int offset)
 		{
-			return (int)Math.Round(this.GetCharacterBounds(offset).X / Math.Max(1, (double)ViewCore.SyntaxEditor.RenderingCache.DefaultTextRunProperties.CharacterSize.Width));
+			return (int)Math.Round(this.GetCharacterBounds(offset).X / Math.Max(1, ViewCore.SyntaxEditor.RenderingCache.DefaultTextRunProperties.CharacterSize.Width));
 		}
 		
 		#endregion
@@ -482,7 +482,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 			get
 			{
 				if (ViewCore.SyntaxEditor.AreLineModificationMarksVisible)
-					return ((ITextDocument)ViewCore.SyntaxEditor.Document).UndoHistory.GetChangeTypeForLineRange(this.StartPosition.Line, this.EndPosition.Line);
+					return ViewCore.SyntaxEditor.Document.UndoHistory.GetChangeTypeForLineRange(this.StartPosition.Line, this.EndPosition.Line);
 				return SavePointChangeType.None;
 			}
 		}
@@ -556,7 +556,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 			get => ViewCore.CurrentSnapshot.GetSubstring(TextRange, LineTerminator.CarriageReturnNewline);
 			set
 			{
-				((ITextDocument)ViewCore.SyntaxEditor.Document).ReplaceText(TextChangeTypes.TextReplacement, this.TextRange, value);
+				ViewCore.SyntaxEditor.Document.ReplaceText(TextChangeTypes.TextReplacement, this.TextRange, value);
 			}
 		}
 		

@@ -263,7 +263,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 					}
 
 					// Get the line bounds relative to the presenter
-					Rect lineRect = ((ITextView)editorView).TransformFromTextArea(viewLine.Bounds);
+					Rect lineRect = editorView.TransformFromTextArea(viewLine.Bounds);
 					lineRect = BrushFactory.GetTransform(editorView.VisualElement, presenter).TransformBounds(lineRect);
 					double presenterWidth = presenter.RenderSize.Width;
 					int buttonSize = Math.Max(5, (int)Math.Min(presenterWidth - 2, lineRect.Height));
@@ -405,7 +405,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 				return;
 
 			// Determine the bounds of the expand/collapse button
-			Rect lineRect = ((ITextView)editorView).TransformFromTextArea(viewLine.Bounds);
+			Rect lineRect = editorView.TransformFromTextArea(viewLine.Bounds);
 			lineRect = BrushFactory.GetTransform(editorView.VisualElement, presenter).TransformBounds(lineRect);
 			double presenterWidth = presenter.RenderSize.Width;
 			int buttonSize = Math.Max(5, (int)Math.Min(presenterWidth - 2, lineRect.Height));

@@ -854,7 +854,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.TextFormatting
 								double lineEndLeft = Math.Round(left + textLine.GetDistanceFromCharacterHit(new CharacterHit(index + charIndex, 1)));
 
 								// Draw an arrow
-								double height = Math.Round((double)(viewBounds.Top + ((viewBounds.Height - 2) / 2))) + 0.5;
+								double height = Math.Round(viewBounds.Top + ((viewBounds.Height - 2) / 2)) + 0.5;
 								Pen pen = new Pen(brush, 1);
 								context.DrawLine(pen, new Point(lineStartLeft + 1, height), new Point(lineEndLeft - 1, height));
 								pen = new Pen(brush, 0.75);
