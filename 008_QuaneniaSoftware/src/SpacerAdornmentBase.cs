@@ -35,7 +35,7 @@ internal abstract class SpacerAdornmentBase {
 	}
 
 	/// <summary>Returns whether the run paints a background.</summary>
-	public virtual bool IsHidden() {
+	public virtual bool HasBackground() {
 		IHighlightingStyle current = this.GetHighlightingStyle();
 		return (current != null) && (current.Background != null);
 	}

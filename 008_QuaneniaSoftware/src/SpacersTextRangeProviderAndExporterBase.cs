@@ -21,7 +21,7 @@ internal partial class OffsetSpacer : SpacerAdornmentBase
 		return false;
 	}
 
-	public override bool IsHidden()
+	public override bool HasBackground()
 	{
 		return false;
 	}
@@ -91,7 +91,7 @@ internal partial class RangeSpacer : SpacerAdornmentBase
 		return false;
 	}
 
-	public override bool IsHidden()
+	public override bool HasBackground()
 	{
 		return false;
 	}

@@ -44,7 +44,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
             SpacerAdornmentBase previous = null;
             foreach (SpacerAdornmentBase current in runs)
             {
-                if (current.IsHidden())
+                if (current.HasBackground())
                 {
                     if ((previous != null) && previous.CanCombineWith(current))
                     {
