@@ -263,7 +263,7 @@ internal class OutliningCursor
 		return new OutliningCursor(this);
 	}
 
-	public OutliningCursor EnterChild()
+	public OutliningCursor CreateParentCursor()
 	{
 		if (this.node.IsRoot)
 			return null;
@@ -385,7 +385,7 @@ internal class OutliningCursor
 		this.Push(this.node.Children[childIndex]);
 	}
 
-	public void EnterIfNotEmpty()
+	public void MoveToParent()
 	{
 		if (!this.node.IsRoot)
 			this.Pop();
