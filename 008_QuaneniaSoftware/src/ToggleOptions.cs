@@ -6,19 +6,19 @@ internal class ToggleOptions
   private bool leadingFlag;
   private bool trailingFlag;
 
-  internal ToggleOptions(bool trailing, bool leading)
+  internal ToggleOptions(bool isWholeLine, bool isBlock)
   {
-    this.TrailingFlag = trailing;
-    this.LeadingFlag = leading;
+    this.IsWholeLine = isWholeLine;
+    this.IsBlock = isBlock;
   }
 
-  internal bool LeadingFlag
+  internal bool IsBlock
   {
     get { return this.leadingFlag; }
     set { this.leadingFlag = value; }
   }
 
-  internal bool TrailingFlag
+  internal bool IsWholeLine
   {
     get { return this.trailingFlag; }
     set { this.trailingFlag = value; }

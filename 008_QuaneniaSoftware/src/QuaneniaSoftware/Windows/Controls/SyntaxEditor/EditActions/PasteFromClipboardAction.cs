@@ -82,7 +82,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 				if (data.GetDataPresent(typeof(ToggleOptions).FullName))
 					toggleOptions = data.GetData(typeof(ToggleOptions).FullName) as ToggleOptions;
 
-				if ((toggleOptions != null) && toggleOptions.TrailingFlag) {
+				if ((toggleOptions != null) && toggleOptions.IsWholeLine) {
 					if (!view.Selection.IsReadOnly) {
 						// Insert the text at the start of the line and replace the selection
 						view.SyntaxEditor.BeginPasteOperation();
@@ -106,7 +106,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 						}
 					}
 				}
-				else if ((toggleOptions != null) && toggleOptions.LeadingFlag) {
+				else if ((toggleOptions != null) && toggleOptions.IsBlock) {
 					// Special block pasting code
 					EditorViewTextChangeOptions options = new EditorViewTextChangeOptions(view);
 					options.CheckReadOnly = true;
