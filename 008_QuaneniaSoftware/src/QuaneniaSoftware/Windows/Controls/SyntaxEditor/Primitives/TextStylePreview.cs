@@ -34,7 +34,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1810:InitializeReferenceTypeStaticFieldsInline")]
 		static TextStylePreview()
 		{
-			Control.BackgroundProperty.OverrideMetadata(typeof(TextStylePreview), new FrameworkPropertyMetadata(SystemColors.WindowBrush, null, coercedObject));
+			Control.BackgroundProperty.OverrideMetadata(typeof(TextStylePreview), new FrameworkPropertyMetadata(SystemColors.WindowBrush, null, CoerceBackground));
 			Control.ForegroundProperty.OverrideMetadata(typeof(TextStylePreview), new FrameworkPropertyMetadata(SystemColors.WindowTextBrush));
 			Control.FontFamilyProperty.OverrideMetadata(typeof(TextStylePreview), new FrameworkPropertyMetadata(new FontFamily(SyntaxEditor.GetDefaultFontFamilyName())));
 			Control.FontSizeProperty.OverrideMetadata(typeof(TextStylePreview), new FrameworkPropertyMetadata(12.0));
@@ -97,7 +97,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 		/// <param name="dependencyObject"></param>
 		/// <param name="value"></param>
 		/// <returns></returns>
-		private static object coercedObject(DependencyObject dependencyObject, object value)
+		private static object CoerceBackground(DependencyObject dependencyObject, object value)
 		{
 			var textStylePreview = (TextStylePreview)dependencyObject;
 			var highlightingStyleRegistry = textStylePreview.HighlightingStyleRegistryResolved;
