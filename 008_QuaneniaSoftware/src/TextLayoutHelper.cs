@@ -140,9 +140,9 @@ internal static class TextLayoutHelper {
 		// Create the collection of TextLine instances to return, formatting each line on-demand
 		IList<TextLine> lines = new List<TextLine>();
 		int				currentDocumentOffset = 0;
-		// The ideal-mode formatter is used when the editor has default formatting;
+		// The ideal-mode formatter is used when the editor uses the ideal text formatting mode;
 		// otherwise the display-mode one is used.
-		TextFormatter	formatter = (FormattedTextHelper.HasDefaultFormatting(textView.SyntaxEditor)) ? idealModeFormatter : displayModeFormatter;
+		TextFormatter	formatter = (FormattedTextHelper.IsIdealTextFormattingMode(textView.SyntaxEditor)) ? idealModeFormatter : displayModeFormatter;
 		TextLineBreak	breakBefore = null;
 		// The loop bound subtracts the total spacer length from the range length, so the offsets
 		// it walks are in the text source's own coordinates rather than raw document offsets.

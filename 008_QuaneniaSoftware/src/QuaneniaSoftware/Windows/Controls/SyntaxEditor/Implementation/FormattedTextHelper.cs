@@ -24,7 +24,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		private static readonly MethodInfo formatterCreateMethodInfo;
 		private static readonly object displayTextFormattingMode;
 		private static readonly object idealTextFormattingMode;
-		public static readonly DependencyProperty TextFormatterProperty;
+		public static readonly DependencyProperty TextFormattingModeProperty;
 
 		/// <summary>
 		/// [Static Constructor] Initializes static members of the <see cref="FormattedTextHelper"/> class.
@@ -61,7 +61,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			idealTextFormattingMode = textFormattingModeType.GetField("Ideal").GetValue(null);
 
 			// Get the TextFormattingModeProperty dependency property
-			TextFormatterProperty = textOptionsType.GetField("TextFormattingModeProperty").GetValue(null) as DependencyProperty;
+			TextFormattingModeProperty = textOptionsType.GetField("TextFormattingModeProperty").GetValue(null) as DependencyProperty;
 
 			// Get the FormattedText constructor
 			formattedTextConstructor = typeof(FormattedText).GetConstructor(new Type[] { 
@@ -79,10 +79,10 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			formatterCreateMethodInfo = typeof(TextFormatter).GetMethod("Create", BindingFlags.Static | BindingFlags.Public, null, new Type[] { textFormattingModeType }, null);
 
 			// Discard everything if any required member is missing
-			if ((displayTextFormattingMode == null) || (idealTextFormattingMode == null) || (TextFormatterProperty == null)) {
+			if ((displayTextFormattingMode == null) || (idealTextFormattingMode == null) || (TextFormattingModeProperty == null)) {
 				displayTextFormattingMode = null;
 				idealTextFormattingMode = null;
-				TextFormatterProperty = null;
+				TextFormattingModeProperty = null;
 				formattedTextConstructor = null;
 				formatterCreateMethodInfo = null;
 			}
@@ -92,9 +92,9 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		/// Clears the TextFormattingMode property.
 		/// </summary>
 		/// <param name="element">The element.</param>
-		public static void ClearFormatting(UIElement element) {
+		public static void ClearTextFormattingMode(UIElement element) {
 			if (element == null) throw new ArgumentNullException("element");
-			if (TextFormatterProperty != null) element.ClearValue(TextFormatterProperty);
+			if (TextFormattingModeProperty != null) element.ClearValue(TextFormattingModeProperty);
 		}
 
 		/// <summary>
@@ -110,7 +110,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		/// <param name="foreground">A brush used to draw the text.</param>
 		public static FormattedText CreateFormattedText(UIElement element, string textToFormat, CultureInfo culture, FlowDirection flowDirection, Typeface typeface, double emSize, Brush foreground) {
 			// Create the FormattedText object using the text formatting mode if available
-			if ((element != null) && (formattedTextConstructor != null) && displayTextFormattingMode.Equals(element.GetValue(TextFormatterProperty))) {
+			if ((element != null) && (formattedTextConstructor != null) && displayTextFormattingMode.Equals(element.GetValue(TextFormattingModeProperty))) {
 				FormattedText result = formattedTextConstructor.Invoke(new object[] { textToFormat, culture, flowDirection, typeface, emSize, foreground, null, displayTextFormattingMode }) as FormattedText;
 				if (result != null)
 					return result;
@@ -123,12 +123,12 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		/// <summary>
 		/// Gets a new <see cref="TextFormatter"/> instance applying the specified text formmating mode if available and supported by the render target.
 		/// </summary>
-		/// <param name="applyIdealTextFormattingMode">Indicates if the ideal text formatting mode should be applied.</param>
-		public static TextFormatter CreateTextFormatter(bool applyIdealTextFormattingMode) {
+		/// <param name="applyDisplayTextFormattingMode">Indicates if the display text formatting mode should be applied.</param>
+		public static TextFormatter CreateTextFormatter(bool applyDisplayTextFormattingMode) {
 			TextFormatter result = null;
 
 			// Create the TextFormatter using the text formatting mode if available
-			if (applyIdealTextFormattingMode && (formatterCreateMethodInfo != null))
+			if (applyDisplayTextFormattingMode && (formatterCreateMethodInfo != null))
 				result = formatterCreateMethodInfo.Invoke(null, new object[] { displayTextFormattingMode }) as TextFormatter;
 
 			// Fallback on standard object
@@ -139,19 +139,19 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		/// Sets the TextFormattingMode property.
 		/// </summary>
 		/// <param name="element">The element.</param>
-		public static void ApplyDefaultFormatting(UIElement element) {
+		public static void SetIdealTextFormattingMode(UIElement element) {
 			if (element == null) throw new ArgumentNullException("element");
-			if (TextFormatterProperty != null) element.SetValue(TextFormatterProperty, idealTextFormattingMode);
+			if (TextFormattingModeProperty != null) element.SetValue(TextFormattingModeProperty, idealTextFormattingMode);
 		}
 
 		/// <summary>
 		/// Returns whether the TextFormattingMode property is ideal.
 		/// </summary>
 		/// <param name="element">The element.</param>
-		public static bool HasDefaultFormatting(UIElement element) {
+		public static bool IsIdealTextFormattingMode(UIElement element) {
 			if (element == null) throw new ArgumentNullException("element");
-			if (TextFormatterProperty == null) return true;
-			return idealTextFormattingMode.Equals(element.GetValue(TextFormatterProperty));
+			if (TextFormattingModeProperty == null) return true;
+			return idealTextFormattingMode.Equals(element.GetValue(TextFormattingModeProperty));
 		}
 
 	}
