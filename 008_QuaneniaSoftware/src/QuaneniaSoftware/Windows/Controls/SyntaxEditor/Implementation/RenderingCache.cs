@@ -62,28 +62,28 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
         }
 
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-        internal static LayoutOptions CreateStyledRuns(IHighlightingStyleRegistry highlightingStyles, ITagAggregator<IClassificationTag> tagAggregator, TextSnapshotRange snapshotRange, NormalizedTextSnapshotRangeCollection whitespaceRanges, List<TagSnapshotRange<IIntraTextSpacerTag>> spacerTagRanges)
+        internal static LayoutOptions CreateStyledRuns(IHighlightingStyleRegistry highlightingStyles, ITagAggregator<IClassificationTag> tagAggregator, TextSnapshotRange snapshotRange, NormalizedTextSnapshotRangeCollection collapsedRanges, List<TagSnapshotRange<IIntraTextSpacerTag>> spacerTagRanges)
         {
             LayoutOptions result = new LayoutOptions();
-            int whitespaceIndex = 0;
-            TextSnapshotRange whitespaceRange = ((whitespaceRanges != null) && (whitespaceIndex < whitespaceRanges.Count)) ? whitespaceRanges[whitespaceIndex++] : TextSnapshotRange.Deleted;
+            int collapsedIndex = 0;
+            TextSnapshotRange collapsedRange = ((collapsedRanges != null) && (collapsedIndex < collapsedRanges.Count)) ? collapsedRanges[collapsedIndex++] : TextSnapshotRange.Deleted;
             int spacerIndex = 0;
             int spacerOffset = GetSpacerOffset(spacerTagRanges, spacerIndex);
             int offset = snapshotRange.StartOffset;
 
             while (offset < snapshotRange.EndOffset)
             {
-                if (!whitespaceRange.IsDeleted && whitespaceRange.Contains(offset))
+                if (!collapsedRange.IsDeleted && collapsedRange.Contains(offset))
                 {
                     TagSnapshotRange<IIntraTextSpacerTag> spacerTagRange = null;
-                    if ((spacerOffset != -1) && (spacerOffset == offset) && (spacerTagRanges[spacerIndex].SnapshotRange == whitespaceRange))
+                    if ((spacerOffset != -1) && (spacerOffset == offset) && (spacerTagRanges[spacerIndex].SnapshotRange == collapsedRange))
                     {
                         spacerTagRange = spacerTagRanges[spacerIndex];
                         spacerOffset = GetSpacerOffset(spacerTagRanges, ++spacerIndex);
                     }
-                    result.Add(new RangeSpacer((TextRange)whitespaceRange, spacerTagRange));
-                    offset = whitespaceRange.EndOffset;
-                    whitespaceRange = ((whitespaceRanges != null) && (whitespaceIndex < whitespaceRanges.Count)) ? whitespaceRanges[whitespaceIndex++] : TextSnapshotRange.Deleted;
+                    result.Add(new RangeSpacer((TextRange)collapsedRange, spacerTagRange));
+                    offset = collapsedRange.EndOffset;
+                    collapsedRange = ((collapsedRanges != null) && (collapsedIndex < collapsedRanges.Count)) ? collapsedRanges[collapsedIndex++] : TextSnapshotRange.Deleted;
                     continue;
                 }
 
@@ -92,7 +92,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
                     spacerOffset = GetSpacerOffset(spacerTagRanges, ++spacerIndex);
                 }
 
-                TextSnapshotRange range = new TextSnapshotRange(snapshotRange.Snapshot, offset, (!whitespaceRange.IsDeleted && (whitespaceRange.StartOffset > offset)) ? whitespaceRange.StartOffset : snapshotRange.EndOffset);
+                TextSnapshotRange range = new TextSnapshotRange(snapshotRange.Snapshot, offset, (!collapsedRange.IsDeleted && (collapsedRange.StartOffset > offset)) ? collapsedRange.StartOffset : snapshotRange.EndOffset);
                 offset = range.EndOffset;
                 IEnumerable<TagSnapshotRange<IClassificationTag>> tagRanges = tagAggregator.GetTags(new NormalizedTextSnapshotRangeCollection(new TextSnapshotRange[] { range }), snapshotRange);
                 if (tagRanges != null)
