@@ -129,10 +129,9 @@ internal static class TextLayoutHelper {
 		IList<SpacerEntry>				spacers = textSource.Spacers;
 		int								offsetAdjustment = textSource.TotalSpacerLength;
 
-		double							marginWidth = 1d;
 		// The viewport width is clamped to at least 1 so wrapping never gets a zero or negative
 		// width.
-		double							maxWidth = Math.Max(marginWidth, textView.TransformToTextArea(textView.TextAreaViewportBounds).Width);
+		double							maxWidth = Math.Max(1d, textView.TransformToTextArea(textView.TextAreaViewportBounds).Width);
 		bool							isWordWrapped = (textView.ViewLineFormattingOptions.WordWrapMode == WordWrapMode.Word);
 		// A width of 0 is passed when word wrap is off, leaving each line at its natural length.
 		double							lineWidth = (isWordWrapped ? maxWidth : 0d);
