@@ -83,7 +83,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		/// <param name="e">A <see cref="RoutedEventArgs"/> that describes the event arguments.</param>
 		[SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
 		private void View_Unloaded(object sender, RoutedEventArgs e) {
-			this.RefreshCollapsedRegions();
+			this.Detach();
 		}
 
 		/// <summary>
@@ -117,7 +117,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 		/// Detaches the manager from the view if it is still attached.
 		/// </summary>
 		[SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
-		public void RefreshCollapsedRegions() {
+		public void Detach() {
 			// Check flag
 			if (!this.flags.HasFlag(Flags.NeedsRefresh)) return;
 

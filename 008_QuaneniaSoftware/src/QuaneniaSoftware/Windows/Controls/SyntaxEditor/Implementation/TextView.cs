@@ -58,7 +58,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			}
 			// The collapsed regions come from the document's taggers, so a new document needs a new manager
 			if (collapsedRegionManager != null)
-				collapsedRegionManager.RefreshCollapsedRegions();
+				collapsedRegionManager.Detach();
 			collapsedRegionManager = (document != null ? new CollapsedRegionManager(this) : null);
 			if (collapsedRegionManager != null)
 				collapsedRegionManager.RegionsChanged += this.OnCollapsedRegionsChanged;
