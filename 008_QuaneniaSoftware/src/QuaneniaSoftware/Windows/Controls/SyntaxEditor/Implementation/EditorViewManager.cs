@@ -552,13 +552,13 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation
 		/// <summary>
 		/// Applies the specified flags to each view.
 		/// </summary>
-		/// <param name="primaryFlag">The first flag.</param>
-		/// <param name="secondaryFlag">The second flag.</param>
-		internal void ApplyViewFlags(bool primaryFlag, bool secondaryFlag)
+		/// <param name="showSelectionWhenInactive">Whether a view shows its selection while inactive.</param>
+		/// <param name="isOverwriteMode">Whether the views are in overwrite mode.</param>
+		internal void ApplyViewFlags(bool showSelectionWhenInactive, bool isOverwriteMode)
 		{
 			foreach (EditorView view in this.Views)
 			{
-				view.ApplyFlags(primaryFlag, secondaryFlag);
+				view.ApplyFlags(showSelectionWhenInactive, isOverwriteMode);
 			}
 		}
 
