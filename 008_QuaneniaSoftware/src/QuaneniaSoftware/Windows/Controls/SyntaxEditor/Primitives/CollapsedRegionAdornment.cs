@@ -17,7 +17,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 	[System.ComponentModel.DesignTimeVisible(false)]
 	public class CollapsedRegionAdornment : System.Windows.Controls.ContentControl
 	{
-		private const TextRangeTrackingModes snapshotRangeTrackingModes = (TextRangeTrackingModes)12;
+		private const TextRangeTrackingModes snapshotRangeTrackingModes = TextRangeTrackingModes.DeleteWhenZeroLength | TextRangeTrackingModes.LineBased;
 
 		private DateTime doubleClickStopwatch = DateTime.Now.AddDays(-1);
 		private TagSnapshotRange<RegionTag> tagRange;
