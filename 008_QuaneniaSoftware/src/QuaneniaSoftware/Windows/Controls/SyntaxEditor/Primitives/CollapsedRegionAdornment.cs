@@ -19,7 +19,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 	{
 		private const TextRangeTrackingModes snapshotRangeTrackingModes = TextRangeTrackingModes.DeleteWhenZeroLength | TextRangeTrackingModes.LineBased;
 
-		private DateTime doubleClickStopwatch = DateTime.Now.AddDays(-1);
+		private DateTime lastClickTime = DateTime.Now.AddDays(-1);
 		private TagSnapshotRange<RegionTag> tagRange;
 
 		/// <summary>
@@ -51,8 +51,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 
 			e.Handled = true;
 
-			var doubleClick = (DateTime.Now.Subtract(doubleClickStopwatch).TotalMilliseconds < BrushFactory.GetDoubleClickTime());
-			doubleClickStopwatch = DateTime.Now;
+			var doubleClick = (DateTime.Now.Subtract(lastClickTime).TotalMilliseconds < BrushFactory.GetDoubleClickTime());
+			lastClickTime = DateTime.Now;
 
 			IOutliningNode outliningNode = null;
 			var document = tagRange.SnapshotRange.Snapshot.Document as IEditorDocument;
