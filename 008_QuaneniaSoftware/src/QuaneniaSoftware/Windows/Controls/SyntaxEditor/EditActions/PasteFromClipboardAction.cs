@@ -33,7 +33,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 		/// <exception cref="ArgumentNullException"><paramref name="view" /> is a null reference (<c>Nothing</c> in Visual Basic).</exception>
 		public override bool CanExecute(IEditorView view) {
 			if (view == null) throw new ArgumentNullException("view");
-			return (!((ITextDocument)view.SyntaxEditor.Document).IsReadOnly);
+			return (!view.SyntaxEditor.Document.IsReadOnly);
 		}
 		
 		/// <summary>
@@ -82,7 +82,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 				if (data.GetDataPresent(typeof(ToggleOptions).FullName))
 					toggleOptions = data.GetData(typeof(ToggleOptions).FullName) as ToggleOptions;
 
-				if ((toggleOptions != null) && toggleOptions.TrailingFlag) {
+				if ((toggleOptions != null) && toggleOptions.IsWholeLine) {
 					if (!view.Selection.IsReadOnly) {
 						// Insert the text at the start of the line and replace the selection
 						view.SyntaxEditor.BeginPasteOperation();
@@ -90,7 +90,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 							EditorViewTextChangeOptions options = new EditorViewTextChangeOptions(view);
 							options.CheckReadOnly = true;
 							options.OffsetDelta = TextChangeOffsetDelta.SequentialOnly;
-							ITextChange textChange = ((ITextDocument)view.SyntaxEditor.Document).CreateTextChange(TextChangeTypes.Paste, options);
+							ITextChange textChange = view.SyntaxEditor.Document.CreateTextChange(TextChangeTypes.Paste, options);
 
 							textChange.InsertText(view.PositionToOffset(new TextPosition(view.Selection.FirstPosition.Line, 0)), eventArgs.Text);
 							
@@ -106,7 +106,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 						}
 					}
 				}
-				else if ((toggleOptions != null) && toggleOptions.LeadingFlag) {
+				else if ((toggleOptions != null) && toggleOptions.IsBlock) {
 					// Special block pasting code
 					EditorViewTextChangeOptions options = new EditorViewTextChangeOptions(view);
 					options.CheckReadOnly = true;
