@@ -50,26 +50,12 @@ internal class AttributeContext : IXmlAttributeContext
 	public XmlQualifiedName QualifiedName
 	{
 		get;
-		private set;
-	}
-	internal XmlQualifiedName QualifiedName3
-	{
-		set
-		{
-			this.QualifiedName = value;
-		}
+		internal set;
 	}
 	public XmlSchemaAttribute SchemaAttribute
 	{
 		get;
-		private set;
-	}
-	internal XmlSchemaAttribute SchemaAttribute2
-	{
-		set
-		{
-			this.SchemaAttribute = value;
-		}
+		internal set;
 	}
 	public AttributeContext(PrefixedName xmlAttribute, IXmlElementContext xmlElementContext, Dictionary<string, string> namespaceDeclarations)
 	{

@@ -68,14 +68,7 @@ internal class ElementContext : IXmlElementContext
 	public XmlSchemaElement SchemaElement
 	{
 		get;
-		private set;
-	}
-	internal XmlSchemaElement SchemaElement2
-	{
-		set
-		{
-			this.SchemaElement = value;
-		}
+		internal set;
 	}
 	public TextSnapshotRange StartTagNameSnapshotRange
 	{

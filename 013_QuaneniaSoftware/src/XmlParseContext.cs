@@ -9,38 +9,17 @@ internal class XmlParseContext : IXmlContext
 	public IList<IXmlElementContext> ElementHierarchy
 	{
 		get;
-		private set;
-	}
-	internal IList<IXmlElementContext> ElementHierarchy2
-	{
-		set
-		{
-			this.ElementHierarchy = value;
-		}
+		internal set;
 	}
 	public TextSnapshotRange? InitializationSnapshotRange
 	{
 		get;
-		private set;
-	}
-	internal TextSnapshotRange? InitializationSnapshotRange2
-	{
-		set
-		{
-			this.InitializationSnapshotRange = value;
-		}
+		internal set;
 	}
 	public IDictionary<string, string> NamespaceDeclarations
 	{
 		get;
-		private set;
-	}
-	internal IDictionary<string, string> NamespaceDeclarations2
-	{
-		set
-		{
-			this.NamespaceDeclarations = value;
-		}
+		internal set;
 	}
 	public IXmlSchemaResolver SchemaResolver
 	{
@@ -55,38 +34,17 @@ internal class XmlParseContext : IXmlContext
 	public IXmlAttributeContext TargetAttribute
 	{
 		get;
-		private set;
-	}
-	internal IXmlAttributeContext TargetAttribute2
-	{
-		set
-		{
-			this.TargetAttribute = value;
-		}
+		internal set;
 	}
 	public IXmlElementContext TargetElement
 	{
 		get;
-		private set;
-	}
-	internal IXmlElementContext TargetElement2
-	{
-		set
-		{
-			this.TargetElement = value;
-		}
+		internal set;
 	}
 	public XmlContextType Type
 	{
 		get;
-		private set;
-	}
-	internal XmlContextType Type2
-	{
-		set
-		{
-			this.Type = value;
-		}
+		internal set;
 	}
 	public XmlParseContext(TextSnapshotOffset snapshotOffset, IXmlSchemaResolver schemaResolver)
 	{

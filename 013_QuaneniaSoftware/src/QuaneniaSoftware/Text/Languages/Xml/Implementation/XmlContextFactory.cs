@@ -228,7 +228,7 @@ public partial class XmlContextFactory
       string attributeName = (attributeContext.Element.Namespace == attributeContext.Namespace ? attributeContext.Name : attributeContext.QualifiedName.ToString());
       if (schemaAttribute.QualifiedName.ToString() == attributeName)
       {
-        attributeContext.SchemaAttribute2 = schemaAttribute;
+        attributeContext.SchemaAttribute = schemaAttribute;
         return;
       }
     }
@@ -261,13 +261,13 @@ public partial class XmlContextFactory
         contextElements.Add(derivedContext);
         parentContextElements.Add(derivedContext);
       }
-      context.ElementHierarchy2 = contextElements.AsReadOnly();
+      context.ElementHierarchy = contextElements.AsReadOnly();
     }
 
     if (targetTagInfo != null)
     {
       ElementContext targetElement = new ElementContext(targetTagInfo, namespaces);
-      context.TargetElement2 = targetElement;
+      context.TargetElement = targetElement;
       parentContextElements.Add(targetElement);
     }
 
@@ -287,17 +287,17 @@ public partial class XmlContextFactory
     if (attributeName != null)
     {
       AttributeContext targetAttribute = new AttributeContext(attributeName, context.TargetElement, namespaces);
-      context.TargetAttribute2 = targetAttribute;
+      context.TargetAttribute = targetAttribute;
       attributes.Add(targetAttribute);
     }
 
     if (context.SchemaResolver != null)
     {
-      parentContextElements[0].SchemaElement2 = context.SchemaResolver.GetGlobalSchemaElement(parentContextElements[0].QualifiedName);
+      parentContextElements[0].SchemaElement = context.SchemaResolver.GetGlobalSchemaElement(parentContextElements[0].QualifiedName);
       XmlSchemaElement schemaElement = parentContextElements[0].SchemaElement;
       for (int index = 1; schemaElement != null && index < parentContextElements.Count; index++)
       {
-        parentContextElements[index].SchemaElement2 = context.SchemaResolver.GetChildSchemaElement(schemaElement, parentContextElements[index].QualifiedName);
+        parentContextElements[index].SchemaElement = context.SchemaResolver.GetChildSchemaElement(schemaElement, parentContextElements[index].QualifiedName);
         if (parentContextElements[index].SchemaElement != null)
         {
           schemaElement = parentContextElements[index].SchemaElement;
@@ -321,7 +321,7 @@ public partial class XmlContextFactory
       string namespaceName = namespaces[prefix];
       declarations[namespaceName] = prefix;
     }
-    context.NamespaceDeclarations2 = declarations;
+    context.NamespaceDeclarations = declarations;
   }
 
   [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
@@ -340,8 +340,8 @@ public partial class XmlContextFactory
       case 3:
       case 4:
       case 6:
-        context.Type2 = (reader.Token.Id == 6 && context.SnapshotOffset.Offset == reader.Token.EndOffset ? XmlContextType.StartTagName : XmlContextType.Default);
-        context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
+        context.Type = (reader.Token.Id == 6 && context.SnapshotOffset.Offset == reader.Token.EndOffset ? XmlContextType.StartTagName : XmlContextType.Default);
+        context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
         return attributeName;
 
       case 5:
@@ -364,44 +364,44 @@ public partial class XmlContextFactory
         reader.GoToPreviousToken();
         if (reader.Token.Id == 6)
         {
-          context.Type2 = XmlContextType.StartTagName;
-          context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.EndOffset, context.SnapshotOffset.Offset);
+          context.Type = XmlContextType.StartTagName;
+          context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.EndOffset, context.SnapshotOffset.Offset);
         }
         else if (reader.Token.Id == 8 && context.SnapshotOffset.Offset == reader.Token.EndOffset)
         {
-          context.Type2 = XmlContextType.StartTagName;
-          context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
+          context.Type = XmlContextType.StartTagName;
+          context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
         }
         else if (isInAttribute)
         {
-          context.Type2 = XmlContextType.StartTagAttributeName;
+          context.Type = XmlContextType.StartTagAttributeName;
           if (reader.Token.Id == 9)
           {
-            context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
+            context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
             attributeName = new PrefixedName();
             attributeName.Range = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
           }
           else
           {
-            context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
+            context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
           }
         }
         else
         {
-          context.Type2 = XmlContextType.StartTagOther;
-          context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
+          context.Type = XmlContextType.StartTagOther;
+          context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
         }
         return attributeName;
       }
 
       case 8:
-        context.Type2 = XmlContextType.StartTagName;
-        context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
+        context.Type = XmlContextType.StartTagName;
+        context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
         return attributeName;
 
       case 9:
-        context.Type2 = XmlContextType.StartTagAttributeName;
-        context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
+        context.Type = XmlContextType.StartTagAttributeName;
+        context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
         attributeName = new PrefixedName();
         attributeName.Range = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
         return attributeName;
@@ -412,8 +412,8 @@ public partial class XmlContextFactory
           case 1:
             if (reader.IsAtSnapshotEnd)
             {
-              context.Type2 = XmlContextType.Default;
-              context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
+              context.Type = XmlContextType.Default;
+              context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
             }
             break;
           case 2:
@@ -422,13 +422,13 @@ public partial class XmlContextFactory
             reader.GoToPreviousToken();
             if (reader.Token.Id == 6)
             {
-              context.Type2 = XmlContextType.StartTagName;
+              context.Type = XmlContextType.StartTagName;
             }
             else
             {
-              context.Type2 = XmlContextType.StartTagAttributeName;
+              context.Type = XmlContextType.StartTagAttributeName;
             }
-            context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
+            context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
             break;
         }
         return attributeName;
@@ -438,14 +438,14 @@ public partial class XmlContextFactory
         {
           return attributeName;
         }
-        context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
+        context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
         goto case 11;
 
       case 11:
       case 13:
         if (reader.Token.Id == 13)
         {
-          context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.StartOffset);
+          context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.StartOffset);
           if (reader.PeekTokenReverse().Id == 11)
           {
             reader.GoToPreviousToken();
@@ -454,7 +454,7 @@ public partial class XmlContextFactory
         if (reader.Token.Id == 11)
         {
           reader.GoToCurrentTokenStart();
-          context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.StartOffset, Math.Min(reader.Token.EndOffset, reader.SnapshotLine.EndOffset));
+          context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.StartOffset, Math.Min(reader.Token.EndOffset, reader.SnapshotLine.EndOffset));
         }
         if (reader.GoToPreviousToken() && reader.GoToPreviousToken())
         {
@@ -468,7 +468,7 @@ public partial class XmlContextFactory
             attributeName.Range = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
           }
         }
-        context.Type2 = (attributeName != null ? XmlContextType.StartTagAttributeValue : XmlContextType.StartTagOther);
+        context.Type = (attributeName != null ? XmlContextType.StartTagAttributeValue : XmlContextType.StartTagOther);
         return attributeName;
 
       default:
