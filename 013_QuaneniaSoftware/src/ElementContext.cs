@@ -75,37 +75,37 @@ internal class ElementContext : IXmlElementContext
 		get;
 		private set;
 	}
-	public ElementContext(XmlTagInfo namespacesAndAttributes, Dictionary<string, string> namespaceDeclarations)
+	public ElementContext(XmlTagInfo tagInfo, Dictionary<string, string> namespaceDeclarations)
 	{
 		string namespaceUri;
-		if (namespacesAndAttributes == null)
+		if (tagInfo == null)
 		{
-			throw new ArgumentNullException("namespacesAndAttributes");
+			throw new ArgumentNullException("tagInfo");
 		}
 		if (namespaceDeclarations == null)
 		{
 			throw new ArgumentNullException("namespaceDeclarations");
 		}
-		this.AstNode = namespacesAndAttributes.AstNode;
-		this.EndTagSnapshotRange = namespacesAndAttributes.OptionalRange;
-		this.NamespacePrefix = namespacesAndAttributes.GetPrefix;
-		if (namespacesAndAttributes.Namespaces != null)
+		this.AstNode = tagInfo.AstNode;
+		this.EndTagSnapshotRange = tagInfo.EndTagRange;
+		this.NamespacePrefix = tagInfo.Prefix;
+		if (tagInfo.Namespaces != null)
 		{
-			foreach (KeyValuePair<string, string> declaration in namespacesAndAttributes.Namespaces)
+			foreach (KeyValuePair<string, string> declaration in tagInfo.Namespaces)
 			{
 				namespaceDeclarations[declaration.Key] = declaration.Value;
 			}
 		}
-		string namespacePrefix = namespacesAndAttributes.GetPrefix;
+		string namespacePrefix = tagInfo.Prefix;
 		string prefix = (namespacePrefix != null ? namespacePrefix : string.Empty);
 		namespaceDeclarations.TryGetValue(prefix, out namespaceUri);
-		this.QualifiedName = new XmlQualifiedName(namespacesAndAttributes.GetLocalName, namespaceUri);
-		this.StartTagNameSnapshotRange = namespacesAndAttributes.TextRange;
-		if (namespacesAndAttributes.Children != null && namespacesAndAttributes.Children.Count > 0)
+		this.QualifiedName = new XmlQualifiedName(tagInfo.LocalName, namespaceUri);
+		this.StartTagNameSnapshotRange = tagInfo.NameRange;
+		if (tagInfo.AttributeNames != null && tagInfo.AttributeNames.Count > 0)
 		{
-			foreach (PrefixedName current in namespacesAndAttributes.Children)
+			foreach (PrefixedName attributeName in tagInfo.AttributeNames)
 			{
-				AttributeContext attributeContext = new AttributeContext(current, this, namespaceDeclarations);
+				AttributeContext attributeContext = new AttributeContext(attributeName, this, namespaceDeclarations);
 				this.Attributes[attributeContext.QualifiedName] = attributeContext;
 			}
 		}

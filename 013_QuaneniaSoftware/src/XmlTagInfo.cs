@@ -8,7 +8,7 @@ internal class XmlTagInfo
 {
 	public XmlTagInfo()
 	{
-		this.Children = new List<PrefixedName>();
+		this.AttributeNames = new List<PrefixedName>();
 		this.Namespaces = new Dictionary<string, string>();
 	}
 
@@ -18,23 +18,23 @@ internal class XmlTagInfo
 		set;
 	}
 
-	public IList<PrefixedName> Children
+	public IList<PrefixedName> AttributeNames
 	{
 		get;
 		private set;
 	}
 
-	public TextSnapshotRange? OptionalRange
+	public TextSnapshotRange? EndTagRange
 	{
 		get;
 		set;
 	}
 
-	public string GetLocalName
+	public string LocalName
 	{
 		get
 		{
-			string text = this.TextRange.Text;
+			string text = this.NameRange.Text;
 			if (string.IsNullOrEmpty(text))
 			{
 				return null;
@@ -54,11 +54,11 @@ internal class XmlTagInfo
 		private set;
 	}
 
-	public string GetPrefix
+	public string Prefix
 	{
 		get
 		{
-			string text = this.TextRange.Text;
+			string text = this.NameRange.Text;
 			if (string.IsNullOrEmpty(text))
 			{
 				return null;
@@ -72,7 +72,7 @@ internal class XmlTagInfo
 		}
 	}
 
-	public TextSnapshotRange TextRange
+	public TextSnapshotRange NameRange
 	{
 		get;
 		set;
@@ -80,6 +80,6 @@ internal class XmlTagInfo
 
 	public override string ToString()
 	{
-		return string.Concat("", this.GetLocalName, "");
+		return string.Concat("", this.LocalName, "");
 	}
 }

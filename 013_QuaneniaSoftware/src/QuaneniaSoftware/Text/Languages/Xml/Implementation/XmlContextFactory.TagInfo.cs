@@ -34,7 +34,7 @@ public partial class XmlContextFactory
     ITextSnapshot snapshot = reader.Snapshot;
 
     XmlTagInfo tagInfo = new XmlTagInfo();
-    tagInfo.TextRange = new TextSnapshotRange(snapshot, tagBegin.EndOffset);
+    tagInfo.NameRange = new TextSnapshotRange(snapshot, tagBegin.EndOffset);
 
     string attributeName = null;
     string attributeValue = null;
@@ -51,14 +51,14 @@ public partial class XmlContextFactory
       switch ((XmlTokenId)token.Id)
       {
         case XmlTokenId.ElementName:
-          tagInfo.TextRange = new TextSnapshotRange(snapshot, token.TextRange);
+          tagInfo.NameRange = new TextSnapshotRange(snapshot, token.TextRange);
           break;
 
         case XmlTokenId.AttributeName:
           AddNamespaceDeclaration(tagInfo, attributeName, attributeValue);
           PrefixedName name = new PrefixedName();
           name.Range = new TextSnapshotRange(snapshot, token.TextRange);
-          tagInfo.Children.Add(name);
+          tagInfo.AttributeNames.Add(name);
           attributeName = snapshot.GetSubstring(token.TextRange).Trim();
           attributeValue = string.Empty;
           break;

@@ -60,7 +60,7 @@ public partial class XmlContextFactory
       {
         XmlTagInfo tagNameContext = new XmlTagInfo();
         tagNameContext.AstNode = astNode;
-        tagNameContext.TextRange = new TextSnapshotRange(snapshotOffset.Snapshot, tagName.StartOffset.Value, tagName.EndOffset.Value);
+        tagNameContext.NameRange = new TextSnapshotRange(snapshotOffset.Snapshot, tagName.StartOffset.Value, tagName.EndOffset.Value);
 
         IAstNode attributesNode = astNode.Children.Where(node => node.Value == AttributesNodeValue).FirstOrDefault();
         if (attributesNode != null && attributesNode.HasChildren)
@@ -75,7 +75,7 @@ public partial class XmlContextFactory
             string attributeName = attributeNode.Value.Trim();
             PrefixedName name = new PrefixedName();
             name.Range = new TextSnapshotRange(snapshotOffset.Snapshot, attributeNode.StartOffset.Value, attributeNode.StartOffset.Value + attributeName.Length);
-            tagNameContext.Children.Add(name);
+            tagNameContext.AttributeNames.Add(name);
 
             if (attributeName.StartsWith(NamespaceAttributeStart, StringComparison.Ordinal) && attributeNode.HasChildren)
             {
@@ -92,7 +92,7 @@ public partial class XmlContextFactory
         IAstNode lastNameNode = astNode.Children[astNode.Children.Count - 1];
         if (lastNameNode.Value == TagEndNodeValue && lastNameNode.StartOffset.HasValue && lastNameNode.EndOffset.HasValue)
         {
-          tagNameContext.OptionalRange = new TextSnapshotRange(snapshotOffset.Snapshot, lastNameNode.StartOffset.Value, lastNameNode.EndOffset.Value);
+          tagNameContext.EndTagRange = new TextSnapshotRange(snapshotOffset.Snapshot, lastNameNode.StartOffset.Value, lastNameNode.EndOffset.Value);
         }
         parseContexts.Add(tagNameContext);
       }
@@ -148,7 +148,7 @@ public partial class XmlContextFactory
         else
         {
           XmlTagInfo firstParseContext = CreateTagInfo(reader);
-          if (stack.Count > 0 && stack.Peek() == firstParseContext.TextRange.Text.Trim())
+          if (stack.Count > 0 && stack.Peek() == firstParseContext.NameRange.Text.Trim())
           {
             stack.Pop();
           }
@@ -178,9 +178,9 @@ public partial class XmlContextFactory
       return parseContexts;
     }
 
-    TextSnapshotRange tokenRange = tokenRangeTrackingParseContexts[0].TextRange.TranslateTo(snapshot, TextRangeTrackingModes.Default);
+    TextSnapshotRange tokenRange = tokenRangeTrackingParseContexts[0].NameRange.TranslateTo(snapshot, TextRangeTrackingModes.Default);
     int offsetIndex = 0;
-    while (offsetIndex < parseContexts.Count && parseContexts[offsetIndex].TextRange.StartOffset < tokenRange.StartOffset)
+    while (offsetIndex < parseContexts.Count && parseContexts[offsetIndex].NameRange.StartOffset < tokenRange.StartOffset)
     {
       offsetIndex++;
     }
@@ -190,7 +190,7 @@ public partial class XmlContextFactory
       for (int index = offsetIndex; index < parseContexts.Count && index - offsetIndex < tokenRangeTrackingParseContexts.Count; index++)
       {
         tokenRangeTrackingParseContexts[index - offsetIndex].AstNode = parseContexts[index].AstNode;
-        tokenRangeTrackingParseContexts[index - offsetIndex].OptionalRange = parseContexts[index].OptionalRange;
+        tokenRangeTrackingParseContexts[index - offsetIndex].EndTagRange = parseContexts[index].EndTagRange;
       }
       parseContexts.RemoveRange(offsetIndex, parseContexts.Count - offsetIndex);
     }
