@@ -130,7 +130,7 @@ public partial class XmlContextFactory
 
     List<XmlTagInfo> tokenRangeTrackingParseContexts = new List<XmlTagInfo>();
     Stack<string> stack = new Stack<string>();
-    while (remainingTokens-- > 0 && reader.GoToPreviousTokenWithId(14, 7))
+    while (remainingTokens-- > 0 && reader.GoToPreviousTokenWithId((int)XmlTokenId.EndTagElementName, (int)XmlTokenId.TagEnd))
     {
       IToken token = reader.Token;
       if (token == null)
@@ -139,11 +139,11 @@ public partial class XmlContextFactory
       }
 
       int id = reader.Token.Id;
-      if (id == 7)
+      if (id == (int)XmlTokenId.TagEnd)
       {
         if (token.Length == 2)
         {
-          reader.GoToPreviousTokenWithId(6);
+          reader.GoToPreviousTokenWithId((int)XmlTokenId.TagBegin);
         }
         else
         {
@@ -158,7 +158,7 @@ public partial class XmlContextFactory
           }
         }
       }
-      else if (id == 14)
+      else if (id == (int)XmlTokenId.EndTagElementName)
       {
         stack.Push(reader.TokenText.Trim());
       }
@@ -335,39 +335,39 @@ public partial class XmlContextFactory
 
     switch (reader.Token.Id)
     {
-      case 1:
-      case 2:
-      case 3:
-      case 4:
-      case 6:
-        context.Type = (reader.Token.Id == 6 && context.SnapshotOffset.Offset == reader.Token.EndOffset ? XmlContextType.StartTagName : XmlContextType.Default);
+      case (int)XmlTokenId.Text:
+      case (int)XmlTokenId.EntityReference:
+      case (int)XmlTokenId.WhiteSpace:
+      case (int)XmlTokenId.EndTagBegin:
+      case (int)XmlTokenId.TagBegin:
+        context.Type = (reader.Token.Id == (int)XmlTokenId.TagBegin && context.SnapshotOffset.Offset == reader.Token.EndOffset ? XmlContextType.StartTagName : XmlContextType.Default);
         context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
         return attributeName;
 
-      case 5:
-      case 7:
+      case (int)XmlTokenId.TagWhiteSpace:
+      case (int)XmlTokenId.TagEnd:
       {
         bool isInAttribute = true;
-        if (reader.Token.Id == 5 && reader.IsAtTokenStart && reader.PeekTokenReverse().Id != 9)
+        if (reader.Token.Id == (int)XmlTokenId.TagWhiteSpace && reader.IsAtTokenStart && reader.PeekTokenReverse().Id != (int)XmlTokenId.AttributeName)
         {
           isInAttribute = false;
         }
-        else if (reader.Token.Id == 7)
+        else if (reader.Token.Id == (int)XmlTokenId.TagEnd)
         {
           int previousId = reader.PeekTokenReverse().Id;
-          if (previousId != 5 && previousId != 9)
+          if (previousId != (int)XmlTokenId.TagWhiteSpace && previousId != (int)XmlTokenId.AttributeName)
           {
             isInAttribute = false;
           }
         }
 
         reader.GoToPreviousToken();
-        if (reader.Token.Id == 6)
+        if (reader.Token.Id == (int)XmlTokenId.TagBegin)
         {
           context.Type = XmlContextType.StartTagName;
           context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.EndOffset, context.SnapshotOffset.Offset);
         }
-        else if (reader.Token.Id == 8 && context.SnapshotOffset.Offset == reader.Token.EndOffset)
+        else if (reader.Token.Id == (int)XmlTokenId.ElementName && context.SnapshotOffset.Offset == reader.Token.EndOffset)
         {
           context.Type = XmlContextType.StartTagName;
           context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
@@ -375,7 +375,7 @@ public partial class XmlContextFactory
         else if (isInAttribute)
         {
           context.Type = XmlContextType.StartTagAttributeName;
-          if (reader.Token.Id == 9)
+          if (reader.Token.Id == (int)XmlTokenId.AttributeName)
           {
             context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
             attributeName = new PrefixedName();
@@ -394,19 +394,19 @@ public partial class XmlContextFactory
         return attributeName;
       }
 
-      case 8:
+      case (int)XmlTokenId.ElementName:
         context.Type = XmlContextType.StartTagName;
         context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
         return attributeName;
 
-      case 9:
+      case (int)XmlTokenId.AttributeName:
         context.Type = XmlContextType.StartTagAttributeName;
         context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
         attributeName = new PrefixedName();
         attributeName.Range = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
         return attributeName;
 
-      case 10:
+      case (int)XmlTokenId.AttributeAssignment:
         switch (reader.Token.LexicalStateId)
         {
           case 1:
@@ -420,7 +420,7 @@ public partial class XmlContextFactory
           case 3:
           case 4:
             reader.GoToPreviousToken();
-            if (reader.Token.Id == 6)
+            if (reader.Token.Id == (int)XmlTokenId.TagBegin)
             {
               context.Type = XmlContextType.StartTagName;
             }
@@ -433,36 +433,36 @@ public partial class XmlContextFactory
         }
         return attributeName;
 
-      case 12:
+      case (int)XmlTokenId.AttributeValueBegin:
         if (context.SnapshotOffset.Offset != reader.Token.EndOffset)
         {
           return attributeName;
         }
         context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
-        goto case 11;
+        goto case (int)XmlTokenId.AttributeValue;
 
-      case 11:
-      case 13:
-        if (reader.Token.Id == 13)
+      case (int)XmlTokenId.AttributeValue:
+      case (int)XmlTokenId.AttributeValueEnd:
+        if (reader.Token.Id == (int)XmlTokenId.AttributeValueEnd)
         {
           context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.StartOffset);
-          if (reader.PeekTokenReverse().Id == 11)
+          if (reader.PeekTokenReverse().Id == (int)XmlTokenId.AttributeValue)
           {
             reader.GoToPreviousToken();
           }
         }
-        if (reader.Token.Id == 11)
+        if (reader.Token.Id == (int)XmlTokenId.AttributeValue)
         {
           reader.GoToCurrentTokenStart();
           context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.StartOffset, Math.Min(reader.Token.EndOffset, reader.SnapshotLine.EndOffset));
         }
         if (reader.GoToPreviousToken() && reader.GoToPreviousToken())
         {
-          if (reader.Token.Id == 10)
+          if (reader.Token.Id == (int)XmlTokenId.AttributeAssignment)
           {
             reader.GoToPreviousToken();
           }
-          if (reader.Token.Id == 9)
+          if (reader.Token.Id == (int)XmlTokenId.AttributeName)
           {
             attributeName = new PrefixedName();
             attributeName.Range = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
@@ -508,9 +508,9 @@ public partial class XmlContextFactory
       case XmlContextType.StartTagAttributeName:
       case XmlContextType.StartTagAttributeValue:
       case XmlContextType.StartTagOther:
-        if (snapshotReader.Token != null && snapshotReader.Token.Id != 7)
+        if (snapshotReader.Token != null && snapshotReader.Token.Id != (int)XmlTokenId.TagEnd)
         {
-          snapshotReader.GoToNextTokenWithId(7, 10);
+          snapshotReader.GoToNextTokenWithId((int)XmlTokenId.TagEnd, (int)XmlTokenId.AttributeAssignment);
         }
         targetTagInfo = CreateTagInfo(snapshotReader);
         break;

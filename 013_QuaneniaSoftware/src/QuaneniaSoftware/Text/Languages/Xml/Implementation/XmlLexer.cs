@@ -117,18 +117,18 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 			// Process AttributeValue State
 			lexicalState = lexicalStates["AttributeValue"];
 			lexicalState.DefaultClassificationType = classificationTypeProvider.XmlAttributeValue;
-			lexicalState.DefaultTokenId = 11;
+			lexicalState.DefaultTokenId = (int)XmlTokenId.AttributeValue;
 			lexicalState.DefaultTokenKey = "XML.AttributeValue";
 
 			// Process scope in parent state "AttributeValue".
 			lexicalScope = new DynamicLexicalScope();
 			lexicalState.LexicalScopes.Add(lexicalScope);
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "StartAttributeValueQuote", null);
-			lexicalPatternGroup.TokenId = 12;
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.AttributeValueBegin;
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern("\""));
 			lexicalScope.StartLexicalPatternGroup = lexicalPatternGroup;
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "StartAttributeValueApos", null);
-			lexicalPatternGroup.TokenId = 13;
+			lexicalPatternGroup.TokenId = (int)XmlTokenId.AttributeValueEnd;
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern("'"));
 			lexicalScope.EndLexicalPatternGroup = lexicalPatternGroup;
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, null, null);
