@@ -11,11 +11,11 @@ namespace QuaneniaSoftware.Text.Parsing.Implementation
 	{
 
 		// Fields
-		private Parser l;
+		private Parser parser;
 
 		public IronyParser(Parser parser)
 		{
-			this.l = parser;
+			this.parser = parser;
 		}
 
 		// Methods
@@ -46,11 +46,11 @@ namespace QuaneniaSoftware.Text.Parsing.Implementation
 			IronyParseData data = new IronyParseData();
 			data.SetSnapshot(request.Snapshot);
 			IronyParseData data2 = data;
-			ParseTree ParseTree = this.l.Parse(request.Snapshot.Text);
-			data2.SetParseTree(ParseTree);
-			if (ParseTree != null)
+			ParseTree parseTree = this.parser.Parse(request.Snapshot.Text);
+			data2.SetParseTree(parseTree);
+			if (parseTree != null)
 			{
-				data2.SetErrors(this.CreateParseErrors(ParseTree.ParserMessages));
+				data2.SetErrors(this.CreateParseErrors(parseTree.ParserMessages));
 			}
 			return data2;
 		}
@@ -60,7 +60,7 @@ namespace QuaneniaSoftware.Text.Parsing.Implementation
 		{
 			get
 			{
-				return this.l;
+				return this.parser;
 			}
 		}
 	}

@@ -4,7 +4,7 @@ namespace QuaneniaSoftware.Products.Text.Addons.Irony
 	{
 
 		// Fields
-		private static volatile SR k;
+		private static volatile SR instance;
 
 		// Constructors
 		private SR()
@@ -16,11 +16,11 @@ namespace QuaneniaSoftware.Products.Text.Addons.Irony
 		{
 			get
 			{
-				if ((SR.k == null))
+				if ((SR.instance == null))
 				{
-					SR.k = new SR();
+					SR.instance = new SR();
 				}
-				return SR.k;
+				return SR.instance;
 			}
 		}
 
