@@ -108,8 +108,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
         {
           foreach (NonTerminal nonTerminal in nonTerminals)
           {
-            Symbol symbol = nonTerminal;
-            if (symbol.CanMatch(state))
+            if (nonTerminal.CanMatch(state))
               return true;
           }
         }

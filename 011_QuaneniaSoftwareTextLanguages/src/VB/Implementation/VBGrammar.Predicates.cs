@@ -27,20 +27,18 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 
 		private bool MatchIfNextToken11098First(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextToken11130(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = true;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11130;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool IsNextToken11097Or11096And11117(IParserState parserState)
@@ -73,20 +71,18 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 
 		private bool MatchIfNextToken11098Second(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextToken11141(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = true;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11141;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool IsNotNextToken11034(IParserState parserState)
@@ -105,11 +101,10 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 
 		private bool MatchIfNextToken11098Third(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool CanMatchKv(IParserState parserState)
@@ -128,20 +123,18 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 
 		private bool MatchIfNextToken11098Fourth(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextToken11098Fifth(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool IsNextToken11029Or11001And11029(IParserState parserState)
@@ -168,22 +161,20 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 
 		private bool MatchIfNextToken11098Sixth(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextTokens11098Or11064Or11106(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = true;
 			int[] expectedTokenIds = new int[3];
 			expectedTokenIds[0] = 11098;
 			expectedTokenIds[1] = 11064;
 			expectedTokenIds[2] = 11106;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool AreNextTokens11003And11147First(IParserState parserState)

@@ -78,24 +78,22 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 					arrayReallocateClause.StartOffset = new int?(matches.StartOffset);
 					arrayReallocateClause.EndOffset = new int?(matches.EndOffset);
 					arrayReallocateClause.VariableName = (this.variableNameNode.CreateNode(matches) as Expression);
-					ArrayReallocateClause arrayReallocateClause2 = arrayReallocateClause;
 					ObjectCreationExpression objectCreationExpression = this.creationNode.CreateNode(matches) as ObjectCreationExpression;
 					if (objectCreationExpression != null) {
 						if (objectCreationExpression.Type != null && objectCreationExpression.Type.HasArrayRankSpecifiers) {
 							foreach (int arrayRankSpecifier in objectCreationExpression.Type.ArrayRankSpecifiers) {
-								arrayReallocateClause2.ArrayRankSpecifiers.Add(arrayRankSpecifier);
+								arrayReallocateClause.ArrayRankSpecifiers.Add(arrayRankSpecifier);
 							}
 						}
 						if (objectCreationExpression.HasArguments) {
 							foreach (Argument argument in objectCreationExpression.Arguments) {
-								Argument argument2 = argument;
-								if (argument2 != null && argument2.Expression != null) {
-									arrayReallocateClause2.Arguments.Add(argument2.Expression);
+								if (argument != null && argument.Expression != null) {
+									arrayReallocateClause.Arguments.Add(argument.Expression);
 								}
 							}
 						}
 					}
-					return arrayReallocateClause2;
+					return arrayReallocateClause;
 				}
 				return null;
 			}
@@ -105,17 +103,16 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
 				DefaultAstNode defaultAstNode = new DefaultAstNode();
 				defaultAstNode.Value = "__ns";
-				DefaultAstNode defaultAstNode2 = defaultAstNode;
-				defaultAstNode2.Children.Add(new QualifiedName());
+				defaultAstNode.Children.Add(new QualifiedName());
 				if (matches != null) {
 					IAstNodeMatch astNodeMatch = matches.Where((IAstNodeMatch x) => x.Label == "__ns").FirstOrDefault();
 					if (astNodeMatch != null && astNodeMatch.Node != null && astNodeMatch.Node.HasChildren) {
 						for (int num = astNodeMatch.Node.Children.Count - 1; num >= 0; num--) {
-							defaultAstNode2.Children.Add(new QualifiedName());
+							defaultAstNode.Children.Add(new QualifiedName());
 						}
 					}
 				}
-				return defaultAstNode2;
+				return defaultAstNode;
 			}
 		}
 

@@ -20,14 +20,12 @@ namespace QuaneniaSoftware.Text.Parsing.Implementation {
     /// <returns>An <see cref="IParseData" /> that represents the structured parse data.</returns>
     [SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes")]
     public override IParseData Parse(IParseRequest request) {
-      IParseData result = null;
       if (request == null) throw new ArgumentNullException("");
       if (request.TextBufferReader == null) {
         return null;
       }
       DataflowParseData dataflowParseData = new DataflowParseData();
       dataflowParseData.SetSnapshot(request.Snapshot);
-      result = dataflowParseData;
 
       System.Dataflow.ITextStream stream = new TextBufferStream(
         request.TextBufferReader, 0, request.TextBufferReader.Length);
@@ -45,7 +43,7 @@ namespace QuaneniaSoftware.Text.Parsing.Implementation {
         catch {
         }
       }
-      return result;
+      return dataflowParseData;
     }
 
     /// <summary>Gets the underlying parser object.</summary>

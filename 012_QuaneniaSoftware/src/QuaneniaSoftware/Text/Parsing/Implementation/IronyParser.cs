@@ -45,14 +45,13 @@ namespace QuaneniaSoftware.Text.Parsing.Implementation
 			}
 			IronyParseData data = new IronyParseData();
 			data.SetSnapshot(request.Snapshot);
-			IronyParseData data2 = data;
 			ParseTree parseTree = this.parser.Parse(request.Snapshot.Text);
-			data2.SetParseTree(parseTree);
+			data.SetParseTree(parseTree);
 			if (parseTree != null)
 			{
-				data2.SetErrors(this.CreateParseErrors(parseTree.ParserMessages));
+				data.SetErrors(this.CreateParseErrors(parseTree.ParserMessages));
 			}
-			return data2;
+			return data;
 		}
 
 		// Properties

@@ -55,8 +55,7 @@ namespace QuaneniaSoftware.Products.Text.Addons.Irony
 
 		public static string GetString(SRName name)
 		{
-			string name2 = name.ToString();
-			return SR.GetString(name2);
+			return SR.GetString(name.ToString());
 		}
 
 		public static string GetString(string name, params object[] args)
@@ -66,8 +65,7 @@ namespace QuaneniaSoftware.Products.Text.Addons.Irony
 
 		public static string GetString(SRName name, params object[] args)
 		{
-			string name2 = name.ToString();
-			return SR.GetString(name2, args);
+			return SR.GetString(name.ToString(), args);
 		}
 
 		public static void RemoveCustomString(string name)
