@@ -139,9 +139,9 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			IAstNodeMatch match3;
 			IAstNodeMatch match2;
 			if ((match3 = state.AstNodeBuilder.Matches.FirstOrDefault(g)) != null && (match2 = state.AstNodeBuilder.Matches.LastOrDefault(f)) != null && match2.Node != null) {
-				if ((match3.Node as QualifiedName) is QualifiedName qn) {
+				if (match3.Node is QualifiedName qn) {
 					if (qn.ToString() == "void") {
-						string value = (string)match2.Node.Value;
+						string value = match2.Node.Value;
 						if (value == "field") {
 							QuaneniaSoftware.Text.Languages.DotNet.Implementation.DotNetGrammarBase.ReportError(state, ParseErrorLevel.Error, SR.GetString(QuaneniaSoftware.Products.Text.Addons.DotNet.SRName.CSharpParseErrorFieldVoidTypeInvalid), qn);
 						} else if ((value == "property") || (value == "indexer")) {

@@ -29,7 +29,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			// Only the last match that could be a valid statement expression is checked; if none
 			// exists, nothing is reported, so a statement that is entirely some other kind of node
 			// is never flagged here.
-			IAstNodeMatch match = ((IEnumerable<IAstNodeMatch>)state.AstNodeBuilder.Matches).LastOrDefault(m => m.Node is InvocationExpression || m.Node is AssignmentExpression || m.Node is ObjectCreationExpression || ((m.Node is UnaryOperatorExpression) && ((((UnaryOperatorExpression)m.Node).Operator == OperatorKind.PreIncrement) || (((UnaryOperatorExpression)m.Node).Operator == OperatorKind.PreDecrement) || (((UnaryOperatorExpression)m.Node).Operator == OperatorKind.PostIncrement) || (((UnaryOperatorExpression)m.Node).Operator == OperatorKind.PostDecrement))));
+			IAstNodeMatch match = state.AstNodeBuilder.Matches.LastOrDefault(m => m.Node is InvocationExpression || m.Node is AssignmentExpression || m.Node is ObjectCreationExpression || ((m.Node is UnaryOperatorExpression) && ((((UnaryOperatorExpression)m.Node).Operator == OperatorKind.PreIncrement) || (((UnaryOperatorExpression)m.Node).Operator == OperatorKind.PreDecrement) || (((UnaryOperatorExpression)m.Node).Operator == OperatorKind.PostIncrement) || (((UnaryOperatorExpression)m.Node).Operator == OperatorKind.PostDecrement))));
 			if ((match != null) && (match.Node != null)) {
 				// Calls, object creations and assignments are accepted as statements on their own.
 				if ((match.Node is InvocationExpression) || (match.Node is ObjectCreationExpression) || (match.Node is AssignmentExpression))

@@ -117,7 +117,7 @@ public partial class XmlContextFactory
     IAstNode child = (parseData != null ? parseData.Ast : null);
     int remainingTokens = (child != null ? 2 : 100);
 
-    ITextSnapshot snapshot = (parseData != null ? ((IParseErrorProvider)parseData).Snapshot : null);
+    ITextSnapshot snapshot = (parseData != null ? parseData.Snapshot : null);
     if (snapshot == null)
     {
       snapshot = reader.Snapshot;
