@@ -42,8 +42,8 @@ internal class LexicalScopeStateNode : ILexicalScopeStateNode {
     }
   }
   public sealed override bool Equals(object obj) {
-    LexicalScopeStateNode j = obj as LexicalScopeStateNode;
-    return j != null && scopeNumber == j.scopeNumber && stateNumber == j.stateNumber && registerAsCompletion == j.registerAsCompletion;
+    LexicalScopeStateNode other = obj as LexicalScopeStateNode;
+    return other != null && scopeNumber == other.scopeNumber && stateNumber == other.stateNumber && registerAsCompletion == other.registerAsCompletion;
   }
   public sealed override int GetHashCode() {
     return stateNumber ^ scopeNumber;

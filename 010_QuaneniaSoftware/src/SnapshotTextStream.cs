@@ -53,13 +53,13 @@ internal class SnapshotTextStream : QuaneniaSoftware.Text.Utility.DisposableObje
       throw new ArgumentOutOfRangeException("");
     if(endPosition < 0)
       throw new ArgumentOutOfRangeException("");
-    long l = this.Length;
-    if(startPosition >= l)
+    long length = this.Length;
+    if(startPosition >= length)
       return null;
     if(startPosition >= endPosition)
       return null;
-    if(endPosition > l)
-      endPosition = l;
+    if(endPosition > length)
+      endPosition = length;
     return this.snapshot.GetSubstring(start + (int)startPosition, 
       (int)(endPosition - startPosition));
   }

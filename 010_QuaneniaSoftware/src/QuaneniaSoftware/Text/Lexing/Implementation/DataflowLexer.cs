@@ -64,12 +64,12 @@ namespace QuaneniaSoftware.Text.Lexing.Implementation
 			return result;
 		}
 
-		private ILexicalScopeStateNode GetLexicalScopeStateNode(int startMarkerId, int endMarkerId, bool treatUnmatchedEndTokenAsPrefix) {
+		private ILexicalScopeStateNode GetLexicalScopeStateNode(int stateNumber, int scopeNumber, bool registerAsCompletion) {
 			ILexicalScopeStateNode result;
 			// Create a key that uniquely represents the markers
-			long key = ((long)(endMarkerId & 0x7FFF) << 32) | (uint)startMarkerId | (treatUnmatchedEndTokenAsPrefix ? (1L << 47) : 0L);
+			long key = ((long)(scopeNumber & 0x7FFF) << 32) | (uint)stateNumber | (registerAsCompletion ? (1L << 47) : 0L);
 			if (!this.m_lexicalScopeNodes.TryGetValue(key, out result)) {
-				result = new LexicalScopeStateNode(startMarkerId, endMarkerId, treatUnmatchedEndTokenAsPrefix);
+				result = new LexicalScopeStateNode(stateNumber, scopeNumber, registerAsCompletion);
 				this.m_lexicalScopeNodes[key] = result;
 			}
 

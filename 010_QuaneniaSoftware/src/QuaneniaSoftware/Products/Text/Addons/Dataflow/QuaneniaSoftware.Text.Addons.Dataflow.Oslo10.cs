@@ -143,10 +143,10 @@ namespace QuaneniaSoftware.Text {
                     }
                     global::System.Collections.Generic.IEnumerable<global::System.Object> successors = graphBuilder.GetSuccessors(node);
                     if (global::System.Linq.Enumerable.Count<global::System.Object>(successors) == 1) {
-                        global::System.String text2 = global::System.Linq.Enumerable.First<global::System.Object>(successors) as global::System.String;
-                        if (text2 != null) {
+                        global::System.String successorText = global::System.Linq.Enumerable.First<global::System.Object>(successors) as global::System.String;
+                        if (successorText != null) {
                             writer.Write(global::Module.DecodeString("", 17));
-                            writer.Write(text2);
+                            writer.Write(successorText);
                             writer.WriteLine(global::Module.DecodeString("", 17));
                             return;
                         }
@@ -173,11 +173,11 @@ namespace QuaneniaSoftware.Text {
                 throw new global::System.ArgumentNullException(global::Module.DecodeString("", 16));
             }
             global::System.Collections.Generic.List<global::System.String> list = new global::System.Collections.Generic.List<global::System.String>();
-            for (global::System.Int32 num = parser.TokenCount - 1; num >= 0; num--) {
-                foreach (global::System.Object obj in global::System.Linq.Enumerable.Reverse<global::System.Object>(parser.GetTokenInfo(num))) {
-                    global::System.Object obj2 = global::System.Dataflow.GraphUtilities.LookupGraph(global::Module.DecodeString("", 16), obj);
-                    if (obj2 != null) {
-                        global::System.String text = global::System.Dataflow.GraphUtilities.LookupGraphArgument(obj2) as global::System.String;
+            for (global::System.Int32 tokenId = parser.TokenCount - 1; tokenId >= 0; tokenId--) {
+                foreach (global::System.Object obj in global::System.Linq.Enumerable.Reverse<global::System.Object>(parser.GetTokenInfo(tokenId))) {
+                    global::System.Object tokenObject = global::System.Dataflow.GraphUtilities.LookupGraph(global::Module.DecodeString("", 16), obj);
+                    if (tokenObject != null) {
+                        global::System.String text = global::System.Dataflow.GraphUtilities.LookupGraphArgument(tokenObject) as global::System.String;
                         if (text != null && !list.Contains(text)) {
                             list.Add(text);
                         }
