@@ -14,7 +14,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 	public partial class CSharpGrammar : DotNetGrammarBase {
 		private static readonly string[] keywordLambdaTexts = { "", "", "", "", "", "", "" };
 		private void onConstructorConstraintOrder(IParserState state) {
-		  var match = state.AstNodeBuilder.Matches.LastOrDefault(jv ?? (jv = new Func<IAstNodeMatch, bool>(IsConstraintClauseMatch)));
+		  var match = state.AstNodeBuilder.Matches.LastOrDefault(constraintClauseMatchPredicate ?? (constraintClauseMatchPredicate = new Func<IAstNodeMatch, bool>(IsConstraintClauseMatch)));
 		  if (match == null) return;
 		  if (match.Node == null) return;
 		  if (!match.Node.HasChildren) return;

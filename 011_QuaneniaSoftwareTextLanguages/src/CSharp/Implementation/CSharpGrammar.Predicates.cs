@@ -202,8 +202,8 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			return reader.AreNext(tokenIds);
 		}
 
-		private class ea : QuaneniaSoftware.Text.Parsing.LLParser.Implementation.ParentTreeConstructionNodeBase {
-			public ea(QuaneniaSoftware.Text.Parsing.LLParser.ITreeConstructionNode child) : base(new QuaneniaSoftware.Text.Parsing.LLParser.ITreeConstructionNode[] { child }) {
+		private class GlobalMemberAccessTreeConstructionNode : QuaneniaSoftware.Text.Parsing.LLParser.Implementation.ParentTreeConstructionNodeBase {
+			public GlobalMemberAccessTreeConstructionNode(QuaneniaSoftware.Text.Parsing.LLParser.ITreeConstructionNode child) : base(new QuaneniaSoftware.Text.Parsing.LLParser.ITreeConstructionNode[] { child }) {
 			}
 
 			public override QuaneniaSoftware.Text.Parsing.IAstNode CreateNode(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatchCollection matches) {
@@ -226,10 +226,10 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			}
 		}
 
-		private class eb : QuaneniaSoftware.Text.Parsing.LLParser.Implementation.ParentTreeConstructionNodeBase {
+		private class AttributeTargetTreeConstructionNode : QuaneniaSoftware.Text.Parsing.LLParser.Implementation.ParentTreeConstructionNodeBase {
 			private static System.Collections.Generic.Dictionary<string, int> targetIndexes;
 
-			public eb(QuaneniaSoftware.Text.Parsing.LLParser.ITreeConstructionNode child) : base(new QuaneniaSoftware.Text.Parsing.LLParser.ITreeConstructionNode[] { child }) {
+			public AttributeTargetTreeConstructionNode(QuaneniaSoftware.Text.Parsing.LLParser.ITreeConstructionNode child) : base(new QuaneniaSoftware.Text.Parsing.LLParser.ITreeConstructionNode[] { child }) {
 			}
 
 			public override QuaneniaSoftware.Text.Parsing.IAstNode CreateNode(QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatchCollection matches) {
@@ -301,7 +301,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			}
 		}
 
-		private class ec : QuaneniaSoftware.Text.Parsing.LLParser.Implementation.TreeConstructionNodeBase {
+		private class ExplicitMemberTreeConstructionNode : QuaneniaSoftware.Text.Parsing.LLParser.Implementation.TreeConstructionNodeBase {
 			private static System.Func<QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch, bool> memberMatchPredicate;
 			private static System.Func<QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch, bool> nameMatchPredicate;
 
@@ -356,9 +356,9 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			}
 		}
 
-		private partial class ed : QuaneniaSoftware.Text.Parsing.LLParser.Implementation.TreeConstructionNodeBase {
-			private static System.Func<QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch, bool> ke;
-			private static System.Func<QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch, bool> kf;
+		private partial class EventTypeTreeConstructionNode : QuaneniaSoftware.Text.Parsing.LLParser.Implementation.TreeConstructionNodeBase {
+			private static System.Func<QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch, bool> memberMatchPredicate;
+			private static System.Func<QuaneniaSoftware.Text.Parsing.LLParser.IAstNodeMatch, bool> typeMatchPredicate;
 		}
 	}
 }

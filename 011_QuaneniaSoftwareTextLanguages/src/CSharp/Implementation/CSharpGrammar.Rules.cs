@@ -58,7 +58,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 
 		/// <summary>The identifier non-terminal: an identifier or a contextual keyword.</summary>
 		private NonTerminal jh;
-		private Func<IAstNodeMatch, bool> ji, jj, jk, jl, jm, jv;
+		private Func<IAstNodeMatch, bool> ji, jj, jk, jl, jm, constraintClauseMatchPredicate;
 
 		#endregion
 
@@ -201,7 +201,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			// Type arguments: in a type, < always opens them
 			typeArgumentList.Production = (this.T(Id.LessThan) + (type + (this.T(Id.Comma) + type).ZeroOrMore())["arguments"] + this.T(Id.GreaterThan))
 				.ToProduction(AstChildrenFrom("typeArgumentList", "arguments"));
-			simpleTypeName.Production = (identifier["text"] + typeArgumentList["typeArguments"].OnComplete(this.a2).Optional())
+			simpleTypeName.Production = (identifier["text"] + typeArgumentList["typeArguments"].OnComplete(this.CheckTypeArguments).Optional())
 				.ToProduction(AstNode<SimpleName>().Set(x => x.Text, "text").Items(x => x.TypeArguments, "typeArguments"));
 			namespaceOrTypeName.Production = (simpleTypeName["identifiers"] + (this.T(Id.Dot) + simpleTypeName["identifiers"]).ZeroOrMore())
 				.ToProduction(AstNode<QualifiedName>().Items(x => x.Identifiers, "identifiers"));
@@ -242,8 +242,8 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				| globalAttributeSection.ToTerm().When(this.onIsContextualKeywordPairAfterNext)
 				| namespaceMemberDeclaration
 			).ZeroOrMore()["items"].ToProduction(AstChildrenFrom("CompilationUnitContent", "items"));
-			compilationUnitContent.CompleteCallback = this.a6;
-			externAliasDirective.Production = (this.T(Id.Extern)["keyword"] + identifier.ToTerm().OnComplete(this.a5) + simpleName["name"] + this.T(Id.SemiColon))
+			compilationUnitContent.CompleteCallback = this.CheckCompilationUnitOrder;
+			externAliasDirective.Production = (this.T(Id.Extern)["keyword"] + identifier.ToTerm().OnComplete(this.CheckAliasKeyword) + simpleName["name"] + this.T(Id.SemiColon))
 				.ToProduction(AstNode<ExternalAliasDirective>().Set(x => x.Value, "keyword").Set(x => x.Name, "name"));
 			usingDirective.Production = (
 				(this.T(Id.Using)["keyword"] + simpleName["alias"] + this.T(Id.Assignment) + type["name"] + this.T(Id.SemiColon)).When(this.IsKeywordIdentifierLookahead)
@@ -269,7 +269,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				+ (attributeTarget["target"] + this.T(Id.Colon)).When(this.onIsKeywordLambdaAfterNext).Optional()
 				+ attribute["attributes"] + (this.T(Id.Comma) + attribute["attributes"]).When(this.IsListElementSeparator).ZeroOrMore() + this.T(Id.Comma).Optional()
 				+ this.T(Id.CloseSquareBrace)
-			).ToProduction(AstNode<AttributeSection>().Set(x => x.Target, new eb(AstFrom("target"))).Items(x => x.Attributes, "attributes"));
+			).ToProduction(AstNode<AttributeSection>().Set(x => x.Target, new AttributeTargetTreeConstructionNode(AstFrom("target"))).Items(x => x.Attributes, "attributes"));
 			attributeTarget.Production = (identifier | this.T(Id.Event) | this.T(Id.Return)).ToProduction();
 			attribute.Production = (typeName["name"] + (this.T(Id.OpenParenthesis)
 				+ (attributeArgument["arguments"] + (this.T(Id.Comma) + attributeArgument["arguments"]).ZeroOrMore()).Optional() + this.T(Id.CloseParenthesis)).Optional()
@@ -289,7 +289,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			classDeclaration.Production = (this.T(Id.Class)["keyword"] + simpleName["name"] + typeParameterList["typeParameters"].Optional()
 				+ (this.T(Id.Colon) + typeName["bases"] + (this.T(Id.Comma) + typeName["bases"]).ZeroOrMore()).Optional()
 				+ typeParameterConstraintsClauses["constraint"].Optional()
-				+ classBody["body"].OnComplete(this.a7) + this.T(Id.SemiColon).Optional()
+				+ classBody["body"].OnComplete(this.CheckClassConstructorName) + this.T(Id.SemiColon).Optional()
 			).ToProduction(TypeDeclarationNode<ClassDeclaration>().Set(x => x.Body, "body"));
 			classBody.Production = (this.T(Id.OpenCurlyBrace) + classMemberDeclaration.ZeroOrMore()["members"] + this.T(Id.CloseCurlyBrace))
 				.ToProduction(AstNode<ClassBody>().Items(x => x.Members, "members"));
@@ -361,7 +361,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				| explicitMemberDeclaration.ToTerm().When(this.IsQualifiedNameStart)
 				| (simpleName["name"] + (
 					propertyBody["body"].ToProduction(AstNode<PropertyDeclaration>().Set(x => x.Body, "body"))["member"]
-					| (typeParameterList["typeParameters"].Optional() + this.T(Id.OpenParenthesis) + formalParameterList["parameters"].OnComplete(this.a4).Optional()
+					| (typeParameterList["typeParameters"].Optional() + this.T(Id.OpenParenthesis) + formalParameterList["parameters"].OnComplete(this.CheckParameterOrder).Optional()
 						+ this.T(Id.CloseParenthesis) + typeParameterConstraintsClauses["constraint"].Optional() + this.BodyTerm(statement, (MethodBody x) => x.Statements))
 						.ToProduction(AstNode<MethodDeclaration>().Items(x => x.TypeParameters, "typeParameters").With(ApplyTypeParameterConstraints)
 							.Items(x => x.Parameters, "parameters").Set(x => x.Body, "body"))["member"]
@@ -371,14 +371,14 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				(simpleName["name"] + this.T(Id.OpenParenthesis) + formalParameterList["parameters"].Optional() + this.T(Id.CloseParenthesis) + this.BodyTerm(statement, (MethodBody x) => x.Statements))
 					.ToProduction(AstNode<MethodDeclaration>().Set(x => x.Name, "name").Items(x => x.Parameters, "parameters").Set(x => x.Body, "body"))
 				| (simpleName["name"] + propertyBody["body"]).ToProduction(AstNode<PropertyDeclaration>().Set(x => x.Name, "name").Set(x => x.Body, "body"))
-			)["member"]).ToProduction(new ec());
+			)["member"]).ToProduction(new ExplicitMemberTreeConstructionNode());
 			memberName.Production = (simpleTypeName["identifiers"] + (this.T(Id.Dot) + simpleTypeName["identifiers"]).When(this.IsDottedNameSequence).ZeroOrMore())
 				.ToProduction(AstNode<QualifiedName>().Items(x => x.Identifiers, "identifiers"));
 			constantDeclaration.Production = (this.T(Id.Const) + type["type"]
 				+ (variableDeclarator["declarators"] + (this.T(Id.Comma) + variableDeclarator["declarators"]).ZeroOrMore() + this.T(Id.SemiColon))
 					.ToProduction(AstNode<FieldDeclaration>().With((field, matches) => field.IsConstant = true).Items(x => x.Declarators, "declarators"))["member"]
 			).ToProduction(new MemberTypeTreeConstructionNode());
-			eventDeclaration.Production = (this.T(Id.Event) + type["type"] + eventDeclarationRest["member"]).ToProduction(new ed());
+			eventDeclaration.Production = (this.T(Id.Event) + type["type"] + eventDeclarationRest["member"]).ToProduction(new EventTypeTreeConstructionNode());
 			eventDeclaration.CompleteCallback = this.chkDeclarationAccessors;
 			eventDeclarationRest.Production = (
 				(variableDeclarator["declarators"] + (this.T(Id.Comma) + variableDeclarator["declarators"]).ZeroOrMore() + this.T(Id.SemiColon)).When(this.IsIdentifierWithSeparator)
@@ -475,7 +475,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 					+ (this.T(Id.Else) + embeddedStatement["false"]).Optional())
 					.ToProduction(AstNode<IfStatement>().Set(x => x.ConditionExpression, "condition").Set(x => x.TrueStatement, "true").Set(x => x.FalseStatement, "false"))
 				| (this.T(Id.Switch) + this.T(Id.OpenParenthesis) + expression["expression"] + this.T(Id.CloseParenthesis)
-					+ this.T(Id.OpenCurlyBrace) + (switchSection.ToTerm() | statement.ToTerm().OnComplete(this.a3)).ZeroOrMore()["sections"] + this.T(Id.CloseCurlyBrace))
+					+ this.T(Id.OpenCurlyBrace) + (switchSection.ToTerm() | statement.ToTerm().OnComplete(this.CheckCaseLabel)).ZeroOrMore()["sections"] + this.T(Id.CloseCurlyBrace))
 					.ToProduction(AstNode<SwitchStatement>().Set(x => x.Expression, "expression").Items(x => x.Sections, "sections"))
 				| (this.T(Id.While) + this.T(Id.OpenParenthesis) + expression["condition"] + this.T(Id.CloseParenthesis) + embeddedStatement["statement"])
 					.ToProduction(AstNode<WhileStatement>().Set(x => x.ConditionExpression, "condition").Set(x => x.Statement, "statement"))
@@ -587,7 +587,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				| anonymousMethodExpression
 				| predefinedType
 				| (identifier["alias"] + this.T(Id.DoubleColon) + this.SimpleNameExpressionTerm(identifier, typeArgumentList, "name")).When(this.IsIdentifierQualifier)
-					.ToProduction(new ea(AstNode<MemberAccess>().Set(x => x.Alias, "alias").Set(x => x.Name, "name")))
+					.ToProduction(new GlobalMemberAccessTreeConstructionNode(AstNode<MemberAccess>().Set(x => x.Alias, "alias").Set(x => x.Name, "name")))
 				| this.SimpleNameExpressionTerm(identifier, typeArgumentList, null).ToProduction()
 			).ToProduction();
 			argumentList.Production = (argument + (this.T(Id.Comma) + argument).ZeroOrMore())["arguments"].ToProduction(AstChildrenFrom("ArgumentList", "arguments"));
@@ -1225,13 +1225,13 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		/// <summary>
 		/// Represents a parser constructed node that gives an event declaration the type matched before it.
 		/// </summary>
-		private partial class ed {
+		private partial class EventTypeTreeConstructionNode {
 
 			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
-				IAstNodeMatch memberMatch = matches.LastOrDefault(ke ?? (ke = match => match.Label == "member"));
+				IAstNodeMatch memberMatch = matches.LastOrDefault(memberMatchPredicate ?? (memberMatchPredicate = match => match.Label == "member"));
 				if (memberMatch == null)
 					return null;
-				IAstNodeMatch typeMatch = matches.FirstOrDefault(kf ?? (kf = match => match.Label == "type"));
+				IAstNodeMatch typeMatch = matches.FirstOrDefault(typeMatchPredicate ?? (typeMatchPredicate = match => match.Label == "type"));
 				EventDeclaration eventDeclaration = memberMatch.Node as EventDeclaration;
 				QualifiedName type = (typeMatch != null ? typeMatch.Node as QualifiedName : null);
 				if (eventDeclaration != null) {

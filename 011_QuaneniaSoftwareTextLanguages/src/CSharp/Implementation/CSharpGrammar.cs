@@ -19,7 +19,7 @@ using SRName = QuaneniaSoftware.Products.Text.Addons.DotNet.SRName;
 /// </summary>
 public partial class CSharpGrammar : DotNetGrammarBase
 {
-    void a7(IParserState state)
+    void CheckClassConstructorName(IParserState state)
     {
         var matchCollection = state.AstNodeBuilder.Matches;
         var astNodeMatch = Enumerable.FirstOrDefault(matchCollection, ji ??= m);
@@ -42,7 +42,7 @@ public partial class CSharpGrammar : DotNetGrammarBase
         }
     }
 
-    void a6(IParserState state)
+    void CheckCompilationUnitOrder(IParserState state)
     {
         var matches = state.AstNodeBuilder.Matches;
         if (matches.Count <= 0) return;
@@ -109,7 +109,7 @@ public partial class CSharpGrammar : DotNetGrammarBase
         }
     }
 
-    void a5(IParserState state)
+    void CheckAliasKeyword(IParserState state)
     {
         if (state.TokenReader.GetTokenText(state.TokenReader.Token) != Module1.DecodeString("", 14495))
         {
@@ -120,7 +120,7 @@ public partial class CSharpGrammar : DotNetGrammarBase
         }
     }
 
-    void a4(IParserState state)
+    void CheckParameterOrder(IParserState state)
     {
         ParameterDeclaration parameterArrayDeclaration = null;
         var astNodeMatch = Enumerable.FirstOrDefault(state.AstNodeBuilder.Matches, jj ??= l);
@@ -164,7 +164,7 @@ public partial class CSharpGrammar : DotNetGrammarBase
         }
     }
 
-    void a3(IParserState state)
+    void CheckCaseLabel(IParserState state)
     {
         var astNodeMatch = Enumerable.LastOrDefault(state.AstNodeBuilder.Matches);
         if (astNodeMatch == null) return;
@@ -181,7 +181,7 @@ public partial class CSharpGrammar : DotNetGrammarBase
             state.TokenReader.Token.PositionRange));
     }
 
-    void a2(IParserState state)
+    void CheckTypeArguments(IParserState state)
     {
         var astNodeMatch = Enumerable.FirstOrDefault(state.AstNodeBuilder.Matches, jl ??= j);
         if (astNodeMatch == null) return;
