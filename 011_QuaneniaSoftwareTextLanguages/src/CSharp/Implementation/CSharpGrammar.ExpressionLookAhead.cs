@@ -29,7 +29,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		  }
 		}
 		private bool onIsContextualKeywordAsyncAfterNext(IParserState state) {
-		  if (!jh.CanMatch(state)) return false;
+		  if (!identifierNonTerminal.CanMatch(state)) return false;
 		  if (IdOf(state.TokenReader.GetLookAheadToken(2)) != 10010) return false;
 		  return true;
 		}
@@ -76,7 +76,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		  reader.Push();
 		  try {
 		    reader.Advance();
-		    if (!this.g(state)) return false;
+		    if (!this.TryMatchType(state)) return false;
 		    if (IdOf(reader.LookAheadToken) != 10007) return false;
 		    reader.Advance();
 		    NonTerminal nonTerminal;
@@ -88,13 +88,13 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		  }
 		}
 		private bool onIsNonTerminalNext(IParserState state) {
-		  if (jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10060) return false;
+		  if (identifierNonTerminal.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10060) return false;
 		  var nonTerminal = DotNetGrammarBase.GetNonTerminals(state, new string[] { "" }).FirstOrDefault();
 		  if (nonTerminal == null) return false;
 		  return nonTerminal.CanMatch(state);
 		}
 		private bool onIsInvocationAfterNext(IParserState state) {
-		  if (!jh.CanMatch(state)) return false;
+		  if (!identifierNonTerminal.CanMatch(state)) return false;
 		  return IdOf(state.TokenReader.GetLookAheadToken(2)) == 10006;
 		}
 		private bool onIsContextualKeywordAfterNext(IParserState state) {
@@ -102,7 +102,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		  return state.TokenReader.GetTokenText(state.TokenReader.GetLookAheadToken(2)) == "";
 		}
 		private bool onIsCppCliDynamicCastAfterNext(IParserState state) {
-		  if (!jh.CanMatch(state)) return false;
+		  if (!identifierNonTerminal.CanMatch(state)) return false;
 		  switch (IdOf(state.TokenReader.GetLookAheadToken(2))) {
 		    case 10003:
 		    case 10009:
@@ -123,7 +123,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 		private bool onIsCppCliDynamicCast(IParserState state) => !state.TokenReader.IsAtEnd && state.TokenReader.LookAheadToken.Id != 10003;
 		private bool onIsImplicitLambdaParameterNext(IParserState state) {
-		  if (!jh.CanMatch(state)) return false;
+		  if (!identifierNonTerminal.CanMatch(state)) return false;
 		  switch (IdOf(state.TokenReader.GetLookAheadToken(2))) {
 		    case 10007:
 		    case 10009: return true;
@@ -132,18 +132,18 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 		private bool onIsLambdaExpressionNext(IParserState state) {
 		  var reader = state.TokenReader;
-		  if (jh.CanMatch(state)) return IdOf(reader.GetLookAheadToken(2)) == 10014;
+		  if (identifierNonTerminal.CanMatch(state)) return IdOf(reader.GetLookAheadToken(2)) == 10014;
 		  if (reader.LookAheadToken.Id != 10006) return false;
 		  reader.Push();
 		  try {
 		    reader.Advance();
 		    if (IdOf(reader.LookAheadToken) != 10007) {
 		      if (onIsImplicitLambdaParameterNext(state)) {
-		        if (jh.CanMatch(state)) {
+		        if (identifierNonTerminal.CanMatch(state)) {
 		          reader.Advance();
 		          while (IdOf(reader.LookAheadToken) == 10009) {
 		            reader.Advance();
-		            if (!jh.CanMatch(state)) return false;
+		            if (!identifierNonTerminal.CanMatch(state)) return false;
 		            reader.Advance();
 		          }
 		        }
@@ -151,15 +151,15 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		      else {
 		        var modifierId = IdOf(reader.LookAheadToken);
 		        if (modifierId == 10072 || modifierId == 10079) reader.Advance();
-		        if (!this.g(state)) return false;
-		        if (!jh.CanMatch(state)) return false;
+		        if (!this.TryMatchType(state)) return false;
+		        if (!identifierNonTerminal.CanMatch(state)) return false;
 		        reader.Advance();
 		        while (IdOf(reader.LookAheadToken) == 10009) {
 		          reader.Advance();
 		          modifierId = IdOf(reader.LookAheadToken);
 		          if (modifierId == 10072 || modifierId == 10079) reader.Advance();
-		          if (!this.g(state)) return false;
-		          if (!jh.CanMatch(state)) return false;
+		          if (!this.TryMatchType(state)) return false;
+		          if (!identifierNonTerminal.CanMatch(state)) return false;
 		          reader.Advance();
 		        }
 		      }
@@ -173,7 +173,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		  }
 		}
 		private bool onIsQualifiedNameAfterNext(IParserState state) {
-		  if (!jh.CanMatch(state)) return false;
+		  if (!identifierNonTerminal.CanMatch(state)) return false;
 		  return IdOf(state.TokenReader.GetLookAheadToken(2)) == 10010;
 		}
 		private bool onIsParameterNext(IParserState state) {
@@ -182,10 +182,10 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		    if (state.TokenReader.LookAheadToken.Id == 10123) {
 		      state.TokenReader.Advance();
 		    }
-		    else if (!this.g(state)) {
+		    else if (!this.TryMatchType(state)) {
 		      return false;
 		    }
-		    return jh.CanMatch(state);
+		    return identifierNonTerminal.CanMatch(state);
 		  }
 		  finally {
 		    state.TokenReader.Pop();

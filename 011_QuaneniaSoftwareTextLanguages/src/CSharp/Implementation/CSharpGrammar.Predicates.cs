@@ -7,7 +7,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 	public partial class CSharpGrammar : QuaneniaSoftware.Text.Languages.DotNet.Implementation.DotNetGrammarBase {
 
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-		private bool g(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
+		private bool TryMatchType(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
 			QuaneniaSoftware.Text.Parsing.LLParser.ITokenReader reader = state.TokenReader;
 			int tokenId = IdOf(reader.LookAheadToken);
 			switch (tokenId) {
@@ -39,7 +39,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				}
 				return true;
 			default:
-				if (!jh.CanMatch(state)) {
+				if (!identifierNonTerminal.CanMatch(state)) {
 					return false;
 				}
 				if (this.TryMatchSimpleName(state)) {
@@ -154,7 +154,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			return match.Label == global::Module1.DecodeString("", stringId);
 		}
 
-		private static bool c(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
+		private static bool IsCheckedBlockNext(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
 			QuaneniaSoftware.Text.Parsing.LLParser.ITokenReader reader = state.TokenReader;
 			int[] tokenIds = new int[2];
 			tokenIds[0] = 10036;
@@ -162,7 +162,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			return reader.AreNext(tokenIds);
 		}
 
-		private static bool b(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
+		private static bool IsDefaultValueExpressionNext(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
 			QuaneniaSoftware.Text.Parsing.LLParser.ITokenReader reader = state.TokenReader;
 			int[] tokenIds = new int[2];
 			tokenIds[0] = 10041;
@@ -170,7 +170,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			return reader.AreNext(tokenIds);
 		}
 
-		private static bool a(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
+		private static bool IsRightShiftNext(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
 			QuaneniaSoftware.Text.Parsing.LLParser.ITokenReader reader = state.TokenReader;
 			int[] tokenIds = new int[2];
 			tokenIds[0] = 10137;
@@ -178,7 +178,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			return reader.AreNext(tokenIds);
 		}
 
-		private static bool f(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
+		private static bool IsRightShiftAssignmentNext(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
 			QuaneniaSoftware.Text.Parsing.LLParser.ITokenReader reader = state.TokenReader;
 			int[] tokenIds = new int[2];
 			tokenIds[0] = 10137;
@@ -186,7 +186,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			return reader.AreNext(tokenIds);
 		}
 
-		private static bool e(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
+		private static bool IsUncheckedBlockNext(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
 			QuaneniaSoftware.Text.Parsing.LLParser.ITokenReader reader = state.TokenReader;
 			int[] tokenIds = new int[2];
 			tokenIds[0] = 10097;
@@ -194,7 +194,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			return reader.AreNext(tokenIds);
 		}
 
-		private static bool d(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
+		private static bool IsVoidPointerNext(QuaneniaSoftware.Text.Parsing.LLParser.IParserState state) {
 			QuaneniaSoftware.Text.Parsing.LLParser.ITokenReader reader = state.TokenReader;
 			int[] tokenIds = new int[2];
 			tokenIds[0] = 10102;

@@ -57,7 +57,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		private readonly Dictionary<int, Terminal> terminals = new Dictionary<int, Terminal>();
 
 		/// <summary>The identifier non-terminal: an identifier or a contextual keyword.</summary>
-		private NonTerminal jh;
+		private NonTerminal identifierNonTerminal;
 		private Func<IAstNodeMatch, bool> ji, jj, jk, jl, jm, constraintClauseMatchPredicate;
 
 		#endregion
@@ -186,7 +186,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			NonTerminal keyword = this.Create("Keyword", Resources.CSharpKeywordErrorAlias);
 			NonTerminal punctuation = this.Create("Punctuation", Resources.CSharpPunctuationErrorAlias);
 			NonTerminal documentEnd = this.Create("DocumentEnd", Resources.CSharpDocumentEndErrorAlias);
-			jh = identifier;
+			identifierNonTerminal = identifier;
 
 			#region Names and types
 
@@ -216,7 +216,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			integralType.Production = this.Choice("text", Id.Sbyte, Id.Byte, Id.Short, Id.Ushort, Id.Int, Id.Uint, Id.Long, Id.Ulong, Id.Char)
 				.ToProduction(AstNode<QualifiedName>().With(AddIdentifierFromText));
 			nonArrayType.Production = (
-				(this.T(Id.Void) + this.T(Id.Multiplication)).When(d).ToProduction(AstNode<QualifiedName>().With((name, matches) => name.Identifiers.Add(new SimpleName() { Text = "void" })))
+				(this.T(Id.Void) + this.T(Id.Multiplication)).When(IsVoidPointerNext).ToProduction(AstNode<QualifiedName>().With((name, matches) => name.Identifiers.Add(new SimpleName() { Text = "void" })))
 				| predefinedType
 				| (this.T(Id.Global) + this.T(Id.DoubleColon) + globalNamespaceOrTypeName["name"]).When(this.IsGlobalQualifierNext).ToProduction(AstFrom("name"))
 				| (identifier + this.T(Id.DoubleColon) + aliasQualifiedTypeName["name"]).When(this.IsIdentifierQualifierLookahead).ToProduction(AstFrom("name"))
@@ -398,7 +398,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			).ToProduction(AstNode<OperatorDeclaration>().Set(x => x.Operator, new CallbackTreeConstructionNode(CreateOverloadableOperatorKind, "operator"))
 				.Set(x => x.ReturnType, ReturnTypeNode("returnType")).Items(x => x.Parameters, "parameters").Set(x => x.Body, "body"));
 			overloadableOperator.Production = (
-				(this.T(Id.GreaterThan) + this.T(Id.GreaterThan)).When(a).ToProduction(AstValue(">>"))
+				(this.T(Id.GreaterThan) + this.T(Id.GreaterThan)).When(IsRightShiftNext).ToProduction(AstValue(">>"))
 				| this.Choice(Id.Plus, Id.Minus, Id.Negation, Id.OnesComplement, Id.Increment, Id.Decrement, Id.True, Id.False, Id.Multiplication, Id.Division,
 					Id.Modulus, Id.BitwiseAnd, Id.BitwiseOr, Id.ExclusiveOr, Id.LeftShift, Id.Equality, Id.Inequality, Id.GreaterThan, Id.LessThan,
 					Id.GreaterThanOrEqual, Id.LessThanOrEqual)
@@ -500,8 +500,8 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				| (this.T(Id.Throw) + expression["expression"].Optional() + this.T(Id.SemiColon)).ToProduction(AstNode<ThrowStatement>().Set(x => x.Expression, "expression"))
 				| (this.T(Id.Try) + block["block"] + catchClause.ZeroOrMore()["catches"] + (this.T(Id.Finally) + block["finally"]).Optional())
 					.ToProduction(AstNode<TryStatement>().Set(x => x.Block, "block").Items(x => x.CatchClauses, "catches").Set(x => x.FinallyStatement, "finally"))
-				| (this.T(Id.Checked)["keyword"] + block["statement"]).When(c).ToProduction(AstNode<LockStatement>().Set(x => x.Value, "keyword").Set(x => x.Statement, "statement"))
-				| (this.T(Id.Unchecked)["keyword"] + block["statement"]).When(e).ToProduction(AstNode<LockStatement>().Set(x => x.Value, "keyword").Set(x => x.Statement, "statement"))
+				| (this.T(Id.Checked)["keyword"] + block["statement"]).When(IsCheckedBlockNext).ToProduction(AstNode<LockStatement>().Set(x => x.Value, "keyword").Set(x => x.Statement, "statement"))
+				| (this.T(Id.Unchecked)["keyword"] + block["statement"]).When(IsUncheckedBlockNext).ToProduction(AstNode<LockStatement>().Set(x => x.Value, "keyword").Set(x => x.Statement, "statement"))
 				| (this.Choice("keyword", Id.Lock, Id.Using) + this.T(Id.OpenParenthesis)
 					+ (localVariableDeclaration.ToTerm().When(this.onIsParameterNext)["resource"] | expression["resource"]) + this.T(Id.CloseParenthesis) + embeddedStatement["statement"])
 					.ToProduction(AstNode<LockStatement>().Set(x => x.Value, "keyword").Set(x => x.Resource, "resource").Set(x => x.Statement, "statement"))
@@ -534,7 +534,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 					.ToProduction(new CallbackTreeConstructionNode(CreateAssignment, "Assignment"))
 			).ToProduction();
 			assignmentOperator.Production = (
-				(this.T(Id.GreaterThan) + this.T(Id.GreaterThanOrEqual)).When(f).ToProduction(AstValue(">>="))
+				(this.T(Id.GreaterThan) + this.T(Id.GreaterThanOrEqual)).When(IsRightShiftAssignmentNext).ToProduction(AstValue(">>="))
 				| this.Choice(Id.Assignment, Id.AdditionAssignment, Id.SubtractionAssignment, Id.MultiplicationAssignment, Id.DivisionAssignment, Id.ModulusAssignment,
 					Id.AndAssignment, Id.OrAssignment, Id.ExclusiveOrAssignment, Id.LeftShiftAssignment)
 			).ToProduction();
@@ -544,7 +544,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				+ ((binaryOperator + unaryExpression) | ((this.T(Id.Is) | this.T(Id.As)) + type)).ZeroOrMore()
 			).ToProduction(new CallbackTreeConstructionNode(CreateBinary, "Binary"));
 			binaryOperator.Production = (
-				(this.T(Id.GreaterThan) + this.T(Id.GreaterThan)).When(a).ToProduction(AstValue(">>"))
+				(this.T(Id.GreaterThan) + this.T(Id.GreaterThan)).When(IsRightShiftNext).ToProduction(AstValue(">>"))
 				| this.T(Id.GreaterThan).ToTerm().When(this.onIsSingleGreaterThanNext)
 				| this.Choice(Id.Multiplication, Id.Division, Id.Modulus, Id.Plus, Id.Minus, Id.LeftShift, Id.LessThan, Id.LessThanOrEqual, Id.GreaterThanOrEqual,
 					Id.Equality, Id.Inequality, Id.BitwiseAnd, Id.ExclusiveOr, Id.BitwiseOr, Id.ConditionalAnd, Id.ConditionalOr, Id.NullCoalescing)
@@ -578,7 +578,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				| this.Choice("text", Id.This, Id.Base).ToProduction(AstNode<SimpleName>().Set(x => x.Text, "text"))
 				| objectCreationExpression
 				| typeOfExpression
-				| (this.T(Id.Default)["keyword"] + this.T(Id.OpenParenthesis) + type["type"] + this.T(Id.CloseParenthesis)).When(b)
+				| (this.T(Id.Default)["keyword"] + this.T(Id.OpenParenthesis) + type["type"] + this.T(Id.CloseParenthesis)).When(IsDefaultValueExpressionNext)
 					.ToProduction(AstNode<TypeOfExpression>().Set(x => x.Value, "keyword").Set(x => x.Type, "type"))
 				| (this.T(Id.Sizeof)["keyword"] + this.T(Id.OpenParenthesis) + type["type"] + this.T(Id.CloseParenthesis))
 					.ToProduction(AstNode<TypeOfExpression>().Set(x => x.Value, "keyword").Set(x => x.Type, "type"))

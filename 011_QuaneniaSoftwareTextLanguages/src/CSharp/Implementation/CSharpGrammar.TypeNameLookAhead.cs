@@ -50,11 +50,11 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 
 		private bool IsIdentifierAssignment(IParserState state) {
-			return this.jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10135;
+			return this.identifierNonTerminal.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10135;
 		}
 
 		private bool IsIdentifierPrefix(IParserState state) {
-			return this.jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10010;
+			return this.identifierNonTerminal.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10010;
 		}
 
 		private bool IsParenthesizedFollowedByOperand(IParserState state) {
@@ -103,11 +103,11 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 
 		private bool IsNamedParameter(IParserState state) {
-			return this.jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10135;
+			return this.identifierNonTerminal.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10135;
 		}
 
 		private bool IsIdentifierQualifier(IParserState state) {
-			return this.jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10013;
+			return this.identifierNonTerminal.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10013;
 		}
 
 		private bool IsKeywordFollowedByType(IParserState state) {
@@ -117,7 +117,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				state.TokenReader.Push();
 				try {
 					state.TokenReader.Advance();
-					result = this.g(state);
+					result = this.TryMatchType(state);
 				} finally {
 					state.TokenReader.Pop();
 				}
@@ -139,7 +139,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 
 		private bool IsIdentifierWithSeparator(IParserState state) {
-			if (this.jh.CanMatch(state)) {
+			if (this.identifierNonTerminal.CanMatch(state)) {
 				switch (IdOf(state.TokenReader.GetLookAheadToken(2))) {
 				case 10009:
 				case 10011:
@@ -153,7 +153,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		private bool IsConstraintLookahead(IParserState state) {
 			bool result = default;
 
-			if (this.jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10006) {
+			if (this.identifierNonTerminal.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10006) {
 				IAstNodeMatch match = state.AstNodeBuilder.Matches.LastOrDefault();
 				if (match != null && match.Node != null && match.Node.HasChildren && match.Label == "constraint") {
 					foreach (IAstNode iAstNode in match.Node.Children) {
@@ -179,7 +179,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			try {
 				if (tokenReader.LookAheadToken.Id == 10136) {
 					tokenReader.Advance();
-					if (this.g(state)) {
+					if (this.TryMatchType(state)) {
 						for (;;) {
 							if (IdOf(tokenReader.LookAheadToken) != 10009) {
 								if (IdOf(tokenReader.LookAheadToken) == 10137) {
@@ -189,7 +189,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 								break;
 							}
 							tokenReader.Advance();
-							if (!this.g(state)) {
+							if (!this.TryMatchType(state)) {
 								break;
 							}
 						}
@@ -207,12 +207,12 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			ITokenReader tokenReader = state.TokenReader;
 			tokenReader.Push();
 			try {
-				if (this.jh.CanMatch(state)) {
+				if (this.identifierNonTerminal.CanMatch(state)) {
 					tokenReader.Advance();
 					bool matched = true;
 					if (IdOf(tokenReader.LookAheadToken) == 10013) {
 						tokenReader.Advance();
-						matched = this.jh.CanMatch(state);
+						matched = this.identifierNonTerminal.CanMatch(state);
 						if (matched) {
 							tokenReader.Advance();
 						}
@@ -222,7 +222,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 					}
 					while (matched && IdOf(tokenReader.LookAheadToken) == 10008) {
 						tokenReader.Advance();
-						matched = this.jh.CanMatch(state);
+						matched = this.identifierNonTerminal.CanMatch(state);
 						if (matched) {
 							tokenReader.Advance();
 							if (IdOf(tokenReader.LookAheadToken) == 10136) {
@@ -239,7 +239,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		}
 
 		private bool IsIdentifierQualifierLookahead(IParserState state) {
-			return this.jh.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10013;
+			return this.identifierNonTerminal.CanMatch(state) && IdOf(state.TokenReader.GetLookAheadToken(2)) == 10013;
 		}
 
 		private bool IsKeywordIdentifierLookahead(IParserState state) {
@@ -249,7 +249,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				state.TokenReader.Push();
 				try {
 					state.TokenReader.Advance();
-					if (this.jh.CanMatch(state)) {
+					if (this.identifierNonTerminal.CanMatch(state)) {
 						state.TokenReader.Advance();
 						result = IdOf(state.TokenReader.LookAheadToken) == 10135;
 					}
@@ -272,7 +272,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				state.TokenReader.Push();
 				try {
 					state.TokenReader.Advance();
-					return this.jh.CanMatch(state);
+					return this.identifierNonTerminal.CanMatch(state);
 				} finally {
 					state.TokenReader.Pop();
 				}
@@ -298,18 +298,18 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 
 		private bool TryMatchSimpleName(IParserState state) {
 			ITokenReader tokenReader = state.TokenReader;
-			if (!this.jh.CanMatch(state)) {
+			if (!this.identifierNonTerminal.CanMatch(state)) {
 				return false;
 			}
 			tokenReader.Advance();
 			if (IdOf(tokenReader.LookAheadToken) == 10136) {
 				tokenReader.Advance();
-				if (!this.g(state)) {
+				if (!this.TryMatchType(state)) {
 					return false;
 				}
 				while (IdOf(tokenReader.LookAheadToken) == 10009) {
 					tokenReader.Advance();
-					if (!this.g(state)) {
+					if (!this.TryMatchType(state)) {
 						return false;
 					}
 				}
