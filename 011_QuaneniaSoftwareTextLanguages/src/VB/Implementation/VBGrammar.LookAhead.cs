@@ -102,7 +102,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        reader.Push();
 	        try {
 	            reader.Advance();
-	            if (!kv.CanMatch(state))
+	            if (!identifierSymbol.CanMatch(state))
 	                return false;
 
 	            reader.Advance();
@@ -155,13 +155,13 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 
 	        int id = state.TokenReader.LookAheadToken.Id;
 	        if ((id != 11001) && (id != 11011))
-	            return ky.CanMatch(state);
+	            return statementSymbol.CanMatch(state);
 
 	        state.TokenReader.Push();
 	        try {
 	            while ((IdOf(state.TokenReader.LookAheadToken) == 11001) || (IdOf(state.TokenReader.LookAheadToken) == 11011))
 	                state.TokenReader.Advance();
-	            return ky.CanMatch(state);
+	            return statementSymbol.CanMatch(state);
 	        }
 	        finally {
 	            state.TokenReader.Pop();
@@ -253,7 +253,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	    }
 
 	    private bool cp(IParserState state) {
-	        if (!kv.CanMatch(state))
+	        if (!identifierSymbol.CanMatch(state))
 	            return false;
 
 	        ITokenReader reader = state.TokenReader;
@@ -279,7 +279,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	                return false;
 
 	            reader.Advance();
-	            if (!kw.CanMatch(state))
+	            if (!identifierOrKeywordSymbol.CanMatch(state))
 	                return false;
 
 	            reader.Advance();
@@ -312,7 +312,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	    }
 
 	    private bool cm(IParserState state) {
-	        if ((state.TokenReader.LookAheadToken.Id != 11022) && (!kv.CanMatch(state)))
+	        if ((state.TokenReader.LookAheadToken.Id != 11022) && (!identifierSymbol.CanMatch(state)))
 	            return false;
 	        return IdOf(state.TokenReader.GetLookAheadToken(2)) == 11011;
 	    }
@@ -328,13 +328,13 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	    private bool ck(IParserState state) {
 	        ITokenReader reader = state.TokenReader;
 	        if (reader.LookAheadToken.Id != 11001)
-	            return kx.CanMatch(state);
+	            return queryOperatorSymbol.CanMatch(state);
 
 	        bool retValue;
 	        reader.Push();
 	        try {
 	            reader.Advance();
-	            retValue = kx.CanMatch(state);
+	            retValue = queryOperatorSymbol.CanMatch(state);
 	        }
 	        finally {
 	            reader.Pop();

@@ -107,9 +107,9 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
-		private bool CanMatchKv(IParserState parserState)
+		private bool CanMatchIdentifier(IParserState parserState)
 		{
-			return this.kv.CanMatch(parserState);
+			return this.identifierSymbol.CanMatch(parserState);
 		}
 
 		private static bool AreNextTokens11046And11003(IParserState parserState)
@@ -195,9 +195,9 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			return tr.AreNext(expectedTokenIds);
 		}
 
-		private bool CanMatchKwBeforeToken11012(IParserState parserState)
+		private bool IsNamedArgumentNext(IParserState parserState)
 		{
-			if (this.kw.CanMatch(parserState))
+			if (this.identifierOrKeywordSymbol.CanMatch(parserState))
 			{
 				return (IdOf(parserState.TokenReader.GetLookAheadToken(2)) == 11012);
 			}

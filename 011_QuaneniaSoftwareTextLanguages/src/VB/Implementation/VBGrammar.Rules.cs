@@ -49,13 +49,13 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 		private readonly Dictionary<int, Terminal> terminals = new Dictionary<int, Terminal>();
 
 		/// <summary>The identifier non-terminal: an identifier or a contextual keyword.</summary>
-		private NonTerminal kv;
+		private NonTerminal identifierSymbol;
 		/// <summary>The identifier-or-keyword non-terminal, used after a dot and for argument names.</summary>
-		private NonTerminal kw;
+		private NonTerminal identifierOrKeywordSymbol;
 		/// <summary>The query operator non-terminal.</summary>
-		private NonTerminal kx;
+		private NonTerminal queryOperatorSymbol;
 		/// <summary>The statement non-terminal.</summary>
-		private NonTerminal ky;
+		private NonTerminal statementSymbol;
 		private NonTerminal typeNameSymbol;
 		private NonTerminal parameterListSymbol;
 
@@ -208,10 +208,10 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			NonTerminal simpleName = this.Create("SimpleName", null);
 			NonTerminal identifierOrKeyword = this.Create("IdentifierOrKeyword", null);
 			NonTerminal assignmentOperator = this.Create("AssignmentOperator", null);
-			kv = identifier;
-			kw = identifierOrKeyword;
-			kx = queryOperator;
-			ky = statement;
+			identifierSymbol = identifier;
+			identifierOrKeywordSymbol = identifierOrKeyword;
+			queryOperatorSymbol = queryOperator;
+			statementSymbol = statement;
 			typeNameSymbol = typeName;
 			parameterListSymbol = parameterList;
 
@@ -288,7 +288,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			attributeArgumentList.Production = (this.T(Id.OpenParenthesis) + (attributeArgument["a"] + (this.T(Id.Comma) + attributeArgument["a"]).ZeroOrMore()).Optional()
 				+ this.T(Id.CloseParenthesis)).ToProduction(new ListNode("AttributeArgumentList", "a"));
 			attributeArgumentList.CompleteCallback = this.ProcessRuleMatchedAttributeArgumentList;
-			attributeArgument.Production = ((identifierOrKeyword["name"] + this.T(Id.ColonEquals)).When(CanMatchKwBeforeToken11012).Optional() + expression["e"])
+			attributeArgument.Production = ((identifierOrKeyword["name"] + this.T(Id.ColonEquals)).When(IsNamedArgumentNext).Optional() + expression["e"])
 				.ToProduction(AstNode<AttributeArgument>().Set(x => x.Name, "name").Set(x => x.Expression, "e"));
 
 			#endregion
@@ -336,7 +336,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 				+ this.T(Id.End) + this.T(Id.Enum)
 			).ToProduction(TypeNode<EnumerationDeclaration>(VBLanguage.EnumKeyword).Set(x => x.Body, AstNode<EnumerationBody>().Items(x => x.Members, "m")));
 			enumDeclaration.ErrorHandler = this.RecoverToBlockEnd11100;
-			enumerationMemberDeclaration.Production = (attributes["attrs"] + simpleName.ToTerm().When(CanMatchKv)["name"] + (this.T(Id.Equality) + constantExpression["value"]).Optional())
+			enumerationMemberDeclaration.Production = (attributes["attrs"] + simpleName.ToTerm().When(CanMatchIdentifier)["name"] + (this.T(Id.Equality) + constantExpression["value"]).Optional())
 				.ToProduction(AstNode<EnumerationMemberDeclaration>().Items(x => x.AttributeSections, "attrs").Set(x => x.Name, "name").Set(x => x.Initializer, "value"));
 			constantExpression.Production = expression.ToProduction();
 			delegateDeclaration.Production = (this.T(Id.Delegate) + (this.T(Id.Sub) | this.T(Id.Function)) + simpleName["name"]
@@ -633,7 +633,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			argumentList.Production = (this.T(Id.OpenParenthesis) + (argument["a"] + (this.T(Id.Comma) + argument["a"]).ZeroOrMore()).Optional() + this.T(Id.CloseParenthesis))
 				.ToProduction(new ListNode("ArgumentList", "a"));
 			argumentList.CompleteCallback = this.ProcessRuleMatchedArgumentList;
-			argument.Production = ((identifierOrKeyword["name"] + this.T(Id.ColonEquals)).When(CanMatchKwBeforeToken11012).Optional() + expression["e"])
+			argument.Production = ((identifierOrKeyword["name"] + this.T(Id.ColonEquals)).When(IsNamedArgumentNext).Optional() + expression["e"])
 				.ToProduction(AstNode<Argument>().Set(x => x.Name, "name").Set(x => x.Expression, "e"));
 
 			newExpression.Production = (this.T(Id.New) + (
