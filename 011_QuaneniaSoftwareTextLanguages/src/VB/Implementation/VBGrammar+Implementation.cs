@@ -12,7 +12,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	/// <summary>Represents the grammar for the programming language.</summary>
 	public partial class VBGrammar : DotNetGrammarBase {
 
-		private partial class i : ParentTreeConstructionNodeBase {
+		private partial class JoinQueryOperatorTreeConstructionNode : ParentTreeConstructionNodeBase {
 			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
 				JoinQueryOperator node = null;
 				if (matches != null) {
@@ -54,11 +54,11 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			}
 		}
 
-		private class h : ParentTreeConstructionNodeBase {
+		private class AsNewDeclaratorTreeConstructionNode : ParentTreeConstructionNodeBase {
 			private ITreeConstructionNode listNode;
 			private ITreeConstructionNode objectCreationNode;
 
-			public h(ITreeConstructionNode list, ITreeConstructionNode objectCreation) : base(list, objectCreation) {
+			public AsNewDeclaratorTreeConstructionNode(ITreeConstructionNode list, ITreeConstructionNode objectCreation) : base(list, objectCreation) {
 				if (list == null) {
 					throw new ArgumentNullException("list");
 				}
@@ -72,17 +72,17 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
 				VariableDeclarator variableDeclarator = listNode.CreateNode(matches) as VariableDeclarator;
 				if (variableDeclarator != null) {
-					k.a(variableDeclarator, null, objectCreationNode.CreateNode(matches) as ObjectCreationExpression);
+					AsClauseDeclaratorsTreeConstructionNode.ApplyAsClause(variableDeclarator, null, objectCreationNode.CreateNode(matches) as ObjectCreationExpression);
 				}
 				return variableDeclarator;
 			}
 		}
 
-		private class j : ParentTreeConstructionNodeBase {
+		private class ImplementsHandlesTreeConstructionNode : ParentTreeConstructionNodeBase {
 			private ITreeConstructionNode memberNode;
 			private ITreeConstructionNode implementsListNode;
 
-			public j(ITreeConstructionNode member, ITreeConstructionNode implementsList) : base(member, implementsList) {
+			public ImplementsHandlesTreeConstructionNode(ITreeConstructionNode member, ITreeConstructionNode implementsList) : base(member, implementsList) {
 				if (member == null) {
 					throw new ArgumentNullException("member");
 				}
@@ -117,10 +117,10 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			}
 		}
 
-		private class l : TreeConstructionNodeBase {
+		private class PredefinedTypeTreeConstructionNode : TreeConstructionNodeBase {
 			private string globalNamespaceName;
 
-			public l(string globalNamespaceName) {
+			public PredefinedTypeTreeConstructionNode(string globalNamespaceName) {
 				if (string.IsNullOrEmpty(globalNamespaceName)) throw new ArgumentNullException("globalNamespaceName");
 				this.globalNamespaceName = globalNamespaceName;
 			}
@@ -143,11 +143,11 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			}
 		}
 
-		private class c : ParentTreeConstructionNodeBase {
+		private class ObjectCreationTypeTreeConstructionNode : ParentTreeConstructionNodeBase {
 			private ITreeConstructionNode typeNameNode;
 			private ITreeConstructionNode objectCreationNode;
 
-			public c(ITreeConstructionNode node, ITreeConstructionNode rankSpecifierList) : base(node, rankSpecifierList) {
+			public ObjectCreationTypeTreeConstructionNode(ITreeConstructionNode node, ITreeConstructionNode rankSpecifierList) : base(node, rankSpecifierList) {
 				if (node == null) {
 					throw new ArgumentNullException("node");
 				}
@@ -180,7 +180,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			}
 		}
 
-		private class p : TreeConstructionNodeBase {
+		private class NullableTypeNameTreeConstructionNode : TreeConstructionNodeBase {
 			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
 				if (matches != null) {
 					if (matches.Count == 2) {
@@ -205,11 +205,11 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			}
 		}
 
-		private partial class d : ParentTreeConstructionNodeBase {
+		private partial class ParameterDeclarationTreeConstructionNode : ParentTreeConstructionNodeBase {
 			private ITreeConstructionNode childNode;
 			private ITreeConstructionNode genericListNode;
 
-			public d(ITreeConstructionNode node, ITreeConstructionNode genericList) : base(node, genericList) {
+			public ParameterDeclarationTreeConstructionNode(ITreeConstructionNode node, ITreeConstructionNode genericList) : base(node, genericList) {
 				if (node == null) {
 					throw new ArgumentNullException("node");
 				}

@@ -456,11 +456,11 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			#endregion
 		}
 
-		private partial class i : ParentTreeConstructionNodeBase
+		private partial class JoinQueryOperatorTreeConstructionNode : ParentTreeConstructionNodeBase
 		{
 			#region Constructors and Destructor
 
-			public i(ITreeConstructionNode treeConstructionNode)
+			public JoinQueryOperatorTreeConstructionNode(ITreeConstructionNode treeConstructionNode)
 				: base(treeConstructionNode)
 			{
 				if (treeConstructionNode == null)

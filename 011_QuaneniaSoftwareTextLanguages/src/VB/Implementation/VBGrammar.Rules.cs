@@ -251,7 +251,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			nonArrayTypeName.Production = (predefinedType
 				| (this.T(Id.Global) + this.T(Id.Dot) + qualifiedName["name"]).ToProduction(new ActionNode(AstFrom("name"), (node, matches) => ((QualifiedName)node).IsGlobal = true))
 				| qualifiedName).ToProduction();
-			typeName.Production = ((nonArrayTypeName + this.T(Id.Question).Optional()["s"]).ToProduction(new p())["t"]
+			typeName.Production = ((nonArrayTypeName + this.T(Id.Question).Optional()["s"]).ToProduction(new NullableTypeNameTreeConstructionNode())["t"]
 				+ (this.T(Id.OpenParenthesis) + this.T(Id.Comma).ZeroOrMore() + this.T(Id.CloseParenthesis)).When(cy)["r"].ZeroOrMore()
 			).ToProduction(new ActionNode(AstFrom("t"), AddArrayRanks));
 
@@ -274,7 +274,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 				.ToProduction(AstNode<UsingDirectiveSection>().Items(x => x.Directives, "d").With((section, matches) => section.Value = VBLanguage.ImportsKeyword));
 			importsClause.Production = (
 				(simpleName["alias"] + this.T(Id.Equality) + typeName["name"]).When(cp).ToProduction(AstNode<UsingDirective>().Set(x => x.Alias, "alias").Set(x => x.Name, "name"))
-				| (this.T(Id.LessThan) + (identifier + (this.T(Id.Colon) + identifier).Optional())["__ns"] + this.T(Id.Equality) + literalString + this.T(Id.GreaterThan)).ToProduction(new ep())
+				| (this.T(Id.LessThan) + (identifier + (this.T(Id.Colon) + identifier).Optional())["__ns"] + this.T(Id.Equality) + literalString + this.T(Id.GreaterThan)).ToProduction(new XmlNamespaceImportTreeConstructionNode())
 				| typeName["name"].ToProduction(AstNode<UsingDirective>().Set(x => x.Name, "name"))
 			).ToProduction();
 
@@ -347,7 +347,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 				+ this.T(Id.CloseParenthesis)).ToProduction(new ListNode("TypeParameterList", "a"));
 			typeParameter.Production = (simpleName["name"] + (this.T(Id.As)
 				+ (typeConstraint | (this.T(Id.OpenCurlyBrace) + typeConstraint + (this.T(Id.Comma) + typeConstraint).ZeroOrMore() + this.T(Id.CloseCurlyBrace)))["__class"]).Optional()
-			).ToProduction(new e(AstNode<TypeParameter>().Set(x => x.Name, "name")));
+			).ToProduction(new TypeParameterConstraintsTreeConstructionNode(AstNode<TypeParameter>().Set(x => x.Name, "name")));
 			typeConstraint.Production = (this.T(Id.Class).ToProduction(AstValue("Class")) | this.T(Id.Structure).ToProduction(AstValue("Structure"))
 				| this.T(Id.New).ToProduction(AstValue("New")) | typeName).ToProduction();
 
@@ -453,13 +453,13 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			parameterList.Production = (parameter["x"] + (this.T(Id.Comma) + parameter["x"]).ZeroOrMore()).ToProduction(new ListNode("ParameterList", "x"));
 			parameter.Production = (attributes["attrs"] + (this.T(Id.ByVal)["mods"] | this.T(Id.ByRef)["mods"] | this.T(Id.Optional)["mods"] | this.T(Id.ParamArray)["mods"]).ZeroOrMore()
 				+ (simpleName + arrayNameModifier.Optional())["ident"] + (this.T(Id.As) + typeName["type"]).Optional() + (this.T(Id.Equality) + constantExpression["default"]).Optional()
-			).ToProduction(new d(AstNode<ParameterDeclaration>().Items(x => x.AttributeSections, "attrs").Set(x => x.Type, "type").Set(x => x.DefaultValue, "default")
+			).ToProduction(new ParameterDeclarationTreeConstructionNode(AstNode<ParameterDeclaration>().Items(x => x.AttributeSections, "attrs").Set(x => x.Type, "type").Set(x => x.DefaultValue, "default")
 				.With(ApplyParameterModifiers), AstFrom("ident")));
 			variableDeclarators.Production = (variableDeclarator["d"] + (this.T(Id.Comma) + variableDeclarator["d"]).ZeroOrMore()).ToProduction(new ListNode("VariableDeclarators", "d"));
 			variableDeclarator.Production = (variableIdentifier["ids"] + (this.T(Id.Comma) + variableIdentifier["ids"]).ZeroOrMore() + asClause["as"].Optional())
-				.ToProduction(new k(new ListNode("Declarators", "ids"), AstFrom("as")));
+				.ToProduction(new AsClauseDeclaratorsTreeConstructionNode(new ListNode("Declarators", "ids"), AstFrom("as")));
 			variableIdentifier.Production = (simpleName["name"] + arrayNameModifier["modifier"].Optional())
-				.ToProduction(new h(AstNode<VariableDeclarator>().Set(x => x.Name, "name"), AstFrom("modifier")));
+				.ToProduction(new AsNewDeclaratorTreeConstructionNode(AstNode<VariableDeclarator>().Set(x => x.Name, "name"), AstFrom("modifier")));
 			arrayNameModifier.Production = (
 				(this.T(Id.OpenParenthesis) + this.T(Id.Comma)["c"].ZeroOrMore() + this.T(Id.CloseParenthesis)).When(cy).ToProduction(AstNode<ObjectCreationExpression>().With(SetArrayRank))
 				| (this.T(Id.OpenParenthesis) + arrayBound["b"] + (this.T(Id.Comma)["c"] + arrayBound["b"]).ZeroOrMore() + this.T(Id.CloseParenthesis))
@@ -564,7 +564,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			reDimClause.Production = (simpleName["name"]
 				+ (this.T(Id.OpenParenthesis) + arrayBound["b"] + (this.T(Id.Comma)["c"] + arrayBound["b"]).ZeroOrMore() + this.T(Id.CloseParenthesis))
 					.ToProduction(AstNode<ObjectCreationExpression>().With(SetArrayRank).Items(x => x.Arguments, "b"))["bounds"]
-			).ToProduction(new o(AstFrom("name"), AstFrom("bounds")));
+			).ToProduction(new ArrayReallocateClauseTreeConstructionNode(AstFrom("name"), AstFrom("bounds")));
 			midStatement.Production = (this.T(Id.Mid) + argumentList["args"] + this.T(Id.Equality) + expression["right"])
 				.ToProduction(AstNode<ExpressionStatement>().Set(x => x.Expression, AstNode<AssignmentExpression>().Set(x => x.RightExpression, "right")
 					.Set(x => x.LeftExpression, AstNode<InvocationExpression>().Items(x => x.Arguments, "args"))));
@@ -597,7 +597,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 					.With((unary, matches) => unary.Operator = (FindMatch(matches, "op").Node.Value == "-" ? OperatorKind.UnaryMinus : OperatorKind.UnaryPlus)).Set(x => x.Expression, "e"))
 				| primaryExpression
 			).ToProduction();
-			primaryExpression.Production = (primaryPrefix + primarySuffix.ZeroOrMore()["s"]).ToProduction(new f());
+			primaryExpression.Production = (primaryPrefix + primarySuffix.ZeroOrMore()["s"]).ToProduction(new PrimaryExpressionTreeConstructionNode());
 			primarySuffix.Production = (
 				(this.T(Id.Dot) + identifierOrKeyword["name"]).ToProduction(AstNode<MemberAccess>().With((access, matches) => access.Name = NameOf(matches, "name")))
 				| (this.T(Id.ExclamationPoint) + identifierOrKeyword["name"]).ToProduction(AstNode<MemberAccess>().With((access, matches) => access.Name = NameOf(matches, "name")))
@@ -643,7 +643,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 							.When(cz).ToProduction(AstNode<ObjectCreationExpression>().With(SetArrayRank).Items(x => x.Arguments, "b").Set(x => x.Initializer, "init"))["creation"]
 						| argumentList["args"].ToProduction(AstNode<ObjectCreationExpression>().Items(x => x.Arguments, "args"))["creation"]).Optional()
 					+ ((this.T(Id.With) + objectInitializer["init"]) | (lineTerminator.Optional() + this.T(Id.From) + arrayInitializer["init"]).When(IsNextToken11029Or11001And11029)).Optional()
-				).ToProduction(new ActionNode(new c(AstFrom("type"), AstFrom("creation")), SetCreationInitializer))["new"]
+				).ToProduction(new ActionNode(new ObjectCreationTypeTreeConstructionNode(AstFrom("type"), AstFrom("creation")), SetCreationInitializer))["new"]
 			)).ToProduction(AstFrom("new"));
 			objectInitializer.Production = (this.T(Id.OpenCurlyBrace) + (memberInitializer["i"] + (this.T(Id.Comma) + memberInitializer["i"]).ZeroOrMore()).Optional()
 				+ this.T(Id.CloseCurlyBrace)).ToProduction(AstNode<InitializerExpression>().Items(x => x.Initializers, "i"));
@@ -665,9 +665,9 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 				| (this.T(Id.Where) + expression["e"]).ToProduction(AstNode<WhereQueryOperator>().Set(x => x.Expression, "e"))
 				| (this.T(Id.Select) + expression["e"] + (this.T(Id.Comma) + expression).ZeroOrMore()).ToProduction(AstNode<SelectQueryOperator>().Set(x => x.Expression, "e"))
 				| (this.T(Id.Join) + simpleName + this.T(Id.In) + additiveExpression + this.T(Id.On) + (keyPair + (this.T(Id.And) + keyPair).ZeroOrMore())["On"])
-					.ToProduction(new i(AstNode<JoinQueryOperator>()))
+					.ToProduction(new JoinQueryOperatorTreeConstructionNode(AstNode<JoinQueryOperator>()))
 				| (this.T(Id.Group) + this.T(Id.Join) + simpleName + this.T(Id.In) + additiveExpression + this.T(Id.On) + (keyPair + (this.T(Id.And) + keyPair).ZeroOrMore())["On"]
-					+ this.T(Id.Into) + expression).When(AreNextTokens11040And11045).ToProduction(new i(AstNode<JoinQueryOperator>()))
+					+ this.T(Id.Into) + expression).When(AreNextTokens11040And11045).ToProduction(new JoinQueryOperatorTreeConstructionNode(AstNode<JoinQueryOperator>()))
 				| (this.T(Id.Group) + expression["e"].When(IsNotNextToken11034).Optional() + this.T(Id.By) + expression["k"] + this.T(Id.Into) + expression)
 					.ToProduction(AstNode<GroupQueryOperator>().Set(x => x.Expression, "e").Set(x => x.KeyExpression, "k"))
 			).ToProduction();
@@ -688,7 +688,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 
 		/// <summary>Returns the tree construction of a <c>Sub</c> or <c>Function</c>, with its implemented and handled members.</summary>
 		private static ITreeConstructionNode MethodNode() {
-			return new j(new j(AstNode<MethodDeclaration>().Set(x => x.Name, "name").Items(x => x.TypeParameters, "tps").Items(x => x.Parameters, "p")
+			return new ImplementsHandlesTreeConstructionNode(new ImplementsHandlesTreeConstructionNode(AstNode<MethodDeclaration>().Set(x => x.Name, "name").Items(x => x.TypeParameters, "tps").Items(x => x.Parameters, "p")
 				.Set(x => x.ReturnType, ReturnTypeNode()).Set(x => x.Body, AstNode<MethodBody>().Items(x => x.Statements, "body")),
 				AstChildrenFrom("ImplementsList", "impl")), AstChildrenFrom("HandlesList", "handles"));
 		}
@@ -1093,7 +1093,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 
 		/// <summary>Returns a production of a predefined type keyword, read as the qualified name of its system type.</summary>
 		private EbnfProduction PredefinedType(int id, string typeName) {
-			return this.T(id).ToProduction(new l(typeName));
+			return this.T(id).ToProduction(new PredefinedTypeTreeConstructionNode(typeName));
 		}
 
 		private EbnfProduction LiteralTerm(int id) {

@@ -13,7 +13,7 @@ using QuaneniaSoftware.Text.Languages.DotNet.Implementation;
 namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	/// <summary>Represents the grammar for the VB language.</summary>
 	public partial class VBGrammar : DotNetGrammarBase {
-		private partial class d : ParentTreeConstructionNodeBase {
+		private partial class ParameterDeclarationTreeConstructionNode : ParentTreeConstructionNodeBase {
 			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
 				ParameterDeclaration parameterDeclaration = childNode.CreateNode(matches) as ParameterDeclaration;
 				if (parameterDeclaration != null) {
@@ -21,7 +21,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 					if (astNode != null && astNode.HasChildren && astNode.Children.Count > 0) {
 						parameterDeclaration.Name = (astNode.Children[0] as SimpleName);
 						if (astNode.Children.Count > 1) {
-							parameterDeclaration.Type = k.a(parameterDeclaration.Type, (astNode.Children[1] as ObjectCreationExpression));
+							parameterDeclaration.Type = AsClauseDeclaratorsTreeConstructionNode.GetDeclaredType(parameterDeclaration.Type, (astNode.Children[1] as ObjectCreationExpression));
 						}
 					}
 				}
@@ -29,7 +29,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			}
 		}
 
-		private class f : TreeConstructionNodeBase {
+		private class PrimaryExpressionTreeConstructionNode : TreeConstructionNodeBase {
 			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
 				Expression expression = null;
 				if (matches != null && matches.Count == 2) {
@@ -55,21 +55,21 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			}
 		}
 
-		private class o : ParentTreeConstructionNodeBase {
+		private class ArrayReallocateClauseTreeConstructionNode : ParentTreeConstructionNodeBase {
 			private ITreeConstructionNode creationNode;
 
 			private ITreeConstructionNode variableNameNode;
 
-			public o(ITreeConstructionNode NONreArrayBracket, ITreeConstructionNode NONreFreeIdent)
-				: base(NONreArrayBracket, NONreFreeIdent) {
-				if (NONreArrayBracket == null) {
-					throw new ArgumentNullException("NONreArrayBracket");
+			public ArrayReallocateClauseTreeConstructionNode(ITreeConstructionNode variableName, ITreeConstructionNode creation)
+				: base(variableName, creation) {
+				if (variableName == null) {
+					throw new ArgumentNullException("variableName");
 				}
-				if (NONreFreeIdent == null) {
-					throw new ArgumentNullException("NONreFreeIdent");
+				if (creation == null) {
+					throw new ArgumentNullException("creation");
 				}
-				this.variableNameNode = NONreArrayBracket;
-				this.creationNode = NONreFreeIdent;
+				this.variableNameNode = variableName;
+				this.creationNode = creation;
 			}
 
 			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
@@ -99,7 +99,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			}
 		}
 
-		private class ep : TreeConstructionNodeBase {
+		private class XmlNamespaceImportTreeConstructionNode : TreeConstructionNodeBase {
 			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
 				DefaultAstNode defaultAstNode = new DefaultAstNode();
 				defaultAstNode.Value = "__ns";
@@ -116,21 +116,21 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			}
 		}
 
-		private class e : ParentTreeConstructionNodeBase {
-			public const string lo = "__class";
+		private class TypeParameterConstraintsTreeConstructionNode : ParentTreeConstructionNodeBase {
+			public const string ClassLabel = "__class";
 
-			public const string b = "__new";
+			public const string NewLabel = "__new";
 
-			public const string c = "__structure";
+			public const string StructureLabel = "__structure";
 
 			private ITreeConstructionNode declarationNode;
 
-			public e(ITreeConstructionNode declClass)
-				: base(declClass) {
-				if (declClass == null) {
-					throw new ArgumentNullException("declClass");
+			public TypeParameterConstraintsTreeConstructionNode(ITreeConstructionNode typeParameter)
+				: base(typeParameter) {
+				if (typeParameter == null) {
+					throw new ArgumentNullException("typeParameter");
 				}
-				this.declarationNode = declClass;
+				this.declarationNode = typeParameter;
 			}
 
 			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
@@ -163,35 +163,35 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			}
 		}
 
-		private partial class k : ParentTreeConstructionNodeBase {
-			private ITreeConstructionNode lq;
+		private partial class AsClauseDeclaratorsTreeConstructionNode : ParentTreeConstructionNodeBase {
+			private ITreeConstructionNode declaratorsNode;
 
-			private ITreeConstructionNode b;
+			private ITreeConstructionNode asClauseNode;
 
-			public k(ITreeConstructionNode ASNonArrayTypeName, ITreeConstructionNode ASNonArrayFreeIdent)
-				: base(ASNonArrayTypeName, ASNonArrayFreeIdent) {
-				if (ASNonArrayTypeName == null) {
-					throw new ArgumentNullException("ASNonArrayTypeName");
+			public AsClauseDeclaratorsTreeConstructionNode(ITreeConstructionNode declarators, ITreeConstructionNode asClause)
+				: base(declarators, asClause) {
+				if (declarators == null) {
+					throw new ArgumentNullException("declarators");
 				}
-				if (ASNonArrayFreeIdent == null) {
-					throw new ArgumentNullException("ASNonArrayFreeIdent");
+				if (asClause == null) {
+					throw new ArgumentNullException("asClause");
 				}
-				this.lq = ASNonArrayTypeName;
-				this.b = ASNonArrayFreeIdent;
+				this.declaratorsNode = declarators;
+				this.asClauseNode = asClause;
 			}
 
-			internal static void a(VariableDeclarator declarator, VariableDeclarator source, ObjectCreationExpression creation) {
+			internal static void ApplyAsClause(VariableDeclarator declarator, VariableDeclarator source, ObjectCreationExpression creation) {
 				if (declarator == null)
 					return;
 				if (source != null) {
-					declarator.Type = a(source.Type, creation);
+					declarator.Type = GetDeclaredType(source.Type, creation);
 					declarator.Initializer = source.Initializer;
 				} else if (creation != null) {
-					declarator.Type = a(declarator.Type, creation);
+					declarator.Type = GetDeclaredType(declarator.Type, creation);
 				}
 			}
 
-			internal static QualifiedName a(QualifiedName typeName, ObjectCreationExpression creation) {
+			internal static QualifiedName GetDeclaredType(QualifiedName typeName, ObjectCreationExpression creation) {
 				QualifiedName result = (typeName != null ? typeName.Clone() : null);
 				if (creation != null) {
 					if (creation.Type.HasIdentifiers && creation.Type.Identifiers.Count == 2 && creation.Type.Identifiers[1].Text == "Nullable") {

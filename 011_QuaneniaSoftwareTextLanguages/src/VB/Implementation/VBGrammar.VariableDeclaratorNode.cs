@@ -7,28 +7,28 @@ using QuaneniaSoftware.Text.Parsing.LLParser.Implementation;
 namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	/// <summary>Represents the grammar object that can generate a grammar for VB.</summary>
 	public partial class VBGrammar : DotNetGrammarBase {
-		private partial class k : ParentTreeConstructionNodeBase {
+		private partial class AsClauseDeclaratorsTreeConstructionNode : ParentTreeConstructionNodeBase {
 			public override IAstNode CreateNode(IAstNodeMatchCollection matches) {
-				IAstNode node = lq.CreateNode(matches);
+				IAstNode node = declaratorsNode.CreateNode(matches);
 				if (node == null) {
 					return null;
 				}
 				if (node.HasChildren) {
-					VariableDeclarator variableDeclarator = b.CreateNode(matches) as VariableDeclarator;
+					VariableDeclarator variableDeclarator = asClauseNode.CreateNode(matches) as VariableDeclarator;
 					if (variableDeclarator != null) {
 						foreach (var childNode in node.Children) {
-							VariableDeclarator variableDeclarator2 = childNode as VariableDeclarator;
-							if (variableDeclarator2 != null) {
-								a(variableDeclarator2, variableDeclarator, variableDeclarator2.Initializer as ObjectCreationExpression);
+							VariableDeclarator childDeclarator = childNode as VariableDeclarator;
+							if (childDeclarator != null) {
+								ApplyAsClause(childDeclarator, variableDeclarator, childDeclarator.Initializer as ObjectCreationExpression);
 							}
 						}
 					}
 					else {
 						foreach (var childNode in node.Children) {
-							VariableDeclarator variableDeclarator2 = childNode as VariableDeclarator;
-							if (variableDeclarator2 != null) {
-								a(variableDeclarator2, null, variableDeclarator2.Initializer as ObjectCreationExpression);
-								variableDeclarator2.Initializer = null;
+							VariableDeclarator childDeclarator = childNode as VariableDeclarator;
+							if (childDeclarator != null) {
+								ApplyAsClause(childDeclarator, null, childDeclarator.Initializer as ObjectCreationExpression);
+								childDeclarator.Initializer = null;
 							}
 						}
 					}
