@@ -8,7 +8,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
     /// <summary>Represents the Visual Basic grammar.</summary>
     public partial class VBGrammar : DotNetGrammarBase {
 
-	    private bool cz(IParserState state) {
+	    private bool IsArrayBoundsNext(IParserState state) {
 	        ITokenReader reader = state.TokenReader;
 	        if (reader.LookAheadToken.Id != 11003)
 	            return false;
@@ -57,7 +57,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        }
 	    }
 
-	    private bool cy(IParserState state) {
+	    private bool IsArrayRankSpecifierNext(IParserState state) {
 	        if (state.TokenReader.LookAheadToken.Id == 11003) {
 	            int nextId = IdOf(state.TokenReader.GetLookAheadToken(2));
 	            return (nextId == 11004) || (nextId == 11009);
@@ -65,7 +65,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        return false;
 	    }
 
-	    private bool cx(IParserState state) {
+	    private bool IsGlobalAttributeSectionNext(IParserState state) {
 	        ITokenReader reader = state.TokenReader;
 	        if (reader.LookAheadToken.Id != 11212)
 	            return false;
@@ -74,7 +74,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        reader.Push();
 	        try {
 	            reader.Advance();
-	            retValue = this.cw(state);
+	            retValue = this.IsAttributeTargetNext(state);
 	        }
 	        finally {
 	            reader.Pop();
@@ -82,7 +82,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        return retValue;
 	    }
 
-	    private bool cw(IParserState state) {
+	    private bool IsAttributeTargetNext(IParserState state) {
 	        int id = IdOf(state.TokenReader.LookAheadToken);
 	        if (id == 11031) {
 	            if (state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken).ToUpperInvariant() != global::Module1.DecodeString("", 2))
@@ -94,7 +94,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        return IdOf(state.TokenReader.GetLookAheadToken(2)) == 11011;
 	    }
 
-	    private bool cv(IParserState state) {
+	    private bool IsPropertyAsNewNext(IParserState state) {
 	        ITokenReader reader = state.TokenReader;
 	        if (reader.LookAheadToken.Id != 11160)
 	            return false;
@@ -149,8 +149,8 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        }
 	    }
 
-	    private bool cu(IParserState state) {
-	        if (!this.a(state, true, 11098))
+	    private bool IsBlockStatementNext(IParserState state) {
+	        if (!this.IsNoneOfNext(state, true, 11098))
 	            return false;
 
 	        int id = state.TokenReader.LookAheadToken.Id;
@@ -168,13 +168,13 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        }
 	    }
 
-	    private bool ct(IParserState state) {
+	    private bool IsLowerBoundNext(IParserState state) {
 	        if (state.TokenReader.AreNext(11022, 11186))
 	            return state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken) == global::Module1.DecodeString("", 19);
 	        return false;
 	    }
 
-	    private bool cs(IParserState state) {
+	    private bool IsIfOperatorNext(IParserState state) {
 	        ITokenReader reader = state.TokenReader;
 	        if (reader.LookAheadToken.Id != 11117)
 	            return false;
@@ -218,7 +218,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        }
 	    }
 
-	    private static bool a(IParserState state, int tokenId) {
+	    private static bool IsBlockEndNext(IParserState state, int tokenId) {
 	        int id = IdOf(state.TokenReader.LookAheadToken);
 	        if ((id != 11001) && (id != 11011))
 	            return state.TokenReader.AreNext(11098, tokenId);
@@ -234,7 +234,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        }
 	    }
 
-	    private bool cr(IParserState state) {
+	    private bool IsEndStatementNext(IParserState state) {
 	        if (state.TokenReader.LookAheadToken.Id != 11098)
 	            return false;
 
@@ -242,7 +242,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        return (nextId == -1) || (nextId == 11001) || (nextId == 11011);
 	    }
 
-	    private bool cq(IParserState state) {
+	    private bool IsGoToNumberNext(IParserState state) {
 	        IToken lookAheadToken = state.TokenReader.LookAheadToken;
 	        int id = lookAheadToken.Id;
 	        if (id == 11022)
@@ -252,7 +252,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        return false;
 	    }
 
-	    private bool cp(IParserState state) {
+	    private bool IsNameAsOrEqualsNext(IParserState state) {
 	        if (!identifierSymbol.CanMatch(state))
 	            return false;
 
@@ -268,11 +268,11 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        }
 	    }
 
-	    private bool co(IParserState state) {
+	    private bool IsMemberInitializerNext(IParserState state) {
 	        ITokenReader reader = state.TokenReader;
 	        reader.Push();
 	        try {
-	            if (cn(state))
+	            if (IsKeyModifierNext(state))
 	                reader.Advance();
 
 	            if (reader.LookAheadToken.Id != 11010)
@@ -290,13 +290,13 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        }
 	    }
 
-	    private bool cn(IParserState state) {
+	    private bool IsKeyModifierNext(IParserState state) {
 	        if (state.TokenReader.AreNext(11031, 11010))
 	            return string.Compare(state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken), global::Module1.DecodeString("", 14), StringComparison.OrdinalIgnoreCase) == 0;
 	        return false;
 	    }
 
-	    private bool a(IParserState state, bool allowTerminated, params int[] tokenIds) {
+	    private bool IsNoneOfNext(IParserState state, bool allowTerminated, params int[] tokenIds) {
 	        if (state.TokenReader.IsAtEnd)
 	            return false;
 	        if (tokenIds == null)
@@ -308,16 +308,16 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        if (!allowTerminated || (tokenIds[index] != 11098))
 	            return false;
 
-	        return cr(state);
+	        return IsEndStatementNext(state);
 	    }
 
-	    private bool cm(IParserState state) {
+	    private bool IsLabelNext(IParserState state) {
 	        if ((state.TokenReader.LookAheadToken.Id != 11022) && (!identifierSymbol.CanMatch(state)))
 	            return false;
 	        return IdOf(state.TokenReader.GetLookAheadToken(2)) == 11011;
 	    }
 
-	    private bool cl(IParserState state) {
+	    private bool IsSingleLineIfNext(IParserState state) {
 	        if (state.TokenReader.LookAheadToken.Id != 11184)
 	            return false;
 
@@ -325,7 +325,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 	        return (nextId != 11001) && (nextId != 11011);
 	    }
 
-	    private bool ck(IParserState state) {
+	    private bool IsQueryOperatorNext(IParserState state) {
 	        ITokenReader reader = state.TokenReader;
 	        if (reader.LookAheadToken.Id != 11001)
 	            return queryOperatorSymbol.CanMatch(state);

@@ -30,7 +30,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextToken11130(IParserState state)
@@ -38,7 +38,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = true;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11130;
-			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool IsNextToken11097Or11096And11117(IParserState parserState)
@@ -56,17 +56,17 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 
 		private static bool IsCurrentToken11109(IParserState parserState)
 		{
-			return a(parserState, 11109);
+			return IsBlockEndNext(parserState, 11109);
 		}
 
 		private static bool IsCurrentToken11160(IParserState parserState)
 		{
-			return a(parserState, 11160);
+			return IsBlockEndNext(parserState, 11160);
 		}
 
 		private static bool IsCurrentToken11182(IParserState parserState)
 		{
-			return a(parserState, 11182);
+			return IsBlockEndNext(parserState, 11182);
 		}
 
 		private bool MatchIfNextToken11098Second(IParserState state)
@@ -74,7 +74,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextToken11141(IParserState state)
@@ -82,7 +82,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = true;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11141;
-			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool IsNotNextToken11034(IParserState parserState)
@@ -104,7 +104,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool CanMatchIdentifier(IParserState parserState)
@@ -126,7 +126,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextToken11098Fifth(IParserState state)
@@ -134,7 +134,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool IsNextToken11029Or11001And11029(IParserState parserState)
@@ -164,7 +164,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextTokens11098Or11064Or11106(IParserState state)
@@ -174,7 +174,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			expectedTokenIds[0] = 11098;
 			expectedTokenIds[1] = 11064;
 			expectedTokenIds[2] = 11106;
-			return a(state, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool AreNextTokens11003And11147First(IParserState parserState)

@@ -252,7 +252,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 				| (this.T(Id.Global) + this.T(Id.Dot) + qualifiedName["name"]).ToProduction(new ActionNode(AstFrom("name"), (node, matches) => ((QualifiedName)node).IsGlobal = true))
 				| qualifiedName).ToProduction();
 			typeName.Production = ((nonArrayTypeName + this.T(Id.Question).Optional()["s"]).ToProduction(new NullableTypeNameTreeConstructionNode())["t"]
-				+ (this.T(Id.OpenParenthesis) + this.T(Id.Comma).ZeroOrMore() + this.T(Id.CloseParenthesis)).When(cy)["r"].ZeroOrMore()
+				+ (this.T(Id.OpenParenthesis) + this.T(Id.Comma).ZeroOrMore() + this.T(Id.CloseParenthesis)).When(IsArrayRankSpecifierNext)["r"].ZeroOrMore()
 			).ToProduction(new ActionNode(AstFrom("t"), AddArrayRanks));
 
 			#endregion
@@ -264,7 +264,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			compilationUnitContent.Production = (statementTerminator
 				| optionStatement["items"]
 				| importsStatement["items"]
-				| (attributeSection.ToTerm().When(cx)["items"] + statementTerminator)
+				| (attributeSection.ToTerm().When(IsGlobalAttributeSectionNext)["items"] + statementTerminator)
 				| namespaceMemberDeclaration.ToTerm().OnComplete(ApplyDefaultModifiersAtTopLevel)["items"]
 			).ZeroOrMore().ToProduction(new ListNode("CompilationUnitContent", "items"));
 			compilationUnitContent.CompleteCallback = this.CheckStatementOrder;
@@ -273,13 +273,13 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			importsStatement.Production = (this.T(Id.Imports) + importsClause["d"] + (this.T(Id.Comma) + importsClause["d"]).ZeroOrMore())
 				.ToProduction(AstNode<UsingDirectiveSection>().Items(x => x.Directives, "d").With((section, matches) => section.Value = VBLanguage.ImportsKeyword));
 			importsClause.Production = (
-				(simpleName["alias"] + this.T(Id.Equality) + typeName["name"]).When(cp).ToProduction(AstNode<UsingDirective>().Set(x => x.Alias, "alias").Set(x => x.Name, "name"))
+				(simpleName["alias"] + this.T(Id.Equality) + typeName["name"]).When(IsNameAsOrEqualsNext).ToProduction(AstNode<UsingDirective>().Set(x => x.Alias, "alias").Set(x => x.Name, "name"))
 				| (this.T(Id.LessThan) + (identifier + (this.T(Id.Colon) + identifier).Optional())["__ns"] + this.T(Id.Equality) + literalString + this.T(Id.GreaterThan)).ToProduction(new XmlNamespaceImportTreeConstructionNode())
 				| typeName["name"].ToProduction(AstNode<UsingDirective>().Set(x => x.Name, "name"))
 			).ToProduction();
 
 			attributes.Production = attributeSection["s"].ZeroOrMore().ToProduction(new ListNode("Attributes", "s"));
-			attributeSection.Production = (this.T(Id.LessThan) + (attributeTarget["target"] + this.T(Id.Colon)).When(cw).Optional()
+			attributeSection.Production = (this.T(Id.LessThan) + (attributeTarget["target"] + this.T(Id.Colon)).When(IsAttributeTargetNext).Optional()
 				+ attribute["a"] + (this.T(Id.Comma) + attribute["a"]).ZeroOrMore() + this.T(Id.GreaterThan)
 			).ToProduction(AstNode<AttributeSection>().Set(x => x.Target, "target").Items(x => x.Attributes, "a").With((section, matches) => section.Value = VBLanguage.AttributeKeyword));
 			attributeTarget.Production = (identifier | this.T(Id.Module)).ToProduction();
@@ -388,7 +388,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 
 			propertyDeclaration.Production = (
 				(this.T(Id.Property) + simpleName["name"] + this.ParametersTerm("p") + this.T(Id.As) + attributes + newExpression["new"] + implementsClause["impl"].Optional())
-					.When(cv).ToProduction(AstNode<PropertyDeclaration>().Set(x => x.Name, "name").Items(x => x.Parameters, "p")
+					.When(IsPropertyAsNewNext).ToProduction(AstNode<PropertyDeclaration>().Set(x => x.Name, "name").Items(x => x.Parameters, "p")
 						.With((property, matches) => property.Type = new ReturnTypeDeclaration() { Type = FindNode<ObjectCreationExpression>(matches, "new").Type })
 						.With((property, matches) => AddImplements(property.Implements, matches)))
 				| (this.T(Id.Property) + simpleName["name"] + this.ParametersTerm("p")
@@ -461,11 +461,11 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			variableIdentifier.Production = (simpleName["name"] + arrayNameModifier["modifier"].Optional())
 				.ToProduction(new AsNewDeclaratorTreeConstructionNode(AstNode<VariableDeclarator>().Set(x => x.Name, "name"), AstFrom("modifier")));
 			arrayNameModifier.Production = (
-				(this.T(Id.OpenParenthesis) + this.T(Id.Comma)["c"].ZeroOrMore() + this.T(Id.CloseParenthesis)).When(cy).ToProduction(AstNode<ObjectCreationExpression>().With(SetArrayRank))
+				(this.T(Id.OpenParenthesis) + this.T(Id.Comma)["c"].ZeroOrMore() + this.T(Id.CloseParenthesis)).When(IsArrayRankSpecifierNext).ToProduction(AstNode<ObjectCreationExpression>().With(SetArrayRank))
 				| (this.T(Id.OpenParenthesis) + arrayBound["b"] + (this.T(Id.Comma)["c"] + arrayBound["b"]).ZeroOrMore() + this.T(Id.CloseParenthesis))
 					.ToProduction(AstNode<ObjectCreationExpression>().With(SetArrayRank).Items(x => x.Arguments, "b"))
 			).ToProduction();
-			arrayBound.Production = ((literalDecimalInteger + this.T(Id.To)).When(ct).Optional() + expression["e"]).ToProduction(AstNode<Argument>().Set(x => x.Expression, "e"));
+			arrayBound.Production = ((literalDecimalInteger + this.T(Id.To)).When(IsLowerBoundNext).Optional() + expression["e"]).ToProduction(AstNode<Argument>().Set(x => x.Expression, "e"));
 			asClause.Production = (
 				(this.T(Id.As) + attributes + (newExpression["init"] | (typeName["type"] + (this.T(Id.Equality) + expression["init"]).Optional())))
 				| (this.T(Id.Equality) + expression["init"])
@@ -475,11 +475,11 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 
 			#region Statements
 
-			block.Production = ((statementTerminator.ZeroOrMore() + statement["s"]).When(cu).ZeroOrMore() + statementTerminator.ZeroOrMore()).ToProduction(new ListNode("Block", "s"));
-			statement.Production = (labelStatement.ToTerm().When(cm)
+			block.Production = ((statementTerminator.ZeroOrMore() + statement["s"]).When(IsBlockStatementNext).ZeroOrMore() + statementTerminator.ZeroOrMore()).ToProduction(new ListNode("Block", "s"));
+			statement.Production = (labelStatement.ToTerm().When(IsLabelNext)
 				| reDimStatement.ToTerm().When(IsReDimNext)
 				| midStatement.ToTerm().When(AreNextTokens11046And11003)
-				| this.T(Id.End).ToTerm().When(cr).ToProduction(AstNode<BranchStatement>().With((branch, matches) => branch.Value = "End"))
+				| this.T(Id.End).ToTerm().When(IsEndStatementNext).ToProduction(AstNode<BranchStatement>().With((branch, matches) => branch.Value = "End"))
 				| localDeclarationStatement | ifBlock | selectBlock | whileBlock | doBlock | forBlock | tryBlock | usingBlock | syncLockBlock | withBlock
 				| (this.T(Id.Return) + expression["e"].Optional()).ToProduction(AstNode<ReturnStatement>().Set(x => x.Expression, "e"))
 				| (this.T(Id.Throw) + expression["e"].Optional()).ToProduction(AstNode<ThrowStatement>().Set(x => x.Expression, "e"))
@@ -508,7 +508,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 
 			ifBlock.Production = (this.T(Id.If) + expression["cond"] + (
 				(this.T(Id.Then) + statement["true"] + (this.T(Id.Colon) + statement["true"]).ZeroOrMore()
-					+ (this.T(Id.Else) + statement["false"] + (this.T(Id.Colon) + statement["false"]).ZeroOrMore()).Optional()).When(cl)
+					+ (this.T(Id.Else) + statement["false"] + (this.T(Id.Colon) + statement["false"]).ZeroOrMore()).Optional()).When(IsSingleLineIfNext)
 				| (this.T(Id.Then).Optional() + block["true"] + elseIfClause.ToTerm().When(IsNextToken11097Or11096And11117)["elseif"].ZeroOrMore()
 					+ (this.T(Id.Else) + block["false"]).Optional() + this.T(Id.End) + this.T(Id.If))
 			)).ToProduction(AstNode<IfStatement>().Set(x => x.ConditionExpression, "cond").Set(x => x.TrueStatement, new StatementsNode("true")).With(ApplyElseClauses));
@@ -550,7 +550,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			tryBlock.ErrorHandler = this.ProcessNoMatchReported130;
 			catchClause.Production = (this.T(Id.Catch) + (simpleName["v"] + (this.T(Id.As) + typeName["t"]).Optional()).Optional() + (this.T(Id.When) + expression).Optional() + block["s"])
 				.ToProduction(AstNode<CatchClause>().Set(x => x.VariableName, "v").Set(x => x.Type, "t").Set(x => x.Statement, new StatementsNode("s")));
-			usingBlock.Production = (this.T(Id.Using) + (variableDeclarators.ToTerm().When(cp) | expression) + block["body"] + this.T(Id.End) + this.T(Id.Using))
+			usingBlock.Production = (this.T(Id.Using) + (variableDeclarators.ToTerm().When(IsNameAsOrEqualsNext) | expression) + block["body"] + this.T(Id.End) + this.T(Id.Using))
 				.ToProduction(AstNode<BlockStatement>().Items(x => x.Statements, "body").With((statements, matches) => statements.Value = "Using"));
 			usingBlock.ErrorHandler = this.ProcessNoMatchReported140;
 			syncLockBlock.Production = (this.T(Id.SyncLock) + expression["r"] + block["body"] + this.T(Id.End) + this.T(Id.SyncLock))
@@ -570,7 +570,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 					.Set(x => x.LeftExpression, AstNode<InvocationExpression>().Items(x => x.Arguments, "args"))));
 			onErrorStatement.Production = (this.T(Id.On) + this.T(Id.Error) + errorClause).ToProduction(AstValue("OnError"));
 			errorClause.Production = (
-				(this.T(Id.GoTo) + ((literalDecimalInteger | (this.T(Id.Subtraction) + literalDecimalInteger)).When(cq) | identifier | literalDecimalInteger))
+				(this.T(Id.GoTo) + ((literalDecimalInteger | (this.T(Id.Subtraction) + literalDecimalInteger)).When(IsGoToNumberNext) | identifier | literalDecimalInteger))
 				| (this.T(Id.Resume) + this.T(Id.Next))
 			).ToProduction();
 			exitKind.Production = this.Choice(Id.Do, Id.For, Id.Function, Id.Property, Id.Select, Id.Sub, Id.Try, Id.While).ToProduction();
@@ -606,7 +606,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			primaryPrefix.Production = (literal
 				| (this.T(Id.OpenParenthesis) + expression["e"] + this.T(Id.CloseParenthesis)).ToProduction(AstNode<ParenthesizedExpression>().Set(x => x.Expression, "e"))
 				| (this.T(Id.If) + this.T(Id.OpenParenthesis) + expression["c"] + this.T(Id.Comma) + expression["t"] + (this.T(Id.Comma) + expression["f"]).Optional() + this.T(Id.CloseParenthesis))
-					.When(cs).ToProduction(AstNode<ConditionalExpression>().Set(x => x.ConditionExpression, "c").Set(x => x.TrueExpression, "t").Set(x => x.FalseExpression, "f"))
+					.When(IsIfOperatorNext).ToProduction(AstNode<ConditionalExpression>().Set(x => x.ConditionExpression, "c").Set(x => x.TrueExpression, "t").Set(x => x.FalseExpression, "f"))
 				| newExpression | queryExpression | lambdaExpression | arrayInitializer
 				| (this.T(Id.TypeOf) + additiveExpression["e"] + this.T(Id.Is) + typeName["t"]).ToProduction(AstNode<IsTypeOfExpression>().Set(x => x.Expression, "e").Set(x => x.Type, "t"))
 				| (this.T(Id.GetType) + this.T(Id.OpenParenthesis) + typeName["t"] + this.T(Id.CloseParenthesis)).ToProduction(AstNode<TypeOfExpression>().Set(x => x.Type, "t"))
@@ -640,15 +640,15 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 				(this.T(Id.With) + objectInitializer["init"]).ToProduction(AstNode<ObjectCreationExpression>().Set(x => x.Initializer, "init"))["new"]
 				| (nonArrayTypeName["type"]
 					+ ((this.T(Id.OpenParenthesis) + arrayBound["b"] + (this.T(Id.Comma)["c"] + arrayBound["b"]).ZeroOrMore() + this.T(Id.CloseParenthesis) + arrayInitializer["init"])
-							.When(cz).ToProduction(AstNode<ObjectCreationExpression>().With(SetArrayRank).Items(x => x.Arguments, "b").Set(x => x.Initializer, "init"))["creation"]
+							.When(IsArrayBoundsNext).ToProduction(AstNode<ObjectCreationExpression>().With(SetArrayRank).Items(x => x.Arguments, "b").Set(x => x.Initializer, "init"))["creation"]
 						| argumentList["args"].ToProduction(AstNode<ObjectCreationExpression>().Items(x => x.Arguments, "args"))["creation"]).Optional()
 					+ ((this.T(Id.With) + objectInitializer["init"]) | (lineTerminator.Optional() + this.T(Id.From) + arrayInitializer["init"]).When(IsNextToken11029Or11001And11029)).Optional()
 				).ToProduction(new ActionNode(new ObjectCreationTypeTreeConstructionNode(AstFrom("type"), AstFrom("creation")), SetCreationInitializer))["new"]
 			)).ToProduction(AstFrom("new"));
 			objectInitializer.Production = (this.T(Id.OpenCurlyBrace) + (memberInitializer["i"] + (this.T(Id.Comma) + memberInitializer["i"]).ZeroOrMore()).Optional()
 				+ this.T(Id.CloseCurlyBrace)).ToProduction(AstNode<InitializerExpression>().Items(x => x.Initializers, "i"));
-			memberInitializer.Production = (identifier.ToTerm().When(cn).Optional() + this.T(Id.Dot) + identifierOrKeyword["name"] + this.T(Id.Equality) + expression["value"])
-				.When(co).ToProduction(AstNode<AssignmentExpression>().With((assignment, matches) => { assignment.Operator = OperatorKind.Assignment; assignment.LeftExpression = NameOf(matches, "name"); })
+			memberInitializer.Production = (identifier.ToTerm().When(IsKeyModifierNext).Optional() + this.T(Id.Dot) + identifierOrKeyword["name"] + this.T(Id.Equality) + expression["value"])
+				.When(IsMemberInitializerNext).ToProduction(AstNode<AssignmentExpression>().With((assignment, matches) => { assignment.Operator = OperatorKind.Assignment; assignment.LeftExpression = NameOf(matches, "name"); })
 					.Set(x => x.RightExpression, "value"));
 			arrayInitializer.Production = (this.T(Id.OpenCurlyBrace) + ((expression["i"] | arrayInitializer["i"]) + (this.T(Id.Comma) + (expression["i"] | arrayInitializer["i"])).ZeroOrMore()).Optional()
 				+ this.T(Id.CloseCurlyBrace)).ToProduction(AstNode<InitializerExpression>().Items(x => x.Initializers, "i"));
@@ -657,7 +657,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 				| (this.T(Id.Sub) + this.ParametersTerm("p") + statement["body"])
 			).ToProduction(AstNode<LambdaExpression>().Items(x => x.Parameters, "p").Set(x => x.Body, "body"));
 
-			queryExpression.Production = (fromClause["ops"] + (lineTerminator.Optional() + queryOperator["ops"]).When(ck).ZeroOrMore())
+			queryExpression.Production = (fromClause["ops"] + (lineTerminator.Optional() + queryOperator["ops"]).When(IsQueryOperatorNext).ZeroOrMore())
 				.ToProduction(AstNode<QueryExpression>().Items(x => x.QueryOperators, "ops"));
 			fromClause.Production = (this.T(Id.From) + simpleName["v"] + (this.T(Id.As) + typeName["t"]).Optional() + this.T(Id.In) + expression["e"])
 				.ToProduction(AstNode<FromQueryOperator>().Set(x => x.VariableName, "v").Set(x => x.Type, "t").Set(x => x.Expression, "e"));
