@@ -22,41 +22,41 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 
 		#region CheckOptionStatement
 
-		private void CheckOptionStatement(IParserState /*!*/ parseRequest) {
-			if (parseRequest.TokenReader.Token == null) return;
+		private void CheckOptionStatement(IParserState /*!*/ state) {
+			if (state.TokenReader.Token == null) return;
 			
-			string tokenText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.Token).ToUpperInvariant();
+			string tokenText = state.TokenReader.GetTokenText(state.TokenReader.Token).ToUpperInvariant();
 
 			if (tokenText == VBLanguage.CompareValue) {
-				string valueText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.LookAheadToken)?.ToUpperInvariant();
+				string valueText = state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken)?.ToUpperInvariant();
 				if (valueText == VBLanguage.BinaryValue) return;
 				if (valueText == VBLanguage.TextValue) return;
-				parseRequest.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionValueInvalid, VBLanguage.CompareValue, VBLanguage.BinaryValue, VBLanguage.TextValue), parseRequest.TokenReader.Token);
+				state.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionValueInvalid, VBLanguage.CompareValue, VBLanguage.BinaryValue, VBLanguage.TextValue), state.TokenReader.Token);
 				return;
 			}
 			else if (tokenText == VBLanguage.ExplicitValue) {
-				string valueText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.LookAheadToken)?.ToUpperInvariant();
+				string valueText = state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken)?.ToUpperInvariant();
 				if (valueText == VBLanguage.OnValue) return;
 				if (valueText == VBLanguage.OffValue) return;
-				parseRequest.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionValueInvalid, VBLanguage.ExplicitValue, VBLanguage.OnValue, VBLanguage.OffValue), parseRequest.TokenReader.Token);
+				state.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionValueInvalid, VBLanguage.ExplicitValue, VBLanguage.OnValue, VBLanguage.OffValue), state.TokenReader.Token);
 				return;
 			}
 			else if (tokenText == VBLanguage.InferValue) {
-				string valueText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.LookAheadToken)?.ToUpperInvariant();
+				string valueText = state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken)?.ToUpperInvariant();
 				if (valueText == VBLanguage.OnValue) return;
 				if (valueText == VBLanguage.OffValue) return;
-				parseRequest.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionValueInvalid, VBLanguage.InferValue, VBLanguage.OnValue, VBLanguage.OffValue), parseRequest.TokenReader.Token);
+				state.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionValueInvalid, VBLanguage.InferValue, VBLanguage.OnValue, VBLanguage.OffValue), state.TokenReader.Token);
 				return;
 			}
 			else if (tokenText == VBLanguage.StrictValue) {
-				string valueText = parseRequest.TokenReader.GetTokenText(parseRequest.TokenReader.LookAheadToken)?.ToUpperInvariant();
+				string valueText = state.TokenReader.GetTokenText(state.TokenReader.LookAheadToken)?.ToUpperInvariant();
 				if (valueText == VBLanguage.OnValue) return;
 				if (valueText == VBLanguage.OffValue) return;
-				parseRequest.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionValueInvalid, VBLanguage.StrictValue, VBLanguage.OnValue, VBLanguage.OffValue), parseRequest.TokenReader.Token);
+				state.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionValueInvalid, VBLanguage.StrictValue, VBLanguage.OnValue, VBLanguage.OffValue), state.TokenReader.Token);
 				return;
 			}
 
-			parseRequest.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionNameInvalid), parseRequest.TokenReader.Token);
+			state.ReportError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionNameInvalid), state.TokenReader.Token);
 		}
 		#endregion
 		#region CheckStatementOrder
@@ -64,9 +64,9 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 		/// <summary>
 		/// Validates the order of the option, imports and global attribute statements.
 		/// </summary>
-		/// <param name="parseRequest">An <see cref="IParserState"/> instance.</param>
-		private void CheckStatementOrder(IParserState /*!*/ parseRequest) {
-			IList<IAstNodeMatch> matches = parseRequest.AstNodeBuilder.Matches;
+		/// <param name="state">An <see cref="IParserState"/> instance.</param>
+		private void CheckStatementOrder(IParserState /*!*/ state) {
+			IList<IAstNodeMatch> matches = state.AstNodeBuilder.Matches;
 			if (matches.Count <= 0) return;
 
 			IAstNode statementsBlockNode = matches[matches.Count - 1].Node;
@@ -107,8 +107,8 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 				switch (value) {
 					case 0:
 						if (afterOptions) {
-							TextPosition tokenPosition = parseRequest.TokenReader.OffsetToPosition(offset.Value);
-							parseRequest.ReportError(new ParseError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionStatementOrder), new TextPositionRange(tokenPosition.Line, tokenPosition.Character, tokenPosition.Line, tokenPosition.Character + VBLanguage.OptionKeyword.Length)));
+							TextPosition tokenPosition = state.TokenReader.OffsetToPosition(offset.Value);
+							state.ReportError(new ParseError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorOptionStatementOrder), new TextPositionRange(tokenPosition.Line, tokenPosition.Character, tokenPosition.Line, tokenPosition.Character + VBLanguage.OptionKeyword.Length)));
 						}
 						
 						break;
@@ -116,8 +116,8 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 						afterOptions = true;
 
 						if (afterImports) {
-							TextPosition tokenPosition = parseRequest.TokenReader.OffsetToPosition(offset.Value);
-							parseRequest.ReportError(new ParseError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorImportsStatementOrder), new TextPositionRange(tokenPosition.Line, tokenPosition.Character, tokenPosition.Line, tokenPosition.Character + VBLanguage.ImportsKeyword.Length)));
+							TextPosition tokenPosition = state.TokenReader.OffsetToPosition(offset.Value);
+							state.ReportError(new ParseError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorImportsStatementOrder), new TextPositionRange(tokenPosition.Line, tokenPosition.Character, tokenPosition.Line, tokenPosition.Character + VBLanguage.ImportsKeyword.Length)));
 						}
 						
 						break;
@@ -126,8 +126,8 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 						afterImports = true;
 
 						if (afterAttributes) {
-							TextPosition tokenPosition = parseRequest.TokenReader.OffsetToPosition(offset.Value);
-							parseRequest.ReportError(new ParseError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorGlobalAttributeOrder), new TextPositionRange(tokenPosition.Line, tokenPosition.Character, tokenPosition.Line, tokenPosition.Character + VBLanguage.ImportsKeyword.Length)));
+							TextPosition tokenPosition = state.TokenReader.OffsetToPosition(offset.Value);
+							state.ReportError(new ParseError(ParseErrorLevel.Error, SR.GetString(SRName.VBParseErrorGlobalAttributeOrder), new TextPositionRange(tokenPosition.Line, tokenPosition.Character, tokenPosition.Line, tokenPosition.Character + VBLanguage.ImportsKeyword.Length)));
 						}
 						
 						break;
@@ -143,8 +143,8 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 		#endregion
 		#region CheckInterfaceMemberSpecifierAlias
 
-		private void CheckInterfaceMemberSpecifierAlias(IParserState /*!*/ parseRequest) {
-			IAstNodeMatch match = parseRequest.AstNodeBuilder.Matches.LastOrDefault<IAstNodeMatch>();
+		private void CheckInterfaceMemberSpecifierAlias(IParserState /*!*/ state) {
+			IAstNodeMatch match = state.AstNodeBuilder.Matches.LastOrDefault<IAstNodeMatch>();
 			if (match == null) return;
 
 			QualifiedName qualifiedName = match.Node as QualifiedName;
@@ -152,7 +152,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 			if (!qualifiedName.HasIdentifiers) return;
 
 			if ((qualifiedName.Identifiers.Count < 1) || qualifiedName.Identifiers.Last<SimpleName>().HasTypeArguments) {
-				DotNetGrammarBase.ReportError(parseRequest, ParseErrorLevel.Error, LLParserSR.GetString(LLParserSRName.ParseErrorTypeArgumentsNotAllowed, SR.GetString(SRName.VBInterfaceMemberSpecifierErrorAlias)), qualifiedName);
+				DotNetGrammarBase.ReportError(state, ParseErrorLevel.Error, LLParserSR.GetString(LLParserSRName.ParseErrorTypeArgumentsNotAllowed, SR.GetString(SRName.VBInterfaceMemberSpecifierErrorAlias)), qualifiedName);
 			}
 		}
 		#endregion
