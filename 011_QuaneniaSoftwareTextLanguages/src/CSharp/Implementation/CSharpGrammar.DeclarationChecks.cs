@@ -55,7 +55,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 			bool externAliasDirectiveDisallowed = false;
 			bool usingDirectiveDisallowed = false;
 
-			int urn;
+			int order;
 			IAstNodeMatchCollection matches = state.AstNodeBuilder.Matches;
 			if (matches.Count > 0) {
 				offsetContext = matches[matches.Count - 1].Node;
@@ -64,14 +64,14 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 				return;
 			}
 			if (offsetContext.HasChildren) {
-				for (int i1 = 0; i1 < offsetContext.Children.Count; i1++) {
-					IAstNode item = offsetContext.Children[i1];
+				for (int index = 0; index < offsetContext.Children.Count; index++) {
+					IAstNode item = offsetContext.Children[index];
 					if (!item.StartOffset.HasValue) {
 						continue;
 					}
 					int startOffset = item.StartOffset.Value;
-					if ((item.Value is string s) && directives.TryGetValue(s, out urn)) {
-						switch (urn) {
+					if ((item.Value is string text) && directives.TryGetValue(text, out order)) {
+						switch (order) {
 							case 0:
 								if (externAliasDirectiveDisallowed)
 								{
@@ -136,12 +136,12 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 
 		// Check that a core type declaration is not void
 		void CheckCoreTypeDeclaration(IParserState state) {
-			IAstNodeMatch match3;
-			IAstNodeMatch match2;
-			if ((match3 = state.AstNodeBuilder.Matches.FirstOrDefault(g)) != null && (match2 = state.AstNodeBuilder.Matches.LastOrDefault(f)) != null && match2.Node != null) {
-				if (match3.Node is QualifiedName qn) {
+			IAstNodeMatch typeMatch;
+			IAstNodeMatch kindMatch;
+			if ((typeMatch = state.AstNodeBuilder.Matches.FirstOrDefault(g)) != null && (kindMatch = state.AstNodeBuilder.Matches.LastOrDefault(f)) != null && kindMatch.Node != null) {
+				if (typeMatch.Node is QualifiedName qn) {
 					if (qn.ToString() == "void") {
-						string value = match2.Node.Value;
+						string value = kindMatch.Node.Value;
 						if (value == "field") {
 							QuaneniaSoftware.Text.Languages.DotNet.Implementation.DotNetGrammarBase.ReportError(state, ParseErrorLevel.Error, SR.GetString(QuaneniaSoftware.Products.Text.Addons.DotNet.SRName.CSharpParseErrorFieldVoidTypeInvalid), qn);
 						} else if ((value == "property") || (value == "indexer")) {

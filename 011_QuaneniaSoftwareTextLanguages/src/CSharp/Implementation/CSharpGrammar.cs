@@ -26,9 +26,9 @@ public partial class CSharpGrammar : DotNetGrammarBase
         if (astNodeMatch == null) return;
         var simpleName = astNodeMatch.Node as SimpleName;
         if (simpleName == null) return;
-        var lastOrDefault = Enumerable.LastOrDefault(state.AstNodeBuilder.Matches);
-        if (lastOrDefault == null) return;
-        var classBody = lastOrDefault.Node as ClassBody;
+        var lastMatch = Enumerable.LastOrDefault(state.AstNodeBuilder.Matches);
+        if (lastMatch == null) return;
+        var classBody = lastMatch.Node as ClassBody;
         if (classBody == null) return;
         if (classBody.HasMembers == false) return;
         foreach (var astNode in classBody.Members)
@@ -133,9 +133,9 @@ public partial class CSharpGrammar : DotNetGrammarBase
                 parameterArrayDeclaration = firstParameterDeclaration;
         }
 
-        var astNodeMatch2 = Enumerable.LastOrDefault(state.AstNodeBuilder.Matches, jk ??= k);
-        if (astNodeMatch2 == null) return;
-        var node = astNodeMatch2.Node;
+        var parametersMatch = Enumerable.LastOrDefault(state.AstNodeBuilder.Matches, jk ??= k);
+        if (parametersMatch == null) return;
+        var node = parametersMatch.Node;
         if (node == null) return;
         if (node.HasChildren == false) return;
         foreach (var childNode in node.Children)

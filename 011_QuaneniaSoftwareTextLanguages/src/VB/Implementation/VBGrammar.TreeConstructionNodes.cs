@@ -107,7 +107,7 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation {
 				if (matches != null) {
 					IAstNodeMatch astNodeMatch = matches.Where((IAstNodeMatch x) => x.Label == "__ns").FirstOrDefault();
 					if (astNodeMatch != null && astNodeMatch.Node != null && astNodeMatch.Node.HasChildren) {
-						for (int num = astNodeMatch.Node.Children.Count - 1; num >= 0; num--) {
+						for (int index = astNodeMatch.Node.Children.Count - 1; index >= 0; index--) {
 							defaultAstNode.Children.Add(new QualifiedName());
 						}
 					}
