@@ -60,7 +60,7 @@ public partial class XmlContextFactory
       {
         XmlTagInfo tagNameContext = new XmlTagInfo();
         tagNameContext.AstNode = astNode;
-        tagNameContext.TextRange = new TextSnapshotRange(snapshotOffset.Snapshot, tagName.StartOffset.Value, tagName.EndOffset.Value);
+        tagNameContext.NameRange = new TextSnapshotRange(snapshotOffset.Snapshot, tagName.StartOffset.Value, tagName.EndOffset.Value);
 
         IAstNode attributesNode = astNode.Children.Where(node => node.Value == AttributesNodeValue).FirstOrDefault();
         if (attributesNode != null && attributesNode.HasChildren)
@@ -75,7 +75,7 @@ public partial class XmlContextFactory
             string attributeName = attributeNode.Value.Trim();
             PrefixedName name = new PrefixedName();
             name.Range = new TextSnapshotRange(snapshotOffset.Snapshot, attributeNode.StartOffset.Value, attributeNode.StartOffset.Value + attributeName.Length);
-            tagNameContext.Children.Add(name);
+            tagNameContext.AttributeNames.Add(name);
 
             if (attributeName.StartsWith(NamespaceAttributeStart, StringComparison.Ordinal) && attributeNode.HasChildren)
             {
@@ -92,7 +92,7 @@ public partial class XmlContextFactory
         IAstNode lastNameNode = astNode.Children[astNode.Children.Count - 1];
         if (lastNameNode.Value == TagEndNodeValue && lastNameNode.StartOffset.HasValue && lastNameNode.EndOffset.HasValue)
         {
-          tagNameContext.OptionalRange = new TextSnapshotRange(snapshotOffset.Snapshot, lastNameNode.StartOffset.Value, lastNameNode.EndOffset.Value);
+          tagNameContext.EndTagRange = new TextSnapshotRange(snapshotOffset.Snapshot, lastNameNode.StartOffset.Value, lastNameNode.EndOffset.Value);
         }
         parseContexts.Add(tagNameContext);
       }
@@ -117,7 +117,7 @@ public partial class XmlContextFactory
     IAstNode child = (parseData != null ? parseData.Ast : null);
     int remainingTokens = (child != null ? 2 : 100);
 
-    ITextSnapshot snapshot = (parseData != null ? ((IParseErrorProvider)parseData).Snapshot : null);
+    ITextSnapshot snapshot = (parseData != null ? parseData.Snapshot : null);
     if (snapshot == null)
     {
       snapshot = reader.Snapshot;
@@ -130,7 +130,7 @@ public partial class XmlContextFactory
 
     List<XmlTagInfo> tokenRangeTrackingParseContexts = new List<XmlTagInfo>();
     Stack<string> stack = new Stack<string>();
-    while (remainingTokens-- > 0 && reader.GoToPreviousTokenWithId(14, 7))
+    while (remainingTokens-- > 0 && reader.GoToPreviousTokenWithId((int)XmlTokenId.EndTagElementName, (int)XmlTokenId.TagEnd))
     {
       IToken token = reader.Token;
       if (token == null)
@@ -139,16 +139,16 @@ public partial class XmlContextFactory
       }
 
       int id = reader.Token.Id;
-      if (id == 7)
+      if (id == (int)XmlTokenId.TagEnd)
       {
         if (token.Length == 2)
         {
-          reader.GoToPreviousTokenWithId(6);
+          reader.GoToPreviousTokenWithId((int)XmlTokenId.TagBegin);
         }
         else
         {
           XmlTagInfo firstParseContext = CreateTagInfo(reader);
-          if (stack.Count > 0 && stack.Peek() == firstParseContext.TextRange.Text.Trim())
+          if (stack.Count > 0 && stack.Peek() == firstParseContext.NameRange.Text.Trim())
           {
             stack.Pop();
           }
@@ -158,7 +158,7 @@ public partial class XmlContextFactory
           }
         }
       }
-      else if (id == 14)
+      else if (id == (int)XmlTokenId.EndTagElementName)
       {
         stack.Push(reader.TokenText.Trim());
       }
@@ -178,9 +178,9 @@ public partial class XmlContextFactory
       return parseContexts;
     }
 
-    TextSnapshotRange tokenRange = tokenRangeTrackingParseContexts[0].TextRange.TranslateTo(snapshot, TextRangeTrackingModes.Default);
+    TextSnapshotRange tokenRange = tokenRangeTrackingParseContexts[0].NameRange.TranslateTo(snapshot, TextRangeTrackingModes.Default);
     int offsetIndex = 0;
-    while (offsetIndex < parseContexts.Count && parseContexts[offsetIndex].TextRange.StartOffset < tokenRange.StartOffset)
+    while (offsetIndex < parseContexts.Count && parseContexts[offsetIndex].NameRange.StartOffset < tokenRange.StartOffset)
     {
       offsetIndex++;
     }
@@ -190,7 +190,7 @@ public partial class XmlContextFactory
       for (int index = offsetIndex; index < parseContexts.Count && index - offsetIndex < tokenRangeTrackingParseContexts.Count; index++)
       {
         tokenRangeTrackingParseContexts[index - offsetIndex].AstNode = parseContexts[index].AstNode;
-        tokenRangeTrackingParseContexts[index - offsetIndex].OptionalRange = parseContexts[index].OptionalRange;
+        tokenRangeTrackingParseContexts[index - offsetIndex].EndTagRange = parseContexts[index].EndTagRange;
       }
       parseContexts.RemoveRange(offsetIndex, parseContexts.Count - offsetIndex);
     }
@@ -228,7 +228,7 @@ public partial class XmlContextFactory
       string attributeName = (attributeContext.Element.Namespace == attributeContext.Namespace ? attributeContext.Name : attributeContext.QualifiedName.ToString());
       if (schemaAttribute.QualifiedName.ToString() == attributeName)
       {
-        attributeContext.SchemaAttribute2 = schemaAttribute;
+        attributeContext.SchemaAttribute = schemaAttribute;
         return;
       }
     }
@@ -261,13 +261,13 @@ public partial class XmlContextFactory
         contextElements.Add(derivedContext);
         parentContextElements.Add(derivedContext);
       }
-      context.ElementHierarchy2 = contextElements.AsReadOnly();
+      context.ElementHierarchy = contextElements.AsReadOnly();
     }
 
     if (targetTagInfo != null)
     {
       ElementContext targetElement = new ElementContext(targetTagInfo, namespaces);
-      context.TargetElement2 = targetElement;
+      context.TargetElement = targetElement;
       parentContextElements.Add(targetElement);
     }
 
@@ -287,17 +287,17 @@ public partial class XmlContextFactory
     if (attributeName != null)
     {
       AttributeContext targetAttribute = new AttributeContext(attributeName, context.TargetElement, namespaces);
-      context.TargetAttribute2 = targetAttribute;
+      context.TargetAttribute = targetAttribute;
       attributes.Add(targetAttribute);
     }
 
     if (context.SchemaResolver != null)
     {
-      parentContextElements[0].SchemaElement2 = context.SchemaResolver.GetGlobalSchemaElement(parentContextElements[0].QualifiedName);
+      parentContextElements[0].SchemaElement = context.SchemaResolver.GetGlobalSchemaElement(parentContextElements[0].QualifiedName);
       XmlSchemaElement schemaElement = parentContextElements[0].SchemaElement;
       for (int index = 1; schemaElement != null && index < parentContextElements.Count; index++)
       {
-        parentContextElements[index].SchemaElement2 = context.SchemaResolver.GetChildSchemaElement(schemaElement, parentContextElements[index].QualifiedName);
+        parentContextElements[index].SchemaElement = context.SchemaResolver.GetChildSchemaElement(schemaElement, parentContextElements[index].QualifiedName);
         if (parentContextElements[index].SchemaElement != null)
         {
           schemaElement = parentContextElements[index].SchemaElement;
@@ -321,7 +321,7 @@ public partial class XmlContextFactory
       string namespaceName = namespaces[prefix];
       declarations[namespaceName] = prefix;
     }
-    context.NamespaceDeclarations2 = declarations;
+    context.NamespaceDeclarations = declarations;
   }
 
   [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
@@ -335,140 +335,140 @@ public partial class XmlContextFactory
 
     switch (reader.Token.Id)
     {
-      case 1:
-      case 2:
-      case 3:
-      case 4:
-      case 6:
-        context.Type2 = (reader.Token.Id == 6 && context.SnapshotOffset.Offset == reader.Token.EndOffset ? XmlContextType.StartTagName : XmlContextType.Default);
-        context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
+      case (int)XmlTokenId.Text:
+      case (int)XmlTokenId.EntityReference:
+      case (int)XmlTokenId.WhiteSpace:
+      case (int)XmlTokenId.EndTagBegin:
+      case (int)XmlTokenId.TagBegin:
+        context.Type = (reader.Token.Id == (int)XmlTokenId.TagBegin && context.SnapshotOffset.Offset == reader.Token.EndOffset ? XmlContextType.StartTagName : XmlContextType.Default);
+        context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
         return attributeName;
 
-      case 5:
-      case 7:
+      case (int)XmlTokenId.TagWhiteSpace:
+      case (int)XmlTokenId.TagEnd:
       {
         bool isInAttribute = true;
-        if (reader.Token.Id == 5 && reader.IsAtTokenStart && reader.PeekTokenReverse().Id != 9)
+        if (reader.Token.Id == (int)XmlTokenId.TagWhiteSpace && reader.IsAtTokenStart && reader.PeekTokenReverse().Id != (int)XmlTokenId.AttributeName)
         {
           isInAttribute = false;
         }
-        else if (reader.Token.Id == 7)
+        else if (reader.Token.Id == (int)XmlTokenId.TagEnd)
         {
           int previousId = reader.PeekTokenReverse().Id;
-          if (previousId != 5 && previousId != 9)
+          if (previousId != (int)XmlTokenId.TagWhiteSpace && previousId != (int)XmlTokenId.AttributeName)
           {
             isInAttribute = false;
           }
         }
 
         reader.GoToPreviousToken();
-        if (reader.Token.Id == 6)
+        if (reader.Token.Id == (int)XmlTokenId.TagBegin)
         {
-          context.Type2 = XmlContextType.StartTagName;
-          context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.EndOffset, context.SnapshotOffset.Offset);
+          context.Type = XmlContextType.StartTagName;
+          context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.EndOffset, context.SnapshotOffset.Offset);
         }
-        else if (reader.Token.Id == 8 && context.SnapshotOffset.Offset == reader.Token.EndOffset)
+        else if (reader.Token.Id == (int)XmlTokenId.ElementName && context.SnapshotOffset.Offset == reader.Token.EndOffset)
         {
-          context.Type2 = XmlContextType.StartTagName;
-          context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
+          context.Type = XmlContextType.StartTagName;
+          context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
         }
         else if (isInAttribute)
         {
-          context.Type2 = XmlContextType.StartTagAttributeName;
-          if (reader.Token.Id == 9)
+          context.Type = XmlContextType.StartTagAttributeName;
+          if (reader.Token.Id == (int)XmlTokenId.AttributeName)
           {
-            context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
+            context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
             attributeName = new PrefixedName();
             attributeName.Range = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
           }
           else
           {
-            context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
+            context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
           }
         }
         else
         {
-          context.Type2 = XmlContextType.StartTagOther;
-          context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
+          context.Type = XmlContextType.StartTagOther;
+          context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
         }
         return attributeName;
       }
 
-      case 8:
-        context.Type2 = XmlContextType.StartTagName;
-        context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
+      case (int)XmlTokenId.ElementName:
+        context.Type = XmlContextType.StartTagName;
+        context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
         return attributeName;
 
-      case 9:
-        context.Type2 = XmlContextType.StartTagAttributeName;
-        context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
+      case (int)XmlTokenId.AttributeName:
+        context.Type = XmlContextType.StartTagAttributeName;
+        context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
         attributeName = new PrefixedName();
         attributeName.Range = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
         return attributeName;
 
-      case 10:
+      case (int)XmlTokenId.AttributeAssignment:
         switch (reader.Token.LexicalStateId)
         {
           case 1:
             if (reader.IsAtSnapshotEnd)
             {
-              context.Type2 = XmlContextType.Default;
-              context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
+              context.Type = XmlContextType.Default;
+              context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
             }
             break;
           case 2:
           case 3:
           case 4:
             reader.GoToPreviousToken();
-            if (reader.Token.Id == 6)
+            if (reader.Token.Id == (int)XmlTokenId.TagBegin)
             {
-              context.Type2 = XmlContextType.StartTagName;
+              context.Type = XmlContextType.StartTagName;
             }
             else
             {
-              context.Type2 = XmlContextType.StartTagAttributeName;
+              context.Type = XmlContextType.StartTagAttributeName;
             }
-            context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
+            context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
             break;
         }
         return attributeName;
 
-      case 12:
+      case (int)XmlTokenId.AttributeValueBegin:
         if (context.SnapshotOffset.Offset != reader.Token.EndOffset)
         {
           return attributeName;
         }
-        context.InitializationSnapshotRange2 = new TextSnapshotRange(context.SnapshotOffset);
-        goto case 11;
+        context.InitializationSnapshotRange = new TextSnapshotRange(context.SnapshotOffset);
+        goto case (int)XmlTokenId.AttributeValue;
 
-      case 11:
-      case 13:
-        if (reader.Token.Id == 13)
+      case (int)XmlTokenId.AttributeValue:
+      case (int)XmlTokenId.AttributeValueEnd:
+        if (reader.Token.Id == (int)XmlTokenId.AttributeValueEnd)
         {
-          context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.StartOffset);
-          if (reader.PeekTokenReverse().Id == 11)
+          context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.StartOffset);
+          if (reader.PeekTokenReverse().Id == (int)XmlTokenId.AttributeValue)
           {
             reader.GoToPreviousToken();
           }
         }
-        if (reader.Token.Id == 11)
+        if (reader.Token.Id == (int)XmlTokenId.AttributeValue)
         {
           reader.GoToCurrentTokenStart();
-          context.InitializationSnapshotRange2 = new TextSnapshotRange(reader.Snapshot, reader.Token.StartOffset, Math.Min(reader.Token.EndOffset, reader.SnapshotLine.EndOffset));
+          context.InitializationSnapshotRange = new TextSnapshotRange(reader.Snapshot, reader.Token.StartOffset, Math.Min(reader.Token.EndOffset, reader.SnapshotLine.EndOffset));
         }
         if (reader.GoToPreviousToken() && reader.GoToPreviousToken())
         {
-          if (reader.Token.Id == 10)
+          if (reader.Token.Id == (int)XmlTokenId.AttributeAssignment)
           {
             reader.GoToPreviousToken();
           }
-          if (reader.Token.Id == 9)
+          if (reader.Token.Id == (int)XmlTokenId.AttributeName)
           {
             attributeName = new PrefixedName();
             attributeName.Range = new TextSnapshotRange(reader.Snapshot, reader.Token.TextRange);
           }
         }
-        context.Type2 = (attributeName != null ? XmlContextType.StartTagAttributeValue : XmlContextType.StartTagOther);
+        context.Type = (attributeName != null ? XmlContextType.StartTagAttributeValue : XmlContextType.StartTagOther);
         return attributeName;
 
       default:
@@ -508,9 +508,9 @@ public partial class XmlContextFactory
       case XmlContextType.StartTagAttributeName:
       case XmlContextType.StartTagAttributeValue:
       case XmlContextType.StartTagOther:
-        if (snapshotReader.Token != null && snapshotReader.Token.Id != 7)
+        if (snapshotReader.Token != null && snapshotReader.Token.Id != (int)XmlTokenId.TagEnd)
         {
-          snapshotReader.GoToNextTokenWithId(7, 10);
+          snapshotReader.GoToNextTokenWithId((int)XmlTokenId.TagEnd, (int)XmlTokenId.AttributeAssignment);
         }
         targetTagInfo = CreateTagInfo(snapshotReader);
         break;

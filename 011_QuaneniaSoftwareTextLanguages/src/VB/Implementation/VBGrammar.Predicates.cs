@@ -27,20 +27,18 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 
 		private bool MatchIfNextToken11098First(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextToken11130(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = true;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11130;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool IsNextToken11097Or11096And11117(IParserState parserState)
@@ -58,35 +56,33 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 
 		private static bool IsCurrentToken11109(IParserState parserState)
 		{
-			return a(parserState, 11109);
+			return IsBlockEndNext(parserState, 11109);
 		}
 
 		private static bool IsCurrentToken11160(IParserState parserState)
 		{
-			return a(parserState, 11160);
+			return IsBlockEndNext(parserState, 11160);
 		}
 
 		private static bool IsCurrentToken11182(IParserState parserState)
 		{
-			return a(parserState, 11182);
+			return IsBlockEndNext(parserState, 11182);
 		}
 
 		private bool MatchIfNextToken11098Second(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextToken11141(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = true;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11141;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool IsNotNextToken11034(IParserState parserState)
@@ -105,16 +101,15 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 
 		private bool MatchIfNextToken11098Third(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
-		private bool CanMatchKv(IParserState parserState)
+		private bool CanMatchIdentifier(IParserState parserState)
 		{
-			return this.kv.CanMatch(parserState);
+			return this.identifierSymbol.CanMatch(parserState);
 		}
 
 		private static bool AreNextTokens11046And11003(IParserState parserState)
@@ -128,20 +123,18 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 
 		private bool MatchIfNextToken11098Fourth(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextToken11098Fifth(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool IsNextToken11029Or11001And11029(IParserState parserState)
@@ -168,22 +161,20 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 
 		private bool MatchIfNextToken11098Sixth(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = false;
 			int[] expectedTokenIds = new int[1];
 			expectedTokenIds[0] = 11098;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private bool MatchIfNextTokens11098Or11064Or11106(IParserState state)
 		{
-			IParserState parserState = state;
 			bool forceNegativeLookAheadChanged = true;
 			int[] expectedTokenIds = new int[3];
 			expectedTokenIds[0] = 11098;
 			expectedTokenIds[1] = 11064;
 			expectedTokenIds[2] = 11106;
-			return a(parserState, forceNegativeLookAheadChanged, expectedTokenIds);
+			return IsNoneOfNext(state, forceNegativeLookAheadChanged, expectedTokenIds);
 		}
 
 		private static bool AreNextTokens11003And11147First(IParserState parserState)
@@ -204,9 +195,9 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			return tr.AreNext(expectedTokenIds);
 		}
 
-		private bool CanMatchKwBeforeToken11012(IParserState parserState)
+		private bool IsNamedArgumentNext(IParserState parserState)
 		{
-			if (this.kw.CanMatch(parserState))
+			if (this.identifierOrKeywordSymbol.CanMatch(parserState))
 			{
 				return (IdOf(parserState.TokenReader.GetLookAheadToken(2)) == 11012);
 			}
@@ -465,11 +456,11 @@ namespace QuaneniaSoftware.Text.Languages.VB.Implementation
 			#endregion
 		}
 
-		private partial class i : ParentTreeConstructionNodeBase
+		private partial class JoinQueryOperatorTreeConstructionNode : ParentTreeConstructionNodeBase
 		{
 			#region Constructors and Destructor
 
-			public i(ITreeConstructionNode treeConstructionNode)
+			public JoinQueryOperatorTreeConstructionNode(ITreeConstructionNode treeConstructionNode)
 				: base(treeConstructionNode)
 			{
 				if (treeConstructionNode == null)
