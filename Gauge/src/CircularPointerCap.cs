@@ -360,7 +360,7 @@ public class CircularPointerCap : CircularPointerBase {
                         double scaleY = rect.Height / geometryBounds.Height;
 
                         var transformGroup = new TransformGroup();
-                        transformGroup.Children.Add(new ScaleTransform(scaleX, scaleY, geometryBounds.Width / 2, geometryBounds.Height / 2));
+                        transformGroup.Children.Add(new ScaleTransform(scaleX, scaleY, geometryBounds.Left + geometryBounds.Width / 2, geometryBounds.Top + geometryBounds.Height / 2));
                         transformGroup.Children.Add(new TranslateTransform(scaleTranslateX, scaleTranslateY));
 
                         drawingContext.PushTransform(transformGroup);

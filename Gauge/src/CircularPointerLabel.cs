@@ -197,7 +197,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
                 
                 Point boundsCenter = new Point(bounds.Left + (bounds.Width / 2), bounds.Top + (bounds.Height / 2));
                 
-                double valueAngle = this.ValueAngle + this.StartAngle;
+                double valueAngle = AlgorithmHelper.NormalizeAngle(this.ValueAngle + this.StartAngle);
                 drawingContext.PushTransform(new RotateTransform(valueAngle, radiusCenter.X, radiusCenter.Y));
                 
                 try {

@@ -118,7 +118,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
                     angleEnd = angle;
                 }
                 
-                double valueSweepAngle = angleEnd - angleStart;
+                double valueSweepAngle = AlgorithmHelper.NormalizeAngle(angleEnd - angleStart);
                 if (0d == valueSweepAngle)
                     return;
                 

@@ -314,8 +314,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 				// Determine the available size
 				var margin = this.CharacterPadding;
 				var size = availableSize;
-				size.Width -= margin.Left + margin.Right;
-				size.Height -= margin.Top + margin.Bottom;
+				size.Width = Math.Max(0, size.Width - (margin.Left + margin.Right));
+				size.Height = Math.Max(0, size.Height - (margin.Top + margin.Bottom));
 
 				// Measure
 				this.digitalLabel.Measure(size);

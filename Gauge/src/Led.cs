@@ -365,7 +365,7 @@ public class Led : CircularGaugeBase {
 						var scaleX = renderRadius * 2 / geometryBounds.Width;
 						var scaleY = renderRadius * 2 / geometryBounds.Height;
 						
-						var scaleTransform = new ScaleTransform(scaleX, scaleY, geometryBounds.Width / 2, geometryBounds.Height / 2);
+						var scaleTransform = new ScaleTransform(scaleX, scaleY, geometryBounds.Left + geometryBounds.Width / 2, geometryBounds.Top + geometryBounds.Height / 2);
 						var translateTransform = new TranslateTransform(offsetX, offsetY); 
 						var transformGroup = new TransformGroup();
 						transformGroup.Children.Add(scaleTransform);

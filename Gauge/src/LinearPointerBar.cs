@@ -96,8 +96,10 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 					else if (Maximum > 0 && Minimum >= 0 && this.IsReversed)
 						isInverted = true;
 					else if (Minimum < 0 && Maximum > 0) {
-						if (Value == 0)
+						if (Value == 0) {
 							value = 0;
+							barRect.X = center.X - (scaleBarExtent / 2) * ((Maximum + Minimum) / range) * (this.IsReversed ? -1 : 1);
+						}
 						else if (Value < 0) {
 							if (this.IsReversed) {
 								value = -(scaleBarExtent * (Maximum / range) - value);

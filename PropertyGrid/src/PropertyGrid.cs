@@ -451,7 +451,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 				typedSender.Focus();
 
 				if (e != null) {
-					if ("Space" == e.Text) {
+					if (" " == e.Text) {
 						e.Handled = true;
 
 						bool? isChecked = typedSender.IsChecked;

@@ -181,7 +181,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid
 					return true;
 			}
 			else if (value == null)
-				return false;
+				return true;
 
 			return !defaultValue.Equals(value);
 		}

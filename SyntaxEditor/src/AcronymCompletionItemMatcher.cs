@@ -48,16 +48,16 @@ internal class AcronymCompletionItemMatcher : RegexCompletionItemMatcherBase
 		
 		// The first character matches in either case if it is a letter
 		if (!Char.IsLetter(text[0]))
-			builder.Append(@"\b(" + Regex.Escape(text[0].ToString()) + @")\w*");
+			builder.Append(@"\b(" + Regex.Escape(text[0].ToString()) + @")[^\W\p{Lu}]*");
 		else
-			builder.Append(@"\b([" + Regex.Escape(Char.ToLowerInvariant(text[0]).ToString()) + Regex.Escape(Char.ToUpperInvariant(text[0]).ToString()) + @"])\w*");
+			builder.Append(@"\b([" + Regex.Escape(Char.ToLowerInvariant(text[0]).ToString()) + Regex.Escape(Char.ToUpperInvariant(text[0]).ToString()) + @"])[^\W\p{Lu}]*");
 
 		// Loop through each remaining letter in the text
 		for (int index = 1; index < text.Length; index++)
 		{
 			// Skip word characters up to the next uppercase letter
-			builder.Append(@"\w*");
-			builder.Append("(" + Regex.Escape(text[index].ToString()) + @")\w*");
+			builder.Append(@"[^\W\p{Lu}]*");
+			builder.Append("(" + Regex.Escape(text[index].ToString()) + @")[^\W\p{Lu}]*");
 		}
 
 		// Return the Regex instance

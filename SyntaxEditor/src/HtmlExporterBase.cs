@@ -124,7 +124,7 @@ internal abstract class HtmlExporterBase : TextExporterBase, IHtmlTextExporter {
 			}
 			else {
 				int code = c;
-				selectorBuilder.Append(@"_" + code.ToString(@"x2", System.Globalization.CultureInfo.InvariantCulture));
+				selectorBuilder.Append(@"_" + code.ToString(@"x2", System.Globalization.CultureInfo.InvariantCulture) + @"_");
 				classNameBuilder.Append(@"_" + code.ToString(@"x2", System.Globalization.CultureInfo.InvariantCulture) + @"_");
 			}
 		}

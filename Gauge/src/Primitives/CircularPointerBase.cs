@@ -142,7 +142,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			{
 				double logBase = this.LogarithmicBase;
 
-				if (minimum < 1)
+				if (0 == minimum)
 					minimum = 1;
 
 				double logarithmicCoefficient = (Math.Log(maximum, logBase) - Math.Log(minimum, logBase)) / sweepAngle;

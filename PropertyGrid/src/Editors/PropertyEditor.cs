@@ -223,7 +223,17 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Editors {
 				}
 			}
 
-			// Neither a property name nor a property type is set
+			// Match only the object type
+			else if (ObjectType != null) {
+				if (currentMatchOrder >= 6000) {
+					Int32? objectTypeWeight = GetMatchWeight(ObjectType, objectType);
+					if (objectTypeWeight != null) {
+						return 6000 + objectTypeWeight.Value;
+					}
+				}
+			}
+
+			// Neither an object type, a property name nor a property type is set
 			else {
 				return 6000;
 			}

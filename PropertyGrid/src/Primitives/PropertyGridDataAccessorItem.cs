@@ -311,7 +311,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 		/// <summary>
 		/// Gets a value indicating whether this property's value has been modified.
 		/// </summary>
-		public bool IsModified => (this.propertyDataAccessor != null ? this.propertyDataAccessor.IsModified : true);
+		public bool IsModified => (this.propertyDataAccessor != null ? this.propertyDataAccessor.IsModified : false);
 
 		/// <summary>
 		/// Gets a value indicating whether to allow editing.

@@ -457,6 +457,8 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives
 			{
 				attributeList.Add(current);
 			}
+			// The declarations are met derived first, so each is put before those of its derived types, which override it
+			int declarationsIndex = attributeList.Count;
 			for (Type type = this.objectComponentType; (type!=null) && (type!=typeof(object)); type=type.BaseType)
 			{
 				PropertyInfo property = type.GetProperty(this.Name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, this.PropertyType, typesEmpty, new ParameterModifier[0]);
@@ -465,9 +467,10 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives
 				Attribute[] attributeArray = GetFilteredAttributes(property);
 				if (attributeArray == null)
 					continue;
+				int index = declarationsIndex;
 				foreach (Attribute current in attributeArray)
 				{
-					attributeList.Add(current);
+					attributeList.Insert(index++, current);
 				}
 			}
 			base.FillAttributes(attributeList);

@@ -48,6 +48,9 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 			TreeListViewSplitter splitter;
 			TreeListViewColumnHeader header;
 			UIElement source;
+			if (this.Columns == null)
+				return;
+
 			foreach (TreeListViewColumn column in this.Columns) {
 				if (column == null)
 					continue;

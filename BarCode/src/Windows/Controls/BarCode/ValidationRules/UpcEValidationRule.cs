@@ -26,7 +26,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode.ValidationRules
 			{
 				// Validate the UPC-E length
 				var dataStringLength = stringValue.Length;
-				if (dataStringLength != 8)
+				if (dataStringLength != 7)
 					return new ValidationResult(false, String.Format(CultureInfo.CurrentCulture, /* <translate key="AcConAcRes.BarCodeExceptions.UpcE.InvalidValue"/> */ Resources.GetString(Resources.AcConAcResBarCodeExceptionsUpcEInvalidValue)/* </translate> */, stringValue));
 
 				// Validate the UPC-E first character

@@ -40,8 +40,8 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 						namespacePrefix + schemaAttribute.QualifiedName.Name,
 						new CommonImageSourceProvider(CommonImage.XmlAttribute),
 						new AttributeContentProvider(xmlContext.SchemaResolver, schemaAttribute),
-						namespacePrefix + schemaAttribute.QualifiedName.Name + (showDescriptions ? "=\"\"" : string.Empty),
-						showDescriptions ? "=\"\"" : string.Empty,
+						namespacePrefix + schemaAttribute.QualifiedName.Name + (showDescriptions ? "=\"" : string.Empty),
+						showDescriptions ? "\"" : string.Empty,
 						schemaAttribute
 					);
 				}

@@ -29,7 +29,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 				string virtualString = view.GetVirtualCharacterFillString(view.Selection.EndPosition, true);
 				if (!string.IsNullOrEmpty(virtualString)) {					// In virtual space, move back within it
 					TextPosition endPosition = view.Selection.EndPosition;
-					int moveLength = (virtualString.EndsWith("", StringComparison.OrdinalIgnoreCase) ? view.SyntaxEditor.Document.TabSize : 1);
+					int moveLength = (virtualString.EndsWith("\t", StringComparison.OrdinalIgnoreCase) ? view.SyntaxEditor.Document.TabSize : 1);
 					view.Selection.StartPosition = new TextPosition(endPosition.Line, Math.Max(0, endPosition.Character - moveLength));
 					return;
 				}

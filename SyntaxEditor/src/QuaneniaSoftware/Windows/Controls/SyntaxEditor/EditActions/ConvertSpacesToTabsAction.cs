@@ -54,7 +54,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions {
 				// Check for a tab stop
 				if (++visualColumn == tabSize) {
 					if ((spaceCount > 0) && (spaceCount == visualColumn))
-						change.ReplaceText(reader.Offset - spaceCount, spaceCount, string.Empty);	// Change the spaces to a tab
+						change.ReplaceText(reader.Offset - spaceCount, spaceCount, "\t");	// Change the spaces to a tab
 
 					spaceCount = 0;
 					visualColumn = 0;

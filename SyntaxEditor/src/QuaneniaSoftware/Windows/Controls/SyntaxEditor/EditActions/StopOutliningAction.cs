@@ -30,7 +30,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.EditActions
 			{
 				case OutliningMode.None:
 					return false;
-				case OutliningMode.Automatic:
+				case OutliningMode.Manual:
 					return false;
 			}
 

@@ -39,7 +39,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 		(
 			"CollapsibleRegionBackgroundBrush",
 			typeof(System.Windows.Media.Brush),
-			typeof(EditorSelectionMargin),
+			typeof(EditorOutliningMargin),
 			new FrameworkPropertyMetadata(BrushFactory.CreateSolidColorBrush(Color.FromArgb(128, 237, 239, 245)))
 		);
 
@@ -50,7 +50,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 		(
 			"CollapsibleRegionForegroundBrush",
 			typeof(System.Windows.Media.Brush),
-			typeof(EditorSelectionMargin),
+			typeof(EditorOutliningMargin),
 			new FrameworkPropertyMetadata(BrushFactory.CreateSolidColorBrush(Color.FromArgb(128, 215, 221, 232)))
 		);
 
@@ -61,7 +61,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 		(
 			"SquareBackgroundBrush",
 			typeof(System.Windows.Media.Brush),
-			typeof(EditorSelectionMargin),
+			typeof(EditorOutliningMargin),
 			new FrameworkPropertyMetadata(BrushFactory.CreateSolidColorBrush(Color.FromArgb(255, 226, 226, 226)))
 		);
 
@@ -72,7 +72,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 		(
 			"SquareForegroundBrush",
 			typeof(System.Windows.Media.Brush),
-			typeof(EditorSelectionMargin),
+			typeof(EditorOutliningMargin),
 			new FrameworkPropertyMetadata(BrushFactory.CreateSolidColorBrush(Color.FromArgb(255, 85, 85, 85)))
 		);
 
@@ -83,7 +83,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives
 		(
 			"VerticalRuleBrush",
 			typeof(System.Windows.Media.Brush),
-			typeof(EditorSelectionMargin),
+			typeof(EditorOutliningMargin),
 			new FrameworkPropertyMetadata(BrushFactory.CreateSolidColorBrush(Color.FromArgb(255, 165, 165, 165)))
 		);
 		
