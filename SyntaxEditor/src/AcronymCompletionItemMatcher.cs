@@ -43,21 +43,22 @@ internal class AcronymCompletionItemMatcher : RegexCompletionItemMatcherBase
 		// Uppercase all characters on first
 		text = text.ToUpperInvariant();
 
-		// Create the regex pattern
+		// Create the regex pattern, in which only word characters that are not uppercase are skipped
+		const string skippedCharacters = @"[^\W\p{Lu}]*";
 		StringBuilder builder = new StringBuilder();
 		
 		// The first character matches in either case if it is a letter
 		if (!Char.IsLetter(text[0]))
-			builder.Append(@"\b(" + Regex.Escape(text[0].ToString()) + @")[^\W\p{Lu}]*");
+			builder.Append(@"\b(" + Regex.Escape(text[0].ToString()) + @")" + skippedCharacters);
 		else
-			builder.Append(@"\b([" + Regex.Escape(Char.ToLowerInvariant(text[0]).ToString()) + Regex.Escape(Char.ToUpperInvariant(text[0]).ToString()) + @"])[^\W\p{Lu}]*");
+			builder.Append(@"\b([" + Regex.Escape(Char.ToLowerInvariant(text[0]).ToString()) + Regex.Escape(Char.ToUpperInvariant(text[0]).ToString()) + @"])" + skippedCharacters);
 
 		// Loop through each remaining letter in the text
 		for (int index = 1; index < text.Length; index++)
 		{
 			// Skip word characters up to the next uppercase letter
-			builder.Append(@"[^\W\p{Lu}]*");
-			builder.Append("(" + Regex.Escape(text[index].ToString()) + @")[^\W\p{Lu}]*");
+			builder.Append(skippedCharacters);
+			builder.Append("(" + Regex.Escape(text[index].ToString()) + @")" + skippedCharacters);
 		}
 
 		// Return the Regex instance
