@@ -118,7 +118,7 @@ internal class TerminalMatchCondition : IMatchCondition
 
     public override int GetHashCode()
     {
-        return this.m_terminalIds.GetHashCode();
+        return this.m_terminalIds.Aggregate(0, (hash, id) => hash ^ id);
     }
 
     public int? FirstCommonTerminal(TerminalMatchCondition lookAheadSet)
@@ -181,7 +181,6 @@ internal class TerminalMatchCondition : IMatchCondition
         {
             this.m_callbacks.Add(callback);
         }
-        this.m_terminalIds.Clear();
         return;
     }
 }

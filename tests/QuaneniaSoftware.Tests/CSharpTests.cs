@@ -137,6 +137,12 @@ namespace QuaneniaSoftware.Tests {
 		}
 
 		[Fact]
+		public void ExpressionThatCannotStandAloneIsReported() {
+			Assert.Equal(new string[] { "0:21 " + SR.GetString(SRName.CSharpParseErrorStatementExpressionInvalid) },
+				Errors(Parse("class C { void M() { a + b; x++; f(); y = 1; new C(); } }")));
+		}
+
+		[Fact]
 		public void StatementInSwitchWithoutCaseLabelIsReported() {
 			ILLParseData data = Parse("class C { void M() { switch (x) { f(); case 1: break; default: return; } } }");
 

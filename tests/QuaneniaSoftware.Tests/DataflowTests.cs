@@ -17,13 +17,13 @@ namespace QuaneniaSoftware.Tests {
 
 		// The caller's part: a parser of "name = value;" statements. A value is read only where the state table
 		// expects one, so "b" is a Name at the start of a statement and a Value after "=".
-		private static Parser CreateParser() {
+		private static Parser CreateParser(string valueClassification = "Literal") {
 			GraphBuilder info = new GraphBuilder();
 			// The add-on looks up each token's classification under the label "Cuddly"
 			Lexer lexer = new Lexer(0,
 				new TokenDefinition("Name", "[a-z]+", false, info.DefineNode(new Identifier("Cuddly"), "Identifier")),
 				new TokenDefinition("Equals", "=", false, info.DefineNode(new Identifier("Cuddly"), "Operator")),
-				new TokenDefinition("Value", @"[^;\s]+", false, info.DefineNode(new Identifier("Cuddly"), "Literal")),
+				new TokenDefinition("Value", @"[^;\s]+", false, info.DefineNode(new Identifier("Cuddly"), valueClassification)),
 				new TokenDefinition("Semicolon", ";", false, info.DefineNode(new Identifier("Cuddly"), "Delimiter")),
 				new TokenDefinition("WhiteSpace", @"\s+", true));
 			return new Parser(lexer,
@@ -83,6 +83,11 @@ namespace QuaneniaSoftware.Tests {
 			Assert.Equal("Literal", resumed.Tokens[0].Key);
 			Assert.Equal(new TextPosition(1, 4), ((TokenBase)resumed.Tokens[0]).StartPosition);
 			Assert.Equal(new[] { 11, 12 }, resumed.Tokens.Select(t => t.StartOffset));
+
+			// A token classified as an error opens a scope, so the second statement starts one level deeper
+			RecordingTarget scoped = new RecordingTarget(null);
+			new DataflowLexer(CreateParser("Error")).Parse(new TextSnapshotRange(snapshot, 0, snapshot.Length), scoped);
+			Assert.NotEqual(scoped.ScopeStates[0], scoped.ScopeStates[scoped.Tokens.FindIndex(t => t.StartOffset == 7)]);
 		}
 
 		[Fact]

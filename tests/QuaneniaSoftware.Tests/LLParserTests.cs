@@ -183,6 +183,16 @@ namespace QuaneniaSoftware.Tests {
 		}
 
 		[Fact]
+		public void MatchConditionKeepsItsTerminalsBesideCallbacksAndHashesByThem() {
+			TerminalMatchCondition condition = new TerminalMatchCondition(new Terminal(NumberId, "Number"), new Terminal(PlusId, "Plus"));
+			condition.AddCallback(state => false);
+			Assert.Equal(PlusId, condition.FirstCommonTerminal(new TerminalMatchCondition(new Terminal(PlusId, "Plus"))));
+
+			HashSet<TerminalMatchCondition> conditions = new HashSet<TerminalMatchCondition> { new TerminalMatchCondition(new Terminal(PlusId, "Plus"), new Terminal(NumberId, "Number")) };
+			Assert.Contains(new TerminalMatchCondition(new Terminal(NumberId, "Number"), new Terminal(PlusId, "Plus")), conditions);
+		}
+
+		[Fact]
 		public void CircularGrammarIsRefusedByTheTreeWalker() {
 			Terminal number = new Terminal(NumberId, "Number");
 			EbnfAlternation alternation = new EbnfAlternation();

@@ -81,7 +81,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 			/// Occurs when a property is changed.
 			/// </summary>
 			private void NotifyPropertyChangedPropertyChanged(object sender, PropertyChangedEventArgs e) {
-				if (e.PropertyName.Equals("Items", StringComparison.OrdinalIgnoreCase)) {
+				if (string.Equals(e.PropertyName, "Item[]", StringComparison.OrdinalIgnoreCase)) {
 					var dataAccessor = this.dataAccessor.Target as CollectionPropertyDescriptorDataAccessor;
 					if (dataAccessor != null)
 						dataAccessor.Refresh();

@@ -26,10 +26,9 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 		/// </summary>
 		/// <param name="state">An <see cref="IParserState"/> that contains state information relevant to the current parse session.</param>
 		private void chkStatementExpression(IParserState state) {
-			// Only the last match that could be a valid statement expression is checked; if none
-			// exists, nothing is reported, so a statement that is entirely some other kind of node
-			// is never flagged here.
-			IAstNodeMatch match = state.AstNodeBuilder.Matches.LastOrDefault(m => m.Node is InvocationExpression || m.Node is AssignmentExpression || m.Node is ObjectCreationExpression || ((m.Node is UnaryOperatorExpression) && ((((UnaryOperatorExpression)m.Node).Operator == OperatorKind.PreIncrement) || (((UnaryOperatorExpression)m.Node).Operator == OperatorKind.PreDecrement) || (((UnaryOperatorExpression)m.Node).Operator == OperatorKind.PostIncrement) || (((UnaryOperatorExpression)m.Node).Operator == OperatorKind.PostDecrement))));
+			// The last match is the statement's expression; one that is not a call, assignment,
+			// object creation, increment or decrement is reported.
+			IAstNodeMatch match = state.AstNodeBuilder.Matches.LastOrDefault();
 			if ((match != null) && (match.Node != null)) {
 				// Calls, object creations and assignments are accepted as statements on their own.
 				if ((match.Node is InvocationExpression) || (match.Node is ObjectCreationExpression) || (match.Node is AssignmentExpression))
@@ -48,7 +47,7 @@ namespace QuaneniaSoftware.Text.Languages.CSharp.Implementation {
 					}
 				}
 				
-				// The error marks a one-character range at the start of the last matching node,
+				// The error marks a one-character range at the start of the expression,
 				// which keeps the squiggle short even for a long expression.
 				TextPosition position = state.TokenReader.OffsetToPosition(match.Node.StartOffset.Value);
 				state.ReportError(new ParseError(ParseErrorLevel.Error, SR.GetString(SRName.CSharpParseErrorStatementExpressionInvalid), new TextPositionRange(position.Line, position.Character, position.Line, position.Character + 1)));

@@ -82,7 +82,7 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
                         }
                     }
 
-                    method.Statements.Add(CodeStatementFactory.ReturnStatement(resultVariable));
+                    method.Statements.Add(CodeStatementFactory.ReturnStatement(CodeExpressionFactory.InvokeMethod(resultVariable, "GetEnumerator", new CodeExpression[0])));
                 }
                 else
                 {

@@ -25,7 +25,7 @@ namespace QuaneniaSoftware.Text.LanguageGeneration {
       
       TypeReferenceBuilder nameHelper = new TypeReferenceBuilder(project.OutputFullyQualifiedTypeNames);
 
-      string outputKey = project.LanguageKey + "Language";
+      string outputKey = project.LanguageKey + "ClassificationTypeProvider";
       
       CommentedTypeDeclaration result = new CommentedTypeDeclaration(outputKey);
       Type baseType = DynamicTypeFactory.CreateType("" + outputKey);

@@ -56,7 +56,7 @@ namespace QuaneniaSoftware.Text.LanguageGeneration {
 					if (!String.IsNullOrEmpty(dataflowLexer.ImageFile.AssemblyName)) {
 						ctor.Statements.Add(CodeStatementFactory.VariableDeclaration(factory.CreateTypeReference(typeof(System.Reflection.Assembly)), "asm", CodeExpressionFactory.InvokeMethod(new CodeTypeReferenceExpression(factory.CreateTypeReference(typeof(SyntaxLanguage))), "LoadAssemblyFromName", new CodeExpression[] { CodeExpressionFactory.Literal(dataflowLexer.ImageFile.AssemblyName) })));
 					} else {
-						ctor.Statements.Add(CodeStatementFactory.VariableDeclaration(factory.CreateTypeReference(typeof(System.Reflection.Assembly)), "asm", CodeExpressionFactory.InvokeMethod(new CodeTypeReferenceExpression(factory.CreateTypeReference(typeof(System.Reflection.Assembly))), "GetAssembly", new CodeExpression[0])));
+						ctor.Statements.Add(CodeStatementFactory.VariableDeclaration(factory.CreateTypeReference(typeof(System.Reflection.Assembly)), "asm", CodeExpressionFactory.InvokeMethod(new CodeTypeReferenceExpression(factory.CreateTypeReference(typeof(System.Reflection.Assembly))), "GetAssembly", new CodeExpression[] { CodeExpressionFactory.TypeOfName(languageClassFullyQualifiedName) })));
 					}
 					ctor.Statements.Add(
 						new CodeConditionStatement(CodeExpressionFactory.IsNotNull(CodeExpressionFactory.VariableReference("asm")), new CodeStatement[] {

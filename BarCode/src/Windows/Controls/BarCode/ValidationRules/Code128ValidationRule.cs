@@ -16,7 +16,7 @@ namespace QuaneniaSoftware.Windows.Controls.BarCode.ValidationRules {
 				var symbols = Code128Symbology.GetFullCharacterSet();
 				var nonKeyboardSymbols = Code128Symbology.GetNonKeyboardCharacters();
 				foreach (char c in valueString) {
-					if ((c < 128) && (symbols.IndexOf(c) == -1) && (nonKeyboardSymbols.IndexOf(c) == -1)) {
+					if ((symbols.IndexOf(c) == -1) && (nonKeyboardSymbols.IndexOf(c) == -1)) {
 						return new ValidationResult(false, string.Format(CultureInfo.CurrentCulture, Translate("Code128_InvalidSymbol"), valueString, c));
 					}
 				}

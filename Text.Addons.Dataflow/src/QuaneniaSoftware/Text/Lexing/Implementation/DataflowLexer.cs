@@ -51,7 +51,7 @@ namespace QuaneniaSoftware.Text.Lexing.Implementation
 						// See if it's a scope marker
 						if (tokenType.ToUpperInvariant() == "COMMENT")
 							result = DataflowLexer.ScopeMarker.Close;
-						else if (tokenType.ToUpperInvariant() == "Error")
+						else if (tokenType.ToUpperInvariant() == "ERROR")
 							result = DataflowLexer.ScopeMarker.Open;
 						break;
 					}

@@ -592,7 +592,7 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Primitives {
 						if (object.ReferenceEquals(filter, selectedFilter))
 							filterKeys += "+" + filter.Key;
 						else
-							filterKeys += filter.Key;
+							filterKeys += "-" + filter.Key;
 					}
 				}
 				// Update the filters.
