@@ -188,12 +188,8 @@ namespace QuaneniaSoftware.Text.Parsing.LLParser.Implementation {
 				setTerminals.Add(terminal);
 			}
 			TerminalMatchCondition condition = new TerminalMatchCondition(setTerminals.ToArray());
-			if (set.Callbacks.Count > 0) {
-				TerminalMatchCondition callbacks = new TerminalMatchCondition();
-				foreach (ParserCanMatchCallback callback in set.Callbacks)
-					callbacks.AddCallback(callback);
-				condition.Merge(callbacks);
-			}
+			foreach (ParserCanMatchCallback callback in set.Callbacks)
+				condition.AddCallback(callback);
 			return condition;
 		}
 
