@@ -50,6 +50,9 @@ internal class LanguageProjectReader {
         if (string.IsNullOrEmpty(nsContext.RootElement.Name.NamespaceName)) {
             nsNamespace = string.Empty;
         }
+        else {
+            nsNamespace = Module.Decrypt("", 13);
+        }
         nsParseProject(nsContext);
         nsParseTokenColors(nsContext);
         nsParseJumps(nsContext);
@@ -158,7 +161,7 @@ internal class LanguageProjectReader {
             int? nsId = XmlReadHelper.ImportAttributeAsNullableInt(nsNode, "Id");
             string nsKey = nsTrimQuote(XmlReadHelper.ImportAttributeAsString(nsNode, "Key"));
             int? nsTokenId = XmlReadHelper.ImportAttributeAsNullableInt(nsNode, "Id");
-            string nsTokenKey = nsTrimAngleBracket(XmlReadHelper.ImportAttributeAsString(nsNode, "Id"));
+            string nsTokenKey = nsTrimAngleBracket(XmlReadHelper.ImportAttributeAsString(nsNode, "Token"));
             string nsTypeKey = nsTrimComma(XmlReadHelper.ImportAttributeAsString(nsNode, "Type"));
             DynamicLexicalState nsState = new DynamicLexicalState();
             nsState.Id = nsId;

@@ -192,7 +192,8 @@ namespace QuaneniaSoftware.Tests {
 
 		[Fact]
 		public void SchemaResolverListsChildElementsAndAttributes() {
-			XmlSchemaResolver resolver = CreateResolver(ShopSchema);
+			// a schema string as serialized to a string declares UTF-16
+			XmlSchemaResolver resolver = CreateResolver("<?xml version='1.0' encoding='utf-16'?>" + ShopSchema);
 			XmlSchemaElement shop = resolver.GetGlobalSchemaElement(new XmlQualifiedName("shop", "urn:shop"));
 			XmlSchemaElement bag = resolver.GetGlobalSchemaElement(new XmlQualifiedName("bag", "urn:shop"));
 

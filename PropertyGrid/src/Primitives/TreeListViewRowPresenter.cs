@@ -18,7 +18,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 		/// <summary>
 		/// Identifies the <see cref="Content"/> dependency property.
 		/// </summary>
-		public static readonly DependencyProperty ContentProperty = ContentControl.ContentProperty.AddOwner(typeof(TreeListViewRowPresenter));
+		public static readonly DependencyProperty ContentProperty = ContentControl.ContentProperty.AddOwner(typeof(TreeListViewRowPresenter), new FrameworkPropertyMetadata(null, TreeListViewRowPresenter.OnContentChanged));
 		
 		/// <summary>
 		/// Identifies the <see cref="IndentationIncrement"/> dependency property.
@@ -35,6 +35,15 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 			set {
 				this.SetValue(TreeListViewRowPresenter.ContentProperty, value);
 			}
+		}
+
+		/// <summary>
+		/// Called when the <see cref="ContentProperty"/> value changes: the cells are created anew for the new content.
+		/// </summary>
+		/// <param name="obj">The object that exposes the property changing.</param>
+		/// <param name="args">A <see cref="DependencyPropertyChangedEventArgs"/> instance.</param>
+		private static void OnContentChanged(DependencyObject obj, DependencyPropertyChangedEventArgs args) {
+			((TreeListViewRowPresenter)obj).UpdateChildren();
 		}
 
 		/// <summary>

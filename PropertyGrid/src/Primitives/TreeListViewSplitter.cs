@@ -262,8 +262,11 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 				return;
 
 			layer = AdornerLayer.GetAdornerLayer(Data.Presenter);
-			if (layer == null)
+			if (layer == null) {
+				// no layer to show the preview on: resize directly
+				Data.IsPreviewing = false;
 				return;
+			}
 
 			Data.PreviewAdorner = new TreeListViewSplitter.PreviewAdorner(this, PreviewStyle);
 			layer.Add(Data.PreviewAdorner);

@@ -51,7 +51,7 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
 			tokenIdClass.IsPartial = true;
 
 			// Build a list of programmatic tokens that we want to force to output
-			var programmaticTokenDeclarations = new ProgrammaticTokenDeclaration[] {
+			var programmaticTokenDeclarations = new List<ProgrammaticTokenDeclaration> {
 				new ProgrammaticTokenDeclaration() { Key = "MinimumId" },
 				new ProgrammaticTokenDeclaration() { Key = "MaximumId" },
 				new ProgrammaticTokenDeclaration() { Key = "None" },
@@ -60,12 +60,12 @@ namespace QuaneniaSoftware.Text.LanguageGeneration
 				new ProgrammaticTokenDeclaration() { Key = "SyntaxLineHasOpeningDocumentationTags", }
 			};
 			// Remove any that are also declared in the lexer
-			var redeclaredTokens = from programmaticToken in programmaticTokenDeclarations
+			var redeclaredTokens = (from programmaticToken in programmaticTokenDeclarations
 									join tokenDeclaration in tokenDeclarations on programmaticToken.Key equals tokenDeclaration.Key
-									select tokenDeclaration;
+									select programmaticToken).ToList();
 			if (redeclaredTokens != null)
 				foreach (var redeclaredToken in redeclaredTokens)
-					tokenDeclarations.Remove(redeclaredToken);
+					programmaticTokenDeclarations.Remove(redeclaredToken);
 
 			// Add properties for the programmatic tokens
 			foreach (var programmaticTokenDeclaration in programmaticTokenDeclarations)

@@ -42,8 +42,8 @@ namespace QuaneniaSoftware.Windows.Controls.SyntaxEditor.Implementation {
 			Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
 			foreach (Assembly assembly in assemblies) {
 				name = assembly.FullName.ToUpperInvariant();
-				if (name.StartsWith(@"WINDOWSBASE", StringComparison.OrdinalIgnoreCase)) {
-					textOptionsType = assembly.GetType("System.Windows.TextOptions", false, true);
+				if (name.StartsWith(@"PRESENTATIONFRAMEWORK,", StringComparison.OrdinalIgnoreCase)) {
+					textOptionsType = assembly.GetType("System.Windows.Media.TextOptions", false, true);
 					if (textFormattingModeType != null)
 						break;
 				}

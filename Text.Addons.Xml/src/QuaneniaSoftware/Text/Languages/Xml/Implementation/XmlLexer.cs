@@ -106,9 +106,9 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 			lexicalPatternGroup.TokenId = 12;
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern("\""));
 			lexicalScope.StartLexicalPatternGroup = lexicalPatternGroup;
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "StartAttributeValueApos", null);
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "EndAttributeValueQuote", null);
 			lexicalPatternGroup.TokenId = 13;
-			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern("'"));
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern("\""));
 			lexicalScope.EndLexicalPatternGroup = lexicalPatternGroup;
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, null, null);
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"[^\w\. \t\n\r\""\']+"));
@@ -127,9 +127,9 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
 			lexicalPatternGroup.TokenId = (int)XmlTokenId.AttributeValueBegin;
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern("\""));
 			lexicalScope.StartLexicalPatternGroup = lexicalPatternGroup;
-			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "StartAttributeValueApos", null);
+			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, "EndAttributeValueQuote", null);
 			lexicalPatternGroup.TokenId = (int)XmlTokenId.AttributeValueEnd;
-			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern("'"));
+			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern("\""));
 			lexicalScope.EndLexicalPatternGroup = lexicalPatternGroup;
 			lexicalPatternGroup = new DynamicLexicalPatternGroup(DynamicLexicalPatternType.Regex, null, null);
 			lexicalPatternGroup.Patterns.Add(new DynamicLexicalPattern(@"[^\w\. \t\n\r\""\']+"));

@@ -191,6 +191,19 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
         return XmlSchema.Read(reader, null);
     }
 
+    /// <summary>
+    /// Reads an <see cref="T:System.Xml.Schema.XmlSchema"/> from the specified <see cref="T:System.IO.TextReader"/> without resolving external resources.
+    /// </summary>
+    /// <param name="textReader">A <see cref="T:System.IO.TextReader"/> to the XML Schema Definition Language (XSD) document.</param>
+    /// <returns>The <see cref="T:System.Xml.Schema.XmlSchema"/> that was read.</returns>
+    private static XmlSchema ReadSchema(TextReader textReader) {
+      XmlReaderSettings settings = new XmlReaderSettings();
+      settings.DtdProcessing = DtdProcessing.Parse;
+      settings.XmlResolver = null;
+      using (XmlReader reader = XmlReader.Create(textReader, settings))
+        return XmlSchema.Read(reader, null);
+    }
+
     #region IXmlSchemaResolver Implementation
 
     /// <summary>
@@ -238,13 +251,9 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
       if (schemaData == null)
         throw new ArgumentNullException("schemaData");
 
-      using (MemoryStream stream = new MemoryStream()) {
-        StreamWriter writer = new StreamWriter(stream);
-        writer.Write(schemaData);
-        writer.Flush();
-        stream.Position = 0;
-        AddSchema(ReadSchema(stream));
-      }
+      // the string is read as text: an encoding that its XML declaration names is not the encoding of bytes
+      using (StringReader reader = new StringReader(schemaData))
+        AddSchema(ReadSchema(reader));
     }
 
     /// <summary>
