@@ -179,15 +179,23 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
     }
 
     /// <summary>
+    /// Creates the settings of a schema reader that resolves no external resources.
+    /// </summary>
+    /// <returns>The <see cref="T:System.Xml.XmlReaderSettings"/> to read a schema with.</returns>
+    private static XmlReaderSettings CreateReaderSettings() {
+      XmlReaderSettings settings = new XmlReaderSettings();
+      settings.DtdProcessing = DtdProcessing.Parse;
+      settings.XmlResolver = null;
+      return settings;
+    }
+
+    /// <summary>
     /// Reads an <see cref="T:System.Xml.Schema.XmlSchema"/> from the specified <see cref="T:System.IO.Stream"/> without resolving external resources.
     /// </summary>
     /// <param name="stream">A <see cref="T:System.IO.Stream"/> to the XML Schema Definition Language (XSD) document.</param>
     /// <returns>The <see cref="T:System.Xml.Schema.XmlSchema"/> that was read.</returns>
     private static XmlSchema ReadSchema(Stream stream) {
-      XmlReaderSettings settings = new XmlReaderSettings();
-      settings.DtdProcessing = DtdProcessing.Parse;
-      settings.XmlResolver = null;
-      using (XmlReader reader = XmlReader.Create(stream, settings))
+      using (XmlReader reader = XmlReader.Create(stream, CreateReaderSettings()))
         return XmlSchema.Read(reader, null);
     }
 
@@ -197,10 +205,7 @@ namespace QuaneniaSoftware.Text.Languages.Xml.Implementation {
     /// <param name="textReader">A <see cref="T:System.IO.TextReader"/> to the XML Schema Definition Language (XSD) document.</param>
     /// <returns>The <see cref="T:System.Xml.Schema.XmlSchema"/> that was read.</returns>
     private static XmlSchema ReadSchema(TextReader textReader) {
-      XmlReaderSettings settings = new XmlReaderSettings();
-      settings.DtdProcessing = DtdProcessing.Parse;
-      settings.XmlResolver = null;
-      using (XmlReader reader = XmlReader.Create(textReader, settings))
+      using (XmlReader reader = XmlReader.Create(textReader, CreateReaderSettings()))
         return XmlSchema.Read(reader, null);
     }
 
